@@ -1,0 +1,13 @@
+using PacketLib;
+using ChaGuPacketLib.PktStruct;
+
+namespace ChaGuPacketLib
+{
+    public class WebResAttendanceReward28 : WebResultBase
+    {
+        /// <summary>
+        /// Attendance state in the ATTENDANCE_INFO_28 form.
+        /// </summary>
+        public ATTENDANCE_INFO_28 lastAttendanceInfo;
+    }
+}

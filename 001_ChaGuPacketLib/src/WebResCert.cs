@@ -1,0 +1,10 @@
+using PacketLib;
+using ChaGuPacketLib.PktStruct;
+
+namespace ChaGuPacketLib
+{	
+	// 본인 인증하기.
+	public class WebResCert : WebResultBase
+	{
+    }
+}

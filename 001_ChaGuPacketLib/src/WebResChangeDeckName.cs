@@ -1,0 +1,10 @@
+using PacketLib;
+using ChaGuPacketLib.PktStruct;
+
+namespace ChaGuPacketLib
+{	
+	// 덱 이름 변경.
+	public class WebResChangeDeckName : WebResultBase 
+	{      
+    }
+}

@@ -1,0 +1,10 @@
+using PacketLib;
+using ChaGuPacketLib.PktStruct;
+
+namespace ChaGuPacketLib
+{	
+	// Tactics 변경.
+	public class WebResChangeUsedTactics : WebResultBase 
+	{
+    }
+}

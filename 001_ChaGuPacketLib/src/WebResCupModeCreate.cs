@@ -1,0 +1,10 @@
+using PacketLib;
+using ChaGuPacketLib.PktStruct;
+
+namespace ChaGuPacketLib
+{	
+	// 컵모드 생성.
+	public class WebResCupModeCreate : WebResultBase 
+	{
+    }
+}

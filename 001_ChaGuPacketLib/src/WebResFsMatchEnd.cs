@@ -1,0 +1,19 @@
+using PacketLib;
+using ChaGuPacketLib.PktStruct;
+
+namespace ChaGuPacketLib
+{	
+	// 친선매치 게임을 종료.
+	public class WebResFsMatchEnd : WebResultBase 
+	{
+		/// <summary>
+		/// Same reward and balance layout as the other match-end responses.
+		/// </summary>
+		public MATCH_BASE_REWARD m_tMatchBaseReward;
+		public long m_nInGameplayGold;
+		public long m_nFinalGold;
+		public int m_nFinalCash;
+		public int m_nFinalSocialCount;
+		public int m_nFinalBallCount;
+    }
+}

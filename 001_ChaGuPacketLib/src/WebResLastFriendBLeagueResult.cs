@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization.Formatters.Binary;
+
+using PacketLib;
+
+namespace ChaGuPacketLib
+{
+    /// <summary>
+    /// Reply with the previous friend B-league ranking and this player's reward.
+    /// </summary>
+    public class WebResLastFriendBLeagueResult : PacketLib.WebResultBase
+    {
+        public List<PktStruct.RewardRankInfo> m_cBLeagueRankInfoList;
+        public PktStruct.RewardRankInfo m_tMyRankInfo;
+        public PktStruct.REWARD_ITEM m_tRewardItem;
+    }
+}

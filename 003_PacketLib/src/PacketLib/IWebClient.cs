@@ -1,0 +1,23 @@
+namespace PacketLib
+{
+    // you must all declare below field on your Web client class. because this is it's interface. 
+
+    public interface IWebClient 
+    {
+
+        void InitByte();
+
+        byte GetSeniorNo();
+
+        void SetSeniorByte(byte nSubSide);
+        byte GetSubByte();
+
+        string GetSaveRandK();
+
+        byte[] CreeperId { get; set; }
+
+        byte[] SlotFiller { get; set; }
+
+        void EvenByte();
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members.
+/// </summary>
+public class SceneCoverEnable : MonoBehaviour {
+}
