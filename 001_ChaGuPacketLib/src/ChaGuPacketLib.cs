@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using PktDef;
+//using PktDef;
 
 namespace ChaGuPacketLib
 {
@@ -42,7 +42,7 @@ namespace ChaGuPacketLib
 
 	namespace PktStruct
 	{
-		using dcs;
+		//using dcs;
 
 		/// <summary>
 		/// Types that implement this reset their own fields through InitData instead of relying on
@@ -537,7 +537,7 @@ namespace ChaGuPacketLib
 		}
 
 		[Serializable]
-		public struct LEAGUE_BEST_PLAYER_RECORD
+		public partial struct LEAGUE_BEST_PLAYER_RECORD
 		{
 			/// <summary>
 			/// As a struct default these lists are null; a reader has to allocate them before

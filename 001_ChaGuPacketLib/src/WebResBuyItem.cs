@@ -5,7 +5,7 @@ using ChaGuPacketLib.PktStruct;
 namespace ChaGuPacketLib
 {	
 	// 아이템 구매.
-	public class WebResBuyItem : WebResultBase 
+	public partial class WebResBuyItem : WebResultBase 
 	{
 		public long m_nFinalGold;
 		public int m_nFinalCash;

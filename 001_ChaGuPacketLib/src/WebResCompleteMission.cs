@@ -5,7 +5,7 @@ using ChaGuPacketLib.PktStruct;
 namespace ChaGuPacketLib
 {	
 	// 미션 보상 완료.
-	public class WebResCompleteMission : WebResultBase 
+	public partial class WebResCompleteMission : WebResultBase 
 	{
 		/// <summary>
 		/// Missions whose rewards were completed; null unless assigned.

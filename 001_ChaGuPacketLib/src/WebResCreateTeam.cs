@@ -4,7 +4,7 @@ using ChaGuPacketLib.PktStruct;
 namespace ChaGuPacketLib
 {	
 	// 팀 생성하기.
-	public class WebResCreateTeam : WebResultBase
+	public partial class WebResCreateTeam : WebResultBase
 	{      
     }
 }

@@ -603,7 +603,7 @@ namespace ChaGuPacketLib
     /// 미션 완료 상황 확인 요청에 대한 응답패킷.
     /// 해당 주에 완료를 했고 기준 시간을 실시간이랑 비교해서 알맞으면 OK
     /// </summary>	
-    public class WebResCompleteMission : WebResultBase
+    public partial class WebResCompleteMission : WebResultBase
     {
     }
 
@@ -643,7 +643,7 @@ namespace ChaGuPacketLib
         public List<BattleLeagueHistoryData> m_cResultMessageList = new List<BattleLeagueHistoryData>();
     }
 
-    public class WebResCreateTeam : WebResultBase
+    public partial class WebResCreateTeam : WebResultBase
     {
         public List<ITEM_CARD> m_cListItemCard = new List<ITEM_CARD>();
         public Int64 m_nFinalGold;
@@ -790,13 +790,14 @@ namespace ChaGuPacketLib
         public int m_nNewExpandCountItemCount;
     };
 
-    public class WebResBuyItem : WebResultBase
+    public partial class WebResBuyItem : WebResultBase
     {
         public List<BUY_ITEM_INFO> m_cBuyItemResponse = new List<BUY_ITEM_INFO>();
-        public Int64 m_nFinalGold;
-        public Int32 m_nFinalCash;
-        public Int32 m_nFinalSocialCount;
-        public Int32 m_nFinalBallCount;
+        // The balances are declared once, in WebResBuyItem.cs.
+        //public Int64 m_nFinalGold;
+        //public Int32 m_nFinalCash;
+        //public Int32 m_nFinalSocialCount;
+        //public Int32 m_nFinalBallCount;
     };
 
     public class WebResUseItem : WebResultBase

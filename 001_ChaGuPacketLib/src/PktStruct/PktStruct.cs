@@ -120,8 +120,8 @@ namespace ChaGuPacketLib.PktStruct
     /// <summary>
     /// 리그 베스트 플레이어
     /// </summary>
-    [Serializable]
-    public struct LEAGUE_BEST_PLAYER_RECORD
+    //[Serializable]
+    public partial struct LEAGUE_BEST_PLAYER_RECORD
     {
         public System.Int32 m_nPlayerCardCode;
         public System.Int64 m_nPlayerUid;				    // 선수 UID
