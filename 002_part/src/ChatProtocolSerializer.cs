@@ -1183,7 +1183,7 @@ public sealed class ChatProtocolSerializer : global::ProtoBuf.Meta.TypeModel {
   /// Sends a value to the Write overload chosen by its key. An unknown key falls to the default
   /// case and writes nothing, with no error.
   /// </summary>
-  protected internal override void Serialize(int key, object value, global::ProtoBuf.ProtoWriter dest) {
+  protected override void Serialize(int key, object value, global::ProtoBuf.ProtoWriter dest) {
     switch(key) {
       default: break;case 0:
         Write((global::dravelio.gsf.chat.protocol.BroadcastNoitMsgReq)value, dest);
@@ -1223,7 +1223,7 @@ public sealed class ChatProtocolSerializer : global::ProtoBuf.Meta.TypeModel {
   /// throwing. Enum keys go through the object-taking helpers because value may arrive boxed or
   /// null.
   /// </summary>
-  protected internal override object Deserialize(int key, object value, global::ProtoBuf.ProtoReader source) {
+  protected override object Deserialize(int key, object value, global::ProtoBuf.ProtoReader source) {
     switch(key) {
       // Unknown keys give null, so a caller cannot tell them apart from a missing object by the
       // return value alone.

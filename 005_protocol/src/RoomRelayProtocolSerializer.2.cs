@@ -19,7 +19,7 @@ public sealed partial class RoomRelayProtocolSerializer : ProtoBuf.Meta.TypeMode
 		// msgid, so the property keeps whatever value the instance already had.
 		if (msgId != dravelio.gsf.room_relay.protocol.MsgId.LeaveChannelReq)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
 			// The enum is written as its wire number, not its CLR value. Each case must stay
 			// paired with the matching case in Read, or a round trip changes the message id.
 			switch (msgId)
@@ -98,14 +98,14 @@ case dravelio.gsf.room_relay.protocol.MsgId.CommandNoti:
 		// The channel number is always written, even when it is zero, so the receiver sees field 2
 		// on every request.
 		int channelNo = message.channelNo;
-		ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
 		ProtoBuf.ProtoWriter.WriteInt32(channelNo, writer);
 		// echoOpt is sent only when true. On read, a missing field 3 leaves the property at its
 		// existing value.
 		if (message.echoOpt != default(bool))
 		{
 			bool echoOpt = message.echoOpt;
-			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
 			ProtoBuf.ProtoWriter.WriteBoolean(echoOpt, writer);
 		}
 		
@@ -252,7 +252,7 @@ case ((int)16):
 		// writer but with a different value.
 		if (msgId != dravelio.gsf.room_relay.protocol.MsgId.LeaveChannelRes)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
 			switch (msgId)
 			{
 				case dravelio.gsf.room_relay.protocol.MsgId.JoinChannelReq:
@@ -325,7 +325,7 @@ case dravelio.gsf.room_relay.protocol.MsgId.CommandNoti:
 		}
 		
 		dravelio.gsf.room_relay.protocol.RelayErrorNo result = message.result;
-		ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
 		// Result codes are sparse on the wire: 0, 1, 10 to 12, 20 to 26, 30, 40, 50, 60, 70, 71.
 		// For example, ChannelFull goes out as 10 and YouAreKicked as 30. The gaps are not valid
 		// values and make the reader throw.
@@ -408,7 +408,7 @@ case dravelio.gsf.room_relay.protocol.RelayErrorNo.MigrationFail_OnSaveFile:
 		}
 		
 		int channelNo = message.channelNo;
-		ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
 		ProtoBuf.ProtoWriter.WriteInt32(channelNo, writer);
 		// A null list writes nothing. An empty list also writes nothing, so the two look the same
 		// to the receiver.
@@ -628,7 +628,7 @@ case ((int)71):
 	/// </summary>
 	private static void Write(dravelio.gsf.room_relay.protocol.KindOfMsg kind, ProtoBuf.ProtoWriter writer)
 	{
-		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
 		switch (kind)
 		{
 			case dravelio.gsf.room_relay.protocol.KindOfMsg.Result:

@@ -114,7 +114,7 @@ public sealed partial class RoomRelayProtocolSerializer : global::ProtoBuf.Meta.
         // reply writer, and the wire id 12 mapping all have to agree.
         if(__key0 != global::dravelio.gsf.room_relay.protocol.MsgId.MSG_RELAY_LEAVE_ROOM_REQ)
         {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         // The mapping from enum to wire number must mirror the read switch exactly. Adding a MsgId
         // member means adding a case here, in every reader, and in the reply writer, or writing
         // that value will throw.
@@ -238,7 +238,7 @@ public sealed partial class RoomRelayProtocolSerializer : global::ProtoBuf.Meta.
         // object's own initial value.
         if(__key2 != global::dravelio.gsf.room_relay.protocol.MsgId.MSG_RELAY_WHISPER_REQ)
         {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         // The numbers here are the same as in the request writer's msgid mapping. Both messages
         // share one MsgId space, so the two tables must stay identical.
         switch(__key2)
@@ -266,7 +266,7 @@ public sealed partial class RoomRelayProtocolSerializer : global::ProtoBuf.Meta.
         // The result field has no default test, so it is always written, even for RELAY_ERR_NONE
         // (wire value 0). A zero-valued result still costs two bytes on the wire: one byte of
         // header and one byte of varint.
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
         // The enum-to-wire table for results must mirror the read switches. For example,
         // RELAY_ERR_NOT_FOUND_CLIENT is sent as 71 and only accepted back as 71.
         switch(__key3)

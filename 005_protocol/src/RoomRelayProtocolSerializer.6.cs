@@ -59,7 +59,7 @@ public sealed partial class RoomRelayProtocolSerializer : TypeModel {
     // Deserialize must follow that order exactly; inserting a type shifts every later key.
     return ((System.Collections.IList)knownTypes).IndexOf(type);
   }
-  protected internal override void Serialize(int key, object value, ProtoWriter writer) {
+  protected override void Serialize(int key, object value, ProtoWriter writer) {
     switch(key) {
       case 0: Write((BroadcastNoitMsgReq)value, writer); break;
       case 1: Write((BroadcastNoitMsgRes)value, writer); break;
@@ -83,7 +83,7 @@ public sealed partial class RoomRelayProtocolSerializer : TypeModel {
       case 19: Write((WhisperMsgNoti)value, writer); break;
     }
   }
-  protected internal override object Deserialize(int key, object value, ProtoReader reader) {
+  protected override object Deserialize(int key, object value, ProtoReader reader) {
     switch(key) {
       case 0: return Read((BroadcastNoitMsgReq)value, reader);
       case 1: return Read((BroadcastNoitMsgRes)value, reader);

@@ -1,6 +1,5 @@
 #pragma warning disable CS1591, CS0612, CS3021, IDE1006
-namespace dravelio.gsf.room_relay.protocol
-{
+using dravelio.gsf.room_relay.protocol;
 
     public sealed partial class RoomRelayProtocolSerializer : ProtoBuf.Meta.TypeModel
     {
@@ -327,6 +326,5 @@ namespace dravelio.gsf.room_relay.protocol
         }
     }
 
-}
 
 #pragma warning restore CS1591, CS0612, CS3021, IDE1006

@@ -1,7 +1,6 @@
 using global::System;
 using pb = global::ProtoBuf;
 
-namespace dravelio.gsf.room_relay.protocol {
 
   public sealed partial class RoomRelayProtocolSerializer : pb::Meta.TypeModel  {
     /// <summary>
@@ -19,7 +18,7 @@ namespace dravelio.gsf.room_relay.protocol {
       // only assigns msgid when field 1 is present, so the fallback has to come from the object's
       // own initial value.
       if(msgid != global::dravelio.gsf.room_relay.protocol.MsgId.MID_LEAVE_CHANNEL_REQ) {
-        pb::ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        pb::ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         // Each named MsgId is written as its own integer value. Any value outside the listed
         // members, such as a cast from an unknown int, throws instead of being sent, so adding a
         // member to MsgId requires adding a case here and in every matching switch.
@@ -45,13 +44,13 @@ namespace dravelio.gsf.room_relay.protocol {
       }
       global::System.Int32 channelNo = obj.@channelNo;
       // channelNo is always written, even when it is 0, so the receiver always sees field 2.
-      pb::ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+      pb::ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(channelNo, writer);
       global::System.Boolean echoOpt = obj.@echoOpt;
       // echoOpt is written only when true. A false value produces no field 3, and a reader keeps
       // whatever the object already holds.
       if(echoOpt == true) {
-        pb::ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+        pb::ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
         global::ProtoBuf.ProtoWriter.WriteBoolean(echoOpt, writer);
       }
       // Extension data is appended last, so unknown fields follow the known ones in the output.
@@ -214,7 +213,7 @@ namespace dravelio.gsf.room_relay.protocol {
       // MID_LEAVE_CHANNEL_RES is this message's default and is omitted from the wire when msgid
       // equals it.
       if(msgid != global::dravelio.gsf.room_relay.protocol.MsgId.MID_LEAVE_CHANNEL_RES) {
-        pb::ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+        pb::ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
         switch(msgid){
           case global::dravelio.gsf.room_relay.protocol.MsgId.MID_CREATE_CHANNEL_REQ: pb::ProtoWriter.WriteInt32((int)global::dravelio.gsf.room_relay.protocol.MsgId.MID_CREATE_CHANNEL_REQ, writer); break;
           case global::dravelio.gsf.room_relay.protocol.MsgId.MID_CREATE_CHANNEL_RES: pb::ProtoWriter.WriteInt32((int)global::dravelio.gsf.room_relay.protocol.MsgId.MID_CREATE_CHANNEL_RES, writer); break;
@@ -236,7 +235,7 @@ namespace dravelio.gsf.room_relay.protocol {
         }
       }
       global::dravelio.gsf.room_relay.protocol.RelayErrorNo result = obj.@result;
-      pb::ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+      pb::ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
       // result is always written, including RELAY_RESULT_SUCCESS, which is 0. A value that is not
       // a listed RelayErrorNo member throws here instead of being sent.
       switch(result){
@@ -262,7 +261,7 @@ namespace dravelio.gsf.room_relay.protocol {
       }
       global::System.Int32 channelNo = obj.@channelNo;
       // channelNo is always written as field 3, even when it is 0.
-      pb::ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+      pb::ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(channelNo, writer);
       pb::ProtoWriter.AppendExtensionData((pb::IExtensible)obj, writer);
     }
@@ -488,7 +487,7 @@ namespace dravelio.gsf.room_relay.protocol {
     /// written.
     /// </summary>
     private static void Write(global::dravelio.gsf.room_relay.protocol.MsgId value, global::ProtoBuf.ProtoWriter writer){
-      pb::ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+      pb::ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
       switch(value){
         case global::dravelio.gsf.room_relay.protocol.MsgId.MID_CREATE_CHANNEL_REQ: pb::ProtoWriter.WriteInt32((int)global::dravelio.gsf.room_relay.protocol.MsgId.MID_CREATE_CHANNEL_REQ, writer); break;
         case global::dravelio.gsf.room_relay.protocol.MsgId.MID_CREATE_CHANNEL_RES: pb::ProtoWriter.WriteInt32((int)global::dravelio.gsf.room_relay.protocol.MsgId.MID_CREATE_CHANNEL_RES, writer); break;
@@ -591,4 +590,3 @@ namespace dravelio.gsf.room_relay.protocol {
       return readValue;
     }
   }
-}
