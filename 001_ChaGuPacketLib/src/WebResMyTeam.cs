@@ -8,7 +8,7 @@ namespace ChaGuPacketLib
     /// <summary>
     /// Reply with the whole team: user data, cards, items, decks and tutorials.
     /// </summary>
-    public class WebResMyTeam : PacketLib.WebResultBase
+    public partial class WebResMyTeam : PacketLib.WebResultBase
     {        
         public PktStruct.USER_DATA m_UserData;
         public PktStruct.EQUIP_RANDOM_ITEM m_tEquipRandomItem;
