@@ -1,7 +1,3 @@
-using GameMessage;
-using GameMessage.Private;
-using ItemDB;
-using Message;
 using System;
 using System.Collections;
 using System.Collections.Generic;

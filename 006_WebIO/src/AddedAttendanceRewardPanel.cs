@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using GameDataEnum;
 
 /// <summary>
 /// Lobby popup for the fifteen-day new-user or comeback calendar; the day arrays are indexed 0..14,

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// Screen component that shows every owned player and coach card in a scrolling grid of twelve
 /// reusable slot objects (four rows of three). SubPlayerDataList holds the whole list; only twelve

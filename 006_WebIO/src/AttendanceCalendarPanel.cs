@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using GameDataEnum;
 
 /// <summary>
 /// Weekly login popup: seven day slots, each needing an entry in the day arrays, filled from the

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 [ExecuteInEditMode]
-public class AvatarComponent : MonoBehaviour
+public partial class AvatarComponent : MonoBehaviour
 {
     /// <summary>
     /// Per-frame sprite ids for two parts, one entry per animation frame. For weapons the body
@@ -563,7 +563,7 @@ public class AvatarComponent : MonoBehaviour
         return false;
     }
 
-    public void ChangeAnimation(string _clipName, bool bAutoPlay)
+    public void ChangeAnimation(string _clipName, bool bAutoPlay = true)
     {
         // Asking for the same clip again is ignored and does not restart it. Call PlayAnimation to
         // restart.

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
 
-public class AvatarManager
+public partial class AvatarManager
 {
 	//아바타 그림이 들어있는 아틀라스의 경로
 	public static string[] partCollections = {

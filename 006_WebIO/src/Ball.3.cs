@@ -5,7 +5,7 @@ using System;
 
 public partial class Ball : MonoBehaviour
 {
-	public void GoalIn(bool myTeamGoalin, bool bUserControl)
+	public void GoalIn(bool myTeamGoalin, bool bUserControl = false)
 	{
 		if (CheckTutorialGoalIn())
 			return;
@@ -379,7 +379,7 @@ public partial class Ball : MonoBehaviour
 	public IEnumerator PlayVibrator(float waitTime, int vibratorTime)
 	{
 		yield return new WaitForSeconds(waitTime);
-		ObnenixFenreto.Instance.PlayVibrator(vibratorTime);
+		KakaoFenreto.Instance.PlayVibrator(vibratorTime);
 	}
 	private Player ownerBackup;
 	private Player passerBackup;

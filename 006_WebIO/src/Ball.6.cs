@@ -574,14 +574,14 @@ public partial class Ball : MonoBehaviour
       // sideways offset from the pass line wins. The passer and goalkeepers are never chosen. A
       // null receiver means no one qualified.
       Vector3 vecToReceiver = team[i].transform.localPosition - owner.transform.localPosition;
-      float distance = vecToReceiver.magnitude;
+      float distance2 = vecToReceiver.magnitude;
       
       Vector3 vecOnLine = passer.transform.localPosition + Vector3.Dot(vecDir, vecToReceiver) * vecDir;
       
       float xzDistance = (vecOnLine - team[i].transform.localPosition).sqrMagnitude;
       
       if( (Vector3.Dot(vecDir, vecToReceiver.normalized) >= receiverAngle)
-        && distance > 15.0f * oneMeter.v && distance < 40.0f * oneMeter.v
+        && distance2 > 15.0f * oneMeter.v && distance2 < 40.0f * oneMeter.v
         && xzDistance < receiverXZDistanceMin)
       {
         receiver = team[i];

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PacketTable;
 
 public partial class Ball : MonoBehaviour {
 

@@ -1,5 +1,4 @@
 using System.Collections;
-using HUD_LIB;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -2,7 +2,8 @@ using UnityEngine;
 
 
 public partial class Ball : MonoBehaviour {
-	public enum BallState	{
+	// built once: BallState is in ball.cs (with SKILL_RAINBOW added there)
+	/*public enum BallState	{
 		IDLE,
 		PASSING,
 		LOBBING_PASS,
@@ -16,7 +17,7 @@ public partial class Ball : MonoBehaviour {
 		GOALIN,
 		SKILL_RAINBOW,
 		MAX
-	}
+	}*/
 
     // 해딩 점프 시작위치에 도달했을때 해딩 경합을 판정한다.
     public void HeaderAniStartPos()
@@ -819,6 +820,7 @@ public partial class Ball : MonoBehaviour {
         RIGHT_TOP_OUTSIDE,
         RIGHT_BOTTOM_OUTSIDE,
         RIGHT_CROSS_OUTSIDE,
+        TOP,                    // 크로스바 위 (높이 2배)
     }
 
     public enum PostPos { LEFT_POST, RIGHT_POST }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using DataCenter;
 
 /// <summary>
 /// Recent-match list that recycles six row objects while scrolling; each row shows the history

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using DataCenter;
 
 public class BattleLeagueModeSelectPanel : MonoBehaviour {
 
@@ -11,6 +10,7 @@ public class BattleLeagueModeSelectPanel : MonoBehaviour {
 	public enum E_MODETYPE
 	{
 		original		= 0,
+		battle			= original,		// 배틀 리그 (MainLobby)
 		supercup		= 1,
 	}
 

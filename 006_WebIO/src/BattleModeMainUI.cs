@@ -19,6 +19,11 @@ public class BattleModeMainUI : MonoBehaviour {
   public const int POPUP_ORDER_ITEM_EXHAUSTED = 6;
   public const int POPUP_ORDER_GROUP_STREAK = 7;
 
+  // 닫힌 팝업이 ShowPopups 에 넘기는 다음 순서: 인트로 다음, 전술(5) 다음, 아이템 소진(6) 다음
+  public enum eBattlePopup { LOAD = POPUP_ORDER_FRIEND_LAST_RANKING }
+  public static class PopupType { public const int BATTLEREADY_COACH = POPUP_ORDER_ITEM_EXHAUSTED; }
+  public enum Popup { Mode_user_item_cnt = POPUP_ORDER_GROUP_STREAK }
+
   public UnityEngine.GameObject blockPanelObj;
   public UnityEngine.GameObject friendTitleObj;
   public UnityEngine.GameObject groupTitleObj;

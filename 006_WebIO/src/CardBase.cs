@@ -45,7 +45,8 @@ public class CardBase : MonoBehaviour
         GRADE_ELITE,
 		GRADE_MASTER,
 		GRADE_LEGEND,
-        GRADE_MAX
+        GRADE_MAX,
+        WINED = 5,		// 룰렛 카드: 컨디션 자리에 넘겨 빈 6번째 칸(표시 없음)을 쓴다
     }
 
     public enum CardCondition {

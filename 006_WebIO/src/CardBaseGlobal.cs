@@ -5,6 +5,14 @@ using UnityEngine;
 [ExecuteInEditMode]
 public class CardBaseGlobal : MonoBehaviour
 {
+	// 능력치 변화 글자색 (RedistributionPopup.color_abilityText 의 순서)
+	public enum RESULT_ABILITY
+	{
+		NONE,
+		PLUS,
+		MINUS,
+	}
+
 	public enum CardPosition
 	{
 		POSITION_CF,

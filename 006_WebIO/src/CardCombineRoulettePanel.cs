@@ -15,6 +15,12 @@ public class CardCombineRoulettePanel : MonoBehaviour
 
     private int finalPlayerCardCode; // 최종 획득 선수 카드 코드
     
+    // StartRoulette 에 넘기는 회전 수 (조합은 기본값 4)
+    public enum eCARD_OPEN
+    {
+        COMBINE = 4,
+    }
+
     public enum PRESERVATION_CARD_TYPE
     {
         NONE = 0,

@@ -122,7 +122,7 @@ public class CardDetailPopup : MonoBehaviour {
 	/// bOpenAnotherPopup true opens the selection view with false instead of true, and skips the
 	/// team power refresh done after a manager card.
 	/// </summary>
-	public void Close(bool bOpenAnotherPopup)
+	public void Close(bool bOpenAnotherPopup = false)
 	{
 		// The selection is cleared only when no change or compare flow is in progress, so those
 		// flows keep their chosen card.

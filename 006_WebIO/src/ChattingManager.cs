@@ -83,6 +83,21 @@ public class ChattingManager : MonoBehaviour
         RECEIVE_MESSAGE = 6,
         MAX = MAX_CALLBACKFUNC,
     }
+
+    // Chatting 화면이 callbackFunc 에 거는 자리 (CallBackType 과 같은 번호)
+    public enum CommResult
+    {
+        JOIN_CHAT_ROOM = (int)CallBackType.JOIN_CHANNEL,
+        LEAVE_CHAT_ROOM = (int)CallBackType.LEAVE_CHANNEL,
+        SEND_MESSAGE = (int)CallBackType.SEND_MESSAGE,
+        RECV_MESSAGE = (int)CallBackType.RECEIVE_MESSAGE,
+    }
+
+    // 알림 메시지의 way (ChatMiniWindow: 0 강화, 1 교환, 2 스카우트, 3 상점 한정 카드)
+    public enum BroadcastCode
+    {
+        CARD_DRAW = 2,
+    }
     
     //인스펙터에서 referencing을 해도되지만 여차하면 사라지는 경우가 있어서 이 방법을 고안함
     private static ChattingManager _instance = null;

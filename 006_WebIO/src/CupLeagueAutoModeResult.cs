@@ -113,7 +113,7 @@ public class CupLeagueAutoModeResult : MonoBehaviour
 		// exceed the limit, the inventory popup opens and nothing is claimed.
 		if (GameManager.Instance.myAllPlayerCardMap.Count + GameManager.Instance.myAllManagerCardMap.Count - 12 + GameManager.Instance.cupmodeRewardCard1.Count > GameManager.Instance.myLimitPlayerSlot.v)
 		{
-			ActCreate.Instance.OpenNormalPopup(NormalPopup.NormalType.Inventory, NormalPopup.ButtonsStyle.ConfirmCancel, GameManager.Instance.GetLocalizationSystemTxt(830), GameManager.Instance.GetLocalizationSystemTxt(831), null, null, null, null);
+			ActCreate.Instance.OpenNormalPopup(NormalPopup.NormalType.Inventory, NormalPopup.ButtonsStyle.ConfirmCancel, GameManager.Instance.GetLocalizationSystemTxt(830), GameManager.Instance.GetLocalizationSystemTxt(831));
 		}
 		else
 		{

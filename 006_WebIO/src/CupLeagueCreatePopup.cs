@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using StrKey = GameDataConstants.StringKey;
 
 /// <summary>
 /// Popup that prepares a cup before entry: trophy, cup name, power range, whistle cost, reward

@@ -6,6 +6,12 @@ public class DebugCommonPopup : MonoBehaviour
 	/// Callbacks run after the popup hides, so a callback may safely open this popup again.
 	/// </summary>
 	public delegate void CallBackFunc ();
+
+	// OpenWarning 의 buttonNum
+	public enum PopupButtonType
+	{
+		OkCancel = 2,
+	}
 	
 	public UILabel CommonPopupResult_Label;
 	public UILabel CommonPopupTitle_Label;

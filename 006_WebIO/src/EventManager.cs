@@ -274,6 +274,8 @@ public class EventManager : MonoBehaviour
 	{
 	}
 
+	public IEnumerator Emoticon(Player attachPlayer, GameObject attachObj, int attachObjType, string resource, int rotationType = 1, float delay = 1.5f) { return Emoticon(attachPlayer, attachObj, attachObjType, resource, rotationType, delay, Vector3.one); }
+
 	/// <summary>
 	/// Attaches a resource effect to a player, avatar or ball and keeps it for "delay" seconds or
 	/// until a stop condition. In a multiplayer game that is not in set state, no object is spawned
@@ -1098,7 +1100,7 @@ public class EventManager : MonoBehaviour
 		}
 	}
 
-	public void StartNormalCutinAnim(Player attacker, Player defender, CutinPlayer.ActionType actionType, float delayTime)
+	public void StartNormalCutinAnim(Player attacker, Player defender, CutinPlayer.ActionType actionType, float delayTime = 0f)
 	{
 		if (cutinPlayer != null)
 		{
@@ -1106,7 +1108,7 @@ public class EventManager : MonoBehaviour
 		}
 	}
 
-	public void EndNormalCutinAnim(float waitTime)
+	public void EndNormalCutinAnim(float waitTime = 0.2f)
 	{
 		if (cutinPlayer != null)
 		{
@@ -1114,7 +1116,7 @@ public class EventManager : MonoBehaviour
 		}
 	}
 
-	public bool StartPotentialCutinAnim(Player potenPlayer, Player competePlayer, GameManager.PotentialTable potenTable, float delayTime)
+	public bool StartPotentialCutinAnim(Player potenPlayer, Player competePlayer, GameManager.PotentialTable potenTable, float delayTime = 0f)
 	{
 		if (cutinPlayer != null)
 		{
@@ -1320,7 +1322,7 @@ public class EventManager : MonoBehaviour
 		}
 	}
 
-	public void StartThrowInEvent(bool bMyTeamTouched, Ball ball, int throwerIndex)
+	public void StartThrowInEvent(bool bMyTeamTouched, Ball ball, int throwerIndex = 0)
 	{
 		// When my team touched the ball last, the throw goes to the enemy player at throwerIndex.
 		// The index must be valid for that side's array.

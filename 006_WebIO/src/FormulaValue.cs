@@ -18,6 +18,10 @@ public class FormulaValue
 	/// </summary>
 	public SecurityFloat _100101 = new SecurityFloat(1f);
 
+	// 전술 패널 격자의 가로/세로 배율 (테이블 값이 아님, LoadValues 가 바꾸지 않는다)
+	public SecurityFloat panelH = new SecurityFloat(1f);
+	public SecurityFloat panelV = new SecurityFloat(1f);
+
 	public SecurityFloat _100102 = new SecurityFloat(1f);
 
 	public SecurityFloat _100103 = new SecurityFloat(1f);

@@ -5,7 +5,6 @@ using ArabicSupport;
 using GSFClient;
 using ChatClient;
 using RoomRelayClient;
-using AssemblyCSharp;
 
 public partial class GameManager : MonoBehaviour
     {

@@ -615,7 +615,7 @@ public partial class GameManager : MonoBehaviour {
 	#endregion NoticeInfo
 
 	#region My Mail
-	public class MailInfo
+	public partial class MailInfo
 	{
 		public string postCode = string.Empty;
 		public long mailIndex;
@@ -685,7 +685,7 @@ public partial class GameManager : MonoBehaviour {
 	#endregion My Not Install Game Friend
 
 	#region My Friend Info
-	public class MyFriendInfo {
+	public partial class MyFriendInfo {
 		public enum FriendType
 		{
 			Facebook = 0,

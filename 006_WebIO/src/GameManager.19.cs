@@ -265,7 +265,7 @@ public partial class GameManager : MonoBehaviour {
             playerInfo.cards_stamina_ability += this.stamina_ability;
         }
     }
-    public class MultiSetDeckTable : TableElement {
+    public partial class MultiSetDeckTable : TableElement {
         public int index;
         public string name;
         public int function_type1;

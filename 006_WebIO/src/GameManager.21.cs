@@ -581,7 +581,7 @@ public partial class GameManager : MonoBehaviour {
     }
 
 	//유니폼 아이템 카드
-    public class ItemUniformCard : BaseItemCard, TableElement {
+    public partial class ItemUniformCard : BaseItemCard, TableElement {
         public int index;
 
 		public string name;

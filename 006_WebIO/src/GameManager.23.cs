@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using UnityEngine;
 
-using ChaGu_Connector;
 using IFacebookSDKWrapper;
 
 #if UNITY_IPHONE

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Holoville.HOTween;
 using NMSGSV;
-using GameOptionDefine;
-using PacketCommonDefine;
-using PacketStructDefine;
 using ChaGuPacketLib;
 
 public partial class GameManager : MonoBehaviour

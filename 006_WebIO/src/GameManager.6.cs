@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using System.Reflection;
 using System.Security.Cryptography;
-using PlayList;
 
 public partial class GameManager : MonoBehaviour 
 {

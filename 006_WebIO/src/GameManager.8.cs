@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ChaGuPacketLib;
-using ChaGuPacketLib.CsvTable;
 using UnityEngine;
-using RoomRelayProtocolSerializer;
-using ChatProtocolSerializer;
 using GSFProtocol;
 using GSFConnector;
 using ChatConnector;

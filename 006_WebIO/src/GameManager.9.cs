@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ChaGuPacket;
 
 public partial class GameManager : MonoBehaviour
 {
@@ -177,7 +176,7 @@ public partial class GameManager : MonoBehaviour
     /// Removes count units of itemCode across its stacks. It returns false and changes nothing when
     /// the owned total is less than count. Stacks are drained from the smallest remainCount upward.
     /// </summary>
-    public bool DeleteMyItemCard(int itemCode, int count)
+    public bool DeleteMyItemCard(int itemCode, int count = 1)
     {
         int total = GetMyItemTotalRemainCount(itemCode);
 
@@ -476,7 +475,7 @@ public partial class GameManager : MonoBehaviour
     /// player's added abilities, and the card bonuses. The result is returned as a truncated
     /// integer string.
     /// </summary>
-    public string GetTeamPower(PlayerInfo[] playerInfoList, int formationIndex, int managerCode, int managerActiveSkillCount, int uniformCode, int shoesCode, int maskCode, int maskLevel, int setDeckCode, float teamBalance)
+    public string GetTeamPower(PlayerInfo[] playerInfoList, int formationIndex, int managerCode, int managerActiveSkillCount, int uniformCode, int shoesCode, int maskCode, int maskLevel, int setDeckCode, float teamBalance = 1f)
     {
         float power = 0f;
         // Index i is bounded by playerInfoList.Length, but these arrays hold 11, so more than 11
@@ -645,7 +644,7 @@ public partial class GameManager : MonoBehaviour
     /// <summary>
     /// round is not used. Cup teams get scaled table abilities and cards only.
     /// </summary>
-    public float GetCupTeamPower(CupTeamTable getTeamTable, int round)
+    public float GetCupTeamPower(CupTeamTable getTeamTable, int round = 1)
     {
         float teamBalance = getTeamTable.team_balance * 0.01f; // 팀밸런스 수치
 
@@ -929,7 +928,7 @@ public partial class GameManager : MonoBehaviour
     /// <summary>
     /// Returns 0 for an ID the player does not own.
     /// </summary>
-    public float GetAverageAbility(long id, float teamBalance)
+    public float GetAverageAbility(long id, float teamBalance = 1f)
     {
         PlayerInfo playerInfo = null;
 
@@ -947,7 +946,7 @@ public partial class GameManager : MonoBehaviour
     /// Seven abilities, each scaled by teamBalance with its added value unscaled, summed and
     /// divided by 6.
     /// </summary>
-    public float GetAverageAbility(PlayerInfo playerInfo, float teamBalance)
+    public float GetAverageAbility(PlayerInfo playerInfo, float teamBalance = 1f)
     {
         float playerPower = 0f;
         playerPower += playerInfo.tableOriginCardInfo.speed_ability * teamBalance + playerInfo.add_speed_ability.v;

@@ -902,11 +902,11 @@ public class GameOpeningPanel : MonoBehaviour
         // stays null and the GetComponent call throws.
         GameObject targetAtlas = null;
         UIAtlas atlasObj = null;
-        if (GameManager.Instance.m_nSchedule.m_nCup == (byte)GameManager.CupType.CupType_Starting11)
+        if (GameManager.Instance.m_nSchedule.m_nCup == (byte)CupListCategory.CUP)
         {
             targetAtlas = Resource.Load<GameObject>("Graphic/UI/DynamicLoad/DynamicCupLeagueTrophy/" + tableRow.atlas);
         }
-        else if (GameManager.Instance.m_nSchedule.m_nCup == (byte)GameManager.CupType.CupType_Cup)
+        else if (GameManager.Instance.m_nSchedule.m_nCup == (byte)CupListCategory.DAILYCUP)
         {
             targetAtlas = Resource.Load<GameObject>("Graphic/UI/UI_Main/CupLeague/" + tableRow.atlas);
         }
@@ -917,7 +917,7 @@ public class GameOpeningPanel : MonoBehaviour
             flagSprite.atlas = atlasObj;
         }
 
-        if (GameManager.Instance.m_nSchedule.m_nCup == (byte)GameManager.CupType.CupType_Starting11)
+        if (GameManager.Instance.m_nSchedule.m_nCup == (byte)CupListCategory.CUP)
         {
             cupSprite.spriteName = tableRow.centercup;
             
@@ -930,7 +930,7 @@ public class GameOpeningPanel : MonoBehaviour
                 cupObj.transform.localScale = new Vector3(190f, 246f, 1f);
             }
         }
-        else if (GameManager.Instance.m_nSchedule.m_nCup == (byte)GameManager.CupType.CupType_Cup)
+        else if (GameManager.Instance.m_nSchedule.m_nCup == (byte)CupListCategory.DAILYCUP)
         {
             cupSprite.spriteName = tableRow.topcup;
             cupSprite.MakePixelPerfect();
@@ -941,7 +941,7 @@ public class GameOpeningPanel : MonoBehaviour
                 cupObj.transform.localPosition = new Vector3(-10f, -70f, -10f);
                 cupObj.transform.localScale = new Vector3(200f, 267f, 1f);
             }
-            // Only the CupType_Cup branch shows and fills the flag sprite.
+            // Only the DAILYCUP branch shows and fills the flag sprite.
             flagSprite.gameObject.SetActive(true);
             flagSprite.spriteName = tableRow.flag;
            
@@ -1012,13 +1012,13 @@ public class GameOpeningPanel : MonoBehaviour
 
         // FlagAni is played only after the panel is active, because Animator.Play on an inactive
         // object does not take effect.
-        if (GameManager.Instance.m_nSchedule.m_nCup == (byte)GameManager.CupType.CupType_Starting11)
+        if (GameManager.Instance.m_nSchedule.m_nCup == (byte)CupListCategory.CUP)
         {
             FlagAni.GetComponent<Animator>().Play(flag_num);
         }
-        else if (GameManager.Instance.m_nSchedule.m_nCup == (byte)GameManager.CupType.CupType_Cup)
+        else if (GameManager.Instance.m_nSchedule.m_nCup == (byte)CupListCategory.DAILYCUP)
         {
-            // CupType_Cup uses the static flag sprite instead, so the animated flag is hidden.
+            // DAILYCUP uses the static flag sprite instead, so the animated flag is hidden.
             FlagAni.SetActive(false);
         }
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ChaGuPacketLib;
-using ChaGuPacket;
-using ChaGuMsgProcess;
 using System;
 using System.Linq;
 

@@ -221,7 +221,7 @@ public class GameResultGoldenGoalResultPanel : MonoBehaviour
 
 	private void ClickGoToLobby()
 	{
-		GameManager.Instance.LeaveGamePlay(isDisconnected: false);
+		GameManager.Instance.LeaveGamePlay(false);
 	}
 
 	public void CheckMultiDeckEffect()

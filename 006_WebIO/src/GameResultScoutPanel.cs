@@ -59,7 +59,7 @@ public class GameResultScoutPanel : MonoBehaviour
 		// must be a valid slot.
 		if (GameManager.Instance.myTeamScore.v == 0 &&
 		           GameManager.Instance.gamePlayMyTeamCardList[gameResultPanel.avPointWorstPlayerIndex].player.myPositionType ==
-		           Player.PositionType.FORWARD)
+		           Player.PositionType.ATTACK)
 		{
 			// 공격수
 			messageList.Add("공격수들이 무기력하고 골 결정력 좋지 못해 득점을 하지 못하고 패배 했습니다.\n\n활기찬 공격수들로 보강해보는 것은 어떨까요?");

@@ -416,7 +416,7 @@ public class Goalkeeper : Player
             || actFSM == ACT_FSM.CELEBRATION_TIME
             || actFSM == ACT_FSM.HALF_TIME
             || actFSM == ACT_FSM.GAMEOVER
-            || ssActFSM != SSACT_FSM.NON
+            || ssActFSM != SS_ACT_FSM.NONE
             )
             return;
 

@@ -343,7 +343,7 @@ public class ItemCardBase : MonoBehaviour
         // ignored.
         for (int i = 0; i < GameManager.Instance.myAllItemCardList.Count; i++)
         {
-            GameManager.ItemCardInfo info = GameManager.Instance.myAllItemCardList[i];
+            GameManager.ItemCardInfo info = (GameManager.ItemCardInfo)GameManager.Instance.myAllItemCardList[i];
 			if (info.itemCard.GetItemCode() == packindex)
             {
                 ShowItemCardUsingCount(true);
@@ -963,7 +963,7 @@ public class ItemCardBase : MonoBehaviour
 		bool bFound = false;
         for (int i = 0; i < GameManager.Instance.myAllItemCardList.Count; i++)
         {
-            GameManager.ItemCardInfo info = GameManager.Instance.myAllItemCardList[i];
+            GameManager.ItemCardInfo info = (GameManager.ItemCardInfo)GameManager.Instance.myAllItemCardList[i];
 			if (info.itemCard.GetItemCode() == itemIndex)
             {
                 ShowItemCardUsingCount(true);
@@ -1268,7 +1268,7 @@ public class ItemCardBase : MonoBehaviour
 
         for (int i = 0; i < GameManager.Instance.myAllItemCardList.Count; i++)
         {
-            GameManager.ItemCardInfo info = GameManager.Instance.myAllItemCardList[i];
+            GameManager.ItemCardInfo info = (GameManager.ItemCardInfo)GameManager.Instance.myAllItemCardList[i];
             if (info.itemCard.GetItemCode() == itemIndex)
             {
                 ItemCardUsingCount_Label.text = info.remainCount.ToString();

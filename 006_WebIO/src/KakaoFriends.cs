@@ -6,6 +6,12 @@ using System.Collections.Generic;
 /// </summary>
 public class KakaoFriends : MonoBehaviour
 {
+    // 게임을 설치한 SNS 친구 (친구 목록의 SNS 친구)
+    public static class FriendType
+    {
+        public const GameManager.MyFriendInfo.FriendType APP_USER = GameManager.MyFriendInfo.FriendType.Facebook;
+    }
+
     /// <summary>
     /// messageBlocked, supportedDevice and hashedUserkey keep their defaults here because the add
     /// methods never set them.

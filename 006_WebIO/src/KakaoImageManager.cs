@@ -132,7 +132,7 @@ public class KakaoImageManager : MonoBehaviour {
     /// <param name="url"></param>
     /// <param name="del"></param>
     /// <param name="delParam"></param>          
-    public void LoadImage(string url, LoadCompleteDelegate del, string delParam, bool addRandomUrl = true)
+    public void LoadImage(string url, LoadCompleteDelegate del, string delParam = "", bool addRandomUrl = true)
     {
         LoadData loadData;
         loadData.url            = url;

@@ -7,8 +7,9 @@ using DraveLio3;
 using DraveLio3.Billing;
 using DraveLio3.Notification;
 using DraveLio3.Util;
+using KakaoNetmarble = KakaoFenreto;
 
-public class KakaoNetmarble : MonoBehaviour
+public class KakaoFenreto : MonoBehaviour
 {
 	public delegate void KakaoNermarbleInitDelegate( bool bSuccess );
 	public delegate void PushLoginDelegate( bool bSuccess );
@@ -185,7 +186,7 @@ public class KakaoNetmarble : MonoBehaviour
 	///////
 	/// NMSS
 	///////
-	public void KakaoNetmarbleInit( KakaoNetmarble.KakaoNermarbleInitDelegate del, string zoneState )
+	public void KakaoFenretoInit( KakaoNetmarble.KakaoNermarbleInitDelegate del, string zoneState )
     {
 	    // Only one successful native init is required; once initSuccessCount reaches it, later
 	    // calls answer true immediately without calling native code.

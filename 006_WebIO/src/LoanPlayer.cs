@@ -156,7 +156,7 @@ public class LoanPlayer : MonoBehaviour {
 		label_TeamName.text = string.Format("{0}", friendInfo.teamName);
 		
 		
-		if(friendInfo.friendType == GameManager.MyFriendInfo.FriendType.facebook)
+		if(friendInfo.friendType == GameManager.MyFriendInfo.FriendType.Facebook)
 			spr_facebookBack.gameObject.SetActive(true);
 		else
 			spr_facebookBack.gameObject.SetActive(false);

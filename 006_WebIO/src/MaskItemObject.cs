@@ -35,7 +35,7 @@ public class MaskItemObject : MonoBehaviour
 	/// Sets the slot for a mask card code. Several sprites are only enabled or disabled on some
 	/// branches, so the result depends on the slot's prior state when it is reused.
 	/// </summary>
-	public void MakeMaskItem(int code, int count, bool bCollectComplete, bool isGetNewMaterial, bool bGetNewMask, bool bStageClear, bool bGetFirstMask)
+	public void MakeMaskItem(int code, int count, bool bCollectComplete, bool isGetNewMaterial = false, bool bGetNewMask = false, bool bStageClear = true, bool bGetFirstMask = false)
 	{
 		GameManager.ItemMaskCard itemMaskCard = GameManager.Instance.GetItemMaskCard(code);
 		if (itemMaskCard != null)
@@ -183,7 +183,7 @@ public class MaskItemObject : MonoBehaviour
 	/// Lighter variant that only switches the active mask art; name, background, mark and deactive
 	/// sprite are never touched, and the count and new-item flags are unused.
 	/// </summary>
-	public void MakeMaskItem2(int code, int count, bool bCollectComplete, bool isGetNewMaterial, bool bGetNewMask, bool bStageClear, bool bGetFirstMask)
+	public void MakeMaskItem2(int code, int count, bool bCollectComplete, bool isGetNewMaterial = false, bool bGetNewMask = false, bool bStageClear = true, bool bGetFirstMask = false)
 	{
 		GameManager.ItemMaskCard itemMaskCard = GameManager.Instance.GetItemMaskCard(code);
 		if (itemMaskCard != null)

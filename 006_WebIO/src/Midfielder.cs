@@ -22,7 +22,7 @@ public class Midfielder : Player
 		if (!GameManager.Instance.gamePlay){
             return;
         }
-        if(GameManager.Instance.gameMode == GameManager.GAMEMODE.REPLAY){
+        if(GameManager.Instance.gameMode == GameManager.GameMode.REPLAY){
             return;
         }
 		if(MultiGameManager.IsMultiGame()){

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// 실제 미니게임 플레이를 담당하는 개체.
 /// </summary>
 public class MiniMapPlay : MonoBehaviour {
-	public enum InPlay{ READY = 0, LUCKYBOY_TIME, FIRST_HALF, HALF_TIME, SECOND_HALF, GAMEOVER, WAIT_HALF_TIME, };
+	public enum InPlay{ NONE = -1, READY = 0, READY_TO_KICK = READY, LUCKYBOY_TIME, FIRST_HALF, HALF_TIME, SECOND_HALF, GAMEOVER, WAIT_HALF_TIME, };
 
 	public GameObject[] playersObj; // 플레이어 객체
 	public GameObject[] enemiesObj; // 적 객체

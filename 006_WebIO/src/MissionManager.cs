@@ -401,6 +401,19 @@ public class MissionManager : MonoBehaviour
 	};
 	
 	
+	// MyMissionInfo.missionState: 0 진행 중, 1 완료(보상 전)
+	public enum MissionState
+	{
+		Complete_No_Reward_Received = 1,
+	}
+
+	// SetSetDeck 의 세트 종류 (세트 테이블 set_type)
+	public static class SetDeckType
+	{
+		public const int NATION = 1;
+		public const int CLUB = 2;
+	}
+
 	public class MyMissionInfo
 	{
 		public int missionIndex;

@@ -28,7 +28,7 @@ public class NMEveryFenreto
 			NMUnityController.sHandlerMap.Add (handlerNum, callback);
 		}
 		
-		NMUnityController.nm_everyFenreto_requestMyProfile (handlerNum);
+		NMUnityController.nm_everyNetmarble_requestMyProfile (handlerNum);
 		
 		
 	}
@@ -50,7 +50,7 @@ public class NMEveryFenreto
 			NMUnityController.sHandlerMap.Add (handlerNum, callback);
 		}
 		
-		NMUnityController.nm_everyFenreto_requestFriends (handlerNum);
+		NMUnityController.nm_everyNetmarble_requestFriends (handlerNum);
 	}
 	
 	#endregion

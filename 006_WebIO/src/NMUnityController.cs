@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
+using NMEveryNetmarble = NMEveryFenreto;
+using NMEveryNetmarbleProfile = NMEveryFenretoProfile;
 
 /// <summary>
 /// Forwards game requests to the native Android activity class through JNI static calls, and

@@ -1,15 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Extensions;
-using ProtocolSerializer;
 using PacketLib;
-using NetworkProtocol;
 using ChatProtocol;
-using ChatProtocolSerializer;
 using ChaGuPacketLib;
 using ChaGuPacketLib.PktStruct;
-using BuffTable;
-using BuffLib;
 using GSFConnector;
 using GSFConnectorCS;
 

@@ -3,17 +3,6 @@ using System;
 using PacketLib;
 using ChaGuPacketLib;
 using ChaGuPacketLib.PktStruct;
-using SingleLeaguePacket;
-using SeriesPacket;
-using GuildPacket;
-using SingleRewardGuildPacket;
-using ChampionshipPacket;
-using GPRankingGuildPacket;
-using UnitedGuildGameRankingPacket;
-using EmblemMatchPacket;
-using ChaguWorldSquarePacket;
-using ChatPacket;
-using ALPacket;
 
 public partial class NetManager : MonoBehaviour
 {
@@ -385,7 +374,7 @@ public partial class NetManager : MonoBehaviour
 				}
 				// SetReward runs only when a reward list is present, so a null list leaves the
 				// previous reward display untouched.
-				GameManager.Instance.SetReward(rewardItemCode[0], rewardItemCode[1], rewardItemCode[2], rewardItemCount[0], rewardItemCount[1], rewardItemCount[2], false, false, false, cashSpend);
+				GameManager.Instance.SetReward(rewardItemCode[0], rewardItemCode[1], rewardItemCode[2], rewardItemCount[0], rewardItemCount[1], rewardItemCount[2], false, false, false, cashSpend, 0, 0);
 			}
 			// The list is cleared before it is filled, so a missing bonus list leaves it empty
 			// rather than holding last match's items.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using PacketLib;
 using ChaGuPacketLib;
-using ChatProtocolSerializer;
 
 public partial class NetManager : MonoBehaviour
 {

@@ -26,7 +26,7 @@ public partial class NetManager : MonoBehaviour
 		
 		// Any result other than Success or Fail falls through both branches, so no callback is
 		// fired at all.
-		if (resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Success) 
+		if (resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
 		{			
 			Debug.LogWarning("Success");	
 			
@@ -63,7 +63,7 @@ public partial class NetManager : MonoBehaviour
 			
 			ProcessCallBack(NetManager.CallBackType.CUPMODE_AUTO_END, true, 1);
  		}
-		else if(resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Fail)
+		else if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
 		{
 			Debug.LogWarning("Fail");
 			
@@ -103,7 +103,7 @@ public partial class NetManager : MonoBehaviour
 			return;
 		}
 		
-		if (resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Success) 
+		if (resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
 		{			
 			Debug.LogWarning("Success");	
 			
@@ -251,7 +251,7 @@ public partial class NetManager : MonoBehaviour
 			
 			ProcessCallBack(NetManager.CallBackType.CUPMODE_REWARD, true, 1);
  		}
-		else if(resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Fail)
+		else if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
 		{
 			Debug.LogWarning("Fail : " + resPacket.m_nResKey);
 			
@@ -281,14 +281,14 @@ public partial class NetManager : MonoBehaviour
 		
 		// Fail and Success are separate values, so at most one of these two blocks runs even
 		// though the second is not an else.
-		if(resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
 		{
 			Debug.Log("Fail");
 			
 			ProcessCallBack(NetManager.CallBackType.CUPMODE_GIVEUP, false, -100);
 		}
 		
-		if((byte)resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Success) 
+		if((byte)resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
 		{			
 			Debug.Log("Success");	
 			
@@ -334,14 +334,14 @@ public partial class NetManager : MonoBehaviour
 			return;
 		}
 		
-		if(resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
 		{
 			Debug.Log("Fail");
 			
 			ProcessCallBack(NetManager.CallBackType.CUPMODE_CUTSCENE, false, -100);
 		}
 		
-		if((byte)resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Success) 
+		if((byte)resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
 		{			
 			Debug.Log("Success");	
 			
@@ -375,13 +375,13 @@ public partial class NetManager : MonoBehaviour
 		}
 		// After a Fail, the method does not return, so the callback at the end fires a second time
 		// with success. The caller therefore receives both a failure and a success for one reply.
-		if(resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
 		{
 			ProcessCallBack(NetManager.CallBackType.SCOUT_INFO, false, -100);
 			Debug.Log("실패");				
 		}
 		
-		if(resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Success) 
+		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
 		{
 			// The scout lists are replaced with the packet's objects instead of being merged, so
 			// the server's view fully overrides the local one.
@@ -424,13 +424,13 @@ public partial class NetManager : MonoBehaviour
 			ProcessCallBack(NetManager.CallBackType.SCOUT_DISPATCHSCOUT, true, 1); 
 			return;
 		}
-		if(resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
 		{
 			ProcessCallBack(NetManager.CallBackType.SCOUT_DISPATCHSCOUT, false, -100);
 			Debug.Log("실패");				
 		}
 			
-		if(resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Success) 
+		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
 		{
 			GameManager.Instance.myWhistleCount.v = resPacket.m_nFinalBallCount;
 			GameManager.Instance.myGold.v = resPacket.m_nFinalGold;
@@ -473,12 +473,12 @@ public partial class NetManager : MonoBehaviour
 			ProcessCallBack(NetManager.CallBackType.SCOUT_ADDSCOUT, true, 1); 
 			return;
 		}
-		if(resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
 		{
 			ProcessCallBack(NetManager.CallBackType.SCOUT_ADDSCOUT, false, -100);
 			Debug.Log("실패");				
 		}
-		if(resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Success) 
+		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
 		{
 			GameManager.Instance.myWhistleCount.v = resPacket.m_nFinalBallCount;
 			GameManager.Instance.myGold.v = resPacket.m_nFinalGold;
@@ -517,13 +517,13 @@ public partial class NetManager : MonoBehaviour
 			ProcessCallBack(NetManager.CallBackType.SCOUT_STARTSCOUT, true, 1); 
 			return;
 		}
-		if(resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
 		{
 			ProcessCallBack(NetManager.CallBackType.SCOUT_STARTSCOUT, false, -100);
 			Debug.Log("실패");				
 		}
 		
-		if(resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Success) 
+		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
 		{
 			GameManager.Instance.myWhistleCount.v = resPacket.m_nFinalBallCount;
 			GameManager.Instance.myGold.v = resPacket.m_nFinalGold;
@@ -566,13 +566,13 @@ public partial class NetManager : MonoBehaviour
 			ProcessCallBack(NetManager.CallBackType.SCOUT_ENDSCOUT, true, 1); 
 			return;
 		}
-		if(resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
 		{
 			ProcessCallBack(NetManager.CallBackType.SCOUT_ENDSCOUT, false, -100);
 			Debug.Log("실패");				
 		}
 		
-		if((byte)resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Success) 
+		if((byte)resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
 		{
 			GameManager.Instance.myWhistleCount.v = resPacket.m_nFinalBallCount;
 			GameManager.Instance.myGold.v = resPacket.m_nFinalGold;
@@ -636,14 +636,14 @@ public partial class NetManager : MonoBehaviour
 			ProcessCallBack(NetManager.CallBackType.SCOUT_ENDSCOUT, false, 1); 
 			return;
 		}
-		if(resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
 		{
 			ProcessCallBack(NetManager.CallBackType.SCOUT_ENDSCOUT, false, -100);
 			Debug.Log("실패");				
 		}
 
 		// A cancel refreshes balances and scout state but adds no card.
-		if(resPacket.m_nResult == (byte)ChaGuPacketLib.WebResultBase.Success) 
+		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
 		{
 			GameManager.Instance.myWhistleCount.v = resPacket.m_nFinalBallCount;
 			GameManager.Instance.myGold.v = resPacket.m_nFinalGold;

@@ -7,7 +7,7 @@ public partial class NetManager : MonoBehaviour
 	/// The callback receives a success flag and a result code. The handlers here use 1 for success,
 	/// -1 when the reply could not be read, and -100 for a server Fail.
 	/// </summary>
-	public delegate void CallBackFunc(bool success, int resultValue);
+	//public delegate void CallBackFunc(bool success, int resultValue);
 
 
 	/// <summary>

@@ -56,6 +56,7 @@ public partial class NetManager : UnityEngine.MonoBehaviour
         PLAYER_RECENTREDISTRIBUTEABILITY = 42,
         PLAYER_LEVELUPFAILCOUNT = 43,
         SEND_SOCIALPOINT = 44,
+        SOCIAL_POINT_SEND = SEND_SOCIALPOINT,    // the same slot under the name the send request files it by
         LOAD_POSTBOX = 45,
         RECEIVE_POSTITEM = 46,
         INVITE_KAKAO_FRIEND = 47,
@@ -91,6 +92,7 @@ public partial class NetManager : UnityEngine.MonoBehaviour
         MISSION_DAY_REFRESH = 73,
         MISSION_REWARD = 74,
         GROUPBATTLE_CONTINUE_WIN = 75,
+        GROUP_BATTLE_WINNING_STREAK = GROUPBATTLE_CONTINUE_WIN,
         NOT_JOIN_FRIEND_INFO = 76,
         LAST_FRIEND_LEAGUE_RESULT = 77,
         LAST_GROUP_LEAGUE_RESULT = 78,
@@ -167,10 +169,12 @@ public partial class NetManager : UnityEngine.MonoBehaviour
         , GOLDENGOAL_START_GAME = 120         // 결승골대결 게임 시작
         , GOLDENGOAL_END_GAME = 121         // 결승골대결 게임 종료
         , GOLDENGOAL_CHANGE_ENEMY = 122         // 결승골대결 상대 재결정
+        , GOLDENGOAL_CHANGE_OTHERTEAM = GOLDENGOAL_CHANGE_ENEMY
         , GOLDENGOAL_CREATE_MISSION = 123         // 결승골대결 미션 재생성
         , LAST_GOLDENGOAL_RESULT = 124         // 지난 결승골대결 결과.
 
         , WORLDCUP_INFO = 125               // 월드컵 정보.
+        , PLAY_RANDOM = WORLDCUP_INFO       // the world cup info reply, which CheckJsonErrorPacket reads by hand
         , WORLDCUP_START_GAME = 126         // 월드컵 게임 시작
         , WORLDCUP_END_GAME = 127         // 월드컵 게임 종료
         , WORLDCUP_GACHA = 128         // 월드컵 가챠 뽑기

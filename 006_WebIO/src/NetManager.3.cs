@@ -1,13 +1,9 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using System.Runtime.Remoting.Lifetime;
 
 using ICSharpCode.SharpZipLib.Zip.Compression;
 
-using GameProtocol;
-using ChaGuEventLogProtocol;
-using HTTP;
 using ChaGuPacketLib;
 using PacketLib;
 using ICSharpCode.SharpZipLib.Zip.Compression.Streams;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PacketLib;
+using ChaGuPacketLib;
 using ChaGuPacketLib.PktStruct;
 
 #if UNITY_EDITOR

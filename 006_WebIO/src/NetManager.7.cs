@@ -9,10 +9,8 @@ using ChaGuPacketLib;
 using GSFConnector;
 
 using ChatProtocol;
-using ChatProtocolSerializer;
 
 using RoomRelayProtocol;
-using RoomRelayProtocolSerializer;
 
 public partial class NetManager : MonoBehaviour
 {

@@ -348,7 +348,7 @@ public partial class NetManager : MonoBehaviour
             else if (dat.m_nResKey == 1201)
             {
                 // CRC Error, send NGMD
-                KakaoFenreto.Instance.MeltadexMid_SendDetectAppFalsification();
+                KakaoFenreto.Instance.NmssMid_SendDetectAppFalsification();
                 OpenErrorPopup(GameManager.Instance.GetLocalizationSystemTxt(3009), sendType, 201);
                 return null;
             }

@@ -1,5 +1,4 @@
 using ChaGuPacketLib;
-using GameEvent;
 using PacketLib;
 using System.Collections.Generic;
 using UnityEngine;
@@ -55,7 +54,7 @@ public partial class NetManager : MonoBehaviour
                 GameManager.BingoStatus status = new GameManager.BingoStatus();
                 status.missionNo = missionNo;
                 status.reward = ( cBingoMission.m_IsReward == (byte)BINGO_REWARD_TYPE.BINGO_REWARD_TYPE_REWARD ) ? true : false;
-                status.count = (uint)cBingoMission.m_CurrCount;
+                status.count = (int)cBingoMission.m_CurrCount;
                 GameManager.Instance.bingoStatusMap.Add( missionNo, status );
             }
 

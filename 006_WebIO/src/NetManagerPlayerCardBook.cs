@@ -1,5 +1,4 @@
 using ChaGuPacketLib;
-using GameEvent;
 using PacketLib;
 using System;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using ChaGuPacketLib;
-using GameEvent;
 using PacketLib;
 using UnityEngine;
 partial class NetManager : MonoBehaviour

@@ -1,5 +1,4 @@
 using ChaGuPacketLib;
-using GameEvent;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

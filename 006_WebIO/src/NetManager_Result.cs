@@ -5,7 +5,6 @@ using PacketLib;
 using ChaGuPacketLib;
 using ChaGuPacketLib.Msg;
 using ChaGuPacketLib.PktStruct;
-using ChaGuPacketLib.JsonData;
 using ICSharpCode.SharpZipLib.Zip;
 using com.kakao;
 
@@ -244,7 +243,7 @@ public partial class NetManager : MonoBehaviour
   #endregion
 
   #region Tutorial관련
-  public void TutorialRequest(CallBackFunc del, int tutorialType, int selectCardCode)
+  public void TutorialRequest(CallBackFunc del, int tutorialType, int selectCardCode = 0)
   {
     callbackFuncs[(int)(PROTOCOL_ID.ID_WEB_REQ_UPDATE_TUTORIAL)] = del;
     ChaGuPacketLib.WebReqUpdateTutorial req = new ChaGuPacketLib.WebReqUpdateTutorial();

@@ -43,7 +43,9 @@ public class NormalPopup : MonoBehaviour
     {
         Inventory,
         CupReset,			// 컵배틀 시즌 초기화
-        NowEnd				// 카드 실시간만료
+        NowEnd,				// 카드 실시간만료
+        CupCreate_In_BuyTicket,		// 컵 생성 중 티켓 구매
+        CupPlayerCardSlotNoSlot		// 컵 진입 시 선수 카드 슬롯 부족
     }
     #endregion
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using BRILANO;
 
 public class OilPlayer : SpecialBasePlayer
 {

@@ -605,7 +605,7 @@ public partial class Player : MonoBehaviour
 	/// range is also pulled 5 metres toward its own end. The position is then set as the move
 	/// target.
 	/// </summary>
-	public Vector3 Defense_MoveToBasePos(bool bManMark)
+	public Vector3 Defense_MoveToBasePos(bool bManMark = false)
 	{
 		if (myPositionType == PositionType.GOALKEEPER)
 		{

@@ -129,7 +129,7 @@ public partial class Player : MonoBehaviour
     
     public virtual void GetRealAttackTeamMoveRect( bool bInCrossZone, ref float startXPos, ref float endXPos, ref float startZPos, ref float endZPos ) {}
 	
-	public Vector3 Attacker_MovementWithoutBall( bool bInCrossZone, bool bGetOnlyPos )
+	public Vector3 Attacker_MovementWithoutBall( bool bInCrossZone, bool bGetOnlyPos = false )
 	{
 		float zoneStartXPos = 0f;
 		float zoneEndXPos = 0f;
@@ -950,7 +950,7 @@ public partial class Player : MonoBehaviour
 		return avatarComponent.bFlipX;
 	}
 	
-	public void UpdateKeepAvatarCurrentDirectionPos(float keepTime, bool checkOwner)
+	public void UpdateKeepAvatarCurrentDirectionPos(float keepTime = 0f, bool checkOwner = false)
 	{
 		if( checkOwner == false || this.bOwnBall == false )
 		{

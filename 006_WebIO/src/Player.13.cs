@@ -3,7 +3,6 @@ using System.Collections;
 
 using System;
 using System.Collections.Generic;
-using ChaGuProtocol;
 
 using GooglePlayGames;
 
@@ -391,7 +390,7 @@ public partial class Player : MonoBehaviour
 	/// The jump start point is offset toward the header owner and away from it for other players,
 	/// so the two jumpers do not overlap. vecDir is computed with y zeroed but not passed on.
 	/// </summary>
-	public void SetHeading(bool bSuccess, bool bDiving)
+	public void SetHeading(bool bSuccess, bool bDiving = false)
 	{		
 		Vector3 vecPos;
 		Vector3 vecDir;		

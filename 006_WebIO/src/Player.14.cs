@@ -294,6 +294,8 @@ public partial class Player : MonoBehaviour {
 	public enum SS_ACT_FSM
 	{
 		SS_IDLE,
+		NONE = SS_IDLE,		// 필살기 모드 아님 (SS_IDLE 과 같은 값)
+		NON_SS = SS_IDLE,
 		// make up for goalkeeper
 		SS_BACK_toGoalKeeper,
 		SS_MOVE_toOffSideLine,

@@ -528,7 +528,7 @@ public partial class Player : MonoBehaviour
     /// This starts a timed action whose total length is moveTime + startDelayTime + endDelayTime.
     /// Calling it also drops any guide line.
     /// </summary>
-    public void SetActionInfo(float moveTime, float startDelayTime, float endDelayTime, bool setActFsm, ACT_FSM _actionState, Vector3 midPos, Vector3 destPos, bool checkOwner)
+    public void SetActionInfo(float moveTime, float startDelayTime, float endDelayTime, bool setActFsm, ACT_FSM _actionState, Vector3 midPos, Vector3 destPos, bool checkOwner = false)
     {
         // When setActFsm is false, actionTime and actionState are restored after the direction
         // update. In that case the call only changes the facing and the mid point.
@@ -566,7 +566,7 @@ public partial class Player : MonoBehaviour
     /// Only one action can be reserved at a time. A second call overwrites the first. The reserved
     /// action starts when the current action's actFSMTime passes.
     /// </summary>
-    public void SetActionInfoReserve(float moveTime, float startDelayTime, float endDelayTime, bool setActFsm, ACT_FSM _actionState, Vector3 midPos, Vector3 destPos, bool checkOwner)
+    public void SetActionInfoReserve(float moveTime, float startDelayTime, float endDelayTime, bool setActFsm, ACT_FSM _actionState, Vector3 midPos, Vector3 destPos, bool checkOwner = false)
     {
         actionReserve = true;
         actionMoveTimeReserve = moveTime;

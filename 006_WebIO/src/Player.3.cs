@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using PacketStruct;
-using ItemIndex;
 
 public partial class Player : MonoBehaviour
 {

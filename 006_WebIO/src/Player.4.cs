@@ -360,7 +360,7 @@ public partial class Player : MonoBehaviour
 		// Height is dropped so that jumps and the ball's height don't tilt the direction index.
 		// Only the x-z plane counts.
 		vector.y = 0f;
-		dir = this.GetDirrectionByDirVec(vector);
+		dir = Player.GetDirrectionByDirVec(vector);
 		// A zero vector is not stored, so a standing player keeps its last avatar direction
 		// instead of losing it.
 		if (!cloneData && vector != Vector3.zero)

@@ -117,7 +117,7 @@ public partial class Player : MonoBehaviour
 						PotentialGaugeData.Instance.AddCutOffCount();
 					}				
 
-					PlayPotentialNameEffect(PotentialManager.POTENTIAL_TYPE.NONE, GameManager.Instance.GetLocalizationSystemTxt(2403), false);
+					PlayPotentialNameEffect((int)PotentialManager.POTENTIAL_TYPE.NONE, GameManager.Instance.GetLocalizationSystemTxt(2403), false);
 					// The second argument tells SetOwner how the ball was won: 2 for a cut pass, 1
 					// for a loose ball.
 					ball.SetOwner(this, 2);
@@ -665,7 +665,7 @@ public partial class Player : MonoBehaviour
 	/// Penalty-area test for the ball, enlarged by offsetX toward the pitch and by offsetZ on each
 	/// side.
 	/// </summary>
-	public bool BallInMyPenaltyArea(float offsetX, float offsetZ)
+	public bool BallInMyPenaltyArea(float offsetX = 0f, float offsetZ = 0f)
 	{
 		if (bAttackDirectionIsLeft)
 		{
@@ -782,9 +782,9 @@ public partial class Player : MonoBehaviour
 					OilPlayer oilPlayer = enemy[i].GetSpecialPlayer<OilPlayer>();
 					if( oilPlayer != null)
 					{
-						float dist;
-						Vector3 oilDest;
-						if(oilPlayer.GetGoldBoxPos(transform.localPosition, out oilDest, out dist) == true)
+						float dist = 0f;
+						Vector3 oilDest = Vector3.zero;
+						if(oilPlayer.GetGoldBoxPos(transform.localPosition, ref oilDest, ref dist) == true)
 						{
 							if(dist < destDist)
 							{
@@ -824,9 +824,9 @@ public partial class Player : MonoBehaviour
 				MaskOil maskOil = player[0].GetSpecialMask<MaskOil>();
 				if(maskOil != null)
 				{
-					float destDist;
-					Vector3 oilDest;
-					if(maskOil.GetGoldBoxPos(transform.localPosition, out oilDest, out destDist, ball) == true)
+					float destDist = 0f;
+					Vector3 oilDest = Vector3.zero;
+					if(maskOil.GetGoldBoxPos(transform.localPosition, ref oilDest, ref destDist, ball) == true)
 					{
 						if(goToOilGoldBoxPrevState == false)
 							SoundManager.Instance.PlaySound(1184, 0, 1f, true, transform.localPosition.x);
@@ -862,9 +862,9 @@ public partial class Player : MonoBehaviour
 					OilPlayer oilPlayer = enemy[i].GetSpecialPlayer<OilPlayer>();
 					if( oilPlayer != null)
 					{
-						float dist;
-						Vector3 oilDest;
-						if(oilPlayer.GetGoldBoxPos(transform.localPosition, out oilDest, out dist) == true)
+						float dist = 0f;
+						Vector3 oilDest = Vector3.zero;
+						if(oilPlayer.GetGoldBoxPos(transform.localPosition, ref oilDest, ref dist) == true)
 						{
 							if(dist < destDist)
 							{
@@ -894,9 +894,9 @@ public partial class Player : MonoBehaviour
 				MaskOil maskOil = player[0].GetSpecialMask<MaskOil>();
 				if(maskOil != null)
 				{
-					float destDist;
-					Vector3 oilDest;
-					if(maskOil.GetGoldBoxPos(transform.localPosition, out oilDest, out destDist, ball) == true)
+					float destDist = 0f;
+					Vector3 oilDest = Vector3.zero;
+					if(maskOil.GetGoldBoxPos(transform.localPosition, ref oilDest, ref destDist, ball) == true)
 					{
 						if(goToOilGoldBoxPrevState == false)
 							SoundManager.Instance.PlaySound(1184, 0, 1f, true, transform.localPosition.x);

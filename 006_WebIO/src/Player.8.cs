@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using STVar;
 using GSFU;
 
 public partial class Player : MonoBehaviour {
@@ -336,7 +335,7 @@ public partial class Player : MonoBehaviour {
         // midfielder. It picks one of three localized texts with equal chance.
         if (!ZoomCameraController.IsUserControllMode() && myPositionType == PositionType.DEFENSE && passReceiver != null)
         {
-            if (passReceiver.myPositionType == PositionType.OFFENSE || passReceiver.myPositionType == PositionType.MIDDLE)
+            if (passReceiver.myPositionType == PositionType.ATTACK || passReceiver.myPositionType == PositionType.MIDDLE)
             {
                 int randNum = UnityEngine.Random.Range(0, 3);
 
@@ -1098,7 +1097,7 @@ public partial class Player : MonoBehaviour {
     }
     
     // 오프사이드 조건체크
-    public virtual void Attack_Pass(Player toWho, bool bLobbing, bool bCrossInPenalty_Box, bool bCheckOffside, bool bPerfectPass, Vector3 passDir, bool bCornerKick, bool goalKeeperPunching = false, Vector3 goalKeeperPunchingDestPos = default(Vector3))
+    public virtual void Attack_Pass(Player toWho, bool bLobbing = false, bool bCrossInPenalty_Box = false, bool bCheckOffside = true, bool bPerfectPass = false, Vector3 passDir = default(Vector3), bool bCornerKick = false, bool goalKeeperPunching = false, Vector3 goalKeeperPunchingDestPos = default(Vector3))
     {
         if (!GameManager.Instance.gamePlay)
         {
@@ -1166,7 +1165,7 @@ public partial class Player : MonoBehaviour {
     }
 
     // 가짜 오프사이드를 연출하기 위한 주변선수 움직이는 연출
-    public virtual void Attack_FakeMovement(Player[] team, Vector3 destXZ, int fromIndex, int toIndex, int skipIndex)
+    public virtual void Attack_FakeMovement(Player[] team, Vector3 destXZ, int fromIndex, int toIndex, int skipIndex = -1)
     {
         // Moves teammates whose nMyIndex is in the inclusive range fromIndex..toIndex, except
         // skipIndex. Each covers a random 2/3 to all of the way toward destXZ.

@@ -241,7 +241,7 @@ public partial class Player : MonoBehaviour {
 		}
 	}
 
-	public virtual bool Attack_Shoot(Vector3 shootDir, bool bHeadingShoot, bool bVolleyShoot=false, float movingShootingValue=0f, bool skipShootAnim=false){
+	public virtual bool Attack_Shoot(Vector3 shootDir, bool bHeadingShoot=false, bool bVolleyShoot=false, float movingShootingValue=0f, bool skipShootAnim=false){
 		// The guards run in order. Set-piece takers other than free and penalty kickers can never
 		// shoot from here.
 		if (! GameManager.Instance.gamePlay) {

@@ -4,12 +4,12 @@ using System.Collections.Generic;
 public partial class Player : MonoBehaviour
 {
 
-	// 선수 정보
-	public class PlayerCloneAvatar
+	// 선수 정보 (built once: the fuller PlayerCloneAvatar is in Player.14.cs)
+	/*public class PlayerCloneAvatar
 	{
 		public GameObject		miniPlayerCloneObj		= null;		// 클론 아바타 애니메이션 스프라이트 오브젝트
 		public Vector3			pos						; 			// 클론 아바타 생성된 시점 공의 위치
-	};
+	};*/
 
 	public bool 						showDebug							= false;						// 디버그 정보 표시
 	public bool							showDebugPlayerRadius				= false;						// 디버그
@@ -131,14 +131,14 @@ public partial class Player : MonoBehaviour
 	public float		potenCooltime			= -1;
 	private float		prevStamina_now			= -1;
 	
-	// 선수 포지션 //
-	public enum PositionType
+	// 선수 포지션 // (built once: PositionType is in Player.14.cs)
+	/*public enum PositionType
 	{
 		GOALKEEPER,
 		DEFENSE,
 		MIDFIELDER,
 		FORWARD,
-	};
+	};*/
 	public PositionType			myPositionType	= PositionType.GOALKEEPER;
 
 	// 포텐셜

@@ -180,7 +180,7 @@ public class PlayerCardEvolutionScript : MonoBehaviour
 	{
 		TeamManagingMain.Instance.OpenCostBasePopup(false, CostCheckPopup.ChargeState.GOLD, base.gameObject, string.Empty, string.Empty, cost, "ClickChargeBasicOK");
 		TeamManagingMain instance = TeamManagingMain.Instance;
-		long selectionPlayerCardID = TeamManagingMain.Instance.SelectionPlayerScript.PlayerCardID;
+		long[] selectionPlayerCardID = TeamManagingMain.Instance.SelectionPlayerScript.PlayerCardID;
 		long deckSeasonType_SlotIndex = -1L;
 		int playerSlotType = -1;
 		// The grade-up request goes out only after the pending change data is sent, through the

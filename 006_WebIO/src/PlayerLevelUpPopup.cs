@@ -132,7 +132,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
 
     private void Start()
     {
-        SoundManager.Instance.PlaySound(1000, 0.0f, 1f, false, 0f, (MissionProgressTable)null);
+        SoundManager.Instance.PlaySound(1000, 0.0f, 1f, false, 0f, (GameObject)null);
     }
 
     private void Update()
@@ -684,9 +684,9 @@ public class PlayerLevelUpPopup : MonoBehaviour
         this.SelectCardPlusLevelup.gameObject.SetActive(true);
         this.StartCoroutine(this.PlayPlusLevelUpProcessEffect_1());
         if (this.bLevelupRequestResult)
-            SoundManager.Instance.PlaySound(1331, 0.0f, 1f, false, 0f, (MissionProgressTable)null);
+            SoundManager.Instance.PlaySound(1331, 0.0f, 1f, false, 0f, (GameObject)null);
         else
-            SoundManager.Instance.PlaySound(1332, 0.0f, 1f, false, 0f, (MissionProgressTable)null);
+            SoundManager.Instance.PlaySound(1332, 0.0f, 1f, false, 0f, (GameObject)null);
     }
 
     private IEnumerator PlayPlusLevelUpProcessEffect_1()
@@ -948,7 +948,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
         }
         if (TeamManagingMain.Instance.IsCardLock(id1))
         {
-            TeamManagingMain.Instance.CommonPopupScript.OpenWarning(string.Empty, GameManager.Instance.GetLocalizationSystemTxt(1618), GameManager.Instance.GetLocalizationSystemTxt(1619), string.Empty, 1, (GameObject)null, (TeamManagingMain.CallBackFunc)null);
+            TeamManagingMain.Instance.CommonPopupScript.OpenWarning(string.Empty, GameManager.Instance.GetLocalizationSystemTxt(1618), GameManager.Instance.GetLocalizationSystemTxt(1619), string.Empty, 1, null, null);
             return false;
         }
         // Picking a card that is already a material removes it instead of adding it again. That
@@ -975,13 +975,13 @@ public class PlayerLevelUpPopup : MonoBehaviour
             {
                 if (this.MaterialCardsInfo[index].ID == id1)
                 {
-                    TeamManagingMain.Instance.CommonPopupScript.OpenWarning(GameManager.Instance.GetLocalizationSystemTxt(1628), GameManager.Instance.GetLocalizationSystemTxt(1629), string.Empty, string.Empty, 1, (GameObject)null, (TeamManagingMain.CallBackFunc)null);
+                    TeamManagingMain.Instance.CommonPopupScript.OpenWarning(GameManager.Instance.GetLocalizationSystemTxt(1628), GameManager.Instance.GetLocalizationSystemTxt(1629), string.Empty, string.Empty, 1, null, null);
                     return false;
                 }
             }
             else if (this.MaterialCardsInfo[index].ID == id2)
             {
-                TeamManagingMain.Instance.CommonPopupScript.OpenWarning(GameManager.Instance.GetLocalizationSystemTxt(1628), GameManager.Instance.GetLocalizationSystemTxt(1629), string.Empty, string.Empty, 1, (GameObject)null, (TeamManagingMain.CallBackFunc)null);
+                TeamManagingMain.Instance.CommonPopupScript.OpenWarning(GameManager.Instance.GetLocalizationSystemTxt(1628), GameManager.Instance.GetLocalizationSystemTxt(1629), string.Empty, string.Empty, 1, null, null);
                 return false;
             }
         }
@@ -1307,7 +1307,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
             {
                 if (TeamManagingMain.Instance.IsCardLock(this.MaterialCardsInfo[index].ID))
                 {
-                    TeamManagingMain.Instance.CommonPopupScript.OpenWarning(string.Empty, GameManager.Instance.GetLocalizationSystemTxt(1618), GameManager.Instance.GetLocalizationSystemTxt(1619), string.Empty, 1, (GameObject)null, (TeamManagingMain.CallBackFunc)null);
+                    TeamManagingMain.Instance.CommonPopupScript.OpenWarning(string.Empty, GameManager.Instance.GetLocalizationSystemTxt(1618), GameManager.Instance.GetLocalizationSystemTxt(1619), string.Empty, 1, null, null);
                     return;
                 }
             }
@@ -1976,7 +1976,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
                     this.PlayerLevelUp_CardFire_2ndCard.SetActive(false);
                     this.PlayerLevelUp_CardFire_3rdCard.SetActive(false);
                     this.PlayerLevelUp_CardFire_4thCard.SetActive(true);
-                    SoundManager.Instance.PlaySound(1327, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
+                    SoundManager.Instance.PlaySound(1327, 0.0f, 1f, false, 0.0f, (GameObject)null);
                 }
                 else
                 {
@@ -1994,8 +1994,8 @@ public class PlayerLevelUpPopup : MonoBehaviour
                     this.PlayerLevelUp_CardFire_2ndCard.SetActive(false);
                     this.PlayerLevelUp_CardFire_3rdCard.SetActive(false);
                     this.PlayerLevelUp_CardFire_4thCard.SetActive(true);
-                    SoundManager.Instance.PlaySound(1324, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
-                    SoundManager.Instance.PlaySound(1327, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
+                    SoundManager.Instance.PlaySound(1324, 0.0f, 1f, false, 0.0f, (GameObject)null);
+                    SoundManager.Instance.PlaySound(1327, 0.0f, 1f, false, 0.0f, (GameObject)null);
                 }
                 else
                 {
@@ -2003,7 +2003,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
                     this.PlayerLevelUp_CardFire_2ndCard.SetActive(false);
                     this.PlayerLevelUp_CardFire_3rdCard.SetActive(false);
                     this.PlayerLevelUp_CardFire_4thCard.SetActive(false);
-                    SoundManager.Instance.PlaySound(1324, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
+                    SoundManager.Instance.PlaySound(1324, 0.0f, 1f, false, 0.0f, (GameObject)null);
                 }
             }
             else if (this.MaterialCardCounter == 2)
@@ -2014,9 +2014,9 @@ public class PlayerLevelUpPopup : MonoBehaviour
                     this.PlayerLevelUp_CardFire_2ndCard.SetActive(true);
                     this.PlayerLevelUp_CardFire_3rdCard.SetActive(false);
                     this.PlayerLevelUp_CardFire_4thCard.SetActive(true);
-                    SoundManager.Instance.PlaySound(1324, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
-                    SoundManager.Instance.PlaySound(1325, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
-                    SoundManager.Instance.PlaySound(1327, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
+                    SoundManager.Instance.PlaySound(1324, 0.0f, 1f, false, 0.0f, (GameObject)null);
+                    SoundManager.Instance.PlaySound(1325, 0.0f, 1f, false, 0.0f, (GameObject)null);
+                    SoundManager.Instance.PlaySound(1327, 0.0f, 1f, false, 0.0f, (GameObject)null);
                 }
                 else
                 {
@@ -2024,8 +2024,8 @@ public class PlayerLevelUpPopup : MonoBehaviour
                     this.PlayerLevelUp_CardFire_2ndCard.SetActive(true);
                     this.PlayerLevelUp_CardFire_3rdCard.SetActive(false);
                     this.PlayerLevelUp_CardFire_4thCard.SetActive(false);
-                    SoundManager.Instance.PlaySound(1324, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
-                    SoundManager.Instance.PlaySound(1325, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
+                    SoundManager.Instance.PlaySound(1324, 0.0f, 1f, false, 0.0f, (GameObject)null);
+                    SoundManager.Instance.PlaySound(1325, 0.0f, 1f, false, 0.0f, (GameObject)null);
                 }
             }
             else if (this.MaterialCardCounter == 3)
@@ -2036,10 +2036,10 @@ public class PlayerLevelUpPopup : MonoBehaviour
                     this.PlayerLevelUp_CardFire_2ndCard.SetActive(true);
                     this.PlayerLevelUp_CardFire_3rdCard.SetActive(true);
                     this.PlayerLevelUp_CardFire_4thCard.SetActive(true);
-                    SoundManager.Instance.PlaySound(1324, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
-                    SoundManager.Instance.PlaySound(1325, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
-                    SoundManager.Instance.PlaySound(1326, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
-                    SoundManager.Instance.PlaySound(1327, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
+                    SoundManager.Instance.PlaySound(1324, 0.0f, 1f, false, 0.0f, (GameObject)null);
+                    SoundManager.Instance.PlaySound(1325, 0.0f, 1f, false, 0.0f, (GameObject)null);
+                    SoundManager.Instance.PlaySound(1326, 0.0f, 1f, false, 0.0f, (GameObject)null);
+                    SoundManager.Instance.PlaySound(1327, 0.0f, 1f, false, 0.0f, (GameObject)null);
                 }
                 else
                 {
@@ -2047,17 +2047,17 @@ public class PlayerLevelUpPopup : MonoBehaviour
                     this.PlayerLevelUp_CardFire_2ndCard.SetActive(true);
                     this.PlayerLevelUp_CardFire_3rdCard.SetActive(true);
                     this.PlayerLevelUp_CardFire_4thCard.SetActive(false);
-                    SoundManager.Instance.PlaySound(1324, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
-                    SoundManager.Instance.PlaySound(1325, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
-                    SoundManager.Instance.PlaySound(1326, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
+                    SoundManager.Instance.PlaySound(1324, 0.0f, 1f, false, 0.0f, (GameObject)null);
+                    SoundManager.Instance.PlaySound(1325, 0.0f, 1f, false, 0.0f, (GameObject)null);
+                    SoundManager.Instance.PlaySound(1326, 0.0f, 1f, false, 0.0f, (GameObject)null);
                 }
             }
         }
         // The result sound depends only on the server outcome, not on the number of materials.
         if (this.bLevelupRequestResult)
-            SoundManager.Instance.PlaySound(1322, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
+            SoundManager.Instance.PlaySound(1322, 0.0f, 1f, false, 0.0f, (GameObject)null);
         else
-            SoundManager.Instance.PlaySound(1323, 0.0f, 1f, false, 0.0f, (MissionProgressTable)null);
+            SoundManager.Instance.PlaySound(1323, 0.0f, 1f, false, 0.0f, (GameObject)null);
     }
 
     public void LevelupEffect2()

@@ -128,6 +128,11 @@ public class PotentialManager : MonoBehaviour
         ENEMY_CANT_DETECT_BALL = 102,
 		ENEMY_FORCE_MOVE_TO_FAKE_DIRECTION = 103,
 
+		// 특수 선수 디버프 (Player.SetSpecialDebuff)
+		POSITION_SPECIALBUFF = 121,
+		POSITION_SPECIALBUFFSPEED = 122,
+		DEFERENCE_SPECIALBUFFSPEED = 123,
+
 		// bit operation
 		STAMINA_DECREASE_UP = 1000000,
     }

@@ -194,7 +194,7 @@ public class ReadyScene : MonoBehaviour
                 {
                     tryNetIngameFriendInfo = true;
                 }
-            });
+            }, 0);
         }
 
         if (tryNetIngameFriendInfo)

@@ -14,6 +14,11 @@ public class Resource : MonoBehaviour
 		return LoadAsset(ref assetPath, typeof(T)) as T;
 	}
 	
+	public static Object Load(string assetPath)
+	{
+		return LoadAsset(ref assetPath, typeof(Object));
+	}
+	
 	/// <summary>
 	/// Only voice "Sound/MENT" paths and AvatarData or DataTable paths go to bundles, looked up by
 	/// file name without folder or extension, so such names must be unique within the bundle.

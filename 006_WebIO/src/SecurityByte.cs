@@ -63,6 +63,12 @@ public class SecurityByte
 		return CSecureVar.nvlsu(valueIndex, value);
 	}
 
+	// A plain value assigned to the field becomes a new variable holding it.
+	public static implicit operator SecurityByte(byte value)
+	{
+		return new SecurityByte(value);
+	}
+
 	public static implicit operator byte(SecurityByte si)
 	{
 		return si.v;

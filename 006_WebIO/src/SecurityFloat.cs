@@ -62,6 +62,12 @@ public class SecurityFloat
         return CSecureVar.fvlsu(valueIndex, value);
     }
 
+    // A plain value assigned to the field becomes a new variable holding it.
+    public static implicit operator SecurityFloat(float value)
+    {
+        return new SecurityFloat(value);
+    }
+
     public static implicit operator float(SecurityFloat f)
     {        
         return f.v;

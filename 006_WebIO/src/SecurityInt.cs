@@ -80,6 +80,12 @@ public class SecurityInt
 		return CSecureVar.nvlsu(valueIndex, value);
 	}
 	
+	// A plain value assigned to the field becomes a new variable holding it.
+	public static implicit operator SecurityInt(int value)
+	{
+		return new SecurityInt(value);
+	}
+
 	public static implicit operator int(SecurityInt si)
 	{
 		return si.v;

@@ -63,6 +63,12 @@ public class SecurityLong
 		return CSecureVar.nvlsu(valueIndex, value);
 	}
 
+	// A plain value assigned to the field becomes a new variable holding it.
+	public static implicit operator SecurityLong(long value)
+	{
+		return new SecurityLong(value);
+	}
+
 	public static implicit operator long(SecurityLong si)
 	{
 		return si.v;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using GameDefine;
 using System;
 
 public class SetDeckMain : MonoBehaviour {
@@ -1450,7 +1449,7 @@ public class SetDeckMain : MonoBehaviour {
 						{
 							for ( int j = 0; j < 11; ++j )
 							{
-								if ( TeamManagingMain.Instance.SelectionPlayerScript.PlayerCardID[j] == _deckInfo.Value.arrPlayerCardID[i] )
+								if ( TeamManagingMain.Instance.SelectionPlayerScript.PlayerCardID[j] == (long)_deckInfo.Value.arrPlayerCardID[i] )
 								{
 									TeamManagingMain.Instance.SelectionPlayerScript.ShowCardSetDeckMark( j, true );
 								}

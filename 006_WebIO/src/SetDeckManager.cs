@@ -30,6 +30,13 @@ public class SetDeckManager : MonoBehaviour
 		public ArrayList arrPlayerCardID;
 		public int SetCode;
 		public int SetCodeManager;
+
+		// DeckType 값 (세트 테이블의 set_type): 1 국가, 2 클럽, 4 기본(선수 강화), 5 멀티덱, 6 프리미엄
+		public const int TYPE_PLAYER_NATIONAL = 1;
+		public const int TYPE_PLAYER_CLUB = 2;
+		public const int TYPE_UPGRADE_OBTAIN = 4;
+		public const int TYPE_MULTI_SET_DECK = 5;
+		public const int TYPE_UPGRADE_PREMIUM = 6;
 		
 
 		public SetDeckData()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ChaGuPacketLib.PktStruct;
-using GameManager_Base_Header;
 
 /// <summary>
 /// A single purchasable boost item slot. It can also act as a random-boost slot, which only reports

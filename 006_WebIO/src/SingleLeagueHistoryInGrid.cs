@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameManager_Base_Header;
 
 /// <summary>
 /// Fills the NGUI grid with one row per league season and keeps the current season's row in step

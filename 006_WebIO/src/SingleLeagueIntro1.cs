@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameManager_Base_Header;
 
 
 public class SingleLeagueIntro1 : MonoBehaviour

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using ChaGuPacketLib.PktStruct;
-using GameData;
 using UnityEngine;
 
 public class SingleLeagueScene : MonoBehaviour

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// source, and a fixed pool of eight effect sources whose per-slot state lives in the parallel
 /// arrays sharing the same index.
 /// </summary>
-public class SoundManager : MonoBehaviour
+public partial class SoundManager : MonoBehaviour
 {
 	private const int			maxSourceCount		= 8;
 	public static bool			destroyThis			= false;
@@ -726,7 +726,7 @@ public class SoundManager : MonoBehaviour
 	public float GetBgVolume()		{	return this.bgVolume;		}
 	public float GetEffectVolume()	{	return this.effectVolume;	}
 
-	public void PlayCallname(string playerstr, bool isNormal)
+	public void PlayCallname(string playerstr, bool isNormal = false)
 	{
 		string resourcePath = "Sound/MENT";
 		string soundPath;

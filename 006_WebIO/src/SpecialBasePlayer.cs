@@ -6,6 +6,12 @@ using System;
 /// </summary>
 public class SpecialBasePlayer
 {
+	// 마스크 버튼(기능키)으로 던지는 특수 능력 (CheckInput 의 4)
+	public enum ObjectCreateType
+	{
+		THROW = (int)GameManager.SpecialPlayerFunctionTable.ObjectCreateType.FUNCTION_KEY_CREATE,
+	}
+
 	public enum SpecialPlayerType
 	{
 		NONE			= 0,

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using ChaGuPacketLib;
-using Effect;
 
 public class SpecialModeMap : MonoBehaviour
 {

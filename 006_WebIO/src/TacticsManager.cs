@@ -127,6 +127,12 @@ public class TacticsManager : MonoBehaviour {
 		BREAKTHROUGH,
 		DEFENSE,
 	}
+
+	// TacticsAdvice 가 쓰는 "선택 없음": 어떤 TuneType 과도 같지 않다
+	public static class eTUNE_TYPE
+	{
+		public const TuneType NONE = (TuneType)(-1);
+	}
 	
 	public TuneType curTuneType;
 	

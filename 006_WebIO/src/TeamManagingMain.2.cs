@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using NetStructForWeb;
 using UnityEngine.EventSystems;
-using NetLib;
 
 public partial class TeamManagingMain : MonoBehaviour
 {
@@ -209,14 +207,14 @@ public partial class TeamManagingMain : MonoBehaviour
 		CardDetail.gameObject.SetActive(bOpen);
 	}
 
-	public void OpenPlayerCardDetail(long id, int slotIndex, bool bOpen = true)
+	public void OpenPlayerCardDetail(long id, int slotIndex = -1, bool bOpen = true)
 	{
 		OpenCardDetailPopup( bOpen );
 		CardDetail.OpenPlayerCardDetail(id, slotIndex,bOpen);
 
 	}
 
-	public void OpenManagerCardDetail(long id, int slotIndex, bool bOpen = true)
+	public void OpenManagerCardDetail(long id, int slotIndex = -1, bool bOpen = true)
 	{
 		// While a tutorial is running, the manager detail opens only if the tutorial's Progress()
 		// call returns true. Closing is never blocked.

@@ -74,7 +74,7 @@ public partial class TeamManagingMain : MonoBehaviour
 				if(Application.internetReachability == NetworkReachability.NotReachable)
 					tutorialMgr.SaveInfo(Tutorial.Category.EVOLUTION);
 				else
-					NetManager.Instance.TutorialRequest(null, Tutorial.Category.EVOLUTION, 0);
+					NetManager.Instance.TutorialRequest(null, (int)Tutorial.Category.EVOLUTION, 0);
 				
 				bLauched = true;
 			}

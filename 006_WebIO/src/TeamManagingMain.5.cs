@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DbProtocol;
 
 public partial class TeamManagingMain : MonoBehaviour
 {

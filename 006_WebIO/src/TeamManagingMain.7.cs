@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System;
-using GAME;
 using UnityEngine;
-using PublicTable;
-using psPacket;
 
 public partial class TeamManagingMain : MonoBehaviour {
 	public delegate void CallBackFunc();
@@ -975,7 +972,7 @@ public partial class TeamManagingMain : MonoBehaviour {
 	/// Type and cost are kept in fields so SetEvolutionCardData can log them after the server
 	/// replies; a card unknown locally sends nothing.
 	/// </summary>
-	public void EvolutionEnd(long playerCardID, int nType, int nCost = 0)
+	public void EvolutionEnd(long playerCardID, int nType = 0, int nCost = 0)
 	{
 		GameManager.PlayerInfo cardInfo = GameManager.Instance.GetMyPlayerCardInfo( playerCardID );
 
@@ -1021,7 +1018,7 @@ public partial class TeamManagingMain : MonoBehaviour {
 	/// saveCost is shared with EvolutionEnd, so the latest of the two requests decides the logged
 	/// cost.
 	/// </summary>
-	public void ReaderSkillEnd( long  CardID, int nType, int nCost = 0)
+	public void ReaderSkillEnd( long  CardID, int nType = 0, int nCost = 0)
 	{	
 		GameManager.ManagerInfo cardInfo = GameManager.Instance.GetMyManagerCardInfo( CardID );
 		

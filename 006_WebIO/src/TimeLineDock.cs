@@ -271,7 +271,7 @@ public class TimeLineDock : MonoBehaviour {
 	/// <summary>
 	/// state: 0 normal, 1 overload, 2 discharge; 2 is stored as 0 so those actions show no marker.
 	/// </summary>
-	public void InsertNewCard(Player goodPlayer, string actionText, bool bPotential, int state = 0/*0:일반 1:과부하 2:방전*/)
+	public void InsertNewCard(Player goodPlayer, string actionText, bool bPotential = false, int state = 0/*0:일반 1:과부하 2:방전*/)
 	{
 		if(goodPlayer == null) return;
 

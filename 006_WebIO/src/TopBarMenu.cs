@@ -1,6 +1,4 @@
 using UnityEngine;
-using PlayerData;
-using ChaGu.Conf;
 using System;
 using System.Collections.Generic;
 

@@ -359,7 +359,7 @@ public class TransferMarketPopupMgr : MonoBehaviour {
         scoutInfoPopup.Open(scoutInfo);
     }
 
-    public void OpenPopup_AddPopup(int slotIndex,int popupType)
+    public void OpenPopup_AddPopup(int slotIndex,int popupType = 0)
     {
         Reset();
         gameObject.SetActive(true);

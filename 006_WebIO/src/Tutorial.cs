@@ -5,7 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
-public class Tutorial : MonoBehaviour
+public partial class Tutorial : MonoBehaviour
 {
     public const string TUTORIAL_PREFAB = @"Prefabs/Tutorial";
     public const string TUTORIAL_ATLAS_PREFIX = @"Graphic/UI/DynamicLoad/DynamicTutorial/";
@@ -545,7 +545,7 @@ public class Tutorial : MonoBehaviour
     /// category changes, and the scene list only when the scene number changes. Calling it with the
     /// current category and scene just replays a cut from the cached data.
     /// </summary>
-    public void StartScene(Category category, int sceneNo, int cutNo = 0)
+    public void StartScene(Category category, int sceneNo = 1, int cutNo = 0)
     {
         // Ends any running scene first, which fires onEndScene for it before the new scene starts.
         StopScene();

@@ -6,7 +6,7 @@ using System.Text;
 /// Keeps the per-team progress of each tutorial category. 0 means not started, -1 means completed,
 /// and other values are in-progress steps.
 /// </summary>
-public class TutorialManager : MonoBehaviour
+public partial class TutorialManager : MonoBehaviour
 {
 	public delegate void SceneEvent( int sceneNo );
 	public delegate void CutEvent( int sceneNo, int cutNo );
@@ -108,7 +108,7 @@ public class TutorialManager : MonoBehaviour
 		return Tutorial.isInstantiated && Tutorial.Instance.isActive;
 	}
 
-	public void StartScene( Tutorial.Category category, int sceneNo, int cutNo = 0 )
+	public void StartScene( Tutorial.Category category, int sceneNo = 1, int cutNo = 0 )
 	{
 		Tutorial.Instance.StartScene( category, sceneNo, cutNo );
 	}
@@ -136,7 +136,7 @@ public class TutorialManager : MonoBehaviour
 		SetProperty( this.category, value );
 	}
 
-	public void SetProperty( Tutorial.Category category, int value )
+	public void SetProperty( Tutorial.Category category, int value = -1 )
 	{
 		mProperties[category] = value;
 	}

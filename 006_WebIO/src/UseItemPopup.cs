@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameDataInfo;
 
 /// <summary>
 /// Popup that shows one consumable item card, enables "use" from the owned count, shows "buy" from

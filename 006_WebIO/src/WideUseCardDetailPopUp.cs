@@ -2,6 +2,12 @@ using System.Collections;
 using UnityEngine;
 
 public class WideUseCardDetailPopup : MonoBehaviour{
+	// 가차 결과의 선수 카드 (OpenPlayerCardDetail 의 condition 자리, 0 = 기본)
+	public enum PLAYER_CARD_TYPE
+	{
+		PLAYER = 0,
+	}
+
 
 	//Player Card Info Detail
 	public PlayerCardDetailScript playerCardDetail;
@@ -378,7 +384,7 @@ public class WideUseCardDetailPopup : MonoBehaviour{
 			Information_ManagerCard.gameObject.SetActive(true);
 		}
 		
-		Information_ManagerCard.MakeManagerCard(code, 1);
+		Information_ManagerCard.MakeManagerCard(code);
 		
 		if (bUseButton) {
 			Submit_Button.gameObject.SetActive (true);

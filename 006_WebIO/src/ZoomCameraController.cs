@@ -206,6 +206,17 @@ public class ZoomCameraController : MonoBehaviour
 		return optionCameraZoomValue;
 	}
 
+	// optionCameraZoomValue 값: 좁게 / 보통 / 넓게
+	public enum CameraZoomType
+	{
+		CAMERA_TYPE_1 = 0,
+		CAMERA_TYPE_2 = 1,
+		CAMERA_TYPE_3 = 2,
+	}
+
+	// 미니맵 위 공 높이의 오브젝트가 놓이는 z (MiniMapPlay 의 오프사이드 선과 같은 60)
+	public const float miniBallZ = 60.0f;
+
 	public int GetCameraZoomType()
 	{
 		return optionCameraZoomValue;

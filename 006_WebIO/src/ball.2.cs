@@ -15,7 +15,7 @@ public partial class Ball : MonoBehaviour
         ballBaseSpriteId = ballSprite.spriteId;
     }
 
-    public void StartBounce(float bounceH, float bounceT, bool skipFirstDrop)
+    public void StartBounce(float bounceH, float bounceT, bool skipFirstDrop = true)
     {
         bounceStartTime = MTime.time;
         bounceY = 0;

@@ -9,6 +9,7 @@ public partial class Ball : MonoBehaviour
     {
         UNKNOWN, LOOSE, OWNED, PASSING, DEAD, SHOOT, ROBBING, GOALKICK, GOALIN, THROWIN, HANDLE,
         SHOOT_READY, LOBBING_PASS, LOBBING_SHOOT, ROBBING_RUN, SHOOT_OUT, LOBBING_SHOOT_OUT,
+        SKILL_RAINBOW,
     }
     
     // 필드 사이즈

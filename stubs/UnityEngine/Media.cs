@@ -76,6 +76,14 @@ namespace UnityEngine
 			m_Triangles[submesh] = triangles;
 		}
 
+		public void Clear()
+		{
+			vertices = null;
+			uv = null;
+			m_Colors = null;
+			m_Triangles.Clear();
+		}
+
 		public void RecalculateBounds()
 		{
 		}
