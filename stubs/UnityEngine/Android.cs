@@ -10,6 +10,7 @@ namespace UnityEngine
 
 		public void Call(string methodName, params object[] args)
 		{
+			Host.androidCall?.Invoke(methodName, args);
 		}
 
 		internal static T Default<T>()

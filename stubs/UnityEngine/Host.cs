@@ -11,6 +11,7 @@
 //   RunFrame(deltaTime)          one frame: the scene change asked for, Start, Update, coroutines, LateUpdate,
 //                                end-of-frame coroutines, then what Destroy was given
 //   Touch(point)                 a touch at a screen point: down on the next frame, up on the one after
+//   androidCall                  what the device's activity does with AndroidJavaObject.Call(method, args) (unset: nothing)
 //   quitRequested, Quit()        Application.Quit was called; Quit sends OnApplicationQuit to every script
 using System;
 using System.IO;
@@ -30,6 +31,7 @@ namespace UnityEngine
 		public static int screenWidth = 1280, screenHeight = 720;
 		public static string webRedirect;
 		public static Action<string> sceneLoader;
+		public static Action<string, object[]> androidCall;
 
 		public static bool quitRequested { get { return World.s_Quit; } }
 

@@ -18,6 +18,9 @@
 //   --seconds <s>          ends the run after s seconds (default: 0, no limit)
 //   --touch <list>         touches the screen as a user would, "frame" or "frame@x,y" joined by ';' (default
 //                          point: the middle of the screen)
+//   --send <list>          "frame@Object:Message" joined by ';': at that frame the object of that name gets the
+//                          message, as a tap on a scene button that the UI kit wires to it would send it (the
+//                          scenes' files, with that wiring, are not here)
 // The run also ends when the client calls Application.Quit. Exit code 0, or 1 when WebIO.dll can't be loaded.
 using System;
 using System.Collections.Generic;
@@ -61,6 +64,34 @@ namespace UnityPlayer
 			return float.Parse(Setting(name, fallback), CultureInfo.InvariantCulture);
 		}
 
+		// As the engine deserialises a scene: each serialised field that refers to an object gets a blank
+		// placeholder object (the scene's art is not here), each array or list an empty one, each string "".
+		static void FillReferences(Component main, Transform under)
+		{
+			for (Type t = main.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (field.GetValue(main) != null || field.IsInitOnly || !(field.IsPublic || field.IsDefined(typeof(SerializeField), false)) || field.IsDefined(typeof(NonSerializedAttribute), false))
+						continue;
+					Type ft = field.FieldType;
+					object value = null;
+					if (ft == typeof(string))
+						value = "";
+					else if (ft.IsArray)
+						value = Array.CreateInstance(ft.GetElementType(), 0);
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+						value = Activator.CreateInstance(ft);
+					else if (ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract))
+					{
+						var blank = new GameObject(field.Name);
+						blank.transform.parent = under;
+						value = ft == typeof(GameObject) ? blank : ft == typeof(Transform) ? blank.transform : (object)blank.AddComponent(ft);
+					}
+					if (value != null)
+						field.SetValue(main, value);
+				}
+		}
+
 		static int Main(string[] args)
 		{
 			s_Args = args;
@@ -97,6 +128,7 @@ namespace UnityPlayer
 			Host.temporaryCachePath = Path.Combine(data, "Cache");
 			Host.playerPrefsFile = Setting("prefs", null);
 			Host.webRedirect = Setting("web-redirect", null);
+			Host.androidCall = AndroidActivity.Call;
 			foreach (string pair in Setting("scene-map", "").Split(',', StringSplitOptions.RemoveEmptyEntries))
 				s_Scenes[pair.Split('=')[0].Trim()] = pair.Split('=')[1].Trim();
 			Host.sceneLoader = scene =>
@@ -106,8 +138,17 @@ namespace UnityPlayer
 				if (type == null)
 					UnityEngine.Debug.LogError("Scene " + scene + ": no script " + (script ?? "mapped") + " in " + scripts.GetName().Name);
 				var go = new GameObject(scene);
-				if (type != null)
-					go.AddComponent(type);
+				if (type == null)
+					return;
+				// The scene's file is not here: its script wakes with blank objects for what the scene would hand it.
+				go.SetActive(false);
+				Component main = go.AddComponent(type);
+				FillReferences(main, go.transform);
+				// and the UI kit's root that each of its scenes holds
+				Type root = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("UIRoot")).FirstOrDefault(t => t != null);
+				if (root != null && UnityEngine.Object.FindObjectOfType(root) == null)
+					new GameObject("UI Root").AddComponent(root);
+				go.SetActive(true);
 			};
 
 			// frame -> point
@@ -120,6 +161,8 @@ namespace UnityPlayer
 					: new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
 			}
 
+			var sends = Setting("send", "").Split(';', StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split('@', ':')).ToList();
+
 			float step = Number("step", "0.0333"), seconds = Number("seconds", "0");
 			int frames = (int)Number("frames", "0");
 			bool paced = Setting("unpaced", "0") == "0";
@@ -129,6 +172,9 @@ namespace UnityPlayer
 			{
 				if (touches.TryGetValue(frame, out Vector2 point))
 					Host.Touch(point);
+				foreach (string[] send in sends.Where(x => int.Parse(x[0]) == frame))
+					GameObject.Find(send[1])?.SendMessage(send[2]);
+				AndroidActivity.Deliver();
 				Host.RunFrame(step);
 				TimeSpan due = TimeSpan.FromSeconds(frame * step) - clock.Elapsed;
 				if (paced && due > TimeSpan.Zero)

@@ -32,6 +32,9 @@ public class NMSession
 	public static bool CreateSession()
 	{
 		NMLog.Log("[NMSession] CreateSession");
+		// The SDK brings its controller object, which receives the native side's replies.
+		if (NMUnity.Instance.Controller == null)
+			new GameObject("NMUnityController", typeof(NMUnityController));
 		return true;
 	}
 
