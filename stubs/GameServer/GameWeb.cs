@@ -131,6 +131,16 @@ namespace GameServer
                         // key 0 is neither 1202 (accepted) nor 1201, and the client's check stays in force.
                         result.m_nResKey = 0;
                         break;
+                    case "VerifyPurchase":
+                        {
+                            // No store receipt can be verified here: each purchase is refused (result 1)
+                            // and nothing is granted.
+                            WebResVerifyPurchase res = (WebResVerifyPurchase)result;
+                            JsonData list = content != null && content.IsObject && ((IDictionary)content).Contains("m_cPurchaseList") ? content["m_cPurchaseList"] : null;
+                            for (int i = 0; list != null && list.IsArray && i < list.Count; ++i)
+                                res.m_cOnePurchaseResultList.Add(new ChaGuPacketLib.PktStruct.ONE_PURCHASE_RESULT { result = 1 });
+                            break;
+                        }
                     case "PCID":
                         ((WebResPCID)result).m_nPC_ID = session != null ? session.m_nPcId : 0;
                         break;
@@ -146,6 +156,10 @@ namespace GameServer
                             }
                             break;
                         }
+                    case "LoadTactics":
+                        // No tactics saved (-1): else the client reads ten entries from the empty list.
+                        ((WebResLoadTactics)result).existTactics = -1;
+                        break;
                     case "MyTeam":
                         {
                             // An empty team under the session's name; with no deck list the client

@@ -51,7 +51,7 @@ namespace WebIO.Tests
 
 		static WebResClientVersion Version(int result)
 		{
-			return new WebResClientVersion { m_nResult = result };
+			return new WebResClientVersion { m_nResult = result, server_datetime = DateTime.Now };
 		}
 
 		[Fact]

@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+using DraveLio.IAP;
+using Xunit;
+
+namespace WebIO.Tests
+{
+	// The shop and the game modes: each job's entry request as its screen sends it, through WebClient to the
+	// game server stand-in (result 0, empty lists), and back through its result handler to the callback.
+	public class ModeJobTests : Client, IClassFixture<ServerFixture>
+	{
+		readonly NetManager m_Net;
+		readonly GameManager m_Gm = GameManager.Instance;
+		readonly List<(bool, int)> m_Calls = new List<(bool, int)>();
+
+		public ModeJobTests(ServerFixture server)
+		{
+			m_Net = NewNetManager(server.Url);
+			NMSession.CreateSession();      // the SDK's controller, as the start path makes it: game logs go through it
+		}
+
+		void Callback(bool bSuccess, int resultValue)
+		{
+			m_Calls.Add((bSuccess, resultValue));
+		}
+
+		// The first callback, once the reply is in.
+		(bool, int) Answer()
+		{
+			Assert.True(RunUntil(() => m_Calls.Count > 0));
+			return m_Calls[0];
+		}
+
+		[Fact]
+		public void Shop_BuyItem_TakesTheServersFinalBalances()
+		{
+			// the shop table ships empty: one gold-paid row, as the table would give it
+			m_Gm.shopMap[9001] = new GameManager.Shop { index = 9001, payType = GameManager.Shop.PAY_TYPE.GOLD, basePrice = 300, product_id = "none" };
+			m_Gm.nShopSelected_RealBuyingItemIndex = 9001;
+			m_Gm.myGold.v = 500;
+			m_Net.BuyItemRequest(Callback, m_Gm.nShopSelected_RealBuyingItemIndex, 0);
+
+			(bool, int) answer = Answer();
+			m_Gm.shopMap.Remove(9001);
+			Assert.Equal((true, 1), answer);
+			Assert.Equal(0, (int)m_Gm.myGold.v);          // the server's final gold
+		}
+
+		[Fact]
+		public void Shop_RealCashPurchase_TheUnpaidStoreAnswerReachesTheShopAndNothingIsVerified()
+		{
+			RavenManager raven = RavenManager.Instance;
+			raven.CreateIAP();                 // as StartupScene does
+			var got = new List<(bool, int)>();
+			raven.BuyItem("cash_item", string.Empty, 169, (ok, value, text) => got.Add((ok, value)));
+
+			Assert.True(RunUntil(() => got.Count > 0));
+			Assert.Equal((false, IAPResult.RESULT_USER_CANCELED), got[0]);
+			Assert.False(raven.waitPurchase);
+			Assert.Empty(raven.purchaseList);              // no receipt went to the verify step
+		}
+
+		[Fact]
+		public void Shop_LuckyBoxInfo_RefreshesTheDaysCounts()
+		{
+			m_Gm.luckyBox_openCount = 3;
+			m_Net.LuckyBoxInfo_Request(Callback);
+
+			Assert.Equal((true, 1), Answer());
+			Assert.Equal(0, m_Gm.luckyBox_openCount);
+		}
+
+		[Fact]
+		public void Shop_TimeBoxOpen_KeepsTheReward()
+		{
+			m_Gm.timeBoxOpen_rewardItemCode = 5;
+			m_Net.TimeBoxOpen_Request(Callback);
+
+			Assert.Equal((true, 1), Answer());
+			Assert.Equal(0, m_Gm.timeBoxOpen_rewardItemCode);
+		}
+
+		[Fact]
+		public void Shop_OpenTodayPack_AnswersNoAtOnceAndSendsNothing()
+		{
+			byte serial = m_Net.webClient.SerialByte;
+			m_Net.OpenTodayPackRequest(Callback);
+
+			Assert.Equal((false, 0), Assert.Single(m_Calls));
+			Assert.Equal(serial, m_Net.webClient.SerialByte);
+		}
+
+		[Fact]
+		public void CardBook_OwnershipList_UploadsTheClientsCodesWhenTheServerHasNone()
+		{
+			m_Gm.OwnershipCardCodeMap.Clear();
+			m_Gm.AddOwnershipCardCode(101);
+			m_Net.CardBookOwnershipListRequest(Callback);
+
+			Assert.Equal((true, 1), Answer());
+			Assert.True(RunUntil(() => m_Net.webClient.SerialByte == 3));   // the upload went out and was answered
+		}
+
+		[Fact]
+		public void Scouting_ScoutInfo_TakesTheServersScouts()
+		{
+			m_Gm.m_nScouterCount = 3;
+			m_Net.ScoutInfo(Callback);
+
+			Assert.Equal((true, 1), Answer());
+			Assert.Equal(0, (int)m_Gm.m_nScouterCount);
+		}
+
+		[Fact]
+		public void SingleLeague_StartSinglePlay_UsesUpTheRandomItems()
+		{
+			m_Gm.mySingleLeagueRandomItem[0] = 7;
+			m_Net.SingleLeagueStartSinglePlayRequest(Callback, new bool[4], m_Gm.GetMatchTeamIndex());
+
+			Assert.Equal((true, 1), Answer());
+			Assert.Equal(0, m_Gm.mySingleLeagueRandomItem[0]);
+		}
+
+		[Fact]
+		public void BattleLeague_CurrentGroupInfo_DatesTheTeamPowerRefresh()
+		{
+			m_Gm.lastGroupBattleTeamPowerRefreshDate = DateTime.MinValue;
+			// as GameManager.EnterToBattleLeagueScene sends it
+			m_Net.CurrentGroupLeagueInfoRequest((ok, value) => { Callback(ok, value); m_Gm.ResultCurrentGroupLeagueInfo(ok, value); });
+
+			Assert.Equal((true, 1), Answer());
+			Assert.True(m_Gm.lastGroupBattleTeamPowerRefreshDate > DateTime.Now.AddMinutes(-1));
+		}
+
+		[Fact]
+		public void SpecialMode_Info_IsReceivedOnce()
+		{
+			m_Gm.bSpecialModeInfoReceived = false;
+			m_Net.SpecialModeInfoRequest(Callback);
+
+			Assert.Equal((true, 1), Answer());
+			Assert.True(m_Gm.bSpecialModeInfoReceived);
+		}
+
+		[Fact]
+		public void Cup_ModeInfo_TakesTheSchedule()
+		{
+			m_Gm.cupmodeRound = 3;
+			m_Net.CupModeInfo(Callback);
+
+			Assert.Equal((true, 1), Answer());
+			Assert.Equal(0, (int)m_Gm.cupmodeRound);
+		}
+
+		[Fact]
+		public void WorldCup_Info_DatesTheInfoByTheServersTime()
+		{
+			m_Gm.worldcupLastInfoDate = DateTime.MinValue;
+			m_Net.WorldcupInfoRequest(Callback);
+
+			Assert.Equal((true, 1), Answer());
+			Assert.True(m_Gm.worldcupLastInfoDate > DateTime.Now.AddMinutes(-1));
+		}
+
+		[Fact]
+		public void GoldenGoal_PreStart_ResetsTheRun()
+		{
+			m_Gm.goldenGoalEnemyPowerValue.v = 2f;
+			m_Net.GoldenGoalPreStartRequest(Callback);
+
+			Assert.Equal((true, 1), Answer());
+			Assert.Equal(1f, m_Gm.goldenGoalEnemyPowerValue.v);
+		}
+
+		[Fact]
+		public void SuperCup_Info_TakesTheRecord()
+		{
+			m_Gm.supercupMyWinCount.v = 3;
+			m_Net.SupercupInfoRequest(Callback);
+
+			Assert.Equal((true, 1), Answer());
+			Assert.Equal(0, (int)m_Gm.supercupMyWinCount.v);
+		}
+	}
+}

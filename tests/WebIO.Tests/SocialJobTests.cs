@@ -1,0 +1,194 @@
+// The lobby's social and side jobs (mini game, live battle, collabo, mail, friends, chat, missions, bingo,
+// attendance, events, rankings, tutorial, options): each entry request as its screen sends it, through
+// WebClient to the game server stand-in and back through CheckResult to the callback, and one effect of the
+// result handler. The stand-in answers result 0 with zero values and empty lists, so an effect shows as a
+// value the handler replaced or a list it cleared.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using GameServer;
+using Xunit;
+
+namespace WebIO.Tests
+{
+	public class SocialJobTests : Client, IClassFixture<ServerFixture>
+	{
+		readonly NetManager m_Net;
+
+		public SocialJobTests(ServerFixture server)
+		{
+			m_Net = NewNetManager(server.Url);
+			// As StartupScene.Awake: the session brings the SDK's controller, which the log manager asks
+			// for the game code when a result handler logs a purchase or a reward.
+			NMSession.CreateSession();
+		}
+
+		// Sends a request with a callback that keeps what it is given, and runs frames until it is called.
+		static (bool, int) Send(Action<NetManager.CallBackFunc> request)
+		{
+			(bool, int)? got = null;
+			request((bSuccess, resultValue) => got = (bSuccess, resultValue));
+			Assert.True(RunUntil(() => got != null));
+			return got.Value;
+		}
+
+		[Fact]
+		public void MiniGame_Start_TakesTheFinalGoldFromTheServer()
+		{
+			GameManager gm = GameManager.Instance;
+			gm.myGold.v = 1200;
+			// as MiniGameLobbyMain's start button, with no boost item chosen
+			Assert.Equal((true, 1), Send(cb => m_Net.StartMiniGameRequest(cb, 7, 100, new bool[4], gm.myMiniGameRandomItem[0], gm.myMiniGameRandomItem[1])));
+			Assert.Equal(0, gm.myGold.v);
+		}
+
+		[Fact]
+		public void LiveBattle_Start_TakesTheTicketCountFromTheServer()
+		{
+			GameManager.Instance.myMultiGameTicketCount.v = 3;
+			// as MultiGameManager on the room's "playgame" command, as the room master
+			Assert.Equal((true, 1), Send(cb => m_Net.LiveBattleStartRequest(cb, 5, 0, true, "enemy")));
+			Assert.Equal(0, GameManager.Instance.myMultiGameTicketCount.v);
+		}
+
+		[Fact]
+		public void MonsterCollabo_Start_ClearsTheChosenRandomItems()
+		{
+			GameManager gm = GameManager.Instance;
+			gm.mySingleLeagueRandomItem[0] = 300001;
+			// as MonsterCollaboMenu.StartGame
+			Assert.Equal((true, 1), Send(cb => m_Net.MonsterCollaboStartGameRequest(cb, 1, 2, new bool[4])));
+			Assert.Equal(0, gm.mySingleLeagueRandomItem[0]);
+		}
+
+		[Fact]
+		public void MailBox_Load_RebuildsTheMailList()
+		{
+			GameManager.Instance.mailInfoList.Add(new GameManager.MailInfo());
+			// as MailBoxPanel when the list is to be fetched again
+			Assert.Equal((true, 1), Send(cb => m_Net.LoadPostBoxRequest(cb)));
+			Assert.Empty(GameManager.Instance.mailInfoList);
+		}
+
+		[Fact]
+		public void Friends_Info_DropsFriendsTheServerNoLongerLists()
+		{
+			GameManager.Instance.myIngameFriendList.Add(new GameManager.MyFriendInfo { kakaoId = "gone" });
+			// as FriendCommunityPanel.RefreshInGameFriend's first request
+			Assert.Equal((true, 1), Send(cb => m_Net.InGameFriendInfoRequest(cb, 1)));
+			Assert.Empty(GameManager.Instance.myIngameFriendList);
+		}
+
+		[Fact]
+		public void Chat_RegisterCache_ThenTheSocket_SignsInJoinsAndPumpsAMessage()
+		{
+			GameManager gm = GameManager.Instance;
+			gm.registeredChattingCache = false;
+			// as StartupScene's gate request: the flag ChattingManager waits for
+			Assert.Equal((true, 1), Send(cb => m_Net.RegisterChattingCacheRequest(cb)));
+			Assert.True(gm.registeredChattingCache);
+
+			// the chat server stand-in, and what login and the team reply would have set
+			int port = FreePort();
+			var chat = new SocketServer("chat", new IPEndPoint(IPAddress.Loopback, port), new ChatRoom());
+			chat.Start();
+			m_Net.webClient.SaveRandK = "session";
+			gm.receiveMyTeamInfo = true;
+			ChattingManager mine = NewChat(port), other = NewChat(port);
+			try
+			{
+				// each connects, signs in and joins the channel the sign-in reply names
+				Assert.True(RunUntil(() => mine.isJoined && other.isJoined));
+				other.SendChatMsg("hello");
+				Assert.True(RunUntil(() => mine.messageHistory.Last.Value is ChattingManager.MessageChat));
+				Assert.Equal("hello", mine.messageHistory.Last.Value.message);
+			}
+			finally
+			{
+				gm.receiveMyTeamInfo = false;
+				m_Net.webClient.SaveRandK = string.Empty;
+				UnityEngine.Object.DestroyImmediate(mine.gameObject);
+				UnityEngine.Object.DestroyImmediate(other.gameObject);
+				((TcpListener)typeof(SocketServer).GetField("m_Listener", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chat)).Stop();
+			}
+		}
+
+		// A chat manager whose server list names the chat server stand-in, as <chattingserveraddress> would.
+		static ChattingManager NewChat(int port)
+		{
+			var chat = new UnityEngine.GameObject("ChattingManager").AddComponent<ChattingManager>();
+			chat.serverList.Add(new KeyValuePair<string, string>("127.0.0.1", port.ToString()));
+			return chat;
+		}
+
+		[Fact]
+		public void Missions_Info_ClearsTheOldMissions()
+		{
+			MissionManager.Instance.dayMissionList.Add(new MissionManager.MyMissionInfo());
+			// as StartupScene's gate request
+			Assert.Equal((true, 1), Send(cb => m_Net.MissionInfoRequest(cb)));
+			Assert.Empty(MissionManager.Instance.dayMissionList);
+		}
+
+		[Fact]
+		public void Bingo_Fetch_RebuildsTheBoard()
+		{
+			GameManager.Instance.bingoSlotMap[9] = 1;
+			// as MainLobby when the board is a week old
+			Assert.Equal((true, 1), Send(cb => m_Net.FetchBingoInfoRequest(cb)));
+			Assert.Empty(GameManager.Instance.bingoSlotMap);
+		}
+
+		[Fact]
+		public void Attendance_MonthlyCheck_TakesTheDayFromTheServer()
+		{
+			GameManager.Instance.attendanceDay = 5;
+			// as GameManager.EnterToMainLobby's wait
+			Assert.Equal((true, 1), Send(cb => m_Net.CheckMonthlyAttendanceRequest(cb)));
+			Assert.Equal(0, GameManager.Instance.attendanceDay);
+		}
+
+		[Fact]
+		public void Events_AllEventRecord_StampsTheUpdateTime()
+		{
+			GameManager.Instance.m_cLastEventUpdateTime = DateTime.MinValue;
+			// as MainLobby when the event list is 20 minutes old
+			Assert.Equal((true, 1), Send(cb => m_Net.AllEventRecordRequest(cb)));
+			Assert.NotEqual(DateTime.MinValue, GameManager.Instance.m_cLastEventUpdateTime);
+		}
+
+		[Fact]
+		public void Rankings_RegisterGoesThrough_ButTheRankingServiceAnswersFailure()
+		{
+			// as TeamCreateMain's registration, then StartupScene's world ranking fetch
+			Assert.Equal((true, 1), Send(cb => m_Net.RegisterRankingRequest(cb, true, true)));
+
+			GameManager.Instance.goldenGoalMyRanking = 7;
+			(bool, int)? got = null;
+			RankingManager.Instance.FetchGoldengoalGlobalRankingInfo((success, code, message) => got = (success, code));
+			Assert.Equal((false, -1), got);
+			Assert.Equal(7, GameManager.Instance.goldenGoalMyRanking);    // a failure leaves the rank as it was
+		}
+
+		[Fact]
+		public void Tutorial_Request_ReachesTheScreensCallback()
+		{
+			TutorialManager tutorial = TutorialManager.Instance;
+			tutorial.SetProperty(Tutorial.Category.EVENT_MISSION, 1);
+			// as MainLobby launching the event-mission tutorial, with its callback
+			Assert.Equal((true, 1), Send(cb => m_Net.TutorialRequest((s, v) => { tutorial.SetProperty(Tutorial.Category.EVENT_MISSION, -1); cb(s, v); }, (int)Tutorial.Reward.EVENT_MISSION, 0)));
+			Assert.Equal(-1, tutorial.GetProperty(Tutorial.Category.EVENT_MISSION));
+		}
+
+		[Fact]
+		public void Options_ChangeState_TakesTheServersValues()
+		{
+			// as OptionPanel's "public profile image: on"
+			GameManager.Instance.gameOption.publicKakaoProfileImage = true;
+			Assert.Equal((true, 1), Send(cb => m_Net.ChangeOptionStateRequest(cb)));
+			Assert.False(GameManager.Instance.gameOption.publicKakaoProfileImage);
+		}
+	}
+}

@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace WebIO.Tests
+{
+	// The team jobs (team creation, the lobby, team management, card and item work): each entry request
+	// goes out as its screen sends it, to the game server stand-in, and back through CheckResult to the
+	// callback. The stand-in answers result 0 with zeros and empty lists, and unique ID 0 for a card.
+	public class TeamJobTests : Client, IClassFixture<ServerFixture>, IDisposable
+	{
+		readonly NetManager m_Net;
+		readonly List<(bool, int)> m_Calls = new List<(bool, int)>();
+		readonly List<GameObject> m_Screens = new List<GameObject>();
+
+		public TeamJobTests(ServerFixture server)
+		{
+			m_Net = NewNetManager(server.Url);
+			NMSession.CreateSession();      // as StartupScene.Awake: the game log goes through its controller
+		}
+
+		public void Dispose()
+		{
+			foreach (GameObject go in m_Screens)
+				UnityEngine.Object.DestroyImmediate(go);
+			GameManager.Instance.myAllPlayerCardMap.Remove(0);
+			GameManager.Instance.playerCardMap.Remove(0);
+		}
+
+		void Callback(bool bSuccess, int resultValue)
+		{
+			m_Calls.Add((bSuccess, resultValue));
+		}
+
+		// The screen's own callback, after noting what it was given.
+		NetManager.CallBackFunc Then(NetManager.CallBackFunc screen)
+		{
+			return (bSuccess, resultValue) => { Callback(bSuccess, resultValue); screen(bSuccess, resultValue); };
+		}
+
+		bool Answered(int count = 1)
+		{
+			return RunUntil(() => m_Calls.Count >= count);
+		}
+
+		// A screen script without its scene: it gets no Awake, Start or Update, which reach for the scene's
+		// objects. An active one (disabled) is what FindObjectOfType finds as the screen's Instance.
+		T Screen<T>(bool active = false) where T : MonoBehaviour
+		{
+			var go = new GameObject(typeof(T).Name);
+			go.SetActive(false);
+			m_Screens.Add(go);
+			T screen = go.AddComponent<T>();
+			screen.enabled = false;
+			go.SetActive(active);
+			return screen;
+		}
+
+		// One of my cards, under the unique ID the stand-in answers.
+		static GameManager.PlayerInfo MyCard()
+		{
+			var card = new GameManager.PlayerInfo { uniqId = 0, level = 5, condition = 3, activePotentialIndex = 2 };
+			card.tableOriginCardInfo = new GameManager.PlayerCard();
+			GameManager.Instance.myAllPlayerCardMap[0] = card;
+			return card;
+		}
+
+		[Fact]
+		public void TeamCreate_SubmitTeamName_ChecksTheNameAndEnablesNext()
+		{
+			TeamCreateMain screen = Screen<TeamCreateMain>();
+			screen.createTeamNameInput = screen.gameObject.AddComponent<UIInput>();
+			screen.createTeamNameNextButton = screen.gameObject.AddComponent<UIButton>();
+			screen.checkNameText = Screen<CheckNameText>(true);
+			screen.createTeamNameNextButton.isEnabled = false;
+			screen.createTeamNameInput.text = "abc12";
+
+			screen.SubmitTeamName();
+
+			Assert.Equal("ABC12", GameManager.Instance.myTeamName);       // kept in capitals
+			Assert.True(RunUntil(() => screen.createTeamNameNextButton.isEnabled));
+			Assert.False(screen.checkNameText.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void TeamCreate_CreateTeamNameTakesTheNewKeyString_ThenCreateTeam()
+		{
+			m_Net.webClient.SaveRandK = "from login";
+			m_Net.CreateTeamNameRequest(Callback, "ABC12");
+			Assert.True(Answered());
+			Assert.Equal((true, 1), m_Calls[0]);
+			Assert.Equal("", m_Net.webClient.SaveRandK);      // the stand-in's: no login session here
+
+			m_Net.CreateTeamRequest(Callback, 1, 2, new int[11], new int[7], 3, 0.5f, 100);
+			Assert.True(Answered(2));
+			Assert.Equal((true, 1), m_Calls[1]);
+		}
+
+		[Fact]
+		public void MainLobby_VipGrade_TakesTheServersVipInfo()
+		{
+			// The lobby's first request, TodaySpecialInfo, sends nothing: it answers failure at once.
+			MainLobby lobby = Screen<MainLobby>();
+			GameManager.Instance.VIPgrade.v = 3;
+
+			NetManager.Instance.VIPmileageInfoRequest(Then(lobby.VIPmileageInfo_FromNet), 1);
+
+			Assert.True(Answered());
+			Assert.Equal((true, 1), m_Calls[0]);
+			Assert.Equal(0, GameManager.Instance.VIPgrade.v);
+		}
+
+		[Fact]
+		public void TeamManaging_KeyPlayerRecord_MarksTheRecordsReceived()
+		{
+			TeamManagingMain screen = Screen<TeamManagingMain>(true);
+			GameManager.Instance.bRecvRecordKeyPlayer = false;
+
+			NetManager.Instance.KeyPlayerRecordRequest(Then(screen.NetKeyPlayerRecordResult));
+
+			Assert.True(Answered());
+			Assert.Equal((true, 1), m_Calls[0]);
+			Assert.True(GameManager.Instance.bRecvRecordKeyPlayer);
+		}
+
+		[Fact]
+		public void Tactics_Load_WithNoneSaved_AnswersTheLobbyGate()
+		{
+			// None saved (-1): nothing is applied, and the start's lobby gate waits for this success.
+			m_Net.DetailTacticsLoadRequest(Callback);
+
+			Assert.True(Answered());
+			Assert.Equal((true, 1), m_Calls[0]);
+		}
+
+		[Fact]
+		public void CardLevelUp_TakesTheServersLevel()
+		{
+			GameManager.PlayerInfo card = MyCard();
+
+			m_Net.PlayerCardLevelUpRequest(Callback, 0, card, new PlayerLevelUpScript.MaterialCardInfo[0], 0, 0, 0, 1, 100, 0);
+
+			Assert.True(Answered());
+			Assert.Equal((true, 1), m_Calls[0]);
+			Assert.Equal(0, card.level);
+		}
+
+		[Fact]
+		public void Combine_AddsTheNewCard()
+		{
+			GameManager.Instance.playerCardMap[0] = new GameManager.PlayerCard();    // the tables ship empty
+			TeamManagingMain screen = Screen<TeamManagingMain>(true);
+			screen.PlayerCombinePopupScript = Screen<PlayerCombinePopup>();
+
+			m_Net.PlayerCardCombineRequest(Callback, new PlayerCombinePopup.MaterialCardData[0], 0, 0, 0);
+
+			Assert.True(Answered());
+			Assert.Equal((true, 1), m_Calls[0]);
+			Assert.NotNull(GameManager.Instance.GetMyPlayerCardInfo(0));
+		}
+
+		[Fact]
+		public void Evolution_TakesTheServersFinalCash()
+		{
+			var card = new GameManager.PlayerInfo { uniqId = 7, tableOriginCardInfo = new GameManager.PlayerCard() };
+			var material = new GameManager.PlayerInfo { uniqId = 8, tableOriginCardInfo = new GameManager.PlayerCard() };
+			GameManager.Instance.myCash.v = 50;
+
+			m_Net.PlayerCardGradeUpRequestByExp(Callback, 7, card, 8, material, new List<int>(), 1, 100, 0);
+
+			Assert.True(Answered());
+			Assert.Equal((true, 1), m_Calls[0]);
+			Assert.Equal(0, GameManager.Instance.myCash.v);
+		}
+
+		[Fact]
+		public void Potential_Update_SetsTheCardsActivePotential()
+		{
+			GameManager.PlayerInfo card = MyCard();
+
+			m_Net.UpdatePotentialRequest(Callback, 0, 0, 0, 0, 1, card.activePotentialIndex, 100, false, 0);
+
+			Assert.True(Answered());
+			Assert.Equal((true, 1), m_Calls[0]);
+			Assert.Equal(0, card.activePotentialIndex);
+		}
+
+		[Fact]
+		public void CardDetail_RecoverCondition_TakesTheServersCondition()
+		{
+			GameManager.PlayerInfo card = MyCard();
+
+			m_Net.RecoverPlayerConditionRequest(Callback, 0, 0, card.condition, 1, 0, 0);
+
+			Assert.True(Answered());
+			Assert.Equal((true, 1), m_Calls[0]);
+			Assert.Equal(0, card.condition);
+		}
+
+		[Fact]
+		public void Items_SellItem_TakesTheServersFinalGold()
+		{
+			GameManager.Instance.myGold.v = 50;
+
+			m_Net.SellItemRequest(Callback, 1, 1);
+
+			Assert.True(Answered());
+			Assert.Equal((true, 1), m_Calls[0]);
+			Assert.Equal(0, GameManager.Instance.myGold.v);
+		}
+	}
+}
