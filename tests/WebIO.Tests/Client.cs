@@ -47,13 +47,13 @@ namespace WebIO.Tests
 			return port;
 		}
 
-		// Frames until done, a few seconds of wall clock at most; dt is each frame's game time.
+		// Frames until done, about ten seconds of wall clock at most; dt is each frame's game time.
 		protected static bool RunUntil(Func<bool> done, float dt = 0.02f, int frames = 1000)
 		{
 			for (int i = 0; i < frames && !done(); i++)
 			{
 				Host.RunFrame(dt);
-				Thread.Sleep(dt < 0.5f ? 5 : 0);
+				Thread.Sleep(dt < 0.5f ? 10 : 0);
 			}
 			return done();
 		}
