@@ -1,3 +1,4 @@
+// Stand-in for the billing SDK (its data types), compiled into the client's assembly beside its IAP interfaces.
 using System.Collections.Generic;
 using SimpleJSON;
 

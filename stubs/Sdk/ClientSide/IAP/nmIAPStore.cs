@@ -1,3 +1,4 @@
+// Stand-in for the billing SDK's store, compiled into the client's assembly: it answers unpaid unless a test pays.
 using System.Collections.Generic;
 using UnityEngine;
 
