@@ -24,6 +24,11 @@ namespace GameServer
             m_FileServer = fileServer;
         }
 
+        public void Stop()
+        {
+            m_Listener.Stop();
+        }
+
         public void Start()
         {
             m_Listener.Start();

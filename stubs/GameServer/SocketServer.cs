@@ -31,6 +31,11 @@ namespace GameServer
             m_Room = room;
         }
 
+        public void Stop()
+        {
+            m_Listener.Stop();
+        }
+
         public void Start()
         {
             m_Listener.Start();

@@ -29,8 +29,7 @@ namespace WebIO.Tests
 
 		public void Dispose()
 		{
-			// HttpServer has no Stop of its own.
-			((TcpListener)typeof(HttpServer).GetField("m_Listener", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_Server)).Stop();
+			m_Server.Stop();
 		}
 	}
 

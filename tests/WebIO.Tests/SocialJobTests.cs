@@ -111,7 +111,7 @@ namespace WebIO.Tests
 				m_Net.webClient.SaveRandK = string.Empty;
 				UnityEngine.Object.DestroyImmediate(mine.gameObject);
 				UnityEngine.Object.DestroyImmediate(other.gameObject);
-				((TcpListener)typeof(SocketServer).GetField("m_Listener", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chat)).Stop();
+				chat.Stop();
 			}
 		}
 
