@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using ChaGuPacketLib;
 using GameServer;
 using PacketLib;
