@@ -24,9 +24,8 @@ public partial class GameManager : MonoBehaviour
 		rewardFieldGold 	= 0;
 		rewardMissionGold 	= 0;
 		
-		// Five reward item slots are cleared; the loop bound has to match the size of the reward
-		// arrays.
-		for(int ii=0;ii<5;ii++)
+		// The reward item slots are cleared, as many as the reward arrays hold.
+		for(int ii=0;ii<rewardItemCode.Length;ii++)
 {
 			rewardItemCode[ii] 	= 0;
 			rewardItemCount[ii] 	= 0;

@@ -173,6 +173,22 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void GoldenGoal_Start_LeavesPlay()
+		{
+			m_Gm.gamePlay = true;
+			for (int i = 0; i < 11; i++)                    // the last match's enemy slots: the stand-in sends no cards
+			{
+				m_Gm.gamePlayEnemyTeamCardList[i] = new GameManager.PlayerInfo();
+				m_Gm.gamePlayEnemyTeamCardList[i].ResetAllData();
+				m_Gm.gamePlayEnemyTeamCardList[i].tableOriginCardInfo = new GameManager.PlayerCard();
+			}
+			m_Net.GoldenGoalStartRequest(Callback, 0, new bool[GameManager.LeagueBoosterItemMaxTypeCount]);
+
+			Assert.Equal((true, 1), Answer());
+			Assert.False(m_Gm.gamePlay);                   // LeaveGamePlay ran past its reward slots
+		}
+
+		[Fact]
 		public void SuperCup_Info_TakesTheRecord()
 		{
 			m_Gm.supercupMyWinCount.v = 3;
