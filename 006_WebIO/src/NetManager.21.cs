@@ -26,7 +26,7 @@ public partial class NetManager : MonoBehaviour
 		
 		// Any result other than Success or Fail falls through both branches, so no callback is
 		// fired at all.
-		if (resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
+		if (resPacket.m_nResult == PacketLib.WebResultBase.Success) 
 		{			
 			Debug.LogWarning("Success");	
 			
@@ -63,7 +63,7 @@ public partial class NetManager : MonoBehaviour
 			
 			ProcessCallBack(NetManager.CallBackType.CUPMODE_AUTO_END, true, 1);
  		}
-		else if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
+		else if(resPacket.m_nResult == PacketLib.WebResultBase.Fail)
 		{
 			Debug.LogWarning("Fail");
 			
@@ -103,7 +103,7 @@ public partial class NetManager : MonoBehaviour
 			return;
 		}
 		
-		if (resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
+		if (resPacket.m_nResult == PacketLib.WebResultBase.Success) 
 		{			
 			Debug.LogWarning("Success");	
 			
@@ -251,7 +251,7 @@ public partial class NetManager : MonoBehaviour
 			
 			ProcessCallBack(NetManager.CallBackType.CUPMODE_REWARD, true, 1);
  		}
-		else if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
+		else if(resPacket.m_nResult == PacketLib.WebResultBase.Fail)
 		{
 			Debug.LogWarning("Fail : " + resPacket.m_nResKey);
 			
@@ -281,14 +281,14 @@ public partial class NetManager : MonoBehaviour
 		
 		// Fail and Success are separate values, so at most one of these two blocks runs even
 		// though the second is not an else.
-		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Fail)
 		{
 			Debug.Log("Fail");
 			
 			ProcessCallBack(NetManager.CallBackType.CUPMODE_GIVEUP, false, -100);
 		}
 		
-		if((byte)resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Success) 
 		{			
 			Debug.Log("Success");	
 			
@@ -334,14 +334,14 @@ public partial class NetManager : MonoBehaviour
 			return;
 		}
 		
-		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Fail)
 		{
 			Debug.Log("Fail");
 			
 			ProcessCallBack(NetManager.CallBackType.CUPMODE_CUTSCENE, false, -100);
 		}
 		
-		if((byte)resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Success) 
 		{			
 			Debug.Log("Success");	
 			
@@ -373,15 +373,13 @@ public partial class NetManager : MonoBehaviour
 			ProcessCallBack(NetManager.CallBackType.SCOUT_INFO, true, 1); 
 			return;
 		}
-		// After a Fail, the method does not return, so the callback at the end fires a second time
-		// with success. The caller therefore receives both a failure and a success for one reply.
-		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Fail)
 		{
 			ProcessCallBack(NetManager.CallBackType.SCOUT_INFO, false, -100);
 			Debug.Log("실패");				
 		}
 		
-		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Success) 
 		{
 			// The scout lists are replaced with the packet's objects instead of being merged, so
 			// the server's view fully overrides the local one.
@@ -391,9 +389,9 @@ public partial class NetManager : MonoBehaviour
 			GameManager.Instance.m_tExpiredTime = resPacket.m_tScoutInfo.m_tExpiredTime;
 			GameManager.Instance.m_nScouterCount = resPacket.m_tScoutInfo.m_nScouterCount;
 			GameManager.Instance.m_nScouterDispatchCount = resPacket.m_tScoutInfo.m_nNormalSendCount;
+			
+			ProcessCallBack(NetManager.CallBackType.SCOUT_INFO, true, 1);
 		}
-		
-		ProcessCallBack(NetManager.CallBackType.SCOUT_INFO, true, 1);
 	}
 	
 	
@@ -424,13 +422,13 @@ public partial class NetManager : MonoBehaviour
 			ProcessCallBack(NetManager.CallBackType.SCOUT_DISPATCHSCOUT, true, 1); 
 			return;
 		}
-		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Fail)
 		{
 			ProcessCallBack(NetManager.CallBackType.SCOUT_DISPATCHSCOUT, false, -100);
 			Debug.Log("실패");				
 		}
 			
-		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Success) 
 		{
 			GameManager.Instance.myWhistleCount.v = resPacket.m_nFinalBallCount;
 			GameManager.Instance.myGold.v = resPacket.m_nFinalGold;
@@ -473,12 +471,12 @@ public partial class NetManager : MonoBehaviour
 			ProcessCallBack(NetManager.CallBackType.SCOUT_ADDSCOUT, true, 1); 
 			return;
 		}
-		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Fail)
 		{
 			ProcessCallBack(NetManager.CallBackType.SCOUT_ADDSCOUT, false, -100);
 			Debug.Log("실패");				
 		}
-		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Success) 
 		{
 			GameManager.Instance.myWhistleCount.v = resPacket.m_nFinalBallCount;
 			GameManager.Instance.myGold.v = resPacket.m_nFinalGold;
@@ -517,13 +515,13 @@ public partial class NetManager : MonoBehaviour
 			ProcessCallBack(NetManager.CallBackType.SCOUT_STARTSCOUT, true, 1); 
 			return;
 		}
-		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Fail)
 		{
 			ProcessCallBack(NetManager.CallBackType.SCOUT_STARTSCOUT, false, -100);
 			Debug.Log("실패");				
 		}
 		
-		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Success) 
 		{
 			GameManager.Instance.myWhistleCount.v = resPacket.m_nFinalBallCount;
 			GameManager.Instance.myGold.v = resPacket.m_nFinalGold;
@@ -566,13 +564,13 @@ public partial class NetManager : MonoBehaviour
 			ProcessCallBack(NetManager.CallBackType.SCOUT_ENDSCOUT, true, 1); 
 			return;
 		}
-		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Fail)
 		{
 			ProcessCallBack(NetManager.CallBackType.SCOUT_ENDSCOUT, false, -100);
 			Debug.Log("실패");				
 		}
 		
-		if((byte)resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Success) 
 		{
 			GameManager.Instance.myWhistleCount.v = resPacket.m_nFinalBallCount;
 			GameManager.Instance.myGold.v = resPacket.m_nFinalGold;
@@ -636,14 +634,14 @@ public partial class NetManager : MonoBehaviour
 			ProcessCallBack(NetManager.CallBackType.SCOUT_ENDSCOUT, false, 1); 
 			return;
 		}
-		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Fail)
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Fail)
 		{
 			ProcessCallBack(NetManager.CallBackType.SCOUT_ENDSCOUT, false, -100);
 			Debug.Log("실패");				
 		}
 
 		// A cancel refreshes balances and scout state but adds no card.
-		if(resPacket.m_nResult == (byte)PacketLib.WebResultBase.Success) 
+		if(resPacket.m_nResult == PacketLib.WebResultBase.Success) 
 		{
 			GameManager.Instance.myWhistleCount.v = resPacket.m_nFinalBallCount;
 			GameManager.Instance.myGold.v = resPacket.m_nFinalGold;

@@ -112,6 +112,24 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void Scouting_ScoutInfo_AFailReplyIsSentAgain_AndOnlyTheAnswersSuccessIsCalledBack()
+		{
+			var fail = new ChaGuPacketLib.WebResScoutInfo { m_nResult = PacketLib.WebResultBase.Fail };
+			var answer = new ChaGuPacketLib.WebResScoutInfo();
+			answer.m_tScoutInfo.m_nScouterCount = 2;
+			m_Gm.m_nScouterCount = 3;
+			using (var web = new Responder(Sealed(fail), Sealed(answer)))
+			{
+				NewNetManager(web.Url).ScoutInfo(Callback);
+
+				Assert.Equal((true, 1), Answer());
+				Assert.Equal(2, m_Gm.m_nScouterCount);      // the second reply's, not the old scouts
+				Assert.Equal(2, web.Count);
+				Assert.Single(m_Calls);
+			}
+		}
+
+		[Fact]
 		public void SingleLeague_StartSinglePlay_UsesUpTheRandomItems()
 		{
 			m_Gm.mySingleLeagueRandomItem[0] = 7;
