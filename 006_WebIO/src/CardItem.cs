@@ -503,12 +503,12 @@ public class CardItem : MonoBehaviour {
             warningLabel.gameObject.SetActive(false);
 
         // New shows the separate New marker and clears the corner label; Hot and Event set the
-        // corner label. isNewItem is never set back to false here.
+        // corner label.
+        isNewItem = (1 == shopItem.eventmarkType);
         switch (shopItem.eventmarkType)
         {
             case 1: // New
                 labelType = CardItem.LabelType.LABEL_NONE;
-                isNewItem = true;
                 break;
             case 2: // Hot
                 labelType = CardItem.LabelType.LABEL_HOT;

@@ -111,16 +111,16 @@ public class CostCheckPopup : MonoBehaviour
 	{
 		if(Mode==ChargeState.CHAGUBALL)
 		{
-			// Passes the negative shortfall as the amount.
-			GameManager.Instance.OpenScarcityWarningPopup(GameManager.Shop.CHARGE_TYPE.CHAGUBALL, (int)needMoney);
+			// Passes the shortfall (cost minus balance) as the amount.
+			GameManager.Instance.OpenScarcityWarningPopup(GameManager.Shop.CHARGE_TYPE.CHAGUBALL, (int)-needMoney);
 		}
 		else if(Mode==ChargeState.WHISTLE)
 		{
-			GameManager.Instance.OpenScarcityWarningPopup(GameManager.Shop.CHARGE_TYPE.WHISTLE, (int)needMoney);
+			GameManager.Instance.OpenScarcityWarningPopup(GameManager.Shop.CHARGE_TYPE.WHISTLE, (int)-needMoney);
 		}
 		else if(Mode==ChargeState.GOLD)
 		{
-			GameManager.Instance.OpenScarcityWarningPopup(GameManager.Shop.CHARGE_TYPE.GOLD, (int)needMoney);
+			GameManager.Instance.OpenScarcityWarningPopup(GameManager.Shop.CHARGE_TYPE.GOLD, (int)-needMoney);
 		}
 		
 		this.gameObject.SetActive(false);

@@ -242,10 +242,9 @@ public partial class NetManager : MonoBehaviour
             GameManager.Instance.m_cShopSaleEventList.AddRange(result.m_cShopSaleEventList);
         }
 
-        // The cash payment event list is cleared above but never refilled here, so it stays empty
-        // after every update.
         if (null != result.m_cCashItemPaymentEventList)
         {
+            GameManager.Instance.m_cCashItemPaymentEventList.AddRange(result.m_cCashItemPaymentEventList);
         }
 
         if (null != result.m_cEventMessageList)

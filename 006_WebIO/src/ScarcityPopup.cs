@@ -38,8 +38,7 @@ public class ScarcityPopup : MonoBehaviour {
 			break;
 		}
 
-		// The amount is shown as given, so a caller passing a negative balance gets a minus sign
-		// on screen.
+		// The amount is shown as given; callers pass the shortfall (cost minus balance).
 		scarcityAmountLabel.text = scarcityAmount.ToString();
 
 		if(GameManager.Instance.GetCurrentGameScene() == GameManager.GameScene.TEAM_MANAGING)

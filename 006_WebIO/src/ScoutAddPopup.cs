@@ -48,12 +48,12 @@ public class ScoutAddPopup : MonoBehaviour {
 	public void ClickOK()
 	{
 
-		// Done in long so the subtraction cannot overflow int; the negative shortfall is passed
-		// on, e.g. 300 cash against 500 gives -200.
+		// Done in long so the subtraction cannot overflow int; the shortfall is passed
+		// on, e.g. 300 cash against 500 gives 200.
 		long remainMoney = (long)GameManager.Instance.myCash.v - (long) chargeMoney;
 		if ( remainMoney < 0)
 		{
-			GameManager.Instance.OpenScarcityWarningPopup(GameManager.Shop.CHARGE_TYPE.CHAGUBALL, (int)remainMoney);		
+			GameManager.Instance.OpenScarcityWarningPopup(GameManager.Shop.CHARGE_TYPE.CHAGUBALL, (int)-remainMoney);		
 		}
 		else
 		{

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using ChaGuPacketLib;
+using ChaGuPacketLib.PktStruct;
 using DraveLio.IAP;
+using PacketLib;
 using Xunit;
 
 namespace WebIO.Tests
@@ -88,6 +91,20 @@ namespace WebIO.Tests
 
 			Assert.Equal((false, 0), Assert.Single(m_Calls));
 			Assert.Equal(serial, m_Net.webClient.SerialByte);
+		}
+
+		[Fact]
+		public void Shop_AllEventRecord_KeepsTheCashItemPaymentEvents()
+		{
+			var reply = new WebResEventInfo { m_nResult = WebResultBase.Success,
+				m_cCashItemPaymentEventList = new List<EVENT_INFO.CASH_ITEM_PAYMENT> { new EVENT_INFO.CASH_ITEM_PAYMENT { m_nShopIndex = 9001 } } };
+			using (var web = new Responder(Sealed(reply)))
+			{
+				NewNetManager(web.Url).AllEventRecordRequest(Callback);
+
+				Assert.Equal((true, 1), Answer());
+				Assert.Equal(9001, Assert.Single(m_Gm.m_cCashItemPaymentEventList).m_nShopIndex);
+			}
 		}
 
 		[Fact]
