@@ -93,9 +93,9 @@ public class MiniGameLobbyMain : MonoBehaviour
         bTutorial = CheckTutorial();
         if(bTutorial == false)
         {
-            // While this is true, bWaitServerReceive stays set until LastWeekFriendRankResult
-            // clears it. That callback then opens the week-rank popup itself, so nothing is shown
-            // here.
+            // While this is true, the last-week result request is on its way and
+            // bWaitServerReceive stays set until its reply reaches LastWeekFriendRankResult. That
+            // callback then opens the week-rank popup itself, so nothing is shown here.
             bTutorial = CheckLastWeekRanking();
         }
 
@@ -744,8 +744,9 @@ public class MiniGameLobbyMain : MonoBehaviour
     }
 
     /// <summary>
-    /// This sets the wait flag when a last-week reward is due. It stays set until
-    /// LastWeekFriendRankResult runs, which blocks ShowPopups and the start button until then.
+    /// When a last-week reward is due, this sets the wait flag and sends the last-week result
+    /// request. The flag stays set until its reply reaches LastWeekFriendRankResult, which blocks
+    /// ShowPopups and the start button until then.
     /// </summary>
     bool CheckLastWeekRanking()
     {
@@ -754,6 +755,7 @@ public class MiniGameLobbyMain : MonoBehaviour
         if (GameManager.Instance.NeedMinigameLastReward())
         {
             WaitServerRecv("WebReqLastFriendMiniGameResult");
+            NetManager.Instance.LastFriendMiniGameResultRequest(LastWeekFriendRankResult);
             bOpen = true;
         }
 

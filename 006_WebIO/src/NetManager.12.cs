@@ -480,6 +480,54 @@ public partial class NetManager : MonoBehaviour
     }
     #endregion
 
+    // 미니게임 - 지난주 친구 순위 결과
+    #region 
+    public void LastFriendMiniGameResultRequest(CallBackFunc del)
+    {
+        ChaGuPacketLib.WebReqLastFriendMiniGameResult req = new ChaGuPacketLib.WebReqLastFriendMiniGameResult();
+
+        callbackFuncs[65] = del;
+
+        SendMessageToServer(req, LastFriendMiniGameResultResult, 65);
+    }
+
+    public void LastFriendMiniGameResultResult(string resString)
+    {
+        ChaGuPacketLib.WebResLastFriendMiniGameResult res = CheckResult<ChaGuPacketLib.WebResLastFriendMiniGameResult>("LastFriendMiniGameResultResult", resString, 65);
+
+        if (res == null)
+        {
+            ProcessCallBack(CallBackType.MINIGAME_LASTFRIENDRESULT, false, -1);
+            return;
+        }
+
+        if (res.m_nResult == WebResultBase.Success)
+        {
+            GameManager.Instance.myFriendMinigameResultInfoList.Clear();
+            for (int i = 0; i < res.m_cMiniGameRankInfoList.Count; i++)
+            {
+                GameManager.MyFriendMinigameResultInfo resultInfo = new GameManager.MyFriendMinigameResultInfo();
+                resultInfo.rank = res.m_cMiniGameRankInfoList[i].m_nRank;
+                resultInfo.winPoint = res.m_cMiniGameRankInfoList[i].m_nWinPoint;
+                resultInfo.emblemIndex = res.m_cMiniGameRankInfoList[i].m_nEmblem;
+                resultInfo.kakaoId = res.m_cMiniGameRankInfoList[i].m_sPubID;
+                GameManager.Instance.myFriendMinigameResultInfoList.Add(resultInfo);
+            }
+
+            GameManager.Instance.myFriendMinigameResultMyRank = res.m_tMyRankInfo.m_nRank;
+            GameManager.Instance.myFriendMinigameResultMyWinPoint = res.m_tMyRankInfo.m_nWinPoint;
+            GameManager.Instance.myFriendMinigameRewardItemCode = res.m_tRewardItem.m_tItemCard.m_nCode;
+            GameManager.Instance.myFriendMinigameRewardItemRemainCount = res.m_tRewardItem.m_tItemCard.m_nRemainCount;
+
+            ProcessCallBack(CallBackType.MINIGAME_LASTFRIENDRESULT, true, 1);
+        }
+        else if (res.m_nResult == WebResultBase.Fail)
+        {
+            ProcessCallBack(CallBackType.MINIGAME_LASTFRIENDRESULT, false, -100);
+        }
+    }
+    #endregion
+
     #region BuyItem
     
     public void BuyItemRequest(CallBackFunc del , int nItemIndex, byte nTutorBuying = 0)

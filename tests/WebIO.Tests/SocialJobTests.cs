@@ -44,6 +44,42 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void MiniGame_LastWeekRanking_FillsTheRankPopupsFieldsAndEndsTheWait()
+		{
+			GameManager gm = GameManager.Instance;
+			gm.LastMiniGameFriendRankRequestDate = DateTime.MinValue;      // last week's reward is due
+			var reply = new ChaGuPacketLib.WebResLastFriendMiniGameResult
+			{
+				m_cMiniGameRankInfoList = new List<ChaGuPacketLib.PktStruct.RewardRankInfo> { new ChaGuPacketLib.PktStruct.RewardRankInfo { m_nRank = 1, m_nWinPoint = 90, m_nEmblem = 4, m_sPubID = "friend" } },
+				m_tMyRankInfo = new ChaGuPacketLib.PktStruct.RewardRankInfo { m_nRank = 2, m_nWinPoint = 70 },
+				m_tRewardItem = new ChaGuPacketLib.PktStruct.REWARD_ITEM(0, 300001, 3),
+			};
+			using (var web = new Responder(Sealed(reply)))
+			{
+				NewNetManager(web.Url);
+				// the lobby without its scene (no Start or Update), and a rank panel without its rows
+				// (no Awake), dragged above its top, where the refresh that ends the callback draws nothing
+				var lobby = new UnityEngine.GameObject("MiniGameLobbyMain").AddComponent<MiniGameLobbyMain>();
+				lobby.enabled = false;
+				var panel = new UnityEngine.GameObject("RankPanel");
+				panel.SetActive(false);
+				lobby.RankPanelScript = panel.AddComponent<RankPanel>();
+				lobby.RankPanelScript.friendDraggablePanel = panel.AddComponent<UIDraggablePanel>();
+				panel.transform.localPosition = new UnityEngine.Vector3(0, -200, 0);
+
+				lobby.SendMessage("CheckLastWeekRanking");     // as its Start
+				Assert.True(lobby.bWaitServerReceive);
+				Assert.True(RunUntil(() => !lobby.bWaitServerReceive));
+				UnityEngine.Object.DestroyImmediate(lobby.gameObject);
+				UnityEngine.Object.DestroyImmediate(panel);
+			}
+			var got = Assert.Single(gm.myFriendMinigameResultInfoList);
+			Assert.Equal((1, 90, 4, "friend"), (got.rank, got.winPoint, got.emblemIndex, got.kakaoId));
+			Assert.Equal((2, 70), (gm.myFriendMinigameResultMyRank, gm.myFriendMinigameResultMyWinPoint));
+			Assert.Equal((300001, 3), (gm.myFriendMinigameRewardItemCode, gm.myFriendMinigameRewardItemRemainCount));
+		}
+
+		[Fact]
 		public void LiveBattle_Start_TakesTheTicketCountFromTheServer()
 		{
 			GameManager.Instance.myMultiGameTicketCount.v = 3;

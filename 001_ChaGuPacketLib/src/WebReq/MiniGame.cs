@@ -62,4 +62,16 @@ namespace ChaGuPacketLib
             return m_Content;
         }
     }
+
+    public class WebReqLastFriendMiniGameResult : WebRequestBase
+    {
+        public WebReqLastFriendMiniGameResult() : base("http://localhost:8013", "/aspx_MiniGame/LastFriendMiniGameResult.aspx", false, "POST", 1, 20f)
+        {
+        }
+
+        public override Object GetContentObject()
+        {
+            return null;
+        }
+    }
 }
