@@ -132,7 +132,6 @@ public class BattleLeagueRankElement : MonoBehaviour {
 			// Same-value assignments are skipped, so the badge only refreshes on a change.
 			if (value != rankClass)
 			{
-				// The chosen sprite name is kept in this local only.
 				string classSpriteName = null;
 			
 				rankClassObj.SetActive(true);
@@ -154,6 +153,7 @@ public class BattleLeagueRankElement : MonoBehaviour {
 					// Any value outside 1..10 hides the class badge, including 0 and negatives.
 					default : rankClassObj.SetActive(false);	break;
 				}
+				classSprite.spriteName = classSpriteName;
 				
 				this.mClass = value;
 			}

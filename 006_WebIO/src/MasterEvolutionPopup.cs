@@ -853,12 +853,12 @@ public class MasterEvolutionPopup : MonoBehaviour
 			PlayEffect();
 			
 			// A result slot of -1 means the card is in no lineup, so the list entry is swapped
-			// from the old ID to the result ID. A slot of 0 takes neither branch.
+			// from the old ID to the result ID; any other slot is a lineup slot.
 			if(ResultCardSlot == -1) {
 				TeamManagingMain.Instance.AllPlayerScript.RemoveCard(EvolutionPlayerID);					
 				TeamManagingMain.Instance.AllPlayerScript.AddCard(EvolutionResultPlayerCardID, false);
 			}
-			else if(ResultCardSlot > 0) {
+			else if(ResultCardSlot >= 0) {
 				GameManager.PlayerInfo playerInfo = GameManager.Instance.GetMyPlayerCardInfo(EvolutionResultPlayerCardID);
 				if(playerInfo != null) {
 					if(TeamManagingMain.Instance.SelectionPlayerScript.CheckCurrentMultiDeckSlotPlayer(EvolutionResultPlayerCardID)) {

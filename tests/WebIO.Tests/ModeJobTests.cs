@@ -131,8 +131,8 @@ namespace WebIO.Tests
 		[Fact]
 		public void Scouting_ScoutInfo_AFailReplyIsSentAgain_AndOnlyTheAnswersSuccessIsCalledBack()
 		{
-			var fail = new ChaGuPacketLib.WebResScoutInfo { m_nResult = PacketLib.WebResultBase.Fail };
-			var answer = new ChaGuPacketLib.WebResScoutInfo();
+			var fail = new WebResScoutInfo { m_nResult = WebResultBase.Fail };
+			var answer = new WebResScoutInfo();
 			answer.m_tScoutInfo.m_nScouterCount = 2;
 			m_Gm.m_nScouterCount = 3;
 			using (var web = new Responder(Sealed(fail), Sealed(answer)))
@@ -165,6 +165,19 @@ namespace WebIO.Tests
 
 			Assert.Equal((true, 1), Answer());
 			Assert.True(m_Gm.lastGroupBattleTeamPowerRefreshDate > DateTime.Now.AddMinutes(-1));
+		}
+
+		[Fact]
+		public void BattleLeague_RankingEntry_ShowsItsClassOnItsBadge()
+		{
+			var entry = new UnityEngine.GameObject("entry").AddComponent<BattleLeagueRankElement>();
+			entry.rankClassObj = entry.gameObject;
+			entry.classLabel = entry.gameObject.AddComponent<UILabel>();
+			entry.classSprite = entry.gameObject.AddComponent<UISprite>();
+			entry.rankClass = 7;
+
+			Assert.Equal(("S", "Spe_Player_Loan_Icon_S"), (entry.classLabel.text, entry.classSprite.spriteName));
+			UnityEngine.Object.DestroyImmediate(entry.gameObject);
 		}
 
 		[Fact]
