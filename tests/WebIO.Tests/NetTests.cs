@@ -65,6 +65,31 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void ClientVersionRequest_ReachesAServerWhosePortBeginsWith443()
+		{
+			int port = 44300;
+			HttpServer server;
+			while (true)
+			{
+				server = new HttpServer(new IPEndPoint(IPAddress.Loopback, port), new GameWeb(), new FileServer());
+				try { server.Start(); break; }
+				catch (System.Net.Sockets.SocketException) { port++; }
+			}
+			try
+			{
+				NetManager net = NewNetManager("http://127.0.0.1:" + port);
+				net.ClientVersionRequest(Callback);
+
+				Assert.True(RunUntil(() => m_Calls.Count > 0));   // ":443xx" is not port 443 and stays
+				Assert.Equal((true, 1), m_Calls[0]);
+			}
+			finally
+			{
+				server.Stop();
+			}
+		}
+
+		[Fact]
 		public void FailedResult_IsResent_AndTheCallbackFiresOnceOnSuccess()
 		{
 			using (var web = new Responder(Sealed(Version(WebResultBase.Fail)), Sealed(Version(WebResultBase.Success))))

@@ -172,10 +172,11 @@ namespace WebIO
                     mainUrl = mainUrl.Replace("https://", "http://");
                 }
 
-                // On plain connections, port 443 in the URL is swapped for 12001.
+                // On plain connections, port 443 in the URL (not a longer port such as 44300) is
+                // swapped for 12001.
                 if (mainUrl.Contains(":443"))
                 {
-                    mainUrl = mainUrl.Replace(":443", ":12001");
+                    mainUrl = System.Text.RegularExpressions.Regex.Replace(mainUrl, ":443(?![0-9])", ":12001");
                 }
 
                 return mainUrl;
