@@ -869,7 +869,7 @@ namespace ChaGuPacketLib.PktStruct
         public void Init(byte defaultScouterCount = 1)
         {
             m_nScouterCount = defaultScouterCount;
-            m_nScouterInChargeCount = m_nNormalSendCount;
+            m_nScouterInChargeCount = m_nNormalSendCount = 0;
             m_nSpecialSendCount = 255;
             m_tExpiredTime = new DateTime(1900, 1, 1);
         }
