@@ -707,6 +707,7 @@ namespace ChaGuPacketLib.WebRes
             { 2202        , new ResultMsg("[출석] 신규유저 출석일자 초과.",  Msg_Type.FORCE_RESTART    ) },
             { 2203        , new ResultMsg("[출석] 휴먼 계정이 아님.",  Msg_Type.FORCE_RESTART    ) },
             { 2204        , new ResultMsg("[출석] 휴먼 계정 출석일자 초과.",  Msg_Type.FORCE_RESTART    ) },
+            { 2205        , new ResultMsg("[출석] 휴먼 계정 출석일자 오류.",  Msg_Type.FORCE_RESTART    ) },
             { 2301        , new ResultMsg("[전술설정] 포메이션 번호 오류.",  Msg_Type.FORCE_RESTART    ) },
             { 2302        , new ResultMsg("[전술설정] 프리셋 번호 오류.",  Msg_Type.FORCE_RESTART    ) },
             { 2401        , new ResultMsg("[실시간 배틀] 배틀 타입 오류",  Msg_Type.POPUP    ) },
