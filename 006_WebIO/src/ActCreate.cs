@@ -640,20 +640,17 @@ public class ActCreate : MonoBehaviour
 					actinfo.m_nType = 3;
 					actinfo.m_nInfo = (byte)MissionCompletionIndex;
 
-					// Removes at most one earlier record that matches act, type and info, then
-					// appends the new one. The break stops the scan right after RemoveAt, so the
-					// loop never walks over the shifted items.
+					// Removes the act's earlier type-3 record, whose bits MissionCompletionIndex
+					// already holds, then appends the new one. The break stops the scan right after
+					// RemoveAt, so the loop never walks over the shifted items.
 					for (int i = 0; i < GameManager.Instance.m_cActInfoList.Count; i++)
 					{
 						if (GameManager.Instance.m_cActInfoList[i].m_nIndex == UnityEngine.PlayerPrefs.GetInt(GameManager.Instance.CupAct))
 						{
-							if (GameManager.Instance.m_cActInfoList[i].m_nType == 2)
+							if (GameManager.Instance.m_cActInfoList[i].m_nType == 3)
 							{
-								if (GameManager.Instance.m_cActInfoList[i].m_nInfo == 1)
-								{
-									GameManager.Instance.m_cActInfoList.RemoveAt(i);
-									break;
-								}
+								GameManager.Instance.m_cActInfoList.RemoveAt(i);
+								break;
 							}
 						}
 					}
@@ -677,11 +674,8 @@ public class ActCreate : MonoBehaviour
 						{
 							if (GameManager.Instance.m_cActInfoList[i].m_nType == 3)
 							{
-								if (GameManager.Instance.m_cActInfoList[i].m_nInfo == 2)
-								{
-									GameManager.Instance.m_cActInfoList.RemoveAt(i);
-									break;
-								}
+								GameManager.Instance.m_cActInfoList.RemoveAt(i);
+								break;
 							}
 						}
 					}
@@ -805,7 +799,7 @@ public class ActCreate : MonoBehaviour
                 {
                     // showTime stays -1 until it is set one second ahead, so after the reset this
                     // block fires once per trophy animation.
-                    if (FlagCupSprite.enabled && showTime < Time.time)
+                    if (FlagCupSprite.enabled && showTime >= 0f && showTime < Time.time)
                     {
                         showTime = -1f;
                         FlagCupSprite.color = CupColor[1];
