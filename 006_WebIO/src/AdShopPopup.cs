@@ -44,13 +44,22 @@ public class AdShopPopup : MonoBehaviour
                 // Buy stays disabled until the promotion image has finished loading.
                 buyBtn.isEnabled = false;
                 loadingObj.SetActive(true);
-                KakaoImageManager.Instance.LoadImage(tableData.argument, LoadAdTexture, String.Empty, true);
+                AdPanelButtonData requested = tableData;
+                KakaoImageManager.Instance.LoadImage(tableData.argument, (param, texture) =>
+                {
+                    requested.promotion_texture = texture;
+                    if (requested == tableData)
+                    {
+                        LoadAdTexture(param, texture);
+                    }
+                }, String.Empty, true);
             }
         }
         else
         {
             loadingObj.SetActive(false);
             imgTexture.mainTexture = tableData.promotion_texture;
+            buyBtn.isEnabled = true;
         }
     }
 
