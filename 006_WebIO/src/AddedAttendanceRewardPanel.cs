@@ -265,8 +265,8 @@ public class AddedAttendanceRewardPanel : MonoBehaviour
         spr_new_comback_title.spriteName = string.Format("Dormant_Title2");
         spr_welcome_back.spriteName = string.Format("Dormant_Character_Field2");
         spr_welcome.spriteName = string.Format("Dormant_Character2_75Scale");
-        // Multiplies the current scale, so each call grows the sprite by another 25%; unlike the
-        // comeback branch there is no MakePixelPerfect reset before it.
+        // Resets to native size first, so the 1.25 factor here does not compound across openings.
+        spr_welcome.MakePixelPerfect();
         spr_welcome.transform.localScale = new Vector3(spr_welcome.transform.localScale.x * 1.25f, spr_welcome.transform.localScale.y * 1.25f, 1f);
         spr_welcome_info_back.spriteName = string.Format("Dormant_Description_Field2");
         label_welcome_text.text = string.Format("신규유저만 누리는 푸짐한 보상!");
