@@ -285,9 +285,11 @@ public class AllPlayer : UnityEngine.MonoBehaviour
         int mouseStatus = IsPananlItemMoving();
         if (mouseStatus == 2)
         {
-            // The last view position already shows the last card, so there is nothing below to
+            // The last row already shows the last card, so there is nothing below to
             // bring in.
-            if (DragPanelPlayerData9[MaxDragCardNum - 1].ID == DragPanelLastCardID)
+            if (DragPanelPlayerData9[MaxDragCardNum - 3].ID == DragPanelLastCardID ||
+                DragPanelPlayerData9[MaxDragCardNum - 2].ID == DragPanelLastCardID ||
+                DragPanelPlayerData9[MaxDragCardNum - 1].ID == DragPanelLastCardID)
             {
                 return;
             }
@@ -4114,7 +4116,11 @@ public class AllPlayer : UnityEngine.MonoBehaviour
                 {
                     if (!outData2.bManager)
                     { 
-                        log += outData2.Code + "," + GameManager.Instance.GetMyPlayerCardInfo( outData2.ID ).tableOriginCardInfo.targetName + "\r\n";
+                        GameManager.PlayerInfo playerInfo = GameManager.Instance.GetMyPlayerCardInfo( outData2.ID );
+                        if ( playerInfo != null )
+                        {
+                            log += outData2.Code + "," + playerInfo.tableOriginCardInfo.targetName + "\r\n";
+                        }
                     }
                     else
                     {
