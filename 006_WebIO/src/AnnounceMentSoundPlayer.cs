@@ -32,7 +32,6 @@ public class AnnounceMentSoundPlayer : MonoBehaviour {
 				findIndex += minRangeSituationMenual;
 			else 
 				findIndex += minRangeSituationAuto;
-			findIndex = minRangeSituationMenual + (int)mentType;
 			GameManager.AnnounceMentTable mentData = GameManager.Instance.GetAnnounceMentTable( findIndex );
 			if( mentData != null )
 			{
@@ -86,7 +85,6 @@ public class AnnounceMentSoundPlayer : MonoBehaviour {
 					findIndex += minRangeSituationMenual;
 				else
 					findIndex += minRangeSituationAuto;
-				findIndex = minRangeSituationMenual + (int)mentType;
 				GameManager.AnnounceMentTable mentData = GameManager.Instance.GetAnnounceMentTable( findIndex );
 				if( mentData != null )
 				{
