@@ -409,6 +409,16 @@ public class AssetBundleManager : MonoBehaviour
             return dataTableAssetBundle;
         }
 
+        if (IsNameForShaderBundle(assetBundleName) && shaderAssetBundle != null)
+        {
+            return shaderAssetBundle;
+        }
+
+        if (IsNameForBaseScriptBundle(assetBundleName) && baseScriptAssetBundle != null)
+        {
+            return baseScriptAssetBundle;
+        }
+
 
         AssetBundle assetBundle = null;
         if (unCompressedAssetBundleMap.TryGetValue(assetBundleName, out assetBundle))
@@ -468,6 +478,7 @@ public class AssetBundleManager : MonoBehaviour
                         Debug.Log("WWW web download Error 2 : " + baseURL + fileName + " " + www.error + " " + (Application.internetReachability == NetworkReachability.NotReachable ? "IUnreachable" : "IReachable"));
                         i--;							
 						startupScene.ShowReachabilityRetryPanel();
+                        www = null;
                         yield break;
                     }
 
