@@ -555,9 +555,10 @@ public partial class AvatarComponent : MonoBehaviour
         if (null == animationData || animationStartTime < 0)
             return true;
 
-        // Uses MTime even when useMTime is false. The end time is start + frameTime * Count, so 10
+        // Uses the same clock as PlayAnimation. The end time is start + frameTime * Count, so 10
         // frames at 0.1 end 1.0 seconds after start.
-        if (animationStartTime + animationData.frameTime * animationData.avatarData.Count <= MTime.time)
+        float curTime = useMTime ? MTime.time : UnityEngine.Time.time;
+        if (animationStartTime + animationData.frameTime * animationData.avatarData.Count <= curTime)
             return true;
 
         return false;
@@ -589,6 +590,12 @@ public partial class AvatarComponent : MonoBehaviour
         else
         {
             clipName = string.Empty;
+        }
+
+        //리소스 로딩이 안되어 있으면, 초기화 한다!
+        if (null == collectionData[0])
+        {
+            AvatarComponent.InitCollections();
         }
 
         UpdateBodyFaceSpriteIds();
