@@ -73,12 +73,12 @@ public partial class AvatarManager
 		/// <summary>
 		/// Moves one part to a new draw order and shifts the parts in between by one, so the orders
 		/// stay a permutation. For example, moving the part at order 5 to order 2 turns orders 2, 3
-		/// and 4 into 3, 4 and 5. Calls with an index outside 0..7 or an order outside 0..8 are
+		/// and 4 into 3, 4 and 5. Calls with an index outside 0..7 or an order outside 0..7 are
 		/// ignored.
 		/// </summary>
 		public void ChangeRenderOrder(int curIndex, int newOrder)
 		{
-			if(curIndex < 0 || curIndex >= 8 || newOrder < 0 || newOrder > 8)
+			if(curIndex < 0 || curIndex >= 8 || newOrder < 0 || newOrder >= 8)
 			{
 				return;
 			}
