@@ -197,9 +197,10 @@ public partial class Ball : MonoBehaviour
 			}
 		}
 
-		// scoredPlayer is dereferenced here with no null check, unlike the guarded uses above, so
-		// every ball state that reaches this point is expected to yield a scorer.
-		scoredPlayer.recordGoalInCount[scoredPlayer.GetRecordIndex()]++;
+		// scoredPlayer can be unset for some ball states, so the goal count is only recorded when
+		// a scorer is known.
+		if (scoredPlayer != null)
+			scoredPlayer.recordGoalInCount[scoredPlayer.GetRecordIndex()]++;
 
 		if (assister != null && assister != scoredPlayer && (MTime.time - passReceiveTime) * MiniMapPlay.time_variable.v <= 60.0f)
 		{
@@ -324,7 +325,7 @@ public partial class Ball : MonoBehaviour
 
 		gameTimeLineInfo = new GameManager.GameTimeLineInfo();
 		gameScoreCardInfo = new GameManager.GameScoreCardInfo();
-		if (scoredPlayer.bMyTeam)
+		if (scoredPlayer != null ? scoredPlayer.bMyTeam : myTeamGoalin)
 		{
 			gameTimeLineInfo.leftText = string.Format(GameManager.Instance.GetLocalizationSystemTxt(940), GameManager.Instance.myTeamScore.v, GameManager.Instance.enemyTeamScore.v);
 			gameTimeLineInfo.leftColorType = 2;
@@ -335,9 +336,11 @@ public partial class Ball : MonoBehaviour
 			gameTimeLineInfo.rightColorType = 2;
 		}
 		gameTimeLineInfo.goalIn = true;
-		gameScoreCardInfo.cardIndex = scoredPlayer.nMyIndex;
+		if (scoredPlayer != null)
+			gameScoreCardInfo.cardIndex = scoredPlayer.nMyIndex;
 		GameManager.Instance.AddTimeLineInfo(gameTimeLineInfo);
-		GameManager.Instance.AddGameScoreCardInfo(gameScoreCardInfo, scoredPlayer.bMyTeam);
+		if (scoredPlayer != null)
+			GameManager.Instance.AddGameScoreCardInfo(gameScoreCardInfo, scoredPlayer.bMyTeam);
 		gameScoreCardInfo = null;
 
 		if (GameManager.Instance.goldenGoalGame && myTeamGoalin)
