@@ -631,7 +631,7 @@ public partial class Ball : MonoBehaviour
       // at the origin also takes this path.
       if (fittnessPoint == Vector3.zero)
       {
-        fittnessPoint = vecDir * UnityEngine.Random.Range(15.0f, 40.0f) * oneMeter.v;
+        fittnessPoint = transform.localPosition + vecDir * UnityEngine.Random.Range(15.0f, 40.0f) * oneMeter.v;
       }
 
       if (passer.bMyTeam && GameManager.Instance.goldenGoalGame) {
