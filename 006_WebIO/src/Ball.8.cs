@@ -479,9 +479,9 @@ public partial class Ball : MonoBehaviour {
     public void SetReceiveLobbingPassSuccess(Player ballReceiver, float offsetX) {
         bool isLobbingPass = (eState == BallState.LOBBING_PASS);
         Player bllRcr = ballReceiver;
-        // SetOwner is passed the receiver field, not ballReceiver. The ownership mode is 0 for
+        // SetOwner is passed ballReceiver. The ownership mode is 0 for
         // moving passes and 1 otherwise.
-        bool isSetOwnerChk = SetOwner(receiver, movingPass ? 0 : 1);
+        bool isSetOwnerChk = SetOwner(ballReceiver, movingPass ? 0 : 1);
 
         if (isSetOwnerChk == false && isLobbingPass) {
             bllRcr.SetUnbeatableTime(0.5f);
