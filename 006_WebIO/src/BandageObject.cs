@@ -58,9 +58,9 @@ public class BandageObject : BaseObject
 			waitDelete = true;
 		}
 
-		// The hit test runs every frame, even after the burst. Each call affects at most one
+		// The hit test runs every frame until the burst. Each call affects at most one
 		// player because it returns on the first hit.
-		if (CheckHit() == true)
+		if (explosionEffectPlayTime < 0f && waitDelete == false && CheckHit() == true)
 		{
 			Explosion();
 		}
