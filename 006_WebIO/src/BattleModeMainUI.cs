@@ -544,10 +544,11 @@ public class BattleModeMainUI : MonoBehaviour {
   }
 
   /// <summary>
-  /// Called every frame: keeps the group pool in sync with scrolling, triggers team power
+  /// Called every frame: keeps the friend and group pools in sync with scrolling, triggers team power
   /// refreshes, and polls for the last group league reward.
   /// </summary>
   void Update() {
+    UpdateFriendRankList();
     UpdateGroupRankList();
 
     // 스크롤 일정량 이상 될시 팀파워를 다시 받아온다.
@@ -1678,13 +1679,11 @@ public class BattleModeMainUI : MonoBehaviour {
 
   // 모든 친구 팀파워 갱신되면
   public void ResultRefreshFriendTeamPower(bool success, int resultValue) {
-    // On failure the request flag and the block panel stay on, so no further refresh is tried from
-    // scrolling.
+    // The request flag and the block panel are cleared whether or not the request succeeds.
+    bFriendTeamPowerRequest = false;
+    blockPanelObj.SetActive(false);
     if (success) {
       GameManager.Instance.SortMyFriendListFriendLeagueOrder();
-
-      bFriendTeamPowerRequest = false;
-      blockPanelObj.SetActive(false);
 
       prevFriendPassCount = -1;
       UpdateFriendRankList();
@@ -1707,10 +1706,9 @@ public class BattleModeMainUI : MonoBehaviour {
 
   // 모든 단체리그 팀파워 갱신되면
   public void ResultRefreshGroupTeamPower(bool success, int resultValue) {
+    bGroupTeamPowerRequest = false;
+    blockPanelObj.SetActive(false);
     if (success) {
-      bGroupTeamPowerRequest = false;
-      blockPanelObj.SetActive(false);
-
       prevGroupPassCount = -1;
       UpdateGroupRankList();
     }
