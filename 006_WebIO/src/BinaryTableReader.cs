@@ -28,7 +28,7 @@ public class BinaryTableReader : IDisposable, TableElementSerializer
 			}
 			else
 			{
-				FileStream fileStream = new FileStream(fileName, FileMode.Open);
+				FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
 				this.stream = fileStream;
 				this.reader = new BinaryReader(fileStream);
 			}
