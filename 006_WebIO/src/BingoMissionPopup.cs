@@ -277,13 +277,19 @@ public class BingoMissionPopup : MonoBehaviour
 
     void ReceiveRewardResult(bool success, int value)
     {
-        // The result pop-up is only shown on success, but local claimed state below is updated
-        // whatever the outcome.
+        // The result pop-up is only shown on success. Local claimed state below is updated on
+        // success and when the server answers that the reward was already received (2).
         if (success)
         {
             // Must run before slots are set to Received: OpenResultPopup counts NowComplete and
             // Completed slots to scale the reward.
             OpenResultPopup(mRequestRewardType);
+        }
+        else if (value != 2)
+        {
+            mRequestRewardType = REWARD_TYPE_NORMAL;
+            SceneManager.Instance.CloseBaseLoadingPanel();
+            return;
         }
 
         if (mRequestRewardType == REWARD_TYPE_NORMAL)
