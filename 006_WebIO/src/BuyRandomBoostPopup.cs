@@ -227,6 +227,14 @@ public class BuyRandomBoostPopup : MonoBehaviour
 			cancelButton.isEnabled = true;
 			SoundManager.Instance.PlaySound(1321);
 		}
+		else
+		{
+			waitServerResponse = false;
+			createRandomItem1 = false;
+			createRandomItem2 = false;
+			buyButton.isEnabled = true;
+			cancelButton.isEnabled = true;
+		}
 	}
 	
 	public void ClickCancel()
