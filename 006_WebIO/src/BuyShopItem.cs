@@ -333,7 +333,7 @@ public class BuyShopItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Failure leaves the waiting state and selection untouched.
+    /// Failure ends the waiting state and leaves the selection untouched.
     /// </summary>
     private void NetBuyItemResult_fromNet(bool success, int resultValue)
     {
@@ -404,6 +404,10 @@ public class BuyShopItem : MonoBehaviour
             // Cleared only after the result is read, because the shop lookup above indexes with
             // SelectCount.
             SelectCount = -1;
+        }
+        else
+        {
+            TeamManagingMain.Instance.CompleteServerRecv("WebReqBuyItem");
         }
     }
 
