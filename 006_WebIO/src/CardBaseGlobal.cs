@@ -262,10 +262,9 @@ public class CardBaseGlobal : MonoBehaviour
 		{
 			if (gradeCardEffectObjs[i] != null)
 			{
-				// Effect slot i belongs to grades i+2 here, while UpdateGradeEffect fills slot 0
-				// for grades 3 and 4, slot 1 for 5 and 6, and so on. The two mappings differ, so
-				// for most grades this enables a slot other than the one UpdateGradeEffect loaded.
-				if((i+2) == currentCardGrade)
+				// Effect slot i matches UpdateGradeEffect: slot 0 for grades 3 and 4, slot 1 for
+				// 5 and 6, slot 2 for 7 and 8, and slot 3 for 9.
+				if(currentCardGrade >= 3 && (currentCardGrade - 3) / 2 == i)
 				{
 					if(gradeCardEffectObjs[i].activeSelf != visible)
 					{
@@ -348,7 +347,7 @@ public class CardBaseGlobal : MonoBehaviour
 	{
 		if (Condition_Sprite != null)
 		{
-			Condition_Sprite.spriteName = string.Format("{0}{1}", sz_img_Condition, szCondition[condition]);
+			Condition_Sprite.spriteName = string.Format("{0}{1}", sz_img_Condition, szCondition[Mathf.Clamp(condition, 0, szCondition.Length - 1)]);
 		}
 	}
 
@@ -864,8 +863,8 @@ public class CardBaseGlobal : MonoBehaviour
 	private bool CheckLevelEffect()
 	{
 		// Only the case where both grade and level are still unset skips the state reset below.
-		// Every other case that falls through clears current and previous grade and level back to
-		// -1.
+		// Every other case that falls through clears the current level and the previous grade and
+		// level back to -1, keeping the current grade.
 		if (currentCardGrade == -1 && prevCardGrade == currentCardGrade && currentCardLevel == -1 && prevCardLevel == currentCardLevel)
 		{
 			return false;
@@ -941,7 +940,6 @@ public class CardBaseGlobal : MonoBehaviour
 			}
 		}
 
-		currentCardGrade	= -1;
 		currentCardLevel	= -1;
 
 		prevCardLevel	= -1;
@@ -1546,9 +1544,9 @@ public class CardBaseGlobal : MonoBehaviour
 		MyCode = playerIndex;
 		IsManager = false;
 		Initialize();
-		// Condition is clamped to 0 to 9, but szCondition has only five entries.
-		// UpdateConditionSprite indexes it directly, so conditions 5 to 9 throw there.
-		condition = Mathf.Clamp(condition, 0, 9);
+		// Condition is clamped to the entries of szCondition, which UpdateConditionSprite
+		// indexes directly.
+		condition = Mathf.Clamp(condition, 0, szCondition.Length - 1);
 
 		playerCard = GameManager.Instance.GetPlayerCardTable(playerIndex);
 		if(playerCard == null)
