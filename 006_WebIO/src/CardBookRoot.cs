@@ -325,6 +325,7 @@ public class CardBookRoot : MonoBehaviour {
 							if(cupActIndo.actnum == tournamentActCode[curSort2] 
 							 && cupActIndo.difficulty == curSort1_TournamentDifficulty + 1) {
 								filteringPlayerList.Add(playerCardTemp);
+								break;
 							}
 						}
 					}
