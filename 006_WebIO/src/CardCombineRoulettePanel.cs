@@ -352,13 +352,12 @@ public class CardCombineRoulettePanel : MonoBehaviour
             legendCount = 0;
             break;
         case PRESERVATION_CARD_TYPE.LEGEND:
-            // LEGEND leaves zero slots, so Random.Range(0, 0) gives 0 and writing to
-            // playerCardIndex[0] on the zero-length array throws.
-            totalCardCount = 0;
+            // LEGEND fills its three slots, the result and its two neighbours, with legend cards.
+            totalCardCount = 3;
             rareCount = 0;
             eliteCount = 0;
             masterCount = 0;
-            legendCount = 0;
+            legendCount = 3;
             break;
         }
 
