@@ -467,6 +467,10 @@ public class CardSellScript : MonoBehaviour {
 
 			SoundManager.Instance.PlaySound(1382);
 		}
+		else
+		{
+			TeamManagingMain.Instance.CompleteServerRecv("WebResSellPlayer");
+		}
 	}
 	
 	IEnumerator StartEffect()
