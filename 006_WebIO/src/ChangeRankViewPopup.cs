@@ -232,9 +232,11 @@ public class ChangeRankViewPopup : MonoBehaviour {
         else if(openType == OPEN_TYPE_GOLDENGOAL)
         {
             // Converts an absolute ranking to an index in goldenGoalTotalRankerList, which starts
-            // at goldenGoalTotalRankerTop. Unlike the other branches there is no bounds check:
-            // arrayRank must be at least 1 so that arrayRank-1 is valid.
+            // at goldenGoalTotalRankerTop. The update is skipped unless arrayRank is at least 1,
+            // so that arrayRank-1 is valid.
             int arrayRank = gameMgr.goldenGoalMyRanking - gameMgr.goldenGoalTotalRankerTop;
+            if( arrayRank > 0 )
+            {
             
             RankingManager.GoldengoalRanker ranker = gameMgr.goldenGoalTotalRankerList[arrayRank];
 
@@ -261,6 +263,7 @@ public class ChangeRankViewPopup : MonoBehaviour {
 
             int changeVal = gameMgr.goldenGoalMyExRanking - gameMgr.goldenGoalMyRanking;
             changeInfoLabel.text = string.Format( GameManager.Instance.GetLocalizationSystemTxt(1056), changeVal );
+            }
         }
         else if (openType == OPEN_TYPE_SUPERCUP)
         {
