@@ -337,9 +337,9 @@ public class ChargeSlot : MonoBehaviour
         {
             GameManager.Instance.nShopSelected_RealBuyingItemIndex = -1;
 
-            // Relies on SelectCount still holding the choice made when OK was pressed; it is reset
-            // to -1 afterwards.
-            GameManager.Shop shopInfo = GameManager.Instance.GetShopTable(BuyItemShopIndex[SelectCount]);
+            // Uses SelectCount if it still holds a choice (reopening the popup clears it); it is
+            // reset to -1 afterwards.
+            GameManager.Shop shopInfo = SelectCount >= 0 ? GameManager.Instance.GetShopTable(BuyItemShopIndex[SelectCount]) : null;
 
             // Only the two slot-extend types show a result; other types just clear the state.
             switch (OpenSlotType)
