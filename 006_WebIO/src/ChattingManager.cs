@@ -317,6 +317,7 @@ public class ChattingManager : MonoBehaviour
         {
             result = false;
             serverStatus = ConnectStatus.Error;
+            mConnectorInitialized = false;
             Debug.LogWarning(string.Format("connected failed: {0}", errorCode));
         }
         if (callbackFunc[(int)CallBackType.CONNECT] != null)
