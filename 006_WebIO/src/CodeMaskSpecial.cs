@@ -72,7 +72,7 @@ public class MaskBase
 		{
 			bUserControl = false;
 			
-			if(ball.owner.bMyTeam) //중앙 및 상대방
+			if(ball.owner.bMyTeam == bMyTeam) //중앙 및 상대방
 			{
 				specialPlayer = ball.owner;
 				movePattern = (GameManager.SpecialPlayerFunctionTable.MovePattern)specialPlayerFunctionTable.movePatternAiAttack;
