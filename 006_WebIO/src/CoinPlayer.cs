@@ -87,6 +87,14 @@ public class CoinPlayer : MonoBehaviour
 				continue;
 			}
 
+			//生成の次のフレームで表示してアニメーションを再生する
+			if( gold.createTime >= 0.0f && !gold.gameObject.activeSelf )
+			{
+				gold.gameObject.SetActive( true );
+				gold.gameObject.animation.Play("Gameplay_ground_coin_rising");
+				continue;
+			}
+
 			//床に落ちた横軸がマイナスになっているのでエフェクトが終了したら再生可能に
 			if( gold.createTime >= 0.0f && !gold.gameObject.animation.isPlaying ) 
 			{
