@@ -116,6 +116,10 @@ public class CupLeagueCreateAutoPopup : MonoBehaviour
 		// For example, needwhistl 2 with 5 repetitions costs 2 × 20 = 40 whistles.
 		this.Total[0] = cupListTable.needwhistl * (count * 4);
 		this.UseCost[0].text = this.Total[0].ToString();
+		this.Total[1] = this.GameGold;
+		this.UseCost[1].text = this.Total[1].ToString();
+		this.Total[2] = this.GameCash;
+		this.UseCost[2].text = this.Total[2].ToString();
 		// The time is in minutes. For example, 10 repetitions give 5 × 4 × 10 = 200 minutes, shown
 		// as "3Hour20Min00Sec".
 		int num = this.GamePlayTime * 4 * count;
