@@ -75,6 +75,7 @@ public class CupLeagueListEnemy : MonoBehaviour {
     Animator whistleEffect = null;
 
     private bool bGameStartCheck = false;
+    private bool bRoundAdvanced = false;
 
     void Start() {
         prefab = Resource.Load<GameObject>("Prefabs/CardBaseObject_Global");
@@ -337,6 +338,7 @@ public class CupLeagueListEnemy : MonoBehaviour {
                     // server receives the round being entered; the last argument 0 marks a
                     // non-retry.
                     GameManager.Instance.cupmodeRound++;
+                    bRoundAdvanced = true;
                     NetManager.Instance.CupModeStart(NetCupModeStart, 0, autotool, GameManager.Instance.cupmodeRound, 0, 0);
                 }
             }
@@ -373,6 +375,12 @@ public class CupLeagueListEnemy : MonoBehaviour {
             
             StartCoroutine("DoStartGame");
             
+        } else {
+            if (bRoundAdvanced) {
+                GameManager.Instance.cupmodeRound--;
+                bRoundAdvanced = false;
+            }
+            bGameStartCheck = false;
         }
     }
 
@@ -593,7 +601,7 @@ public class CupLeagueListEnemy : MonoBehaviour {
             teamInfo.playerCondition[i] = enemyInfo.condition;
             teamInfo.playerLevel[i] = 1;
         }
-        teamInfo.representPlayerIndex = enemyInfo.represent_player;
+        teamInfo.representPlayerIndex = representIdx;
         teamInfo.uniformCode = enemyInfo.uniform_number;
         teamInfo.managerCardCode = enemyInfo.manager;
         teamInfo.managerFormationIndex = 1; // 미정
