@@ -23,9 +23,9 @@ public class CupLeagueManager {
                 if (mCupLeague == -1)
                 {
                     mCupLeague = -1;
-                    // When no key is stored, the level field is written as the cup type, while the
-                    // getter still returns -1.
-                    PlayerPrefs.SetInt(GameManager.Instance.CupType, mCupLeagueLevel);
+                    // When no key is stored, -1 is written as the cup type, matching what the
+                    // getter returns.
+                    PlayerPrefs.SetInt(GameManager.Instance.CupType, mCupLeague);
                 }
             }
             return mCupLeague;
