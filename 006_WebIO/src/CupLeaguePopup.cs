@@ -63,9 +63,8 @@ public class CupLeaguePopup : MonoBehaviour
         GameManager.CupActInfo ActTableDate;
         GameManager.Instance.GetCupActInfoTable(PlayerPrefs.GetInt(GameManager.Instance.CupAct), PlayerPrefs.GetInt(GameManager.Instance.CupActLevel), out ActTableDate);
         int needItem = GameManager.Instance.GetInitImmediatelyCompleteAutoModeProgress(ActTableDate.index, (int)(GameManager.Instance.m_tEndTime - currtime).TotalSeconds);
-        // Only cash is checked here; needCash and needItem from the tables are passed on or left
-        // unused.
-        if (needCashCount > GameManager.Instance.myCash.v)
+        // Only cash is checked here, against needItem, the ball count the auto-end request spends.
+        if (needItem > GameManager.Instance.myCash.v)
         {
             gameObject.SetActive(false);
             ShortageCash.SetActive(true);
