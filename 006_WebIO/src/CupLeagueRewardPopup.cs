@@ -240,6 +240,7 @@ public class CupLeagueRewardPopup : MonoBehaviour
             GameManager.Instance.SetGameScene(GameManager.GameScene.CUP_MODE);
 
             SceneManager.Instance.OpenBaseLoadingPanel();
+            SceneManager.Instance.LoadLevel("ActCupLobby");
         }
     }
 
