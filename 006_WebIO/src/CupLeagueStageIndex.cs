@@ -43,10 +43,11 @@ public class CupLeagueStageIndex : MonoBehaviour
             {
                 //easy
                 case 1:
-                     // When the list is not empty but has no entry for this stage, SetStar is not
-                     // called and the old stars remain.
+                     // When the list is not empty but has no entry for this stage, the stars are
+                     // shown empty.
                      if (GameManager.Instance.m_cEasyModeClearInfoList.Count > 0)
                         {
+                            SetStar(0);
 
                             for (int i = 0; i < GameManager.Instance.m_cEasyModeClearInfoList.Count; ++i)
                             {
@@ -65,6 +66,7 @@ public class CupLeagueStageIndex : MonoBehaviour
                case 2:
                     if (GameManager.Instance.m_cNormalModeClearInfoList.Count > 0)
                         {
+                            SetStar(0);
                             
                            
                             for (int i = 0; i < GameManager.Instance.m_cNormalModeClearInfoList.Count; ++i)
@@ -82,6 +84,7 @@ public class CupLeagueStageIndex : MonoBehaviour
               case 3:
                     if (GameManager.Instance.m_cHardModeClearInfoList.Count > 0)
                         {
+                            SetStar(0);
                            
                            
                             for (int i = 0; i < GameManager.Instance.m_cHardModeClearInfoList.Count; ++i)
