@@ -140,9 +140,8 @@ namespace DDSDecompress
 					
 					// Write color + alpha to raw image
 					
-					if(x + i < width) {
-						// Rows are addressed without a height check, so the buffer must cover
-						// every row the blocks touch.
+					if(x + i < width && 4 * ((y + j) * width + (x + i)) < raw.Length) {
+						// Rows past the image height fall outside the buffer and are skipped.
 						int imageOffset = 4 * ((y + j) * width + (x + i));
 						
 						switch(colorCodeIndex)
