@@ -58,9 +58,8 @@ public class DailyCupPopup : MonoBehaviour {
 	
 	public void SetDailyCup() // 메인화면 초기화
 	{
-		// Restores the last difficulty saved by ClickDailyCup. An unset key reads 0, which matches
-		// no case in SetDailyCupLevel, so no check mark is shown.
-		Cuplevel = PlayerPrefs.GetInt(GameManager.Instance.DailyCupLevel );
+		// Restores the last difficulty saved by ClickDailyCup. An unset key falls back to level 1.
+		Cuplevel = PlayerPrefs.GetInt(GameManager.Instance.DailyCupLevel, 1 );
 		gameObject.SetActive(true);
 		// Unlock checks run before the level is applied so that the isDailyCupLevel flags are
 		// current for the level buttons.
