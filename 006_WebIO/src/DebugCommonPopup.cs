@@ -150,13 +150,13 @@ public class DebugCommonPopup : MonoBehaviour
 		
 		CommonPopupResult_Label.text = string.Empty;
 		
-		// The callback runs after the labels are cleared, and Opened is still true while it runs.
+		// The callback runs after the labels and Opened are cleared, so a callback that opens the
+		// popup again leaves it open.
+		Opened = false;
 		if (OkCallBackFunc != null)
 		{
 			OkCallBackFunc ();
 		}			
-		
-		Opened = false;
 	}
 
 	void Cancel ()
@@ -171,16 +171,13 @@ public class DebugCommonPopup : MonoBehaviour
 		CommonPopupResult_Label.text = string.Empty;
 		
 		OkCallBackFunc = null;
-		if (CancelCallBackFunc != null)
-		{			
-			CancelCallBackFunc ();
-		}			
-		
-		
-		OkCallBackFunc = null;
+		CallBackFunc cancelFunc = CancelCallBackFunc;
 		CancelCallBackFunc = null;
-		
 		Opened = false;
+		if (cancelFunc != null)
+		{			
+			cancelFunc ();
+		}			
 	}
 	
 	/// <summary>
