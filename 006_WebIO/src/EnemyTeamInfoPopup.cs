@@ -386,7 +386,7 @@ public class EnemyTeamInfoPopup : MonoBehaviour
 		
 		closeButton.isEnabled					= true;
 		loadingObj.SetActive( false );
-		teamScoreLabel.gameObject.SetActive( false );
+		teamScoreLabel.gameObject.SetActive( true );
 		teamEmblemSprite.gameObject.SetActive( true );
 		
 		selectionPlayerComp.ShowAllCard( true );
