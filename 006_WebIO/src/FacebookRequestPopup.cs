@@ -211,9 +211,9 @@ public class FacebookRequestPopup : MonoBehaviour
 				UpdateDragPanelCardOrderIndex(DragPanelCardObjectOrderIndex[grid_Item.maxPerLine]);
 				// Clamps the row counter so the window start never goes past the last row of the
 				// list; with 4 per line and 30 friends the counter stops at 7.
-				if (myFriendList.Count / grid_Item.maxPerLine < DragPanelRollCounter)
+				if ((myFriendList.Count - 1) / grid_Item.maxPerLine <= DragPanelRollCounter)
 				{
-					DragPanelRollCounter = myFriendList.Count / grid_Item.maxPerLine;
+					DragPanelRollCounter = (myFriendList.Count - 1) / grid_Item.maxPerLine;
 				}
 				else
 				{
@@ -433,16 +433,16 @@ public class FacebookRequestPopup : MonoBehaviour
 
 	public void Send_RequestTicket(List<string> pubList)
 	{
-		// The waiting state is cleared only on success, in ResultRequestTicket.
+		// The waiting state is cleared when the result arrives, in ResultRequestTicket.
 		GameManager.Instance.specialModeMapInstance.SetWaiting(true);
 		NetManager.Instance.TicketRequestToFriend(ResultRequestTicket, pubList);
 	}
 
 	public void ResultRequestTicket(bool bSuccess, int resultValue)
 	{
+		GameManager.Instance.specialModeMapInstance.SetWaiting(false);
 		if (bSuccess)
 		{
-			GameManager.Instance.specialModeMapInstance.SetWaiting(false);
 			foreach (GameManager.MyFriendInfo myFriend in myFriendList)
 			{
 				myFriend.bMultiCheck_SendTicket = false;
