@@ -68,6 +68,17 @@ public class FrankenPlayer : SpecialBasePlayer
 			{
 				SoundManager.Instance.ReserveStopSoundByUniqId( angrySoundId );
 			}
+			if( fenceSoundId != null )
+			{
+				for( int i = 0; i < fenceSoundId.Length; ++i )
+				{
+					if( fenceSoundId[i] > 0 )
+					{
+						SoundManager.Instance.ReserveStopSoundByUniqId( fenceSoundId[i] );
+					}
+					fenceSoundId[i] = 0;
+				}
+			}
 		}
 		angrySoundId = 0;
 	}
