@@ -1131,6 +1131,8 @@ public class FriendCommunityPanel : MonoBehaviour {
 	
 	public void NetUseInvitePointResult(bool bSuccess, int resultValue)
 	{
+		boxColliderCoverObj.SetActive(false);
+		UpdateInvitePoint();
 		if (bSuccess == true)
 		{
 			// Only a positive reward code opens the roulette.
