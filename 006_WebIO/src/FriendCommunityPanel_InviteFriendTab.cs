@@ -61,7 +61,7 @@ public class FriendCommunityPanel_InviteFriendTab : FriendCommunityPanel_Tab
         }
 
         // dummy PanelObj setting.
-        float itemHeight = Mathf.Max(320f, GameManager.Instance.myNotInstallGameFriendList.Count / 3 * mOffsetY);
+        float itemHeight = Mathf.Max(320f, (GameManager.Instance.myNotInstallGameFriendList.Count + 2) / 3 * mOffsetY);
 
         inviteDummyObj.transform.localScale = new Vector3(1, itemHeight, 1);
         // The drag collider is twice the dummy height so the whole scroll range can be dragged.
@@ -84,11 +84,11 @@ public class FriendCommunityPanel_InviteFriendTab : FriendCommunityPanel_Tab
 
         int visibleItemCount = 5;
 
-        // Row count here is (count + 1) / 3; with 14 contacts that is 5 rows, so passCount is
+        // Row count here is (count + 2) / 3; with 14 contacts that is 5 rows, so passCount is
         // clamped to 0.
-        if (passCount + visibleItemCount > (GameManager.Instance.myNotInstallGameFriendList.Count + 1) / 3)
+        if (passCount + visibleItemCount > (GameManager.Instance.myNotInstallGameFriendList.Count + 2) / 3)
         {
-            passCount = Mathf.Max(0, ((GameManager.Instance.myNotInstallGameFriendList.Count + 1) / 3) - visibleItemCount);
+            passCount = Mathf.Max(0, ((GameManager.Instance.myNotInstallGameFriendList.Count + 2) / 3) - visibleItemCount);
         }
 
         if (passCount == mScrollIndex)
@@ -169,7 +169,7 @@ public class FriendCommunityPanel_InviteFriendTab : FriendCommunityPanel_Tab
                             inviteElements[j].inviteRemainTimeLabel.gameObject.SetActive(true);
                             
                             // 하루 남았을 때
-                            if (remainTime.TotalDays > 0)
+                            if (remainTime.TotalDays >= 1)
                             {
                                 inviteElements[j].inviteRemainTimeLabel.text = string.Format("{0:D}일", (int)remainTime.TotalDays);
                             }
