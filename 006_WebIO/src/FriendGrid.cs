@@ -96,6 +96,7 @@ public class FriendGrid : MonoBehaviour
 	public void SetFriendList( ref List<GameManager.MyFriendInfo> friendList )
 	{
 		Init2();
+		scrollCount = -1;
 		
 		friendList2.Clear();
 		friendList2.AddRange( friendList );
