@@ -125,8 +125,8 @@ public class FriendlyModePanel : MonoBehaviour
         matchInfo_enemyObj.SetActive(true);
         
         matchInfo_enemyNameLabel.text = GameManager.Instance.enemyTeamName;
-        // Appends "/power" to the label's current text rather than replacing it.
-        matchInfo_enemyPowerLabel.text =  matchInfo_enemyPowerLabel.text + "/" + GameManager.Instance.GetTeamPower(
+        // Replaces the label's text with the enemy team power.
+        matchInfo_enemyPowerLabel.text = GameManager.Instance.GetTeamPower(
             GameManager.Instance.gamePlayEnemyTeamCardList,
                 GameManager.Instance.enemyTeamFormation.v,
                 GameManager.Instance.enemyTeamManagerIndex.v,
