@@ -542,8 +542,8 @@ public partial class GameManager : MonoBehaviour
 
 		int totalCount = m_cMaskMaterialList.Count + materialList.Count;
 
-		// The merged array holds at most 100 entries.
-		PktStruct.ITEM_CARD [] newMaskMaterial = new PktStruct.ITEM_CARD[totalCount > 100 ? 100 : totalCount];
+		// The merged array is sized to hold every existing and received entry.
+		PktStruct.ITEM_CARD [] newMaskMaterial = new PktStruct.ITEM_CARD[totalCount];
 		int i = 0;
 		foreach( var iter in m_cMaskMaterialList )
 		{
