@@ -107,7 +107,7 @@ public partial class GameManager : MonoBehaviour {
                 Dictionary<string,object> dicText = new Dictionary<string,object>();
                 // A new notification is registered without first cancelling the stored id. The
                 // caller is expected to have cleared it on the previous resume.
-                pushData[pushType].id = NMPush.SetLocalNotification( seconds , strMessage , type , strDataKey , dicText );
+                pushData[pushType].id = NMPush.SetLocalNotification( seconds - nLeeWaiKeyValue * 60 , strMessage , type , strDataKey , dicText );
                 PlayerPrefs.SetInt( pushData[pushType].key , pushData[pushType].id );
             }
             else
