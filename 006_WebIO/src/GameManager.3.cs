@@ -650,7 +650,7 @@ public partial class GameManager : MonoBehaviour
             for (int i = 0; i < 3; i++)
             {
                 // row 체크
-                for (int r = 1; r < 3; r++)
+                for (int r = 0; r < 3; r++)
                 {
                     if (check[i, r] != 1)
                     {
