@@ -1115,8 +1115,8 @@ public partial class GameManager : UnityEngine.MonoBehaviour
 
     private static int SortMyFriendListFriendLeagueOrderCompare(MyFriendInfo p1, MyFriendInfo p2)
     {
-        // Two entries with the same teamName compare as equal before any score is checked.
-        if (p1.teamName == p2.teamName)
+        // An entry compared with itself is equal before any score is checked.
+        if (object.ReferenceEquals(p1, p2))
             return 0;
 
         // 내림차순
