@@ -261,9 +261,7 @@ public partial class GameManager : MonoBehaviour
 
     private int SortMyGroupLeagueResultCompare(GameManager.MyGroupLeagueResultInfo p1, GameManager.MyGroupLeagueResultInfo p2)
     {
-        // Entries are matched by team name, so two teams with the same name always compare equal
-        // whatever their rank.
-        if (p1.teamName == p2.teamName)
+        if (object.ReferenceEquals(p1, p2))
         {
             return 0;
         }
@@ -319,7 +317,7 @@ public partial class GameManager : MonoBehaviour
 
     private int SortGroupLeagueTeamInfoListCompare(GameManager.GroupBattleTeamInfo p1, GameManager.GroupBattleTeamInfo p2)
     {
-        if (p1.teamName == p2.teamName)
+        if (object.ReferenceEquals(p1, p2))
         {
             return 0;
         }
@@ -712,7 +710,7 @@ public partial class GameManager : MonoBehaviour
             if (MTime.timeScale != 1f)
             {
                 MTime.deltaTime = UnityEngine.Time.deltaTime * MTime.timeScale;
-                MTime.time += MTime.deltaTime + MTime.skipTime;
+                MTime.time += MTime.deltaTime;
                 MTime.subTime += UnityEngine.Time.deltaTime - MTime.deltaTime;
             }
             else
@@ -812,8 +810,7 @@ public partial class GameManager : MonoBehaviour
         DateTime targetDate = this.myLastCreateBallPointDate.Add(this.timeBetweenWhistleAutoCharge);
         if ((targetDate - this.GetDateTimeNow()).TotalSeconds <= 0)
         {
-            // This stays set until a successful response arrives. A failed response leaves it set,
-            // so no further recharge request is sent.
+            // This stays set until a response arrives.
             this.waitCreateBallPoint = true;
             NetManager.Instance.RechargeBallPointRequest(new NetManager.CallBackFunc(this.NetSendSobialPointResult));
         }
@@ -895,6 +892,10 @@ public partial class GameManager : MonoBehaviour
                 this.topBarMenu.UpdateWhistle();
             }
         }
+        else
+        {
+            this.waitCreateBallPoint = false;
+        }
     }
 
     private void UpdateSupercupTokenRequest()
@@ -945,7 +946,7 @@ public partial class GameManager : MonoBehaviour
 
         if (flag)
         {
-            // Cleared only on success, in the same way as the whistle request.
+            // This stays set until a response arrives.
             this.waitCreateSupercupToken = true;
             NetManager.Instance.SupercupRechargeTokenRequest(new NetManager.CallBackFunc(this.NetSupercupRechargeTokenResult));
         }
@@ -957,6 +958,10 @@ public partial class GameManager : MonoBehaviour
         {
             this.waitCreateSupercupToken = false;
             this.UpdateSupercupTokenUI();
+        }
+        else
+        {
+            this.waitCreateSupercupToken = false;
         }
     }
 
