@@ -290,13 +290,15 @@ public partial class GameManager : MonoBehaviour
 					luckyBoyMiniMapEffect.transform.localScale = Vector3.one;
 					luckyBoyMiniMapEffect.transform.localRotation = Quaternion.identity;
 
-					// Unlike the panel paths, this path never checks luckBoyIndex for -1; in a
-					// multi game it is -1 here, so the lookup depends on the array accepting that
-					// index.
-					Player getPlayer = m_MiniMapPlay.player[luckBoyIndex];
-					luckyBoyMiniMapEffect.transform.localPosition = getPlayer.GetMiniPlayerObjPos(false);
+					// As in the panel paths, a luckBoyIndex of -1 (multi game) skips the player
+					// lookup and the lucky mark.
+					if(luckBoyIndex >= 0)
+					{
+						Player getPlayer = m_MiniMapPlay.player[luckBoyIndex];
+						luckyBoyMiniMapEffect.transform.localPosition = getPlayer.GetMiniPlayerObjPos(false);
 					
-					getPlayer.SetLuckyBoyMark();
+						getPlayer.SetLuckyBoyMark();
+					}
 
 					// 행운의 선수 선정 (징글징글 처럼 짜잔) 사운드 재생
 					SoundManager.Instance.PlaySound(1050, 0f);
