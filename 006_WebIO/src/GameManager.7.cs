@@ -395,8 +395,9 @@ public partial class GameManager : MonoBehaviour
 			
 			
 			// This runs after all 11 slots are filled, and the organization chart is computed only
-			// after the abilities are set.
-			SetPlayerCardsAbility( true, resultManagerCardInfo.tableOriginCardInfo.index, resultManagerCardInfo.activeSkillCount, myTeamUniformIndex.v, myTeamShoesItemIndex.v, 
+			// after the abilities are set. Without a manager or its table card (code 0) only the
+			// manager's bonus is left out.
+			SetPlayerCardsAbility( true, ( resultManagerCardInfo != null && resultManagerCardInfo.tableOriginCardInfo != null ) ? resultManagerCardInfo.tableOriginCardInfo.index : 0, ( resultManagerCardInfo != null ) ? resultManagerCardInfo.activeSkillCount : 0, myTeamUniformIndex.v, myTeamShoesItemIndex.v, 
 					myMaskDeckCode.v, myMaskDeckLevel.v, mySetDeckIndex.v );
 			
 			// 조직력 계산
