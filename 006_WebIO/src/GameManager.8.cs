@@ -498,6 +498,13 @@ public partial class GameManager : MonoBehaviour
 	{
 		ManagerInfo managerInfo = new ManagerInfo();
 		managerInfo.tableOriginCardInfo = GetManagerTableData(index);
+
+		if (managerInfo.tableOriginCardInfo == null)
+		{
+			Debug.LogError(string.Format("에러! 테이블에서 카드를 찾을 수 없음. 인덱스: {0}", index));
+			return null;
+		}
+
 		myAllManagerCardMap.Add(id, managerInfo);
 
 		if (Instance.isNewUser)
