@@ -90,9 +90,9 @@ public partial class GameManager : MonoBehaviour
                         }
                     }
                     
-                    // Reached when no stack could absorb the item. A new slot is granted only if
-                    // no stack of this code exists at all. Full stacks alone lead to false.
-                    if (!isFind && myItemListCount < Instance.myLimitItemSlot.v)
+                    // Reached when no stack could absorb the item. A new slot is granted while a
+                    // free slot remains, whether or not full stacks of this code exist.
+                    if (myItemListCount < Instance.myLimitItemSlot.v)
                     {
                         return true; // 현재 가지고 있는 아이템 개수 보다 검사할 아이템 코드가 없을때. 
                     }
@@ -104,7 +104,8 @@ public partial class GameManager : MonoBehaviour
             }
         }
 
-        // Reached when the list is over the limit, or when every matching stack is full.
+        // Reached when the list is over the limit, or when no stack can absorb the item and no
+        // free slot remains.
         return false;
     }
 
@@ -270,31 +271,43 @@ public partial class GameManager : MonoBehaviour
             BaseItemCard newCard = GetBaseItemCard(NewItemCode);
             ItemCardInfo newCardInfo = new ItemCardInfo();
             newCardInfo.itemCard = newCard;
-            // The new card carries the total of all stacks of the old code, but only the first
-            // matching stack in each list is replaced. Any further stacks keep the old code.
+            // The new card carries the total of all stacks of the old code. The first matching
+            // stack in each list is replaced and any further stacks of the old code are removed.
             newCardInfo.remainCount = GetMyItemTotalRemainCount(targetItemCode);
             ItemCardInfo cardInfo = null;
+            bool isReplaced = false;
             for (int i = 0; i < myAllItemCardList.Count; i++)
             {
                 cardInfo = myAllItemCardList[i] as ItemCardInfo;
                 if (cardInfo.itemCard != null && cardInfo.itemCard.GetItemCode() == targetItemCode)
                 {
                     myAllItemCardList.Remove(cardInfo);
+                    if (isReplaced)
+                    {
+                        i--;
+                        continue;
+                    }
                     // The new entry goes back at the same index, so list order is kept.
                     myAllItemCardList.Insert(i, newCardInfo);
-                    break;
+                    isReplaced = true;
                 }
             }
+            isReplaced = false;
             for (int i = 0; i < myFixedItemCardList.Count; i++)
             {
                 cardInfo = myFixedItemCardList[i] as ItemCardInfo;
                 if (cardInfo.itemCard != null && cardInfo.itemCard.GetItemCode() == targetItemCode)
                 {
                     myFixedItemCardList.Remove(cardInfo);
+                    if (isReplaced)
+                    {
+                        i--;
+                        continue;
+                    }
                     // The same ItemCardInfo instance is placed in both lists, so a change to its
                     // remainCount shows in both.
                     myFixedItemCardList.Insert(i, newCardInfo);
-                    break;
+                    isReplaced = true;
                 }
             }
         }
