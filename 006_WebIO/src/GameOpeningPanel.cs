@@ -643,6 +643,7 @@ public class GameOpeningPanel : MonoBehaviour
         // This field is dereferenced without the null check used in the other single-layout
         // openings, so friendly mode requires it to be assigned.
         friendlyModeEnemyProfileTexture.mainTexture = KakaoImageManager.Instance.baseProfileTexture;
+        friendlyModeEnemyProfileTexture.gameObject.SetActive(true);
         if (string.IsNullOrEmpty(gm.enemyKakaoProfileImageURL) == false)
         {
             KakaoImageManager.Instance.LoadImage(gm.enemyKakaoProfileImageURL, LoadProfileTexture, "fen", true);
