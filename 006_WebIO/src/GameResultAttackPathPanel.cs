@@ -64,13 +64,12 @@ public class GameResultAttackPathPanel : MonoBehaviour {
 
         float totalAttackTime = gm.myLeftAttackPathTime + gm.myMiddleAttackPathTime + gm.myRightAttackPathTime;
 
-        // If all three path times are zero, totalAttackTime is zero and these divisions give NaN,
-        // so the percentages come out as whatever the int cast makes of it.
-        int leftPercent = (int)(gm.myLeftAttackPathTime / totalAttackTime * 100.0f);
-        int midPercent = (int)(gm.myMiddleAttackPathTime / totalAttackTime * 100.0f);
-        // Right takes the remainder so the three shares always add to 100; truncation error lands
-        // here, e.g. 33.9/33.9/32.2 becomes 33/33/34.
-        int rightPercent = 100 - leftPercent - midPercent;
+        // If all three path times are zero, totalAttackTime is zero and every share is shown as 0.
+        int leftPercent = totalAttackTime > 0.0f ? (int)(gm.myLeftAttackPathTime / totalAttackTime * 100.0f) : 0;
+        int midPercent = totalAttackTime > 0.0f ? (int)(gm.myMiddleAttackPathTime / totalAttackTime * 100.0f) : 0;
+        // Right takes the remainder so the three shares add to 100 whenever any time was recorded;
+        // truncation error lands here, e.g. 33.9/33.9/32.2 becomes 33/33/34.
+        int rightPercent = totalAttackTime > 0.0f ? 100 - leftPercent - midPercent : 0;
 
         leftLabel.effectColor = GetColor(leftPercent);
         middleLabel.effectColor = GetColor(midPercent);
