@@ -222,9 +222,11 @@ public class GetCustomRarePanel : MonoBehaviour {
 	void CreateButtons() {
 		SelectButton0.gameObject.SetActive( false );
 		
+		MaxButtonNum = Math.Max( MaxButtonNum, Math.Max( NationName.Count, ClubName.Count ) );
 		if( SelectButtons == null ) {
 			SelectButtons = new UIButton[MaxButtonNum-1];
 		}
+		else if( SelectButtons.Length < MaxButtonNum-1 ) Array.Resize( ref SelectButtons, MaxButtonNum-1 );
 		
 		for (int ii = 0; ii < MaxButtonNum-1; ii++) {
 			if( SelectButtons[ii] == null ){
@@ -238,6 +240,7 @@ public class GetCustomRarePanel : MonoBehaviour {
 		if( SelectButtonParent == null ) {
 			SelectButtonParent = new UIPanel[MaxButtonNum-1];
 		}
+		else if( SelectButtonParent.Length < MaxButtonNum-1 ) Array.Resize( ref SelectButtonParent, MaxButtonNum-1 );
 		for (int jj = 0; jj < MaxButtonNum-1; jj++) {
 			if( SelectButtonParent[jj] == null ){
 				SelectButtonParent[jj] = (UIPanel)GameObject.Instantiate( SelectButton0Parent );
