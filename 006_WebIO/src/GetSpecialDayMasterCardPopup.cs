@@ -60,9 +60,9 @@ public class GetSpecialDayMasterCardPopup : MonoBehaviour {
     }
     void InfoResult(bool bSuccess, int resultValue)
     {
+        GameManager.Instance.mainLobby.GetTodayMaster_Button.isEnabled = true;
         if (bSuccess)
         {
-            GameManager.Instance.mainLobby.GetTodayMaster_Button.isEnabled = true;
             if (OpenState == 0)
             {
                 gameObject.SetActive(false);
@@ -84,7 +84,12 @@ public class GetSpecialDayMasterCardPopup : MonoBehaviour {
             }
             
         }
-        // On failure this still shows the popup with whatever panels were set last.
+        else
+        {
+            // On failure the popup is kept closed.
+            gameObject.SetActive(false);
+            return;
+        }
         gameObject.SetActive(true);
     }
     void UpdateRemainCountLabel()
@@ -305,6 +310,12 @@ public class GetSpecialDayMasterCardPopup : MonoBehaviour {
             GameManager.Instance.mainLobby.DetachNewMarkGetTodayMasterButton();
             SceneManager.Instance.CloseBaseLoadingPanel();
         }
+        else
+        {
+            SceneManager.Instance.CloseBaseLoadingPanel();
+            Start_Button.gameObject.SetActive(true);
+            Finger_Panel.gameObject.SetActive(true);
+        }
     }
 
     void ScoutButtonDown()
@@ -331,6 +342,10 @@ public class GetSpecialDayMasterCardPopup : MonoBehaviour {
             gameObject.SetActive(false);
             SceneManager.Instance.CloseBaseLoadingPanel();
         }
+        else
+        {
+            SceneManager.Instance.CloseBaseLoadingPanel();
+        }
     }
 
     void GetTodayPackEffectExitButtonDown()
@@ -352,6 +367,10 @@ public class GetSpecialDayMasterCardPopup : MonoBehaviour {
         if (bSuccess)
         {
             gameObject.SetActive(false);
+            SceneManager.Instance.CloseBaseLoadingPanel();
+        }
+        else
+        {
             SceneManager.Instance.CloseBaseLoadingPanel();
         }
     }
