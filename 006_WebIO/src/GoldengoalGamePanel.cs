@@ -743,6 +743,10 @@ public class GoldengoalGamePanel : MonoBehaviour
 				SceneManager.Instance.LoadLevel("GameResult");
 			}
 		}
+		else
+		{
+			EnableButtons(true);
+		}
 	}
 
 	private void ClickNextButton()
@@ -1146,6 +1150,12 @@ public class GoldengoalGamePanel : MonoBehaviour
 			UpdateBallItem();
 			UpdateMyTeamPower();
 		}
+		else
+		{
+			EnableButtons(true);
+			confirmPopupUseButton.isEnabled = true;
+			confirmPopupCancelButton.isEnabled = true;
+		}
 	}
 
 	private void ClickChangeItemPopupItem1()
@@ -1358,6 +1368,11 @@ public class GoldengoalGamePanel : MonoBehaviour
 			// ResultFetchGoldengoalEnemyStatus runs.
 			waitRankingServer = true;
 			RankingManager.Instance.FetchGoldengoalEnemyStatus(ResultFetchGoldengoalEnemyStatus, GameManager.Instance.enemyKakaoId);
+		}
+		else
+		{
+			changeEnemyTeamConfirmPopupChangeButton.isEnabled = true;
+			changeEnemyTeamConfirmPopupCancelButton.isEnabled = true;
 		}
 	}
 
