@@ -129,6 +129,17 @@ public class GoldengoalLobbyLastSeasonResultPopup : LastSeasonResultPopup
 
 	void LoadRankPrefabs(int count)
 	{
+		if (mRankingItems != null)
+		{
+			foreach (GoldengoalLobbyLastSeasonRankingItem oldItem in mRankingItems)
+			{
+				if (oldItem != null)
+				{
+					oldItem.transform.parent = null;
+					Destroy(oldItem.gameObject);
+				}
+			}
+		}
 		mRankingItems = new GoldengoalLobbyLastSeasonRankingItem[count];
 		GameObject prefabObj = Resource.Load<GameObject>("Prefabs/GoldengoalBattleLobby/GoldengoalLobbyLastSeasonRankingItem");
 
@@ -170,15 +181,19 @@ public class GoldengoalLobbyLastSeasonResultPopup : LastSeasonResultPopup
 		{
 			// Strips the seven-letter "ranking" prefix; for "ranking3" the index is 3.
 			int index = int.Parse(param.Substring(7));
-			// The ranker list is cleared when the popup opens, so a late image for an index no
-			// longer in the list is dropped here.
-			if (index >= GameManager.Instance.goldenGoalLastSeasonRankers.Count)
+			// The ranker list is cleared when the popup opens, so the row is found by its index in
+			// the rows made on open; the texture is cached on the ranker only while it is listed.
+			if (mRankingItems == null || index >= mRankingItems.Length)
 			{
 				return;
 			}
 
-			var ranker = GameManager.Instance.goldenGoalLastSeasonRankers[index];
-			ranker.profileTexture = texture;
+			var rankers = GameManager.Instance.goldenGoalLastSeasonRankers;
+			if (index < rankers.Count)
+			{
+				var ranker = rankers[index];
+				ranker.profileTexture = texture;
+			}
 			mRankingItems[index].profileTexture.mainTexture = texture;
 		}
 	}
