@@ -615,8 +615,10 @@ public class GoldengoalLobbyRankingTable : MonoBehaviour
 		RankingManager.CallbackFunc callback = delegate(bool success, int value, string message) {
 			if (success) {
 				// idx is captured after the loop, so it is the start of the next batch. A failed
-				// middle batch stops the chain without closing the loading panel.
+				// middle batch stops the chain and closes the loading panel.
 				FetchFriendRanking(idx);
+			} else {
+				SceneManager.Instance.CloseBaseLoadingPanel();
 			}
 		};
 		
