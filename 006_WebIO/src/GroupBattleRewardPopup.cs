@@ -61,7 +61,7 @@ public class GroupBattleRewardPopup : MonoBehaviour
             mBaseColumnPosition = mRewardColumns[0].cachedTransform.localPosition;
         }
 
-        mPrevPassCount = 0;
+        mPrevPassCount = -1;
     }
 
     protected void Update()
