@@ -106,6 +106,7 @@ public class InGameTeamInfoPanel : MonoBehaviour
 
 		gameObject.SetActive(true);
 		closeButton.gameObject.SetActive(showCloseButton);
+		closeButton.isEnabled = true;
 
 		// Any openType other than 1 or 2 only shows the panel and close button and leaves the
 		// previous team's content in place.
