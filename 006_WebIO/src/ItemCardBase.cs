@@ -241,12 +241,11 @@ public class ItemCardBase : MonoBehaviour
     }
 
     /// <summary>
-    /// The type argument is not passed on, so this overload always renders as HOME_PLAYER with
-    /// count -1.
+    /// The type argument is passed on with count -1.
     /// </summary>
     public void MakeCard(int itemIndex, CardBase.UniformType type)
     {
-        MakeCard(itemIndex, -1, CardBase.UniformType.HOME_PLAYER);
+        MakeCard(itemIndex, -1, type);
     }
 
     /// <summary>
@@ -715,6 +714,11 @@ public class ItemCardBase : MonoBehaviour
 				homeBottom = uniformInfo.awayBottom;
             }
             else if (type == CardBase.UniformType.HOME_GOALKEEPER)
+            {
+				homeTop = uniformInfo.homeKeeperTop;
+				homeBottom = uniformInfo.homeKeeperBottom;
+            }
+            else if (type == CardBase.UniformType.AWAY_GOALKEEPER)
             {
 				homeTop = uniformInfo.awayKeeperTop;
 				homeBottom = uniformInfo.awayKeeperBottom;
