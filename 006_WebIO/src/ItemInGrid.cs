@@ -248,15 +248,15 @@ public class ItemInGrid : MonoBehaviour {
 					GameManager.Instance.AddShopCardItemList(cardItem);
 
 				}
-				else if (viewType == type && info.viewtype != 0)
+				else if (viewType == type && info.viewtype != 0 && cardItem != null)
 				{	
 					CardItem.SubItem subItem = new CardItem.SubItem();
 					subItem.index = info.index;
 					subItem.tab = (int)GameManager.Instance.nShopSelected_Tab;
 					subItem.viewType = info.viewtype;
 					subItem.viewDirect = info.viewDirect;
-					// cardItem is null if no card was made yet, so this relies on a card having
-					// been created earlier in the loop.
+					// cardItem is null if no card was made yet; such an entry is skipped by the
+					// condition above.
 					cardItem.subItemList.Add( subItem);						
 				}		
 				
@@ -421,9 +421,9 @@ public class ItemInGrid : MonoBehaviour {
 		int ncount = (int)(diffX / offsetX) ;
 		int viewType = 0;		
 		CardItem cardItem = null;
-		// The whole tab list is walked six times in a row; the group lookup merges entries already
+		// The whole tab list is walked once; the group lookup merges entries already
 		// seen into their existing cards.
-		for (int trick = 0 ; trick < 6; trick++){
+		for (int trick = 0 ; trick < 1; trick++){
 			for (int i = 0 ; i < cardIndex.Count ; ++i){			
 				
 				int cardCode = cardIndex[i];				
@@ -551,7 +551,7 @@ public class ItemInGrid : MonoBehaviour {
 						GameManager.Instance.AddShopCardItemList(cardItem);
 						
 					}
-					else if (viewType == type && info.viewtype != 0)
+					else if (viewType == type && info.viewtype != 0 && cardItem != null)
 					{		
 						CardItem.SubItem subItem = new CardItem.SubItem();
 						subItem.index = info.index;
