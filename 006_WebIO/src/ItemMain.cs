@@ -218,9 +218,9 @@ public class ItemMain : MonoBehaviour {
 
 		// Swipe to Up
 		if( IsItemPanelMoving == 2 ) {
-			// Stops recycling once the last pooled slot already shows the final item, so the list
-			// cannot scroll past its end.
-			if( DragPanelCardData9[MaxDragCardNum-1].slotIndex == ItemDataList.Count - 1 ) {
+			// Stops recycling once the last pooled slot shows the final item or lies past it, so
+			// the list cannot scroll past its end.
+			if( DragPanelCardData9[MaxDragCardNum-1].slotIndex >= ItemDataList.Count - 1 ) {
 				return;
 			}
 
@@ -344,6 +344,7 @@ public class ItemMain : MonoBehaviour {
 			}
 			else {
 				DragPanelCardData9[i].code = 0;
+				DragPanelCardData9[i].slotIndex = DragPanelRollCounter*3 + i;
 				log += (DragPanelRollCounter*3 + i).ToString() + ", 0\r\n";
 			}
 		}
@@ -1221,7 +1222,7 @@ public class ItemMain : MonoBehaviour {
 	/// <summary>
 	/// On success, removes the sold amount locally and clears the selection before the refresh, so
 	/// the rebuilt list already reflects the sale. The server wait is released in SellEffectStart
-	/// after the effect, and it is not released on failure.
+	/// after the effect, and it is released directly on failure.
 	/// </summary>
 	private void SellItemResult( bool bSuccess, int resultValue ) {
 		if( bSuccess == true ) {
@@ -1236,6 +1237,8 @@ public class ItemMain : MonoBehaviour {
 			RefreshAllItemList ();
 
 			StartCoroutine (SellEffectStart ());
+		} else {
+			TeamManagingMain.Instance.CompleteServerRecv("WebResItemSellRequest");
 		}
 	}
 
@@ -1452,8 +1455,8 @@ public class ItemMain : MonoBehaviour {
 	/// bAutoNextCardPackOpen stays true, so SelectItemIndex must still hold the pack code.
 	/// </summary>
 	private void OpenPlayerCardPackResult( bool bSuccess, int resultValue ) {
+		TeamManagingMain.Instance.CompleteServerRecv("WebReqOpenPlayerPack");
 		if( bSuccess == true ) {
-			TeamManagingMain.Instance.CompleteServerRecv("WebReqOpenPlayerPack");
 			if (bAutoNextCardPackOpen == false) {
 				GameManager.PlayerCardPack card = GameManager.Instance.GetPlayerCardPack (SelectItemIndex);
 				if (card != null) {
@@ -1539,8 +1542,8 @@ public class ItemMain : MonoBehaviour {
 		OpenUniformPackRequest(SelectItemIndex);
 	}
 	private void OpenUniformPackResult( bool bSuccess, int resultValue ) {
+		TeamManagingMain.Instance.CompleteServerRecv("WebReqOpenUniformPack");
 		if( bSuccess == true ) {
-			TeamManagingMain.Instance.CompleteServerRecv("WebReqOpenUniformPack");
 			GameManager.Instance.DeleteMyItemCard(SelectItemIndex, 1);
 			InitItemList();
 			
@@ -1607,8 +1610,8 @@ public class ItemMain : MonoBehaviour {
 	/// RefreshAllItemList still rebuilds the list.
 	/// </summary>
 	private void OpenMagicBoxPackResult( bool bSuccess, int resultValue ) {
+		TeamManagingMain.Instance.CompleteServerRecv("WebReqOpenMagicBoxPack");
 		if( bSuccess == true ) {
-			TeamManagingMain.Instance.CompleteServerRecv("WebReqOpenMagicBoxPack");
 			GameManager.Instance.DeleteMyItemCard(SelectItemIndex, 1);
 			
 			UseItemPopupClose();
