@@ -202,12 +202,12 @@ public class ItemSelectionPopup : MonoBehaviour
 					DragPanelItem[i].data = itemData;
 					if (SelectItemIndex == DragPanelItem[i].data.itemIndex)
 					{
-						if (SelectItemItem != null && SelectItemItem != DragPanelItem[i])
+						if (SelectItemItem != null && SelectItemItem != DragPanelItem[DragPanelCardObjectOrderIndex[i]])
 						{
 							SelectItemItem.Select(false);
 						}
-						DragPanelItem[i].Select(true);
-						SelectItemItem = DragPanelItem[i];
+						DragPanelItem[DragPanelCardObjectOrderIndex[i]].Select(true);
+						SelectItemItem = DragPanelItem[DragPanelCardObjectOrderIndex[i]];
 					}
 				}
 				else
