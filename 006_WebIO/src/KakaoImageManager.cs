@@ -95,6 +95,7 @@ public class KakaoImageManager : MonoBehaviour {
 
     public void ResetAllInfo()
     {
+        StopCoroutine ("TryLoadImage");
         loading       = false;
         loadComplete  = false;
         loadedTexture = null;
@@ -141,7 +142,7 @@ public class KakaoImageManager : MonoBehaviour {
         loadData.addRandomUrl   = addRandomUrl;
 
         //	Url 도메인이 'graph.facebook.com'이면, 고정 urlString을 사용한다.
-        if ( url.Contains( "graph.facebook" ) )
+        if ( url != null && url.Contains( "graph.facebook" ) )
             loadData.addRandomUrl = false;
 
         if ( 0 < loadList.Count ) {
