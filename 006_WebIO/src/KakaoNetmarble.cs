@@ -297,8 +297,8 @@ public class KakaoFenreto : MonoBehaviour
 			else
 			{
 				// When the SDK asks for a channel choice during automatic sign-in, the Cancel
-				// option is chosen so sign-in stays on the current account; no result is sent to
-				// KakaoManager in this path.
+				// option is chosen so sign-in stays on the current account; the result of that
+				// choice is sent to KakaoManager.
 				if(result.Code == NMResultCode.SELECT_CHANNEL_TO_CONNECT)
 				{
 					foreach(NMChannelConnectOption option in ChannelConnectOptionList)
@@ -308,11 +308,13 @@ public class KakaoFenreto : MonoBehaviour
 							NMSession.GetInstance().SelectChannelConnectOption(option, 
 							(NMResult channelSelectResult) => {
 								logMsg += "SignIn. cancel channel login.\n";
+								KakaoManager.Instance.SignIn_Result(channelSelectResult.IsSuccess());
 							});
-							break;
+							return;
 						}
 					}
 				}
+				KakaoManager.Instance.SignIn_Result(false);
 			}
 
 		});
