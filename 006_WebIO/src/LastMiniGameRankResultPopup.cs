@@ -44,6 +44,14 @@ public class LastMiniGameRankResultPopup : MonoBehaviour {
 	/// with it.
 	/// </summary>
 	void LoadRankPrefabs(int count) {
+		if (lastMinigameRanks != null) {
+			foreach (LastMinigameRank oldRank in lastMinigameRanks) {
+				if (oldRank != null) {
+					oldRank.transform.parent = null;
+					Destroy(oldRank.gameObject);
+				}
+			}
+		}
 		lastMinigameRanks = new LastMinigameRank[count];
 		GameObject lastMinigameRank = Resource.Load<GameObject>(LastMinigameRank.PREFAB_PATH);
 
