@@ -492,10 +492,13 @@ public class LoanPlayer : MonoBehaviour {
 				gManager.specialModeLoanPlayerInfo.add_stamina_ability.v = 0.0f;
 				gManager.specialModeLoanPlayerInfo.add_catch_ability.v = 0.0f;
 
-				changeFriendInfo.representPlayerUniqueID = gManager.specialModeLoanPlayerCard.m_tBaseCard.m_nUniqueID;
-				changeFriendInfo.representPlayerCardCode = gManager.specialModeLoanPlayerCard.m_tBaseCard.m_nCode;
-				changeFriendInfo.representPlayerLevel = gManager.specialModeLoanPlayerCard.m_nLevel;
-				changeFriendInfo.representPlayerCondition = gManager.specialModeLoanPlayerCard.m_nCondition;
+				if(changeFriendInfo != null)
+				{
+					changeFriendInfo.representPlayerUniqueID = gManager.specialModeLoanPlayerCard.m_tBaseCard.m_nUniqueID;
+					changeFriendInfo.representPlayerCardCode = gManager.specialModeLoanPlayerCard.m_tBaseCard.m_nCode;
+					changeFriendInfo.representPlayerLevel = gManager.specialModeLoanPlayerCard.m_nLevel;
+					changeFriendInfo.representPlayerCondition = gManager.specialModeLoanPlayerCard.m_nCondition;
+				}
 			}
 
 			if(gManager.specialModeMapInstance != null)
