@@ -50,11 +50,11 @@ public class MTime
 
     static public IEnumerator pause(float delay)
     {
-        float starttime = Time.time;
+        float starttime = Time.realtimeSinceStartup;
 
         pause();
 
-        while (Time.time < starttime + delay)
+        while (Time.realtimeSinceStartup < starttime + delay)
         {
             yield return 0;
         }
