@@ -678,6 +678,7 @@ public class MailBoxPanel : MonoBehaviour {
 				}
 				else if(mail.giftItemCode > 0) {
 					GameManager.BaseItemCard item_base = GameManager.Instance.GetBaseItemCard(mail.giftItemCode);
+					if(item_base != null)
 					switch(item_base.baseItemType) {
 					case GameManager.BaseItemCard.ITEM_TYPE.ITEM_PACK:
 					case GameManager.BaseItemCard.ITEM_TYPE.UNIFORM:
@@ -2094,6 +2095,8 @@ public class MailBoxPanel : MonoBehaviour {
 		if(itemType == GameManager.BaseItemCard.ITEM_TYPE.NONE) return false;
 
 		GameManager.BaseItemCard baseItemCard = GameManager.Instance.GetBaseItemCard(itemCode);
+		// Nor do codes with no item entry.
+		if(baseItemCard == null) return false;
 		int baseMaxCount = baseItemCard.GetMaxCount();
 		// Items whose max count is 1 or 255 are never merged into existing stacks and always need
 		// their own slot.
