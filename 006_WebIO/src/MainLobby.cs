@@ -3491,7 +3491,9 @@ public class MainLobby : MonoBehaviour {
             SceneManager.Instance.LoadLevel("SingleActionPlay");
         }
         else {
-            friendlyModePanel.Close();
+            if (friendlyModePanel != null) {
+                friendlyModePanel.Close();
+            }
             OpenNormalPopup("ERROR : friendly match server error!", NormalPopup.ButtonsStyle.Ok);
         }
     }
