@@ -326,14 +326,15 @@ public class ManagerCardDetailScript : MonoBehaviour
 			SetCardData( code );
 			SetInformationTabData( table );
 
-			// Counts skills up to and including the first empty slot. For skill types {5, 0, 7}
-			// the loop stops at index 1 with a count of 2. The count is added to the current value
-			// without a reset here.
+			// Counts skills up to the first empty slot. For skill types {5, 0, 7}
+			// the loop stops at index 1 with a count of 1. The count starts from zero
+			// here.
+			ActiveSkillCount = 0;
 			for(int i = 0; i < 3; i++)
 			{
-				ActiveSkillCount ++;
 				if(table.skill_type[i] == 0)
 					break;
+				ActiveSkillCount ++;
 			}
 		}
 
