@@ -201,8 +201,6 @@ public class MaskBag : MonoBehaviour {
 
 							info.newMaterialCheck = true;
 						}
-						else
-							info.newMaterialCheck = false;
 						
 						break;
 					}
