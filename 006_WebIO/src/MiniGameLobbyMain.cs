@@ -344,7 +344,7 @@ public class MiniGameLobbyMain : MonoBehaviour
 
     /// <summary>
     /// On success the wait flag is cleared and the start coroutine plays the whistle effect before
-    /// loading. On failure only the input blocker is lifted.
+    /// loading. On failure the input blocker is lifted and the wait flag is cleared.
     /// </summary>
     void StartResult(bool success, int value)
     {
@@ -365,6 +365,7 @@ public class MiniGameLobbyMain : MonoBehaviour
 		else
 		{
             screenCollider.enabled = false;
+            CompleteServerRecv("WebReqStartMiniGame");
 		}
 
         SceneManager.Instance.CloseBaseLoadingPanel();
