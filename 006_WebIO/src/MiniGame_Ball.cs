@@ -182,13 +182,9 @@ public class MiniGame_Ball : MonoBehaviour {
             ParabolaMoveElapsedTime += Time.deltaTime;
 
             float moveX = ParabolaStartPositionX + ((ParabolaTargetPositionX - ParabolaStartPositionX) / ParabolaTime) * ParabolaMoveElapsedTime;
-            // The final term subtracts the drop at full ParabolaTime rather than at the elapsed
-            // time, so the ball does not follow the arc that the launch speed was set up for.
-            float moveY = ParabolaStartPositionY + (((ParabolaTargetPositionY - ParabolaStartPositionY) / ParabolaTime) + (0.5f * ParabolaGravAccelation * ParabolaTime)) * ParabolaMoveElapsedTime - (0.5f * ParabolaGravAccelation * (ParabolaTime * ParabolaTime));
-
-            // Gravity is reduced every frame by the growing elapsed time, so the value changes
-            // from frame to frame and with the frame rate.
-            ParabolaGravAccelation -= ParabolaMoveElapsedTime * 10.0f;            
+            // The final term subtracts the drop at the elapsed time, so the ball follows the arc
+            // that the launch speed was set up for.
+            float moveY = ParabolaStartPositionY + (((ParabolaTargetPositionY - ParabolaStartPositionY) / ParabolaTime) + (0.5f * ParabolaGravAccelation * ParabolaTime)) * ParabolaMoveElapsedTime - (0.5f * ParabolaGravAccelation * (ParabolaMoveElapsedTime * ParabolaMoveElapsedTime));
 
             BallObject.transform.localPosition = new Vector3(moveX, moveY, BallObject.transform.localPosition.z);
 
