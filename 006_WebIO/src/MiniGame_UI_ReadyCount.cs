@@ -50,7 +50,7 @@ public class MiniGame_UI_ReadyCount : MonoBehaviour {
 	{
 		// For later stages, completion is immediate. CountCompletedTime is still 0, so the 0.5 s
 		// wait passes at once for any Time.time above 0.5.
-		if( Main.StageCount.v > 1 )
+		if( bStart && Main.StageCount.v > 1 )
 		{
 			CountComplete = true;
 		}
