@@ -231,7 +231,7 @@ public class MiniGame_UI_TouchArea : MonoBehaviour {
 		object[] param = new object[]{
 			"easetype", "linear", 
 			"scale", new Vector3(135,135,1),
-			"time", time,
+			"time", Mathf.Min(time, 1.5f),
 			"delay", time-1.5f,
         };
         iTween.ScaleTo(TouchTimingSprite,iTween.Hash(param));
