@@ -2699,7 +2699,7 @@ public class MiniMapPlay : MonoBehaviour {
 		}
 
 		if (ball.owner != null && isMyTeamAttacking && ball.owner.bCornerKicker && ball.owner.actFSM == Player.ACT_FSM.CORNER_KICK) {
-			ShowBalloonWord(-1);
+			if (!balloonWordParentObj.activeSelf) ShowBalloonWord(-1);
 			UpdateBalloonWordPos(ball.owner);
 		} else {
 			HideBallonWord();
