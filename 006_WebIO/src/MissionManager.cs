@@ -819,8 +819,11 @@ public class MissionManager : MonoBehaviour
 		{
 			bWaitRefreshDayMission = false;
 			
-			ReturnSendBuffer(waitBufferList[0]);
-			waitBufferList.RemoveAt(0);
+			if(waitBufferList.Count > 0)
+			{
+				ReturnSendBuffer(waitBufferList[0]);
+				waitBufferList.RemoveAt(0);
+			}
 			
 			if(waitBufferList.Count > 0)
 			{
@@ -1044,6 +1047,9 @@ public class MissionManager : MonoBehaviour
 		achievementMissionList.Clear();
 
 		waitBufferList.Clear();
+		bWaitServerResult = false;
+		bWaitRefreshDayMission = false;
+		bWaitRefreshEventMission = false;
 		
 		checkCompleteMap.Clear();
 		changeConditionInfoList.Clear();
@@ -1846,19 +1852,20 @@ public class MissionManager : MonoBehaviour
 											bCheckServerSendData = false;
 										}
 									}
-									if(value + addCount < 0)
+									int realAddCount = addCount;
+									if(value + realAddCount < 0)
 									{
-										addCount = -value;
+										realAddCount = -value;
 									}
 									missionInfo.conditionInfoMap.Remove(conditionIndex);
-									missionInfo.conditionInfoMap.Add(conditionIndex, value + addCount);
+									missionInfo.conditionInfoMap.Add(conditionIndex, value + realAddCount);
 									if(bCheckServerSendData)
 									{
 										ChangeConditionInfo conditionInfo = new ChangeConditionInfo();
 										conditionInfo.missionType = missionInfo.missionTable.missionType;
 										conditionInfo.missionIndex = missionInfo.missionIndex;
 										conditionInfo.conditionIndex = conditionIndex;
-										conditionInfo.changeValue = addCount;
+										conditionInfo.changeValue = realAddCount;
 										conditionInfo.round = missionInfo.missionRound;
 										if(missionInfo.missionTable.missionType == GameManager.MissionTable.MISSION_TYPE.CHALLENGE)
 										{
@@ -2208,9 +2215,11 @@ public class MissionManager : MonoBehaviour
 	
 	public void NetResultMissionInfo(bool success, int resultValue)
 	{
+		if(waitBufferList.Count <= 0)
+			return;
+		SendBuffer buffer = waitBufferList[0];
 		if(success)
 		{
-			SendBuffer buffer = waitBufferList[0];
 			
 			if(buffer.waitCreateMission != null)
 			{
@@ -2256,25 +2265,27 @@ public class MissionManager : MonoBehaviour
 			else if(buffer.waitCompleteList.Count > 0)
 			{
 			}
-			
-			ReturnSendBuffer(buffer);
-			
-			waitBufferList.RemoveAt(0);
-			
-			if(waitBufferList.Count > 0)
-			{
-				bWaitServerResult = true;
-				SendFirstBufferToServer();
-			}
-			else
-			{
-				bWaitServerResult = false;
-			}
+		}
+		
+		ReturnSendBuffer(buffer);
+		
+		waitBufferList.RemoveAt(0);
+		
+		if(waitBufferList.Count > 0)
+		{
+			bWaitServerResult = true;
+			SendFirstBufferToServer();
+		}
+		else
+		{
+			bWaitServerResult = false;
 		}
 	}
 	
 	public void UpdateWaitCreateEventMission(int missionIndex, DateTime missionExpireTime)
 	{
+		if(waitBufferList.Count <= 0)
+			return;
 		SendBuffer buffer = waitBufferList[0];
 		
 		if(buffer.waitCreateMission.missionTable.missionType == GameManager.MissionTable.MISSION_TYPE.EVENT)
