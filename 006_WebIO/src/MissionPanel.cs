@@ -2417,16 +2417,16 @@ public class MissionPanel : MonoBehaviour
 
 		// 일일 미션 달성률
 		int getCompleteCount = 0;
-		for(int i = 0; i < dayMissionShowList.Count; ++i)
+		for(int i = 0; i < MissionManager.Instance.dayMissionList.Count; ++i)
 		{
-			if(dayMissionShowList[i].bRewardState == true)				// 수령 완료된 건만 표시
+			if(MissionManager.Instance.dayMissionList[i].bRewardState == true)				// 수령 완료된 건만 표시
 			{
 				getCompleteCount += 1;
 			}
 		}
 		// The daily rate counts claimed missions against the whole day list, using localized
 		// format text 101 with the claimed count and the total.
-		dayMissionCountLabel.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(101), getCompleteCount, dayMissionShowList.Count);
+		dayMissionCountLabel.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(101), getCompleteCount, MissionManager.Instance.dayMissionList.Count);
 		
 		// 챌린지 미션 달성률
 		getCompleteCount = 0;
