@@ -566,7 +566,8 @@ public partial class NetManager : MonoBehaviour
 					GameManager.Instance.myGold.v = openPackResult.m_nFinalGold;
 					GameManager.Instance.myCash.v = openPackResult.m_nFinalCash;
 					GameManager.Instance.mySocialCount.v = openPackResult.m_nFinalSocialCount;
-					GameManager.Instance.mySpecialModeTicket.v += openPackResult.m_cItemCardList[i].m_nRemainCount;
+					if( argType == GameManager.BaseItemCard.ITEM_TYPE.MULTI_TICKET )
+						GameManager.Instance.mySpecialModeTicket.v += openPackResult.m_cItemCardList[i].m_nRemainCount;
 				}
 				else
 				{
