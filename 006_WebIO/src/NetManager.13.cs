@@ -134,6 +134,10 @@ public partial class NetManager : MonoBehaviour
 				{
 					GameManager.Instance.myTeamUseRandomItemInGame[i] = recvPacket.m_cListRandomItem[i].m_nCode;
 				}
+				for(int i = recvPacket.m_cListRandomItem.Count; i < 2; ++i)
+				{
+					GameManager.Instance.myTeamUseRandomItemInGame[i] = 0;
+				}
 				
 				// Clearing the random item slots here means the next match starts with no random
 				// items unless new ones are chosen.
