@@ -54,11 +54,18 @@ public partial class NetManager : MonoBehaviour
 
 			FenretoLogManager.Instance.BuyBooster ('A', Mathf.Abs(addGold), Mathf.Abs( addCash ), boostUse);
 
-			// Unlike the four boost slots, this loop does not clear unused slots and does not cap
-			// the count. More entries than the target array holds would throw.
-			for( int i = 0; i < resPacket.m_cListRandomItem.Count; i ++ )
+			// Two random item slots come from the server, and slots the server did not send are
+			// cleared to 0.
+			for( int i = 0; i < 2; i ++ )
 			{
-				GameManager.Instance.myTeamUseRandomItemInGame[i] = resPacket.m_cListRandomItem[i].m_nCode;
+				if( i < resPacket.m_cListRandomItem.Count )
+				{
+					GameManager.Instance.myTeamUseRandomItemInGame[i] = resPacket.m_cListRandomItem[i].m_nCode;
+				}
+				else
+				{
+					GameManager.Instance.myTeamUseRandomItemInGame[i] = 0;
+				}
 			}
 			// The single-league random item selection is cleared once the server has accepted the
 			// start.
