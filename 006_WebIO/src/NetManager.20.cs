@@ -268,8 +268,8 @@ public partial class NetManager : MonoBehaviour
             temp = new PktStruct.CUPMODE_LEAGUE_INFO();
 
             // Exactly 16 bracket entries are appended, so BaseTeamList must hold at least 16
-            // teams. Entries are added to the existing list without clearing it, so a list that
-            // already holds teams grows past 16.
+            // teams. The existing list is cleared first, so it holds only these 16 entries.
+            GameManager.Instance.m_nLeagueInfoList.Clear();
             for (int i = 0; i < 16; i++)
             {
                 temp.m_nTeamOrder = (byte)i;
@@ -383,9 +383,11 @@ public partial class NetManager : MonoBehaviour
                 }
             }
             // This assumes the server returns no more random items than myTeamUseRandomItemInGame
-            // can hold; stale entries past the returned count are kept.
+            // can hold; entries past the returned count are cleared to 0.
             for (int i = 0; i < response.m_cListRandomItem.Count; i++)
                 GameManager.Instance.myTeamUseRandomItemInGame[i] = response.m_cListRandomItem[i].m_nCode;
+            for (int i = response.m_cListRandomItem.Count; i < 2; i++)
+                GameManager.Instance.myTeamUseRandomItemInGame[i] = 0;
             for (int i = 0; i < 2; i++)
                 GameManager.Instance.mySingleLeagueRandomItem[i] = 0;
 
