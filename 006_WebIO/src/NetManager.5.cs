@@ -394,15 +394,15 @@ public partial class NetManager : MonoBehaviour
 			{
 				tInfo = listInfo[index];
 				// offenseResult holds this team's last result against that opponent (1 win, 2
-				// draw, 3 loss). Its points (3/2/1) are taken back here, each less 6. For example,
-				// a previous draw gives 2 - 6 = -4, and a new win then adds 3, so the league
-				// points change by -1.
+				// draw, 3 loss). Its points (3/2/1) are taken back here. For example,
+				// a previous draw gives -2, and a new win then adds 3, so the league
+				// points change by +1.
 				if (tInfo.offenseResult == 1)
 					pointPerGame = 3 - 6;
 				else if (tInfo.offenseResult == 2)
-					pointPerGame = 2 - 6;
+					pointPerGame = -2;
 				else if (tInfo.offenseResult == 3)
-					pointPerGame = 1 - 6;
+					pointPerGame = -1;
 			}
 			// Group league points are 3 for a win, 2 for a draw and 1 for a loss. The result is
 			// then stored on the opponent's row so the next match against that team can take it
