@@ -267,9 +267,8 @@ public partial class NetManager : MonoBehaviour
 
             GameManager.Instance.SetMaskDeck(msg.m_tTeamStatVar.m_nMaskCode, count);
             if (msg.m_tTeamStatVar.m_MultiSetDeckList != null) {
-                // The server's list is appended to the stored list, not put in place of it, so
-                // repeated successful calls keep adding the same codes.
-                GameManager.Instance.MyActiveMultiSetDeckCodeList.AddRange(msg.m_tTeamStatVar.m_MultiSetDeckList);
+                // The server's list replaces the stored list.
+                GameManager.Instance.MyActiveMultiSetDeckCodeList = new List<int>(msg.m_tTeamStatVar.m_MultiSetDeckList);
             }
 
 
