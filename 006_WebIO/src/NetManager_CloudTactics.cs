@@ -25,12 +25,16 @@ public partial class NetManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike other handlers, this one has no null check, so a reply that fails to parse throws
-    /// here instead of reporting -1.
+    /// Like other handlers, a reply that fails to parse reports -1.
     /// </summary>
     public void ChangePresetNameResult(string resString)
     {
         WebResChangeTacticsName response = CheckResult<WebResChangeTacticsName>("ChangePresetNameResult", resString, (int)CallBackType.CHANGEPRESETNAME);
+        if (response == null)
+        {
+            ProcessCallBack(CallBackType.CHANGEPRESETNAME, false, -1);
+            return;
+        }
         if (response.m_nResult == WebResultBase.Success)
         {
             ProcessCallBack(CallBackType.CHANGEPRESETNAME, true, 1);
@@ -59,11 +63,16 @@ public partial class NetManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Also lacks a null check; only Success or Fail reach the callback.
+    /// A reply that fails to parse reports -1; otherwise only Success or Fail reach the callback.
     /// </summary>
     public void ChangeActivePresetResult(string resString)
     {
         WebResChangeUsedTactics response = CheckResult<WebResChangeUsedTactics>("ChangeActivePresetResult", resString, (int)CallBackType.CHANGEPRESETINDEX);
+        if (response == null)
+        {
+            ProcessCallBack(CallBackType.CHANGEPRESETINDEX, false, -1);
+            return;
+        }
         if (response.m_nResult == WebResultBase.Success)
         {
             ProcessCallBack(CallBackType.CHANGEPRESETINDEX, true, 1);
