@@ -208,7 +208,7 @@ public partial class NetManager : MonoBehaviour
                 if (gameMgr.TeamIndex.Count == 2)
                 {
                     //\uC774\uACA8\uC11C \uB9AC\uADF8 \uC21C\uC704 \uAC31\uC2E0
-                    foreach (PktStruct.CUPMODE_LEAGUE_INFO item in gameMgr.m_nLeagueInfoList)
+                    foreach (PktStruct.CUPMODE_LEAGUE_INFO item in new System.Collections.Generic.List<PktStruct.CUPMODE_LEAGUE_INFO>(gameMgr.m_nLeagueInfoList))
                     {
                         if (item.m_nTeamIndex == gameMgr.TeamIndex[0])
                         {
