@@ -29,6 +29,11 @@ public class ObjectManager : MonoBehaviour
     /// </summary>
     private Dictionary<int, List<GameObjectPool>> objectPool = new Dictionary<int, List<GameObjectPool>>();
 
+    /// <summary>
+    /// Thrown pumpkin head objects mapped to their slot on creation: 0 right, 1 up, 2 down.
+    /// </summary>
+    private Dictionary<GameObject, int> pumpkinHeadOrder = new Dictionary<GameObject, int>();
+
     void Awake()
     {
         Instance = this;
@@ -140,6 +145,20 @@ public class ObjectManager : MonoBehaviour
         }
 
         return false;
+    }
+
+    /// <summary>
+    /// Puts three thrown pumpkin heads back into right, up, down order.
+    /// </summary>
+    private void SortPumpkinHeads(ref GameObject head1, ref GameObject head2, ref GameObject head3)
+    {
+        GameObject[] heads = new GameObject[3];
+        heads[pumpkinHeadOrder[head1]] = head1;
+        heads[pumpkinHeadOrder[head2]] = head2;
+        heads[pumpkinHeadOrder[head3]] = head3;
+        head1 = heads[0];
+        head2 = heads[1];
+        head3 = heads[2];
     }
 
     /// <summary>
@@ -279,8 +298,7 @@ public class ObjectManager : MonoBehaviour
 		if (!GetObject(BaseObject.ObjectType.PUMPKIN, BaseObject.MoveType.THROW, ref gameObject1, ref gameObject4, ref gameObject5, ref gameObject2, ref gameObject3))
 		{
 			// On fresh creation, slot 1 is the right-facing head, slot 2 the up head and slot 3
-			// the down head. A reused set holds whatever the previous throw chose for main, jump
-			// and jump end, in that order.
+			// the down head. A reused set is put back into that order after this block.
 			GameObject objectEffect = Resource.Load<GameObject>("Graphic/Effect/Prefab/Specialemode_Obstruction_PumpkinHead_Right_EF");
 			gameObject1 = GameObject.Instantiate(objectEffect) as GameObject;
 			gameObject1.name = "pumpkin";
@@ -320,7 +338,12 @@ public class ObjectManager : MonoBehaviour
 			gameObject5.transform.localPosition = Vector3.zero;
 			gameObject5.transform.localScale = Vector3.one * scale;
 			gameObject5.transform.localRotation = Quaternion.identity;
+
+			pumpkinHeadOrder[gameObject1] = 0;
+			pumpkinHeadOrder[gameObject2] = 1;
+			pumpkinHeadOrder[gameObject3] = 2;
 		}
+		SortPumpkinHeads(ref gameObject1, ref gameObject2, ref gameObject3);
 
         PumpkinObject pumpkin = new PumpkinObject();
         pumpkin.objectManager = this;
