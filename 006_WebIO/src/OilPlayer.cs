@@ -178,10 +178,11 @@ public class OilPlayer : SpecialBasePlayer
                         float penaltyTime = player.SetSpecialDebuff(drumFunctionTable);
                         // Knock-down only applies for debuff type 1 and a positive penalty; other
                         // types keep whatever SetSpecialDebuff applied.
-                        if (penaltyTime > 0 && drumFunctionTable.deubffType == 1)
+                        if (penaltyTime > 0)
                         {
                             player.SetSpecailState(256u, penaltyTime);
-                            player.SetActionInfo(penaltyTime, 0, 0, true, Player.ACT_FSM.TACKLEFALL, Vector3.zero, player.gameObject.transform.localPosition, false);
+                            if (drumFunctionTable.deubffType == 1)
+                                player.SetActionInfo(penaltyTime, 0, 0, true, Player.ACT_FSM.TACKLEFALL, Vector3.zero, player.gameObject.transform.localPosition, false);
                         }
 
                         SoundManager.Instance.PlaySound(1181, 0f, 1f, true, player.gameObject.transform.localPosition.x, null);                    
