@@ -145,6 +145,12 @@ public class PharaohPlayer : SpecialBasePlayer
 			this.tornadoAnimObj.SetActive (false);
 		}
 		this.myPlayer.showGradeCircle = true;
+		if ((this.tornadoObj != null)) {
+			Vector3 loPos = this.myPlayer.gameObject.transform.localPosition;
+			loPos.y = 0.0f;
+			this.myPlayer.gameObject.transform.localPosition = loPos;
+			myPlayer.miniPlayerObjHeight = 0.0f;
+		}
 		this.tornadoObj = null;
 	}
 	//初期化処理
