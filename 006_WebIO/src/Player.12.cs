@@ -1038,7 +1038,7 @@ public partial class Player : MonoBehaviour
 				for( int j = 0; j < opponentTeam.Length; ++j )
 				{
 					if( Vector3.Distance( passingTarget[ i ].transform.localPosition, opponentTeam[ j ].transform.localPosition ) < 6f * Ball.oneMeter.v
-						|| IsInterceptPossible( passingTarget[ i ].transform.localPosition ) )
+						|| opponentTeam[ j ].IsInterceptPossible( passingTarget[ i ].transform.localPosition ) )
 					{
 						badPass = true;
 
