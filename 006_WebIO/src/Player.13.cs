@@ -149,8 +149,8 @@ public partial class Player : MonoBehaviour
 				{
 					if ( (MTime.time - ball.changeAttackTeamTime) * MiniMapPlay.time_variable.v > fm._102625.v * 60 )
 					{
-						if( ball.owner.bAttackDirectionIsLeft && ball.owner.transform.localPosition.x > ball.fieldHalfSizeX.v - 35.0f*Ball.oneMeter.v
-							|| !ball.owner.bAttackDirectionIsLeft && ball.owner.transform.localPosition.x < -ball.fieldHalfSizeX.v + 35.0f*Ball.oneMeter.v )
+						if( ball.owner.bAttackDirectionIsLeft && ball.owner.transform.localPosition.x < -ball.fieldHalfSizeX.v + 35.0f*Ball.oneMeter.v
+							|| !ball.owner.bAttackDirectionIsLeft && ball.owner.transform.localPosition.x > ball.fieldHalfSizeX.v - 35.0f*Ball.oneMeter.v )
 						{
 							stamina = fm._102626.v;
 						}
