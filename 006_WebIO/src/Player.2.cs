@@ -71,7 +71,7 @@ public partial class Player : MonoBehaviour
                 else
                 {
                     // If no receiver is found, PassTo is asked for a teammate on the kicker's own
-                    // side. Its result is used directly as an index, so it must be a valid slot.
+                    // side. If it returns -1, the pass goes to slot 10 instead.
                     Player[] myTeam = null;
                     if (bMyTeam == true)
                         myTeam = player;
@@ -79,7 +79,10 @@ public partial class Player : MonoBehaviour
                         myTeam = enemy;
 
                     int passTarget = PassTo(myTeam, nMyIndex, "GK");
-                    Attack_Pass(myTeam[passTarget]);
+                    if (passTarget != -1)
+                        Attack_Pass(myTeam[passTarget]);
+                    else
+                        Attack_Pass(myTeam[10]);       //GK pass directly
                 }
             }
             return;
