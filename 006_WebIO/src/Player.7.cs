@@ -617,7 +617,7 @@ public partial class Player : MonoBehaviour
 			}
 		}
 		
-		return true;	
+		return false;	
 	}
 
 	/// <summary>
