@@ -563,12 +563,12 @@ public partial class Player : MonoBehaviour {
 
             // CENTER keeps only mates in the middle half of the pitch width. SIDE keeps only those
             // in the outer quarters. Other attack types apply no lateral filter.
-            if (tacticsPlayerInfo[nMyIndex].attackType == TacticsManager.TacticsPlayerInfo.AttackType.CENTER)
+            if (tacticsPlayerInfo != null && tacticsPlayerInfo[nMyIndex].attackType == TacticsManager.TacticsPlayerInfo.AttackType.CENTER)
             {
                 if (mate.transform.localPosition.z > ball.fieldHalfSizeZ.v * 0.5f || mate.transform.localPosition.z < -ball.fieldHalfSizeZ.v * 0.5f)
                     continue;
             }
-            else if (tacticsPlayerInfo[nMyIndex].attackType == TacticsManager.TacticsPlayerInfo.AttackType.SIDE)
+            else if (tacticsPlayerInfo != null && tacticsPlayerInfo[nMyIndex].attackType == TacticsManager.TacticsPlayerInfo.AttackType.SIDE)
             {
                 if (mate.transform.localPosition.z <= ball.fieldHalfSizeZ.v * 0.5f && mate.transform.localPosition.z >= -ball.fieldHalfSizeZ.v * 0.5f)
                     continue;
