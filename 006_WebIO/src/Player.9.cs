@@ -594,7 +594,7 @@ public partial class Player : MonoBehaviour {
 		// 마지막 존이면 무조건 crossPoint로 이동
 		if (IsInCrossZone(false))
 		{
-			if (bAttackDirectionIsLeft && base.transform.localPosition.x < ball.fieldHalfSizeX.v + 3f * Ball.oneMeter.v ||
+			if (bAttackDirectionIsLeft && base.transform.localPosition.x < -ball.fieldHalfSizeX.v + 3f * Ball.oneMeter.v ||
 			    !bAttackDirectionIsLeft && base.transform.localPosition.x > ball.fieldHalfSizeX.v - 3f * Ball.oneMeter.v) {
 				dribbleFinalDestPoint1 = 2;
 				dribbleFinalDestPoint2 = 1;
@@ -603,9 +603,9 @@ public partial class Player : MonoBehaviour {
 
 
 		//  위치에 따른 드리볼 방향 정리
-		if (dribbleFinalDestPoint2 > 0) {
+		if (dribbleFinalDestPoint2 >= 0) {
 			dest = dest1 [dribbleFinalDestPoint2];
-		} else if (dribbleFinalDestPoint1 > 0) {
+		} else if (dribbleFinalDestPoint1 >= 0) {
 			dest = dest2 [dribbleFinalDestPoint1];
 		} else {
 			dest = pos + Vector3.right * attackDir * 100f * Ball.oneMeter.v;
