@@ -216,8 +216,7 @@ public class PlayerCardDetailPopup : MonoBehaviour
 			Lock_Button.gameObject.SetActive(true);
 		}
 		// Linear search of the owned-card map; if no entry matches playerCardID, PlayerInfo keeps
-		// its previous value (null after any close path), and the level label below then
-		// dereferences it.
+		// its previous value (null after any close path).
 		foreach (KeyValuePair<long, object> item in GameManager.Instance.myAllPlayerCardMap)
 		{
 			GameManager.PlayerInfo playerInfo = item.Value as GameManager.PlayerInfo;
@@ -264,9 +263,8 @@ public class PlayerCardDetailPopup : MonoBehaviour
 				}
 				TeamManagingMain.Instance.SelectionPlayerScript.SetSlotPositionData(TeamManagingMain.Instance.ChangeFormation);
 				SetPositionMatching(playerInfo.tableOriginCardInfo.position);
-				// Grade 2 or higher enables the development button here, while
-				// PotentialDevelopmentButton itself acts only from grade 3, so a grade 2 card has
-				// an enabled button that does nothing.
+				// Grade 2 or higher enables the development button, as PotentialDevelopmentButton
+				// acts from grade 2.
 				if (PlayerInfo.tableOriginCardInfo.grade >= 2)
 				{
 					PotentialDevelopment_Button.isEnabled = true;
@@ -286,7 +284,10 @@ public class PlayerCardDetailPopup : MonoBehaviour
 		{
 			bPotentialActive = PlayerInfo.GetPotentialIndex() > 0;
 		}
-		Information_Level_Label.text = PlayerInfo.level + "/" + TeamManagingMain.Instance.GetMaxLevel(PlayerInfo.tableOriginCardInfo.grade);
+		if (PlayerInfo != null)
+		{
+			Information_Level_Label.text = PlayerInfo.level + "/" + TeamManagingMain.Instance.GetMaxLevel(PlayerInfo.tableOriginCardInfo.grade);
+		}
 		TotalWin_Assist_Label.text = string.Empty;
 		TotalWin_Goal_Label.text = string.Empty;
 		TotalWin_MVP_Label.text = string.Empty;
@@ -694,9 +695,8 @@ public class PlayerCardDetailPopup : MonoBehaviour
 
 	private void PotentialDevelopmentButton()
 	{
-		// Only grade 3 and above open potential development, even though potential info is shown
-		// from grade 2.
-		if (PlayerInfo.tableOriginCardInfo.grade >= 3)
+		// Grade 2 and above open potential development, matching where potential info is shown.
+		if (PlayerInfo.tableOriginCardInfo.grade >= 2)
 		{
 			TeamManagingMain.Instance.OpenPotentialDev(true);
 			TeamManagingMain.Instance.PotentialDevPopupScript.Initialize(PlayerCardID);
@@ -716,7 +716,7 @@ public class PlayerCardDetailPopup : MonoBehaviour
 
 	private void PotentialInitializeButtonDown()
 	{
-		if (PlayerInfo.tableOriginCardInfo.grade >= 3)
+		if (PlayerInfo.tableOriginCardInfo.grade >= 2)
 		{
 			TeamManagingMain.Instance.OpenPotentialDev(true);
 			TeamManagingMain.Instance.PotentialDevPopupScript.Initialize(PlayerCardID);
@@ -882,16 +882,16 @@ public class PlayerCardDetailPopup : MonoBehaviour
 		}
 		TeamManagingMain.Instance.CompleteServerRecv("ChangePlayer");
 		SetRepresentPlayer_Button.isEnabled = true;
-		SetRepresentPlayerSprite();
 		CardBase component = PlayerCard.GetComponent<CardBase>();
-		if (component != null)
-		{
-			component.TeamLeader_Sprite.gameObject.SetActive(true);
-		}
 		int currentPlayerDeckSlotIndex = TeamManagingMain.Instance.SelectionPlayerScript.CurrentPlayerDeckSlotIndex;
 		// Nothing is sent when this card already leads the current deck.
 		if (PlayerCardID == GameManager.Instance.MyTeamCardDeckList_forTeamManaging[currentPlayerDeckSlotIndex].LeaderPlayerCardID)
 		{
+			SetRepresentPlayerSprite();
+			if (component != null)
+			{
+				component.TeamLeader_Sprite.gameObject.SetActive(true);
+			}
 			return;
 		}
 		// Only the eleven starters can be captain; a card not in them sends no request.
@@ -920,6 +920,7 @@ public class PlayerCardDetailPopup : MonoBehaviour
 			TeamManagingMain.Instance.ChangeLeaderID = PlayerCardID;
 			TeamManagingMain.Instance.SelectionPlayerScript.ChangeCurrnetPlayerDeckTeamLeader(PlayerCardID);
 			GameManager.Instance.representPlayerId.v = PlayerCardID;
+			SetRepresentPlayerSprite();
 			CardBase component = PlayerCard.GetComponent<CardBase>();
 			if (component != null)
 			{
