@@ -270,6 +270,7 @@ public class PlayerCardDetailScript : MonoBehaviour
 			return;
 		
 		playerCardCode = code;
+		playerInfo = null;
 		
 		// Grade, level 1 and condition 0 come from the table or fixed values, not from any owned
 		// card.
@@ -446,7 +447,11 @@ public class PlayerCardDetailScript : MonoBehaviour
 		{
 			// SlotPosition is indexed by the slot, and only starters 0 to 10 have an entry.
 			if (playerCardSlotIndex < 0 || playerCardSlotIndex > 10)
+			{
+				obj_PositionMatch[0].SetActive(false);
+				obj_Formation_Animator.SetActive(false);
 				return;
+			}
 			
 			obj_PositionMatch[0].SetActive(true);						
 			
