@@ -440,6 +440,7 @@ public class PlayerCardEvolutionPopup : MonoBehaviour {
         bEvolutionResult = false;
         ResultCardID = -1;
         ResultCardSlot = -1;
+        MaterialItemCode = -1;
         
         EvolutionMaterialItemSelect_Button.gameObject.SetActive(true);
         DeleteMaterialItem_Button.gameObject.SetActive(false);
@@ -872,6 +873,10 @@ public class PlayerCardEvolutionPopup : MonoBehaviour {
 
             TeamManagingMain.Instance.AllPlayerScript.DeleteAllSelectCheckSprite();
             TeamManagingMain.Instance.AllPlayerScript.DeleteSelectingText();
+        }
+        else
+        {
+            TeamManagingMain.Instance.CompleteServerRecv("WebReqGradeUpPlayer");
         }
 
         // The mission counter counts every attempt, whether it succeeded or failed.
