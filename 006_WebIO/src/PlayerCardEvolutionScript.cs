@@ -371,11 +371,10 @@ public class PlayerCardEvolutionScript : MonoBehaviour
 		SelectMaterialPlayerCard.gameObject.SetActive(false);
 		obj_MaterialCardEffect[0].SetActive(true);
 		FenretoLogManager.Instance.LostPlayerCard(4, MaterialCardID);
-		// Index i walks MaterialItemCode, which is packed, against fixed display slots and effects
-		// i+1.
-		for (int i = 0; i < MaterialItemCode.Count; i++)
+		// Index i walks the fixed display slots, shown only for a nonzero code, and effects i+1.
+		for (int i = 0; i < MaterialItem_CardList.Length; i++)
 		{
-			if (MaterialItemCode[i] != 0)
+			if (MaterialItem_CardList[i].gameObject.activeSelf)
 			{
 				MaterialItem_CardList[i].gameObject.SetActive(false);
 				obj_MaterialCardEffect[i + 1].SetActive(true);
@@ -502,17 +501,17 @@ public class PlayerCardEvolutionScript : MonoBehaviour
 		}
 		else if (obj_HowToGet_Material[0] == obj)
 		{
-			// These assume the clicked material slot has a matching packed entry in
-			// MaterialItemCode.
+			// The first material slot is shown only when its code is the first packed entry in
+			// MaterialItemCode; the other slots read their codes from the table row.
 			Open_GetPlaceInformation(true, obj_parent[2], MaterialItemCode[0]);
 		}
 		else if (obj_HowToGet_Material[1] == obj)
 		{
-			Open_GetPlaceInformation(true, obj_parent[3], MaterialItemCode[1]);
+			Open_GetPlaceInformation(true, obj_parent[3], GameManager.Instance.GetEvolutionGlobalTable(SelectCardInfo.tableOriginCardInfo.grade + 1).itemCode_2);
 		}
 		else if (obj_HowToGet_Material[2] == obj)
 		{
-			Open_GetPlaceInformation(true, obj_parent[4], MaterialItemCode[2]);
+			Open_GetPlaceInformation(true, obj_parent[4], GameManager.Instance.GetEvolutionGlobalTable(SelectCardInfo.tableOriginCardInfo.grade + 1).itemCode_3);
 		}
 	}
 
