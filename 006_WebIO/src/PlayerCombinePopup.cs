@@ -723,6 +723,13 @@ public class PlayerCombinePopup : MonoBehaviour {
 				
 				if (playerInfo != null && playerInfo.plusPoint > 0)
 				{
+					TeamManagingMain.Instance.CommonPopupScript.OpenWarning( string.Empty,
+					                                                        "플러스 카드가 조합 재료에 포함되어 있습니다.\n조합을 진행하시겠습니까?",
+					                                                        GameManager.Instance.GetLocalizationSystemTxt( (int)eTEXTID.BLOCK_WARNING ),
+					                                                        GameManager.Instance.GetLocalizationSystemTxt( (int)eTEXTID.BLOCK_WARNING_CANCEL ),
+					                                                        2,
+					                                                        new DebugCommonPopup.CallBackFunc(CheckCombineNoticePopup),
+					                                                        new DebugCommonPopup.CallBackFunc(NoticePopupCancel) );
 					return true; //플러스 카드를 조합에 넣었으면 팝업을 연 것으로 인식하여, 전설 카드 조합 주의 팝업은 넘어감.
 				}
 			}
