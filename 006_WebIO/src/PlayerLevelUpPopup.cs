@@ -386,6 +386,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
             this.LevelUpLuckySuccessRate_Label.gameObject.SetActive(true);
             this.Clover_Sprite.gameObject.SetActive(true);
             this.LevelUp_Button.gameObject.SetActive(true);
+            this.LevelUpSuccessRate_Label.gameObject.SetActive(true);
             this.LevelupImpossible_Label.gameObject.SetActive(false);
             this.Blind_Sprite.gameObject.SetActive(false);
         }
@@ -527,7 +528,10 @@ public class PlayerLevelUpPopup : MonoBehaviour
     private void LevelUpFailCountResult(bool bSuccess, int retValue)
     {
         if (!bSuccess)
+        {
+            TeamManagingMain.Instance.TouchBlock(false);
             return;
+        }
         this.SetLevelUpFailCount();
         TeamManagingMain.Instance.TouchBlock(false);
     }
@@ -946,7 +950,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
             if (Manager == null || id2 == -1L || id2 == this.SelectCardID)
                 return false;
         }
-        if (TeamManagingMain.Instance.IsCardLock(id1))
+        if (TeamManagingMain.Instance.IsCardLock(bManager ? id2 : id1))
         {
             TeamManagingMain.Instance.CommonPopupScript.OpenWarning(string.Empty, GameManager.Instance.GetLocalizationSystemTxt(1618), GameManager.Instance.GetLocalizationSystemTxt(1619), string.Empty, 1, null, null);
             return false;
@@ -1761,7 +1765,10 @@ public class PlayerLevelUpPopup : MonoBehaviour
     private void ReqInitPlusLevelUpPlayerCard(bool bSuccess, int resultValue)
     {
         if (!bSuccess)
+        {
+            TeamManagingMain.Instance.TouchBlock(false);
             return;
+        }
         int resultItem_Code = 0;
         if (this.bUseInitPlusItem)
             resultItem_Code = UseItemPopup.PlusLevelupInitItemCode;
@@ -1784,7 +1791,10 @@ public class PlayerLevelUpPopup : MonoBehaviour
     private void ReqInitPlusLevelUpPlayerCardResult(bool bSuccess, int retValue)
     {
         if (!bSuccess)
+        {
+            TeamManagingMain.Instance.TouchBlock(false);
             return;
+        }
         TeamManagingMain.Instance.topBarMenuComp.UpdateAll();
         this.LevelUpTryCount_Label.text = (object)this.PlusItemCardAddPoint + "/" + (object)this.MaxPlusLevelupTryCount;
         GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(this.SelectCardID);
@@ -2574,7 +2584,10 @@ public class PlayerLevelUpPopup : MonoBehaviour
     private void ReqInitLevelUpPlayerCard(bool bSuccess, int resultValue)
     {
         if (!bSuccess)
+        {
+            TeamManagingMain.Instance.TouchBlock(false);
             return;
+        }
         GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(this.SelectCardID);
         int resultItem_Code = 0;
         // Grades 0 and 1 have no reset item code, so 0 is sent and later deleted.
@@ -2613,7 +2626,10 @@ public class PlayerLevelUpPopup : MonoBehaviour
     private void ReqInitLevelUpPlayerCardResult(bool bSuccess, int retValue)
     {
         if (!bSuccess)
+        {
+            TeamManagingMain.Instance.TouchBlock(false);
             return;
+        }
         GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(this.SelectCardID);
         int resultItem_Code = 0;
         switch ((int)myPlayerCardInfo.tableOriginCardInfo.grade)
