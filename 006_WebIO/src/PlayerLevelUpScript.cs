@@ -344,12 +344,12 @@ public class PlayerLevelUpScript : MonoBehaviour
                 return false;
             }
         }
-        if (TeamManagingMain.Instance.IsCardLock(num))
+        if (TeamManagingMain.Instance.IsCardLock(bManager ? num2 : num))
         {
             TeamManagingMain.Instance.CommonPopupScript.OpenWarning(string.Empty, GameManager.Instance.GetLocalizationSystemTxt(0x652), GameManager.Instance.GetLocalizationSystemTxt(0x653), string.Empty, 1, null, null);
             return false;
         }
-        if (TeamManagingMain.Instance.IsDevelop(num))
+        if (TeamManagingMain.Instance.IsDevelop(bManager ? num2 : num))
         {
             return false;
         }
@@ -1756,6 +1756,10 @@ public class PlayerLevelUpScript : MonoBehaviour
     {
         TeamManagingMain.Instance.bWaitServerReceive = false;
         TeamManagingMain.Instance.CompleteServerRecv("LevelUpPlayer 성공");
+        if (!bSuccess)
+        {
+            return;
+        }
         if (TutorialManager.Instance.isRunning() && TutorialManager.Instance.category == Tutorial.Category.STRENGTHEN)
         {
             TutorialManager.Instance.SetProperty(Tutorial.Category.STRENGTHEN, -1);
