@@ -129,9 +129,8 @@ public class PlayerScoutItem : MonoBehaviour
 	//  ManageCard,  SelectionManageCard  모두에서 호출 필요함
 	public void SetPlayerCard(int playerCardIndex, int playerSlotIndex, bool manager = false)
 	{
-		// Skips the rebuild when both indices match, so the first call with card 0 and slot 0 on a
-		// fresh item does nothing.
-		if(mPlayerCardIndex == playerCardIndex && mPlayerSlotIndex == playerSlotIndex)
+		// Skips the rebuild when the card already exists and both indices match.
+		if(CardBase != null && mPlayerCardIndex == playerCardIndex && mPlayerSlotIndex == playerSlotIndex)
 		{
 			return;
 		}
