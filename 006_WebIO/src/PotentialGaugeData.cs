@@ -65,8 +65,8 @@ public class PotentialGaugeData : MonoBehaviour
     private int totalGaugeValue = 0; //이모든 변수 합친거.
 
     /// <summary>
-    /// Grows by GaugeMax on each use and is subtracted from the raw sum, so spending never resets
-    /// the action counters.
+    /// Grows by GaugeMax on each use and by any points past the cap, and is subtracted from the raw
+    /// sum, so spending never resets the action counters.
     /// </summary>
     private int usedGaugeValue = 0;
     /// <summary>
@@ -144,8 +144,8 @@ public class PotentialGaugeData : MonoBehaviour
     }
 
     /// <summary>
-    /// The cap applies after subtracting used points, so actions past 300 raise the raw sum but not
-    /// the display. Example: raw 420, used 100, gives 320, clamped to 300.
+    /// Points past 300 after subtracting used points are added to the used amount. Example: raw
+    /// 420, used 100, gives 320; used becomes 120 and the total 300.
     /// </summary>
     private void UpdateTotalValue()
     {
@@ -154,8 +154,12 @@ public class PotentialGaugeData : MonoBehaviour
             + GaugeValueTackle + GaugeValuePressure + GaugeValueCutOff + GaugeValueSaving
             - usedGaugeValue;
 
-        // Because the raw sum keeps growing past the cap, spending a gauge at the cap may not
-        // visibly lower the total until the overflow is used up.
+        // Points past the cap are discarded by adding them to the used amount, so spending a
+        // gauge at the cap always lowers the total.
+        if (totalGaugeValue > GaugeMax * UserGaugeFullCountMax)
+        {
+            usedGaugeValue += totalGaugeValue - GaugeMax * UserGaugeFullCountMax;
+        }
         totalGaugeValue = Mathf.Min(totalGaugeValue, GaugeMax * UserGaugeFullCountMax);
     }
 
