@@ -11,10 +11,10 @@ public class RankingInfo : MonoBehaviour {
 	public int draw;
 	public int lose;
 	public int teamEmblem;
-	private UILabel label_TeamName;
-	private UILabel label_Record;
-	private UILabel label_Rank;
-	private UISprite spr_Emblem;
+	[SerializeField] private UILabel label_TeamName;
+	[SerializeField] private UILabel label_Record;
+	[SerializeField] private UILabel label_Rank;
+	[SerializeField] private UISprite spr_Emblem;
 	
 	
 	// Use this for initialization
@@ -28,8 +28,8 @@ public class RankingInfo : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// label_TeamName, label_Record, label_Rank and spr_Emblem are written here but never assigned
-	/// in this class.
+	/// label_TeamName, label_Record, label_Rank and spr_Emblem are written here and are assigned
+	/// in the inspector.
 	/// </summary>
 	public void SetRankingInfo(int nTeamIndex, int nRank, string strTeamName, int nWin, int nDraw, int nLose, int nTeamEmblem ){
 		teamIndex = nTeamIndex;
