@@ -361,7 +361,7 @@ public class RankingManager : MonoBehaviour
 		int id = 200 + GameUtils.CalculateWeekByDay(monday.AddDays(-7).Day);
 		int containContender = 0;						//무조건 8명 이하로 가져오는 것으로 결정
 		if(FenretoRankingManager.Instance.zoneState == "dev") id = 203;
-		FenretoRankingManager.Instance.RequestGlobalList(SupercupLastSeasonRankingInfoResult, id.ToString(), 0, 8, containContender);
+		FenretoRankingManager.Instance.RequestGlobalList(SupercupLastSeasonRankingInfoResult, id.ToString(), 0, 7, containContender);
 	}
 	
 	void SupercupLastSeasonRankingInfoResult(bool success, FenretoRankingManager.Result result)
