@@ -121,7 +121,7 @@ public class ReadyScene : MonoBehaviour
 
         // Enter only triggers login while the input is not focused, because a focused input
         // already reports Enter through onSubmit and would otherwise log in twice.
-        if (pcLoginInput.selected == false)
+        if (pcLoginInput.selected == false && pcLoginButton.gameObject.activeSelf && !string.IsNullOrEmpty(pcLoginInput.text))
         {
             if (UnityEngine.Input.GetKeyDown(KeyCode.Return) || UnityEngine.Input.GetKeyDown(KeyCode.KeypadEnter))
             {
