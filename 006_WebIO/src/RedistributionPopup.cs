@@ -626,8 +626,8 @@ public class RedistributionPopup : MonoBehaviour {
 	private void LevelUpResultSubmiButtonDown() 
 	{
 		
-		// Blocked while bPlayEffect is true, from the request until the effect end or restore
-		// clears it.
+		// Blocked while bPlayEffect is true, from the request until the effect end, restore or a
+		// failed reply clears it.
 		if(bPlayEffect)									//	이펙트 연출 중에는 닫기 막음
 			return;
 		
@@ -690,8 +690,8 @@ public class RedistributionPopup : MonoBehaviour {
 	{
 		TeamManagingMain.Instance.WaitServerRecv("WebReqRedistributeAbility");
 		
-		// Set before the request so the popup cannot close while waiting; cleared only in
-		// RedistributeAbilityProcess or ResultevelUpRestore.
+		// Set before the request so the popup cannot close while waiting; cleared in
+		// RedistributeAbilityProcess, ResultevelUpRestore or on a failed reply.
 		bPlayEffect = true;
 		GameManager.PlayerInfo PlayerInfo = currentPlayerInfo;
 		// Snapshot taken before the request; the reply replaces the player info, and these values
@@ -742,6 +742,11 @@ public class RedistributionPopup : MonoBehaviour {
 				// this instance, so they match only when that reference is this popup.
 				FenretoLogManager.Instance.AbilityReDistribution_Global(currentPlayerInfo.uniqId, TeamManagingMain.Instance.LevelupResultPopupScript.GetBeforeAddAbility(), AfterInfo, AbilityRedistributeType, getChargeTable.cost);
 			}
+        }
+        else
+        {
+            TeamManagingMain.Instance.CompleteServerRecv("WebReqRedistributeAbility");
+            bPlayEffect = false;
         }
     }
 	
