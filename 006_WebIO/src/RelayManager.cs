@@ -107,6 +107,7 @@ public class RelayManager : MonoBehaviour
     public float joinMasterWaitTime = 0.1f;
     private bool joinMasterLeaveChannel = false;
     private float joinMasterWaitStartTime = 0;
+    private bool leaveAfterJoin = false;
 
     public void GotoFirstSceneByNetworkError()
     {
@@ -133,6 +134,7 @@ public class RelayManager : MonoBehaviour
         findMatchingChannel = false;
         findEmptyPlayChannel = false;
         joinMasterChannel = false;
+        leaveAfterJoin = false;
     }
 
     private float pingpongTime = 0;
@@ -300,6 +302,12 @@ public class RelayManager : MonoBehaviour
             netState = NetState.JOINCHANNEL;
             currentChannelNo = res.channelNo;
             lastChannelNo = res.channelNo;
+            if (leaveAfterJoin == true)
+            {
+                leaveAfterJoin = false;
+                LeaveChannel(false);
+                return;
+            }
             if (joinMasterChannel == true)
             {
                 if (currentChannelNo == joinMasterChannelNo)
@@ -351,6 +359,7 @@ public class RelayManager : MonoBehaviour
         {
             netState = NetState.SIGNIN;
             currentChannelNo = -1;
+            leaveAfterJoin = false;
 
             if (findMatchingChannel == true)
             {
@@ -566,6 +575,8 @@ public class RelayManager : MonoBehaviour
         joinMasterChannel = false;
         joinMasterWait = false;
 
+        if (netState == NetState.WAIT_JOINCHANNEL)
+            leaveAfterJoin = true;
         if (netState == NetState.JOINCHANNEL || netState == NetState.WAIT_JOINCHANNEL)
             LeaveChannel(false);
     }
