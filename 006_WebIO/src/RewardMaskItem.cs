@@ -68,8 +68,8 @@ public class RewardMaskItem : MonoBehaviour {
 
 
         // Atlases are loaded from Resources by the material's atlas name.
-        GameObject atalsObj = Resource.Load<GameObject>("Graphic/UI/DynamicLoad/DynamicETC/" + itemMaterialData.atlas_name);
-        UIAtlas atlas = atalsObj.GetComponent<UIAtlas>();
+        GameObject atalsObj = itemMaterialData != null ? Resource.Load<GameObject>("Graphic/UI/DynamicLoad/DynamicETC/" + itemMaterialData.atlas_name) : null;
+        UIAtlas atlas = atalsObj != null ? atalsObj.GetComponent<UIAtlas>() : null;
 
         // When no atlas component is found, the sprite keeps its current atlas and name but is
         // still shown.
