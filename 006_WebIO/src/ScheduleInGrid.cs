@@ -101,7 +101,7 @@ public class ScheduleInGrid : MonoBehaviour
             pastNormalRoundColor = new Color(0.654902f, 0.6039216f, 0.5137255f);
             pastMissionRoundColor = new Color(0.99607843f, 0.9882353f, 0.98039216f);
 
-            for (int i = 0; i < ObjectCount; ++i)
+            for (int i = 0; i < temaInfoButtonMessage.Length; ++i)
             {
                 // Each row button calls a fixed handler by name; handler N shows the entry N - 1
                 // rows below the top visible row.
@@ -676,12 +676,12 @@ public class ScheduleInGrid : MonoBehaviour
     public void Show_Reset(int index, bool bShow)
     {
         resetObj[index].SetActive(bShow);
+        temaInfoButtonMessage[index].gameObject.SetActive(!bShow);
         if (bShow)
         {
             commonParentObj[index].SetActive(false);
             futureParentObj[index].SetActive(false);
             pastParentObj[index].SetActive(false);
-            temaInfoButtonMessage[index].gameObject.SetActive(false);
         }
     }
 
