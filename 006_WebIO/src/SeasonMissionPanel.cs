@@ -199,6 +199,7 @@ public class SeasonMissionPanel : MonoBehaviour {
 	{
 		Int32 insertIndex = 0;
 		List<GameManager.MissionTable> tempArrayList = new List<GameManager.MissionTable>();
+		Array.Clear(missionList, 0, 2);
 
 		foreach (KeyValuePair<int, object> keyVal in GameManager.Instance.seasonMissionTableMap)
 		{
@@ -216,7 +217,7 @@ public class SeasonMissionPanel : MonoBehaviour {
 			}
 		}
 		// The random draw throws if no grade-100 mission exists. If fewer than two grade-matched
-		// missions exist, slots 0 or 1 keep their previous value, or null on the first run.
+		// missions exist, slots 0 or 1 stay null and cannot be selected.
 		missionList[2] = tempArrayList[UnityEngine.Random.Range(0, tempArrayList.Count)];
 
 		for (Int32 i = 0; i < 3; ++i) {
@@ -364,6 +365,9 @@ public class SeasonMissionPanel : MonoBehaviour {
 	/// </summary>
 	private void SelectMission(Int32 index)
 	{
+		if (missionList[index] == null) {
+			return;
+		}
 		SoundManager.Instance.PlaySound(1008, 0, 1f, false, 0, null);
 
 		step2Button.isEnabled = true;
@@ -371,8 +375,7 @@ public class SeasonMissionPanel : MonoBehaviour {
 		selectMissionTable = missionList[index];
 
 		step2SelectMissionTextLabel.gameObject.SetActive(true);
-		// Throws if the slot is null, which can happen when fewer than two missions matched the
-		// player's grade.
+		// The slot is never null here, because empty slots return at the top of this method.
 		step2SelectMissionTextLabel.text = selectMissionTable.explain;
 		
 		step2BaseTextObj.SetActive(false);
