@@ -2026,13 +2026,12 @@ public class SelectionplayerScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Loads the manager into slot 11 from the squad in use and points the card's click message at
-	/// this object.
+	/// Builds the manager card from the id already in slot 11 and points the card's click message
+	/// at this object.
 	/// </summary>
 	private void SetGameManagerCardData()
 	{
-		PlayerCardID[11] = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[GameManager.Instance.ActiveTeamCardDeckIndex - 1].PlayerCardID[11];
-		GameManager.ManagerInfo deckManagerCardInfo = GameManager.Instance.GetDeckManagerCardInfo();
+		GameManager.ManagerInfo deckManagerCardInfo = GameManager.Instance.GetMyManagerCardInfo(PlayerCardID[11]);
 		if (deckManagerCardInfo != null)
 		{
 			PlayerCardCode[11] = deckManagerCardInfo.tableOriginCardInfo.index;
@@ -2054,6 +2053,7 @@ public class SelectionplayerScript : MonoBehaviour
 	/// </summary>
 	private void MakeMyPlayerCard(long[] myPlayerCardID, long leaderID)
 	{
+		PlayerCardID[11] = myPlayerCardID[11];
 		SetGameManagerCardData();
 		for (int i = 0; i < 11; i++)
 		{
