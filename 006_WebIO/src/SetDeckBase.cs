@@ -280,6 +280,11 @@ public class SetDeckBase : MonoBehaviour
                     Medal_Sprite.spriteName = "Icon_setdeck_002";
                     ManagerFaceBack_Sprite.spriteName = "Minicard_Special_Plate";
                 }
+                else if (LeaderCardManager.grade == 2)
+                {
+                    Medal_Sprite.spriteName = "Icon_setdeck_003";
+                    ManagerFaceBack_Sprite.spriteName = "Minicard_Special_Plate";
+                }
                 else if (LeaderCardManager.grade == 3)
                 {
                     Medal_Sprite.spriteName = "Icon_setdeck_003";
