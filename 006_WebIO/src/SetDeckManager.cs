@@ -592,8 +592,7 @@ public class SetDeckManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts slots whose card grade is 2 or higher. The matching update method counts only grade
-    /// exactly 2.
+    /// Counts slots whose card grade is exactly 2, the same rule as the matching update method.
     /// </summary>
     private bool CheckBasicSetDeck_RareMount(int setdeckIndex, long[] playerCardID)
     {
@@ -603,7 +602,7 @@ public class SetDeckManager : MonoBehaviour
         for (int i = 0; i < GlobalDefine.PLAYER_DECK_SLOT_COUNT; i++)
         {
             slotPlayerInfo = GameManager.Instance.GetMyPlayerCardInfo(playerCardID[i]);
-            if (slotPlayerInfo != null && slotPlayerInfo.tableOriginCardInfo.grade >= 2)
+            if (slotPlayerInfo != null && slotPlayerInfo.tableOriginCardInfo.grade == 2)
             {
                 count++;
             }
