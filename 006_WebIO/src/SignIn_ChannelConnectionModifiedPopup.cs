@@ -70,9 +70,9 @@ public class SignIn_ChannelConnectionModifiedPopup : MonoBehaviour {
         }
         btn.isEnabled = true;
         string pid =
-            string.IsNullOrEmpty(opt.PlayerID) ? "-" : opt.PlayerID.Substring(0, 8);
+            string.IsNullOrEmpty(opt.PlayerID) ? "-" : opt.PlayerID.Substring(0, Mathf.Min(8, opt.PlayerID.Length));
         string cid =
-            string.IsNullOrEmpty(opt.ChannelID) ? "-" : opt.ChannelID.Substring(0, 8);
+            string.IsNullOrEmpty(opt.ChannelID) ? "-" : opt.ChannelID.Substring(0, Mathf.Min(8, opt.ChannelID.Length));
 
         switch (opt.Type) {
         case NMChannelConnectOptionType.CreateChannelConnection:
