@@ -259,6 +259,11 @@ public class SingleLeagueScene : MonoBehaviour
         ShowPopups();
     }
     
+    void OnDestroy()
+    {
+        onDestroy();
+    }
+
     void onDestroy()
     {
         if (GameManager.destroyThis == false)
@@ -818,7 +823,7 @@ public class SingleLeagueScene : MonoBehaviour
     }
 
     /// <summary>
-    /// On failure the waiting panel stays up, because SetWaiting(false) runs only on success.
+    /// On failure the waiting panel is hidden and the request is allowed again.
     /// </summary>
     public void ResultSingleLeagueBestPlayer(bool bSuccess, int resultValue)
     {
@@ -827,6 +832,11 @@ public class SingleLeagueScene : MonoBehaviour
             updateTeamRecord();
             SetWaiting(false);
             Debug.Log("BestPlayer 정보 수신 - 성공");
+        }
+        else
+        {
+            GameManager.Instance.bSingleLeagueBestPlayer_Requestable = true;
+            SetWaiting(false);
         }
     }
 
@@ -1359,7 +1369,8 @@ public class SingleLeagueScene : MonoBehaviour
     {
         leagueIntro2Panel.SetActive(false);
 
-        Start_Intro4();
+        if (!Start_Intro4())
+            ShowPopups();
     }
 
     /// <summary>
