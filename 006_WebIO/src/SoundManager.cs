@@ -474,6 +474,7 @@ public partial class SoundManager : MonoBehaviour
 			if (bgSource.clip == clip) {
 				if (bgSource.isPlaying == true)
 					bgSource.Stop ();
+				bgSource.clip = null;
 			}
 		}
 		for (int i = 0; i < sources.Length; i++)
@@ -498,6 +499,7 @@ public partial class SoundManager : MonoBehaviour
 				AudioSource source = bgSources[i];
 				if (source.isPlaying == true)
 					source.Stop();
+				source.clip = null;
 			}
 		}
 	}
