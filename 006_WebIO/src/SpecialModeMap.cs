@@ -708,6 +708,8 @@ public class SpecialModeMap : MonoBehaviour
 			Debug.Log("ResultStartGame() -- failed ");
 			playerLoan_Panel.SetActive(false);
 			SetWaiting(false);
+			colliderBoxObj.SetActive(false);
+			gameStartButton.isEnabled = true;
 		}
 
 		SceneManager.Instance.CloseBaseLoadingPanel();
@@ -1040,7 +1042,7 @@ public class SpecialModeMap : MonoBehaviour
 				// The user's own map icon moves one stage ahead of the last cleared stage, but
 				// only when that next stage's world is already open. Otherwise it stays on the
 				// last cleared stage, for example at a locked gate.
-				if (nextStage.worldGroup <= openWorldGroup)
+				if (nextStage != null && nextStage.worldGroup <= openWorldGroup)
 					nWorldOpenAdvance = 1;
 				
 				currFriend.specialModeClearStage = stage + nWorldOpenAdvance;
@@ -1593,6 +1595,10 @@ public class SpecialModeMap : MonoBehaviour
 
 			Debug.Log("오픈 성공 ");
 		}
+		else
+		{
+			SetWaiting(false);
+		}
 	}
 	#endregion
 
@@ -1717,6 +1723,10 @@ public class SpecialModeMap : MonoBehaviour
 
 			Debug.Log("오픈 성공 ");
 			Update_HUD();
+		}
+		else
+		{
+			SetWaiting(false);
 		}
 	}
 	#endregion
@@ -2744,8 +2754,8 @@ public class SpecialModeMap : MonoBehaviour
 				NetManager.Instance.TutorialRequest((bool success, int value) =>
 				{
 					// The tutorial is marked done only from the server reply. By then
-					// reservedTutorial has already been reset to UNKNOWN.
-					tm.SetProperty(this.reservedTutorial, -1);
+					// reservedTutorial has already been reset to UNKNOWN, so the category is named.
+					tm.SetProperty(Tutorial.Category.LEAD_SPECIAL, -1);
 				}, 36,
 				0);
 			};
