@@ -343,11 +343,11 @@ public class StoryCutScene : MonoBehaviour
 		Vector3 pscale = scale;
 		if(type == 0)
 		{
-			scale = pscale;
+			scale = new Vector3(Mathf.Abs(pscale.x),pscale.y,pscale.z);
 		}
 		else if(type == 1)
 		{
-			scale = new Vector3(-pscale.x,pscale.y,pscale.z);
+			scale = new Vector3(-Mathf.Abs(pscale.x),pscale.y,pscale.z);
 		}
 		
 		return scale;
