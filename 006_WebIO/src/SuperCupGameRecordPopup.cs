@@ -64,6 +64,7 @@ public class SuperCupGameRecordPopup : MonoBehaviour {
 			}
 		}
 
+		mPrevRecordOffset = -1;
 		gameObject.SetActive( true );
 	}
 	
