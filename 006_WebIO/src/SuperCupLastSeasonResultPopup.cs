@@ -20,6 +20,7 @@ public class SuperCupLastSeasonResultPopup : LastSeasonResultPopup {
 	Transform mRankingNumbersParent2;
 
 	GoldengoalLobbyLastSeasonRankingItem[] mTopRankers;
+	List<GameObject> mRewardCards = new List<GameObject>();
 
 	//-------------------------------------------------------
 	public override void OpenPopup(){
@@ -72,6 +73,14 @@ public class SuperCupLastSeasonResultPopup : LastSeasonResultPopup {
 		if ( rankers.Count > 0 ){
 			// At most the top five rankers are shown.
 			int length = Mathf.Min( rankers.Count, 5 );
+			if ( mTopRankers != null ){
+				foreach ( GoldengoalLobbyLastSeasonRankingItem oldItem in mTopRankers ){
+					if ( oldItem != null ){
+						oldItem.transform.parent = null;
+						Destroy( oldItem.gameObject );
+					}
+				}
+			}
 			mTopRankers = new GoldengoalLobbyLastSeasonRankingItem[length];
 
 			GameObject prefab = Resource.Load<GameObject>( "Prefabs/GoldengoalBattleLobby/GoldengoalLobbyLastSeasonRankingItem" );
@@ -306,6 +315,13 @@ public class SuperCupLastSeasonResultPopup : LastSeasonResultPopup {
 		// -120 and +120.
 		List<GameManager.SeasonReward> rewards = GameManager.Instance.supercupLastSeasonRewardList;
 		
+		foreach ( GameObject oldCard in mRewardCards ){
+			if ( oldCard != null ){
+				Destroy( oldCard );
+			}
+		}
+		mRewardCards.Clear();
+		
 		if ( rewards.Count > 0 ){
 			GameObject cardPrefab = Resource.Load<GameObject>( "Prefabs/ItemCardBaseObject" );
 			
@@ -318,6 +334,7 @@ public class SuperCupLastSeasonResultPopup : LastSeasonResultPopup {
 			
 			ItemCardBase card = go.GetComponent<ItemCardBase>();
 			card.MakeCard( rewards[0].rewardCode, rewards[0].rewardCount );
+			mRewardCards.Add( go );
 
 			if ( rewards.Count > 1 ){
 				cacheTrans.localPosition = new Vector3( -120, 0 );
@@ -331,6 +348,7 @@ public class SuperCupLastSeasonResultPopup : LastSeasonResultPopup {
 				
 				card = go.GetComponent<ItemCardBase>();
 				card.MakeCard( rewards[1].rewardCode, rewards[1].rewardCount );
+				mRewardCards.Add( go );
 			}
 		}
 	}
