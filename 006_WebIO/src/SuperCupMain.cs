@@ -1130,12 +1130,20 @@ public class SuperCupMain : MonoBehaviour {
 			RankingManager.SupercupRanker ranker = GameManager.Instance.supercupTopContender;
 
 			// If the server returns the player as the contender, their own rank is updated and the
-			// fetch is retried for the rank directly above, clamped to the range 1 to the total
-			// member count.
+			// fetch is retried for the rank directly above, or directly below for rank 1. With no
+			// such rank, the search stops.
 			if (ranker.userId == KakaoManager.Instance.myUserId) {
 				GameManager.Instance.supercupMyRanking.v = ranker.ranking;
 				
-				int opponentIndex = Mathf.Clamp(ranker.ranking - 1, 1, (int)GameManager.Instance.supercupTotalMember);
+				int opponentIndex = ranker.ranking > 1 ? ranker.ranking - 1 : ranker.ranking + 1;
+				if (opponentIndex > (int)GameManager.Instance.supercupTotalMember) {
+					SceneManager.Instance.CloseBaseLoadingPanel();
+					gameStartButton.isEnabled = true;
+					normalPopup.innerBody = NormalPopup.InnerBody.Center;
+					normalPopup.buttonsStyle = NormalPopup.ButtonsStyle.Ok;
+					normalPopup.OpenPopup("대전할 수 있는 상대가 없습니다.", string.Empty);
+					return;
+				}
 				RankingManager.Instance.FetchSupercupTopContender(SupercupContenderResult, opponentIndex);
 			} else {
 				// With no tokens left, the challenge costs cash instead, and the confirm popup
@@ -1198,7 +1206,9 @@ public class SuperCupMain : MonoBehaviour {
 		}
 		
 		boostItem.SetSelectValue(bSelect);
-		mCheckedBoostItems[index] = bSelect;
+		if (index >= 0 && index < mCheckedBoostItems.Length) {
+			mCheckedBoostItems[index] = bSelect;
+		}
 
 		gameManager.SetTopBarAddGold(mAddGoldValue);
 		gameManager.SetTopBarAddCash(mAddCashValue);
