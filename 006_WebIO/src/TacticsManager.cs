@@ -210,9 +210,12 @@ public class TacticsManager : MonoBehaviour {
 				tacticsDetailTable = GameManager.Instance.GetTacticsDetailTable(tacticsFormationInfo.formation*1000 + index2*100);
 
 				// When the preset has no header row, the preset keeps its constructor values and
-				// no name is added.
+				// its name stays "-".
 				if (tacticsDetailTable == null)
+				{
+					tacticsFormationInfo.presetNameList.Add("-");
 					continue;
+				}
 
 				SetDefaultForamtionInfo(formationList[index], index2, tacticsFormationInfo.tacticsInfoList[index2]);
 				tacticsFormationInfo.presetNameList.Add(tacticsDetailTable.presetName);
