@@ -846,6 +846,7 @@ public class TeamCreateMain : MonoBehaviour
         else
         {
             Debug.LogError(string.Format($"카드 일람 정보를 가져오지 못함: {resultValue}"));
+            waitCardBookInfo = false;
         }
     }
 
@@ -858,6 +859,7 @@ public class TeamCreateMain : MonoBehaviour
         else
         {
             Debug.LogError(string.Format($"이적 시장 정보를 가져오지 못함: {resultValue}"));
+            waitScoutInfoResult = false;
         }
     }
     public void PCIDResult(bool bSuccess, int retValue)
