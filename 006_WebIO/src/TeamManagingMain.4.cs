@@ -625,8 +625,8 @@ public partial class TeamManagingMain : MonoBehaviour
 
 	public bool IsGetRecordInfo(long id)
 	{
-		// BinarySearch needs the list to be sorted, but Add appends at the end, so a new ID can
-		// break the order for later searches.
+		// BinarySearch needs the list to be sorted, so AddGetRecordInfo inserts each new ID at its
+		// sorted position.
 		int index = GameManager.Instance.RecvRecordKeyPlayerList.BinarySearch(id);
 		if (index < 0)
 		{
@@ -640,7 +640,7 @@ public partial class TeamManagingMain : MonoBehaviour
 		int index = GameManager.Instance.RecvRecordKeyPlayerList.BinarySearch(id);
 		if (index <= -1)
 		{
-			GameManager.Instance.RecvRecordKeyPlayerList.Add(id);
+			GameManager.Instance.RecvRecordKeyPlayerList.Insert(~index, id);
 		}
 	}
 
