@@ -289,7 +289,7 @@ public partial class TeamManagingMain : MonoBehaviour
     {
         // Valid indexes are 0 to 2; the array made below holds three effects, and
         // ClearNewNoticeEffect walks the same three.
-        if (0 <= index && index <= 3)
+        if (0 <= index && index < 3)
         {
             // Effects are created only the first time each slot is used; after that they are only
             // toggled, so position, scale and parent given on later calls are ignored.
