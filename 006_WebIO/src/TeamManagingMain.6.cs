@@ -1123,6 +1123,10 @@ public partial class TeamManagingMain : MonoBehaviour
                     continue;
                 }
 
+                if (orgInfo.tableOriginCardInfo.cost > costLimit) {
+                    continue;
+                }
+
                 if (!exceptOne) {
                     for (int i = 0; i < exceptCard.Length; i++) {
                         // Null entries in exceptName never equal a real name. Zero entries in
