@@ -480,9 +480,9 @@ public partial class TeamManagingMain : MonoBehaviour {
 			// Log order is shoot, dribble, defensive, passing, speed, catch, stamina, which
 			// differs from the order stored by SaveRecentLevelupStat.
 			int[] resStat = new int[7];
-			if(AbilityRedistributeType == 0 || AbilityRedistributeType == 1)
+			if(info != null && (AbilityRedistributeType == 0 || AbilityRedistributeType == 1))
 			{
-				// info is read here even when the null check above failed.
+				// info is read here only when the card was found.
 				resStat[0] = (int)info.add_shoot_ability.v;
 				resStat[1] = (int)info.add_dribble_ability.v;
 				resStat[2] = (int)info.add_defensive_ability.v;
@@ -492,7 +492,7 @@ public partial class TeamManagingMain : MonoBehaviour {
 				resStat[6] = (int)info.add_stamina_ability.v;
 				FenretoLogManager.Instance.AbilityReDistribution(AbilityRedistributeType, playerID ,UseItemPopup.AbilityRedistributeItemCode, LevelupResultPopupScript.GetBeforeAddAbility(), resStat);
 			}
-			else if(AbilityRedistributeType == 2 || AbilityRedistributeType == 3)
+			else if(info != null && (AbilityRedistributeType == 2 || AbilityRedistributeType == 3))
 			{
 				resStat[0] = (int)info.plus_add_shoot_ability.v;
 				resStat[1] = (int)info.plus_add_dribble_ability.v;
