@@ -782,11 +782,14 @@ public partial class TeamManagingMain : MonoBehaviour
             }
         }
 		
-        // This null check only covers a prefab that failed to load; Open is called whatever bOpen
-        // is.
+        // This null check only covers a prefab that failed to load; Open is called when bOpen is
+        // true, otherwise the popup is deactivated.
         if (UseSelectItemPopupScript != null)
         {
-            UseSelectItemPopupScript.Open();
+            if (bOpen)
+                UseSelectItemPopupScript.Open();
+            else
+                UseSelectItemPopupScript.gameObject.SetActive(false);
         }
 
         SelectionPlayerScript.ShowSpeech(!bOpen);
