@@ -53,8 +53,7 @@ public class ThisWeekWishCardPopup : MonoBehaviour
 
     void Start()
     {
-        // Runs after Awake, so a ClosePopUp called during Awake cannot reach the lobby yet and
-        // ShowPopups is skipped there.
+        // Runs after Awake, so a ClosePopUp called during Awake looks the lobby up itself.
         mainLobbyclass = transform.parent.FindChild("MainLobbyRoot").GetComponent<MainLobby>();
 
         if (mainLobbyclass == null)
@@ -74,10 +73,9 @@ public class ThisWeekWishCardPopup : MonoBehaviour
                 daysTextSprite[i].spriteName = "Wish_Popup_Day0" + (i + 1);
         }
 
-        // World positions are set from the local column values, unlike the day labels, which use
-        // localPosition.
-        selectCardSprite.position = new Vector3(standardX[todayIndex], -84, 0);
-        selectDaysSprite.position = new Vector3(standardX[todayIndex], 46, 0);
+        // Local positions are set from the local column values, like the day labels.
+        selectCardSprite.localPosition = new Vector3(standardX[todayIndex], -84, 0);
+        selectDaysSprite.localPosition = new Vector3(standardX[todayIndex], 46, 0);
 
         //set effect
         GameObject effectPrefab = Resource.Load<GameObject>("Graphic/Effect/Prefab/SelectUniform_EF");
@@ -98,11 +96,11 @@ public class ThisWeekWishCardPopup : MonoBehaviour
 
     void SetCardIndex()
     {
-        // Fewer than seven packs closes the popup but does not stop it: the matching below still
-        // runs.
+        // Fewer than seven packs closes the popup and skips the matching below.
         if(GameManager.Instance.m_WishCardPackList.Count < 7)
         {
             ClosePopUp();
+            return;
         }
 
         for (int i = 0; i < 7; i++)
@@ -224,6 +222,9 @@ public class ThisWeekWishCardPopup : MonoBehaviour
 
     void ClosePopUp()
     {
+        if (mainLobbyclass == null)
+            mainLobbyclass = transform.parent.FindChild("MainLobbyRoot").GetComponent<MainLobby>();
+
         gameObject.SetActive(false);
 
         if(mainLobbyclass != null)
