@@ -250,7 +250,7 @@ public class TimeBoxPopup : MonoBehaviour
         if (success)
         {
             // Escape is disabled during the animation and enabled again in OpenResultPopup; on
-            // failure neither cover nor bRewardAni is reset.
+            // failure cover and bRewardAni are reset below.
             EscapeEventManager.Instance.enabledEscapeKey = false;
             luckyBox_RoulettePanel_EF.SetActive(true);            
             luckyBox_RoulettePanel_EF_Anim.Play("UI_LuckyBox_EF_Looping");
@@ -259,6 +259,11 @@ public class TimeBoxPopup : MonoBehaviour
             // Both started together: the card reveal runs at 1.5 s and the reward popup at 3 s.
             StartCoroutine("OpenResult");
             StartCoroutine("OpenResultPopup");
+        }
+        else
+        {
+            mouseCover.SetActive(false);
+            bRewardAni = false;
         }
     }
 
