@@ -174,7 +174,7 @@ public class TimeLineDock : MonoBehaviour {
 		if(miniMapPlay != null && miniMapPlay.playState == MiniMapPlay.InPlay.FIRST_HALF && prePlayType != miniMapPlay.playState)
 		{
 			prePlayType = miniMapPlay.playState;
-			showType = 0;
+			showType = 1;
 			ClickChangeTimeLine();
 		}
 
@@ -773,6 +773,7 @@ public class TimeLineDock : MonoBehaviour {
 			{
 				refStr[i] = string.Empty;
 				subIndex = i + 1;
+				subLen = 0;
 			}
 			else if(str[i] == '$') // 검사문자용
 			{
