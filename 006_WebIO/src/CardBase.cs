@@ -419,9 +419,9 @@ public class CardBase : MonoBehaviour
 
     /// <summary>
     /// Returns true when the current grade is Rare or higher and the level is 15 or more, and
-    /// records that grade and level as the previous pair. In every other case it clears current and
-    /// previous back to -1. For example, Elite at level 18 returns true, and Special at level 18
-    /// returns false and clears the state.
+    /// records that grade and level as the previous pair. In every other case it clears the current
+    /// level and the previous pair back to -1. For example, Elite at level 18 returns true, and
+    /// Special at level 18 returns false and clears the state.
     /// </summary>
     bool CheckLevelEffect()
     {
@@ -498,9 +498,7 @@ public class CardBase : MonoBehaviour
             }
         }
 
-        // Clearing currentCardGrade here also changes what VisibleEffectObject treats as the grade
-        // to show.
-        currentCardGrade = -1;
+        // currentCardGrade is kept, so VisibleEffectObject still shows the card's grade effect.
         currentCardLevel = -1;
         prevCardLevel = -1; 
         prevCardGrade = -1;
