@@ -196,9 +196,7 @@ public class CupLeagueListStage : MonoBehaviour {
             cupLeagueTeamInfo.playerCondition[i] = teamData.condition;
             cupLeagueTeamInfo.playerLevel[i] = 1;
         }
-        // This stores the card code of the represent player, not the loop index found above, which
-        // is unused.
-        cupLeagueTeamInfo.representPlayerIndex = teamData.represent_player;
+        cupLeagueTeamInfo.representPlayerIndex = representPlayerIndex;
         cupLeagueTeamInfo.uniformCode = teamData.uniform_number;
         cupLeagueTeamInfo.managerCardCode = teamData.manager;
         cupLeagueTeamInfo.managerFormationIndex = 1;
