@@ -638,7 +638,7 @@ public class ScheduleInGrid : MonoBehaviour
             vsTeamInfo.playerLevel[i] = singleLevelTable.level;
             vsTeamInfo.playerCondition[i] = revertTeamTable.condition;
         }
-        vsTeamInfo.representPlayerIndex = revertTeamTable.represent_player;
+        vsTeamInfo.representPlayerIndex = representIdx;
         vsTeamInfo.uniformCode = revertTeamTable.uniform_number;
         vsTeamInfo.managerCardCode = revertTeamTable.manager;
         vsTeamInfo.managerFormationIndex = 1;
