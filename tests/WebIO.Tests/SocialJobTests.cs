@@ -150,6 +150,36 @@ namespace WebIO.Tests
 			}
 		}
 
+		[Fact]
+		public void Chat_FirstConnectFails_ThenTheRetryConnectsOnceTheServerIsUp()
+		{
+			GameManager gm = GameManager.Instance;
+			Assert.Equal((true, 1), Send(cb => m_Net.RegisterChattingCacheRequest(cb)));
+			int port = FreePort();
+			m_Net.webClient.SaveRandK = "session";
+			gm.receiveMyTeamInfo = true;
+			ChattingManager mine = NewChat(port);
+			mine.retryDelay = 0f;
+			bool failed = false;
+			// as the chat screen, which is told how the connect went
+			mine.callbackFunc[(int)ChattingManager.CallBackType.CONNECT] = (success, value) => failed |= !success;
+			var chat = new SocketServer("chat", new IPEndPoint(IPAddress.Loopback, port), new ChatRoom());
+			try
+			{
+				// nothing listens on the port yet, then the chat server comes up
+				Assert.True(RunUntil(() => failed));
+				chat.Start();
+				Assert.True(RunUntil(() => mine.isJoined));
+			}
+			finally
+			{
+				gm.receiveMyTeamInfo = false;
+				m_Net.webClient.SaveRandK = string.Empty;
+				UnityEngine.Object.DestroyImmediate(mine.gameObject);
+				chat.Stop();
+			}
+		}
+
 		// A chat manager whose server list names the chat server stand-in, as <chattingserveraddress> would.
 		static ChattingManager NewChat(int port)
 		{
