@@ -290,7 +290,7 @@ public class FriendCommunityPanel_GameFriendTab : FriendCommunityPanel_Tab
                         remainTimeLabel[j].gameObject.SetActive(false);
                         sleepLabel[j].gameObject.SetActive(true);
 
-                        if (tempTimeSpan.TotalDays > 0)
+                        if (tempTimeSpan.TotalDays >= 1)
                         {
                             sleepLabel[j].text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(2201), (int)tempTimeSpan.TotalDays);
                         }
