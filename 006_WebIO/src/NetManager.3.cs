@@ -282,10 +282,13 @@ public partial class NetManager : MonoBehaviour
 				if (cRecvPacket.m_cPlayerCardList[i].m_tBaseCard.m_nCode > 200000000)
 				{
 					GameManager.ManagerInfo managerCard = GameManager.Instance.AddNewMyManagerCard(cRecvPacket.m_cPlayerCardList[i].m_tBaseCard.m_nUniqueID, cRecvPacket.m_cPlayerCardList[i].m_tBaseCard.m_nCode);
-					managerCard.slotIndex = cRecvPacket.m_cPlayerCardList[i].m_nSlot;
-					managerCard.activeSkillCount = cRecvPacket.m_cPlayerCardList[i].m_nActivePotentialIdx;
-					managerCard.potentialCompleteTime = cRecvPacket.m_cPlayerCardList[i].m_nPotentialCompleteTime;
-					managerCard.IsPotential = cRecvPacket.m_cPlayerCardList[i].IsInManagerLevelUpProcess();
+					if (managerCard != null)
+					{
+						managerCard.slotIndex = cRecvPacket.m_cPlayerCardList[i].m_nSlot;
+						managerCard.activeSkillCount = cRecvPacket.m_cPlayerCardList[i].m_nActivePotentialIdx;
+						managerCard.potentialCompleteTime = cRecvPacket.m_cPlayerCardList[i].m_nPotentialCompleteTime;
+						managerCard.IsPotential = cRecvPacket.m_cPlayerCardList[i].IsInManagerLevelUpProcess();
+					}
 					continue;
 				}
 				
