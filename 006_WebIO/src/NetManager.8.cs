@@ -259,9 +259,12 @@ public partial class NetManager : MonoBehaviour
 							webRes.m_cRecvPlayerCardList[i].m_tBaseCard.m_nCode < 300000000)
 				{
 					GameManager.ManagerInfo managerInfo = GameManager.Instance.AddNewMyManagerCard(webRes.m_cRecvPlayerCardList[i].m_tBaseCard.m_nUniqueID, webRes.m_cRecvPlayerCardList[i].m_tBaseCard.m_nCode);
-					managerInfo.slotIndex = webRes.m_cRecvPlayerCardList[i].m_nSlot;
-					managerInfo.activeSkillCount = webRes.m_cRecvPlayerCardList[i].m_nActivePotentialIdx;
-					FenretoLogManager.Instance.GetPlayerCard((int)FenretoLogManager.PlayerCardKind.OPENBOX, webRes.m_cRecvPlayerCardList[i].m_tBaseCard.m_nUniqueID);
+					if (managerInfo != null)
+					{
+						managerInfo.slotIndex = webRes.m_cRecvPlayerCardList[i].m_nSlot;
+						managerInfo.activeSkillCount = webRes.m_cRecvPlayerCardList[i].m_nActivePotentialIdx;
+						FenretoLogManager.Instance.GetPlayerCard((int)FenretoLogManager.PlayerCardKind.OPENBOX, webRes.m_cRecvPlayerCardList[i].m_tBaseCard.m_nUniqueID);
+					}
 				}
 			
 				// Player and manager cards both take a slot in itemCode/itemCount, including cards
