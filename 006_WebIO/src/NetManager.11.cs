@@ -317,18 +317,21 @@ public partial class NetManager : MonoBehaviour
 				if( openPackResult.m_cPlayerCardList[i].m_tBaseCard.m_nCode > 200000000 )
 				{
 					GameManager.ManagerInfo myInfo = GameManager.Instance.AddNewMyManagerCard(openPackResult.m_cPlayerCardList[i].m_tBaseCard.m_nUniqueID, openPackResult.m_cPlayerCardList[i].m_tBaseCard.m_nCode);
-					myInfo.slotIndex = openPackResult.m_cPlayerCardList[i].m_nSlot;
-					// For manager cards, the potential index from the packet is stored as the
-					// active skill count.
-					myInfo.activeSkillCount = openPackResult.m_cPlayerCardList[i].m_nActivePotentialIdx;
+					if( myInfo != null )
+					{
+						myInfo.slotIndex = openPackResult.m_cPlayerCardList[i].m_nSlot;
+						// For manager cards, the potential index from the packet is stored as the
+						// active skill count.
+						myInfo.activeSkillCount = openPackResult.m_cPlayerCardList[i].m_nActivePotentialIdx;
 
 					
 					
-					TeamManagingMain.Instance.AllPlayerScript.AddCard(openPackResult.m_cPlayerCardList[i].m_tBaseCard.m_nUniqueID, true);
+						TeamManagingMain.Instance.AllPlayerScript.AddCard(openPackResult.m_cPlayerCardList[i].m_tBaseCard.m_nUniqueID, true);
 					
 					
-					if( TeamManagingMain.Instance.ItemMainScript.bAutoNextCardPackOpen == false )
-						TeamManagingMain.Instance.PackItemOpenResultPopupScript.AddManagerCard(openPackResult.m_cPlayerCardList[i].m_tBaseCard.m_nUniqueID);
+						if( TeamManagingMain.Instance.ItemMainScript.bAutoNextCardPackOpen == false )
+							TeamManagingMain.Instance.PackItemOpenResultPopupScript.AddManagerCard(openPackResult.m_cPlayerCardList[i].m_tBaseCard.m_nUniqueID);
+					}
 				}
 				else
 				{
@@ -431,11 +434,14 @@ public partial class NetManager : MonoBehaviour
 				if( webResult.m_cPlayerCardList[i].m_tBaseCard.m_nCode > 200000000 )
 				{
 					GameManager.ManagerInfo myInfo = GameManager.Instance.AddNewMyManagerCard(webResult.m_cPlayerCardList[i].m_tBaseCard.m_nUniqueID, webResult.m_cPlayerCardList[i].m_tBaseCard.m_nCode);
-					myInfo.slotIndex = webResult.m_cPlayerCardList[i].m_nSlot;
-					myInfo.activeSkillCount = webResult.m_cPlayerCardList[i].m_nActivePotentialIdx;
-					TeamManagingMain.Instance.AllPlayerScript.AddCard(webResult.m_cPlayerCardList[i].m_tBaseCard.m_nUniqueID, true);
-					if( TeamManagingMain.Instance.ItemMainScript.bAutoNextCardPackOpen == false )
-						TeamManagingMain.Instance.PackItemOpenResultPopupScript.AddManagerCard(webResult.m_cPlayerCardList[i].m_tBaseCard.m_nUniqueID);
+					if( myInfo != null )
+					{
+						myInfo.slotIndex = webResult.m_cPlayerCardList[i].m_nSlot;
+						myInfo.activeSkillCount = webResult.m_cPlayerCardList[i].m_nActivePotentialIdx;
+						TeamManagingMain.Instance.AllPlayerScript.AddCard(webResult.m_cPlayerCardList[i].m_tBaseCard.m_nUniqueID, true);
+						if( TeamManagingMain.Instance.ItemMainScript.bAutoNextCardPackOpen == false )
+							TeamManagingMain.Instance.PackItemOpenResultPopupScript.AddManagerCard(webResult.m_cPlayerCardList[i].m_tBaseCard.m_nUniqueID);
+					}
 				}
 				else
 				{
