@@ -589,10 +589,11 @@ public partial class NetManager : MonoBehaviour
 			if(resPacket.m_tPlayerCard.m_tBaseCard.m_nCode > 200000000)
 			{ 
 				GameManager.ManagerInfo newCard = GameManager.Instance.AddNewMyManagerCard(resPacket.m_tPlayerCard.m_tBaseCard.m_nUniqueID, resPacket.m_tPlayerCard.m_tBaseCard.m_nCode);
-				// The returned card is used without a null check, so a null return here would
-				// throw before the callback fires.
-				newCard.slotIndex = resPacket.m_tPlayerCard.m_nSlot;
-				newCard.activeSkillCount = resPacket.m_tPlayerCard.m_nActivePotentialIdx;
+				if(newCard != null)
+				{
+					newCard.slotIndex = resPacket.m_tPlayerCard.m_nSlot;
+					newCard.activeSkillCount = resPacket.m_tPlayerCard.m_nActivePotentialIdx;
+				}
 			}
 			else if(resPacket.m_tPlayerCard.m_tBaseCard.m_nCode > 0)
 			{
