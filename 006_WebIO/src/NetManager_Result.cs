@@ -319,8 +319,11 @@ public partial class NetManager : MonoBehaviour
         {
           GameManager.ManagerInfo info = gameManager.AddNewMyManagerCard(playerCardInfo.m_tBaseCard.m_nUniqueID, playerCardInfo.m_tBaseCard.m_nCode);
 
-          info.slotIndex = playerCardInfo.m_nSlot;
-          info.activeSkillCount = playerCardInfo.m_nActivePotentialIdx;
+          if (info != null)
+          {
+            info.slotIndex = playerCardInfo.m_nSlot;
+            info.activeSkillCount = playerCardInfo.m_nActivePotentialIdx;
+          }
         }
         else if (playerCardInfo.m_tBaseCard.m_nCode > 0)
         {
