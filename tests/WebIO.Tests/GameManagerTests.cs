@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using ChaGuPacketLib.PktStruct;
 using Xunit;
 
 namespace WebIO.Tests
@@ -66,6 +68,45 @@ namespace WebIO.Tests
 
 			Assert.Equal(GameManager.GameScene.MAIN_LOBBY, gm.GetCurrentGameScene());
 			Assert.Equal(GameManager.GameScene.STARTUP, gm.prevScene);
+		}
+
+		[Fact]
+		public void AddNewMaskMaterial_KeepsEveryCode_PastAHundred()
+		{
+			GameManager gm = GameManager.Instance;
+			List<ITEM_CARD> kept = gm.m_cMaskMaterialList;
+			gm.m_cMaskMaterialList = new List<ITEM_CARD>();
+			for (int code = 1; code <= 100; code++)
+				gm.m_cMaskMaterialList.Add(new ITEM_CARD { m_nCode = code, m_nRemainCount = 1 });
+			var received = new List<ITEM_CARD> { new ITEM_CARD { m_nCode = 100, m_nRemainCount = 2 }, new ITEM_CARD { m_nCode = 101, m_nRemainCount = 1 } };
+			try
+			{
+				gm.AddNewMaskMaterial(ref received);
+
+				Assert.Equal(101, gm.m_cMaskMaterialList.Count);
+				Assert.Equal(3, gm.m_cMaskMaterialList[99].m_nRemainCount);
+				Assert.Equal(101, gm.m_cMaskMaterialList[100].m_nCode);
+			}
+			finally
+			{
+				gm.m_cMaskMaterialList = kept;
+			}
+		}
+
+		[Fact]
+		public void AddNewMyManagerCard_WithACodeNotInTheTable_AddsNoCard()
+		{
+			GameManager gm = GameManager.Instance;
+			Assert.Null(gm.GetManagerTableData(200000001));     // the tables ship empty
+			try
+			{
+				Assert.Null(gm.AddNewMyManagerCard(900001, 200000001));
+				Assert.Null(gm.GetMyManagerCardInfo(900001));
+			}
+			finally
+			{
+				gm.myAllManagerCardMap.Remove(900001);
+			}
 		}
 	}
 }
