@@ -235,6 +235,9 @@ public class GoldengoalStreakFailPopup : MonoBehaviour
 			GameManager.Instance.SetGameScene( GameManager.GameScene.RESULT_GAME );
 			SceneManager.Instance.LoadLevel("GameResult");
 			break;
+		default:
+			EnableButtons( true );
+			break;
 		}
 	}
 
