@@ -198,6 +198,30 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void Missions_ClearedWhileADayRefreshWaits_TheNextDaysRefreshIsStillSent()
+		{
+			MissionManager mm = MissionManager.Instance;
+			var reply = new ChaGuPacketLib.WebResRefreshDailyMissioin { m_cDailyMissionStateList = new List<ChaGuPacketLib.PktStruct.MISSION_STATE>() };
+			using (var web = new Responder(null, Sealed(reply)))
+			{
+				NewNetManager(web.Url);
+				// a day mission of an earlier day: MissionManager.Update asks for the refresh, never answered
+				mm.dayMissionDate = DateTime.MinValue;
+				mm.lastDayRefreshRequestDate = DateTime.MinValue;
+				mm.dayMissionList.Add(new MissionManager.MyMissionInfo());
+				Assert.True(RunUntil(() => web.Count == 1));
+
+				// as GameManager.GotoFirstSceneByNetworkError; then signed in again, a minute later
+				mm.ClearAllMission();
+				NetManager.Instance.GotoFirstSceneByNetworkError();
+				mm.dayMissionList.Add(new MissionManager.MyMissionInfo());
+				mm.lastDayRefreshRequestDate = DateTime.MinValue;
+				Assert.True(RunUntil(() => web.Count == 2 && !mm.bWaitRefreshDayMission));
+			}
+			mm.ClearAllMission();
+		}
+
+		[Fact]
 		public void Bingo_Fetch_RebuildsTheBoard()
 		{
 			GameManager.Instance.bingoSlotMap[9] = 1;
