@@ -84,6 +84,21 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void Shop_OpenItemPack_AGoldItemLeavesTheTicketCount()
+		{
+			var reply = new WebResOpenItemPack { m_cItemCardList = new List<ITEM_CARD> { new ITEM_CARD(GameManager.BaseItemCard.itemGoldCardCode, 300) }, m_nFinalGold = 800 };
+			m_Gm.mySpecialModeTicket.v = 2;
+			using (var web = new Responder(Sealed(reply)))
+			{
+				NewNetManager(web.Url).OpenItemPackRequest(Callback, 10001);
+
+				Assert.Equal((true, 1), Answer());
+			}
+			Assert.Equal(800, (int)m_Gm.myGold.v);
+			Assert.Equal(2, m_Gm.mySpecialModeTicket.v);
+		}
+
+		[Fact]
 		public void Shop_OpenTodayPack_AnswersNoAtOnceAndSendsNothing()
 		{
 			byte serial = m_Net.webClient.SerialByte;
