@@ -58,11 +58,15 @@ public partial class NetManager : MonoBehaviour {
             // above do not matter. 'W' tags the event as world-cup mode.
             FenretoLogManager.Instance.BuyBooster('W', Mathf.Abs(goldItemDiff), Mathf.Abs(cashItemDiff), tempItemCode);
 
-            // Random item codes are copied in the order the server returned them. Unlike the boost
-            // slots, this loop does not zero any slots that were left unfilled.
+            // Random item codes are copied in the order the server returned them. Like the boost
+            // slots, slots left unfilled are zeroed.
             for (int i = 0; i < res.m_cListRandomItem.Count; i++)
             {
                 GameManager.Instance.myTeamUseRandomItemInGame[i] = res.m_cListRandomItem[i].m_nCode;
+            }
+            for (int i = res.m_cListRandomItem.Count; i < 2; i++)
+            {
+                GameManager.Instance.myTeamUseRandomItemInGame[i] = 0;
             }
 
             // Each world-cup random item is used up once the match starts, so both selection slots
@@ -553,6 +557,10 @@ public partial class NetManager : MonoBehaviour {
             for (int i = 0; i < res.m_cListRandomItem.Count; i++)
             {
                 GameManager.Instance.myTeamUseRandomItemInGame[i] = res.m_cListRandomItem[i].m_nCode;
+            }
+            for (int i = res.m_cListRandomItem.Count; i < 2; i++)
+            {
+                GameManager.Instance.myTeamUseRandomItemInGame[i] = 0;
             }
 
             // Collaboration matches take their random items from the single-league selection, so
