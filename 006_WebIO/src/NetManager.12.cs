@@ -283,10 +283,10 @@ public partial class NetManager : MonoBehaviour
 
            
 			// Random item slots are filled by the position in the server list. Slots beyond the
-			// list's length keep whatever values they held before.
-			for (int i = 0; i < res.m_cListRandomItem.Count; i++)
+			// list's length are cleared to 0.
+			for (int i = 0; i < 2; i++)
 			{
-				if (res.m_cListRandomItem[i].m_nCode > 0)
+				if (i < res.m_cListRandomItem.Count && res.m_cListRandomItem[i].m_nCode > 0)
 				{
 					GameManager.Instance.myTeamUseRandomItemInGame[i] = res.m_cListRandomItem[i].m_nCode;
 
