@@ -135,6 +135,16 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void Tactics_Save_SendsFivePresetNames_WhenTheTableHasNoPresetRows()
+		{
+			// The tactics table ships with no preset header rows.
+			m_Net.DetailTacticsSaveRequest(Callback, 433);
+
+			Assert.True(Answered());
+			Assert.Equal((true, 1), m_Calls[0]);
+		}
+
+		[Fact]
 		public void CardLevelUp_TakesTheServersLevel()
 		{
 			GameManager.PlayerInfo card = MyCard();
