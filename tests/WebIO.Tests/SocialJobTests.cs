@@ -222,6 +222,24 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void Missions_ACompleteTheServerRefuses_LeavesTheQueueIdle()
+		{
+			MissionManager mm = MissionManager.Instance;
+			// the server's 1501 refusal, which CheckResult hands to the callback as a failure
+			var refused = new ChaGuPacketLib.WebResCompleteMission { m_nResult = PacketLib.WebResultBase.Fail, m_nResKey = 1501 };
+			using (var web = new Responder(Sealed(refused)))
+			{
+				NewNetManager(web.Url);
+				// a day mission with no conditions is complete at once
+				mm.dayMissionList.Add(new MissionManager.MyMissionInfo { missionTable = new GameManager.MissionTable() });
+				mm.CheckCompleteAllMission();
+
+				Assert.True(RunUntil(() => web.Count == 1 && !mm.IsWaitServerResult()));
+			}
+			mm.ClearAllMission();
+		}
+
+		[Fact]
 		public void Bingo_Fetch_RebuildsTheBoard()
 		{
 			GameManager.Instance.bingoSlotMap[9] = 1;
