@@ -116,7 +116,7 @@ public class ToDelete_TableBindHelper : TableElementSerializer
 		{
 			if (this.excelData.data != null)
 			{
-				outval = float.Parse(this.excelData.data);
+				outval = float.Parse(this.excelData.data, System.Globalization.CultureInfo.InvariantCulture);
 			}
 			else
 			{
