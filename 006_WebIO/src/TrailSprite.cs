@@ -232,6 +232,7 @@ public class TrailSprite : MonoBehaviour{
 					trailPoints.RemoveAt(i);
 					trailLengh.RemoveAt(i);
 					i--;
+					bChanged = true;
 				}
 				else
 					break;
@@ -462,6 +463,7 @@ public class TrailSprite : MonoBehaviour{
 		if( trailPoints.Count == 0)
 		{
 			lastAddTrailPointTime = MTime.time;
+			trailTotalLength = 0.0f;
 			// The first point becomes the origin at zero. Later points are stored as offsets from
 			// it.
 			trailPoints.Add(new KeyValuePair<Vector3, float>(Vector3.zero, MTime.time));
