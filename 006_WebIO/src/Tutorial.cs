@@ -403,10 +403,10 @@ public partial class Tutorial : MonoBehaviour
         {
             if (value != collision)
             {
-                // Every mode except HOLE uses the single fullscreen collider, and RECT only moves
-                // and resizes it. NONE also leaves the fullscreen collider enabled.
+                // FULLSCREEN and RECT use the single fullscreen collider, and RECT only moves
+                // and resizes it. NONE disables every collider so input passes through.
                 bool hole = (value == Collision.HOLE);
-                bool full = !hole;
+                bool full = (value == Collision.FULLSCREEN || value == Collision.RECT);
 
                 fullscreenCollider.enabled = full;
 
