@@ -316,9 +316,10 @@ public partial class TutorialManager : MonoBehaviour
 				case Tutorial.Category.CUP_MODE_AUTO:			
 				{
 					launchable = false;
-					// Throws if no object named "Create" exists.
-					if( GameObject.Find( "Create" ).GetComponent<CupLeagueCreatePopup>() != null &&
-						GameObject.Find( "Create" ).GetComponent<CupLeagueCreatePopup>().StarGetStatus >= 3 &&
+					// Not launchable if no object named "Create" exists.
+					GameObject createObj = GameObject.Find( "Create" );
+					if( createObj != null && createObj.GetComponent<CupLeagueCreatePopup>() != null &&
+						createObj.GetComponent<CupLeagueCreatePopup>().StarGetStatus >= 3 &&
 					    GameManager.Instance.m_nLeagueInfoList.Count == 0 )
 					{
 						launchable = true;
