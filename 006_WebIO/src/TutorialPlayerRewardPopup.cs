@@ -171,10 +171,12 @@ public class TutorialPlayerRewardPopup : MonoBehaviour
 
 			list.Add( playerCard.index );
 		}
-		// Each drawn card is removed from the pool, so fewer than 10 candidates makes
-		// list[listIndex] throw.
+		// Each drawn card is removed from the pool, so fewer than 10 candidates leaves
+		// the remaining slots hidden.
 		for( int i = 0; i < SELECTABLE_PLAYER_MAX; ++i )
 		{
+			mCandidateCards[i].gameObject.SetActive( list.Count > 0 );
+			if( list.Count == 0 ) continue;
 			int listIndex  = Random.Range( 0, list.Count );
 			int cardCode   = list[listIndex];
 			mCardCodes[i]  = cardCode;
