@@ -876,17 +876,17 @@ public class UIManager : MonoBehaviour
                     miniScoreBoardAttackArrowSprite.transform.localScale.y, miniScoreBoardAttackArrowSprite.transform.localScale.z);
                 miniScoreBoardScoreBackSprite.transform.localScale = new Vector3(-Mathf.Abs(miniScoreBoardScoreBackSprite.transform.localScale.x),
                     miniScoreBoardScoreBackSprite.transform.localScale.y, miniScoreBoardScoreBackSprite.transform.localScale.z);
-                // The names and scores written below are always read from GameManager even in
-                // multiplayer; the multiplayer values read above only decide directionIsLeft.
-                miniScoreBoardLeftTeamNameLabel.text = GameManager.Instance.enemyTeamName;
-                miniScoreBoardRightTeamNameLabel.text = GameManager.Instance.myTeamName;
+                // The names and scores written below use the values chosen above, which are the
+                // multiplayer ones in a multiplayer match.
+                miniScoreBoardLeftTeamNameLabel.text = enemyTeamName;
+                miniScoreBoardRightTeamNameLabel.text = gameMyTeamName;
 
                 Vector3 basePos = miniScoreBasePos;
                 basePos.x = -Mathf.Abs(basePos.x);
-                miniScoreBoardLeftScoreNumberLabel.text = GameManager.Instance.enemyTeamScore.v.ToString();
+                miniScoreBoardLeftScoreNumberLabel.text = enemyTeamScore.ToString();
                 miniScoreBoardLeftScoreNumberLabel.transform.localPosition = basePos;
                 basePos.x = Mathf.Abs(basePos.x);
-                miniScoreBoardRightScoreNumberLabel.text = GameManager.Instance.myTeamScore.v.ToString();
+                miniScoreBoardRightScoreNumberLabel.text = myTeamScore.ToString();
                 miniScoreBoardRightScoreNumberLabel.transform.localPosition = basePos;
             }
             else
@@ -896,15 +896,15 @@ public class UIManager : MonoBehaviour
                     miniScoreBoardAttackArrowSprite.transform.localScale.y, miniScoreBoardAttackArrowSprite.transform.localScale.z);
                 miniScoreBoardScoreBackSprite.transform.localScale = new Vector3(Mathf.Abs(miniScoreBoardScoreBackSprite.transform.localScale.x),
                     miniScoreBoardScoreBackSprite.transform.localScale.y, miniScoreBoardScoreBackSprite.transform.localScale.z);
-                miniScoreBoardLeftTeamNameLabel.text = GameManager.Instance.myTeamName;
-                miniScoreBoardRightTeamNameLabel.text = GameManager.Instance.enemyTeamName;
+                miniScoreBoardLeftTeamNameLabel.text = gameMyTeamName;
+                miniScoreBoardRightTeamNameLabel.text = enemyTeamName;
 
                 Vector3 basePos = miniScoreBasePos;
                 basePos.x = -Mathf.Abs(basePos.x);
-                miniScoreBoardLeftScoreNumberLabel.text = GameManager.Instance.myTeamScore.v.ToString();
+                miniScoreBoardLeftScoreNumberLabel.text = myTeamScore.ToString();
                 miniScoreBoardLeftScoreNumberLabel.transform.localPosition = basePos;
                 basePos.x = Mathf.Abs(basePos.x);
-                miniScoreBoardRightScoreNumberLabel.text = GameManager.Instance.enemyTeamScore.v.ToString();
+                miniScoreBoardRightScoreNumberLabel.text = enemyTeamScore.ToString();
                 miniScoreBoardRightScoreNumberLabel.transform.localPosition = basePos;
             }
 
