@@ -718,7 +718,7 @@ public class UITextureManager : MonoBehaviour
 								// A clone keeps the original pixels, because Resize discards the
 								// contents of newtex.
 								Texture2D t2 = (UnityEngine.Object.Instantiate(newtex) as Texture2D);
-								bool b = newtex.Resize(outputData.width, outputData.height, TextureFormat.RGBA4444, false);
+								bool b = newtex.Resize(t2.width, t2.height, TextureFormat.RGBA4444, false);
 								Color32[] col2 = t2.GetPixels32();
 								if(col2.Length > 0)
 								{

@@ -128,6 +128,9 @@ namespace UnityEngine
 			Resize(width, height, format, mipmap);
 		}
 
+		public int width { get { return m_Width; } }
+		public int height { get { return m_Height; } }
+
 		public bool Resize(int width, int height, TextureFormat format, bool hasMipMap)
 		{
 			m_Width = width;
