@@ -118,8 +118,8 @@ public class UniformCardBase : MonoBehaviour{
 			 }
 		     else if(type == CardBase.UniformType.HOME_GOALKEEPER)
 			 {
-				topColor = UniformOutput.awayKeeperTop;
-				bottomColor = UniformOutput.awayKeeperBottom;
+				topColor = UniformOutput.homeKeeperTop;
+				bottomColor = UniformOutput.homeKeeperBottom;
 			 }
 			 
 			 UniformTop_Sprite.color = new Color(topColor.x,topColor.y,topColor.z);
