@@ -124,9 +124,8 @@ public class UseGoldPopup : MonoBehaviour
 	public void OpenMasterEvolution(int gold)
 	{
 		OpenType = TeamManagingMain.PopupType.MASTER_EVOLUTION_GOLD;
-		// The gold check on confirm uses MasterEvolutionPopup.DefaultCost, while the label shows
-		// the gold argument.
-		UseGold = MasterEvolutionPopup.DefaultCost;
+		// The gold check on confirm uses the gold argument, the same price the label shows.
+		UseGold = gold;
 
 		Explain_Label.text = "[477A1C]" + gold + "골드[-] 를 사용하여\r\n마스터 진화를 진행하시겠습니까?";
 		ExtendExplain_Label.gameObject.SetActive(false);
