@@ -252,6 +252,7 @@ public class UseItemSelectPopup : MonoBehaviour
         for (int i = 0; i < MaxItemCount; i++)
         {
             this.CardBaseObject[i].gameObject.SetActive(true);
+            this.ItemCount_Label[i].gameObject.SetActive(true);
             // Cards are built with GetItemTotalCount, while the owned-count labels below use
             // remainCount from myAllItemCardList. The two sources are read separately.
             this.CardBaseObject[i].MakeCard(this.ItemCode[i], TeamManagingMain.Instance.GetItemTotalCount(this.ItemCode[i]));
@@ -832,6 +833,14 @@ public class UseItemSelectPopup : MonoBehaviour
                 }
                 else
                 {
+                    for (int i = 0; i < this.MaxItemCount; i++)
+                    {
+                        UIButtonMessage uibuttonMessage = this.CardBaseObject[i].gameObject.GetComponent<UIButtonMessage>();
+                        if (uibuttonMessage != null)
+                        {
+                            UnityEngine.Object.DestroyObject(uibuttonMessage);
+                        }
+                    }
                     this.OpenConditionRecoveryUse(TeamManagingMain.Instance.CardDetail.PlayerCardDetailPopupScript.GetPlayerCardID());
                 }
                 MissionManager.Instance.RecoveryPlayerCondition();
