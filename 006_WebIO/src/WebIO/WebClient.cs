@@ -183,7 +183,7 @@ namespace WebIO
             }
             else
             {
-                string[] urlSplit = cWebReqBase.m_sMainUrl.Split(':');
+                string[] urlSplit = cWebReqBase.m_sMainUrl.Split(new char[] { ':' }, 2);
                 return "https:" + urlSplit[1];
             }
         }
