@@ -339,8 +339,8 @@ public class WideUseCardDetailPopup : MonoBehaviour{
 		iTween.Stop(Information_ClubName_Label.gameObject);
 		PlayPlayerClubNameTween();
 
-		// playerCard is read here even if the table lookup above returned null.
-		if( GameManager.Instance.GetCurrentGameScene() == GameManager.GameScene.CARDBOOK){
+		// playerCard is read here only when the table lookup above found it.
+		if( playerCard != null && GameManager.Instance.GetCurrentGameScene() == GameManager.GameScene.CARDBOOK){
 			// Grades 0 to 2 show the explanation label instead of the potential panel, and the
 			// cardbook text says potentials need rare or higher. Grade 3 is the first to map to
 			// the "level_rare" sprite.
@@ -586,6 +586,7 @@ public class WideUseCardDetailPopup : MonoBehaviour{
 			Background_Sprite.transform.localScale = new Vector3(Background_Sprite.transform.localScale.x , 600f, 1f);
 			Background_Sprite.transform.localPosition = new Vector3(Background_Sprite.transform.localPosition.x , -30f, 0f);
 		}else{
+			Close_Button.gameObject.SetActive(true);
 			Submit_Button.gameObject.SetActive(false);
 			Cancel_Button.gameObject.SetActive(false);
 			
