@@ -1751,7 +1751,7 @@ public class ZoomCameraController : MonoBehaviour
 					float rateY = 1f;
 					Vector3 localPos = GetWorldPosByMousePos(out rateX, out rateY);
 					
-					ThroughPass(localPos - ball.owner.GetMiniPlayerObjPos(false), false);
+					ThroughPass(localPos - ball.owner.transform.localPosition, false);
 					touchModeThroughPass = true;
 				}
 
@@ -2277,7 +2277,7 @@ public class ZoomCameraController : MonoBehaviour
 	
 	public void PressShootButton()
 	{
-		shootPressTime = Time.time;
+		shootPressTime = MTime.time;
 		shootPressPos = Input.mousePosition;
 
 		bPressedButton = true;
