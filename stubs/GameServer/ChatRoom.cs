@@ -1,7 +1,7 @@
 // Stand-in for the game's chat server (the server ChattingClientAsync reaches, at the
 // <chattingserveraddress> of the server-info file): sign-in, join and leave one of its channels,
 // chat to the others in the channel, and broadcast notices. Messages are the chat protocol's
-// (002_part), encoded by ChatProtocolSerializer.
+// (ChatProtocol), encoded by ChatProtocolSerializer.
 using System;
 using dravelio.gsf.chat.protocol;
 

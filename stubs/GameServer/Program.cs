@@ -5,8 +5,8 @@
 //   --port          GAMESERVER_PORT           web and file server (default 8013, the requests' own URL)
 //   --chat-port     GAMESERVER_CHAT_PORT      chat server (default port + 1)
 //   --relay-port    GAMESERVER_RELAY_PORT     room-relay server (default port + 2)
-//   --tables        GAMESERVER_TABLES         folder holding DataTable/ and AvatarData/ (default 006_WebIO/Resources)
-//   --bundles       GAMESERVER_BUNDLES        folder of further bundles to serve (default 006_WebIO/Bundles)
+//   --tables        GAMESERVER_TABLES         folder holding DataTable/ and AvatarData/ (default WebIO/Resources)
+//   --bundles       GAMESERVER_BUNDLES        folder of further bundles to serve (default WebIO/Bundles)
 //   --client-version GAMESERVER_CLIENT_VERSION the version ClientVersion answers (default 10)
 using System;
 using System.IO;
@@ -31,8 +31,8 @@ namespace GameServer
             m_nPort = int.Parse(Setting(args, "port", "GAMESERVER_PORT", "8013"));
             m_nChatPort = int.Parse(Setting(args, "chat-port", "GAMESERVER_CHAT_PORT", (m_nPort + 1).ToString()));
             m_nRelayPort = int.Parse(Setting(args, "relay-port", "GAMESERVER_RELAY_PORT", (m_nPort + 2).ToString()));
-            m_sTablesPath = Setting(args, "tables", "GAMESERVER_TABLES", Path.Combine(root, "006_WebIO", "Resources"));
-            m_sBundlesPath = Setting(args, "bundles", "GAMESERVER_BUNDLES", Path.Combine(root, "006_WebIO", "Bundles"));
+            m_sTablesPath = Setting(args, "tables", "GAMESERVER_TABLES", Path.Combine(root, "WebIO", "Resources"));
+            m_sBundlesPath = Setting(args, "bundles", "GAMESERVER_BUNDLES", Path.Combine(root, "WebIO", "Bundles"));
             m_nClientVersion = long.Parse(Setting(args, "client-version", "GAMESERVER_CLIENT_VERSION", "10"));
 
             HttpServer http = new HttpServer(new IPEndPoint(IPAddress.Loopback, m_nPort), new GameWeb(), new FileServer());

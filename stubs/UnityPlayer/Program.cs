@@ -4,7 +4,7 @@
 //
 // Settings: "--name value" on the command line, else the environment variable UNITYPLAYER_NAME.
 //   --webio <file>         the client's script assembly (default: WebIO.dll beside this program)
-//   --resources <folder>   the folder Resources.Load reads (default: 006_WebIO/Resources under the repository
+//   --resources <folder>   the folder Resources.Load reads (default: WebIO/Resources under the repository
 //                          root, the first folder above this program that holds Client.sln)
 //   --data <folder>        holds the Data, Persistent, StreamingAssets and Cache folders (default: <temp>/UnityPlayer)
 //   --prefs <file>         where PlayerPrefs are kept (default: in memory only)
@@ -120,7 +120,7 @@ namespace UnityPlayer
 				types = e.Types.Where(t => t != null).ToArray();
 			}
 
-			Host.resourcesPath = Setting("resources", Path.Combine(root ?? Directory.GetCurrentDirectory(), "006_WebIO", "Resources"));
+			Host.resourcesPath = Setting("resources", Path.Combine(root ?? Directory.GetCurrentDirectory(), "WebIO", "Resources"));
 			string data = Setting("data", Path.Combine(Path.GetTempPath(), "UnityPlayer"));
 			Host.dataPath = Path.Combine(data, "Data");
 			Host.persistentDataPath = Path.Combine(data, "Persistent");

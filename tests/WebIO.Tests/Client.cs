@@ -29,7 +29,7 @@ namespace WebIO.Tests
 			while (!File.Exists(Path.Combine(Root, "Client.sln")))
 				Root = Path.GetDirectoryName(Root.TrimEnd(Path.DirectorySeparatorChar));
 			string data = Path.Combine(Path.GetTempPath(), "WebIO.Tests." + Environment.ProcessId);
-			Host.resourcesPath = Path.Combine(Root, "006_WebIO", "Resources");
+			Host.resourcesPath = Path.Combine(Root, "WebIO", "Resources");
 			Host.dataPath = Path.Combine(data, "Data");
 			Host.persistentDataPath = Path.Combine(data, "Persistent");
 			Host.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
