@@ -496,7 +496,7 @@ public partial class GameManager
 	public partial class MissionTable
 	{
 		/// <summary>
-		/// missionState: 0 running, 1 success, 2 failed (as NetManager.6 prints them).
+		/// missionState: 0 running, 1 success, 2 failed (as NetManager.Mission.cs prints them).
 		/// </summary>
 		public enum RESULT
 		{
