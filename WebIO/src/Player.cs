@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public partial class Player : MonoBehaviour
 {
 
-	// 선수 정보 (built once: the fuller PlayerCloneAvatar is in Player.14.cs)
+	// 선수 정보 (built once: the fuller PlayerCloneAvatar is in Player.TypesAndTutorials.cs)
 	/*public class PlayerCloneAvatar
 	{
 		public GameObject		miniPlayerCloneObj		= null;		// 클론 아바타 애니메이션 스프라이트 오브젝트
@@ -131,7 +131,7 @@ public partial class Player : MonoBehaviour
 	public float		potenCooltime			= -1;
 	private float		prevStamina_now			= -1;
 	
-	// 선수 포지션 // (built once: PositionType is in Player.14.cs)
+	// 선수 포지션 // (built once: PositionType is in Player.TypesAndTutorials.cs)
 	/*public enum PositionType
 	{
 		GOALKEEPER,
