@@ -609,7 +609,7 @@ public partial class Ball
 	/// <summary>
 	/// This is the scale for metre-based tuning values. Distances in tuning are multiplied by it.
 	/// </summary>
-	//public static SecurityFloat oneMeter = 1.0f;	// built once: ball.cs keeps 6.345 (the field is 698 x 434)
+	//public static SecurityFloat oneMeter = 1.0f;	// built once: Ball.cs keeps 6.345 (the field is 698 x 434)
 
 	/// <summary>
 	/// Returns false with no change, except that bAssistBall is cleared, when the owner cannot pass

@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 public partial class Ball : MonoBehaviour {
-	// built once: BallState is in ball.cs (with SKILL_RAINBOW added there)
+	// built once: BallState is in Ball.cs (with SKILL_RAINBOW added there)
 	/*public enum BallState	{
 		IDLE,
 		PASSING,
