@@ -146,8 +146,8 @@ public partial class GameManager
 	}
 
 	/// <summary>
-	/// The "set type" column of the set deck table: 1 nation and 2 club (as GameManager.12 reads
-	/// them), 5 and 6 the athlete sets that carry a text effect.
+	/// The "set type" column of the set deck table: 1 nation and 2 club (as GameManager.ShopAndAbilities
+	/// reads them), 5 and 6 the athlete sets that carry a text effect.
 	/// </summary>
 	public enum SetDeckType
 	{
