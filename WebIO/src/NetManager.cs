@@ -304,7 +304,7 @@ public partial class NetManager : MonoBehaviour
         // falls back to the generic deserializer with the same keys.
         dat = CheckJsonErrorPacket<T>(resString, sendType);
         if (dat == null)
-            dat = PacketMethods.DeSerialize<T>(webClient.CreeperId, webClient.SlotFiller, resString);
+            dat = PacketMethods.DeSerialize<T>(webClient.CryptKey, webClient.CryptIV, resString);
 
         if (dat == null)
         {
@@ -386,11 +386,11 @@ public partial class NetManager : MonoBehaviour
     private T CheckJsonErrorPacket<T>(string resString, int sendType) where T : WebResultBase
     {
         T dat = null;
-        // The payload is decrypted with the same CreeperId and SlotFiller the login response
+        // The payload is decrypted with the same CryptKey and CryptIV the login response
         // copied into webClient, so it decodes only after a successful login.
         if (sendType == (int)CallBackType.PLAY_RANDOM)
         {
-            string decrypted = Crypt.Decrypt(resString, webClient.CreeperId, webClient.SlotFiller);
+            string decrypted = Crypt.Decrypt(resString, webClient.CryptKey, webClient.CryptIV);
             JSONNode node = JSON.Parse(decrypted);
             WebRes_WorldCupInfo webResult = new WebRes_WorldCupInfo();
             webResult.m_nFailLoginVal = node["m_nFailLoginVal"].AsInt;
@@ -742,8 +742,8 @@ public partial class NetManager : MonoBehaviour
             // The 16-byte keys copied here are the ones CheckResult uses to decrypt every later
             // response; BlockCopy throws if either source array is shorter than 16 bytes.
             webClient.SaveRandK = result.m_sUTeamIax;
-            System.Buffer.BlockCopy(result.m_sTeamIax, 0, webClient.CreeperId, 0, 16);
-            System.Buffer.BlockCopy(result.m_sFlowIax, 0, webClient.SlotFiller, 0, 16);
+            System.Buffer.BlockCopy(result.m_sTeamIax, 0, webClient.CryptKey, 0, 16);
+            System.Buffer.BlockCopy(result.m_sFlowIax, 0, webClient.CryptIV, 0, 16);
 
             GameManager.Instance.tempSecurityToken = result.m_sToken;
 

@@ -22,8 +22,8 @@ namespace GameServer
         private class Session
         {
             public string m_sRandK;
-            public byte[] m_CreeperId;
-            public byte[] m_SlotFiller;
+            public byte[] m_CryptKey;
+            public byte[] m_CryptIV;
             public string m_sPubId;
             public string m_sTeamName;
             public long m_nPcId;
@@ -53,14 +53,14 @@ namespace GameServer
                 for (int i = m_Sessions.Count - 1; header == null && i >= 0; --i)
                 {
                     Session s = m_Sessions[i];
-                    header = PacketMethods.DeSerialize<WebRequestHeader>(s.m_CreeperId, s.m_SlotFiller, headerText);
+                    header = PacketMethods.DeSerialize<WebRequestHeader>(s.m_CryptKey, s.m_CryptIV, headerText);
                     if (header != null && header.m_LogExId != s.m_sRandK)
                         header = null;
                     if (header != null)
                     {
                         session = s;
-                        key = s.m_CreeperId;
-                        iv = s.m_SlotFiller;
+                        key = s.m_CryptKey;
+                        iv = s.m_CryptIV;
                     }
                 }
 
@@ -109,16 +109,16 @@ namespace GameServer
                             // (key 0), named after the sign-in id.
                             newSession = new Session();
                             newSession.m_sRandK = Convert.ToHexString(RandomNumberGenerator.GetBytes(16));
-                            newSession.m_CreeperId = RandomNumberGenerator.GetBytes(16);
-                            newSession.m_SlotFiller = RandomNumberGenerator.GetBytes(16);
+                            newSession.m_CryptKey = RandomNumberGenerator.GetBytes(16);
+                            newSession.m_CryptIV = RandomNumberGenerator.GetBytes(16);
                             newSession.m_sPubId = Field(content, "m_sPubID");
                             newSession.m_sTeamName = newSession.m_sPubId;
                             newSession.m_nPcId = ++m_nLastPcId;
 
                             WebResLogin res = (WebResLogin)result;
                             res.m_sUTeamIax = newSession.m_sRandK;
-                            res.m_sTeamIax = newSession.m_CreeperId;
-                            res.m_sFlowIax = newSession.m_SlotFiller;
+                            res.m_sTeamIax = newSession.m_CryptKey;
+                            res.m_sFlowIax = newSession.m_CryptIV;
                             res.m_sToken = Convert.ToHexString(RandomNumberGenerator.GetBytes(8));
                             res.m_sPCName = newSession.m_sTeamName;
                             res.m_WithDraw = 0;

@@ -18,8 +18,8 @@ namespace PacketLibs.Tests
         public void SetSeniorByte(byte nSubSide) { m_nSenior = nSubSide; }
         public byte GetSubByte() { return m_nSub; }
         public string GetSaveRandK() { return "rand-k"; }
-        public byte[] CreeperId { get; set; } = new byte[Crypt.CRYPT_KEY_LEN];
-        public byte[] SlotFiller { get; set; } = new byte[Crypt.CRYPT_IV_LEN];
+        public byte[] CryptKey { get; set; } = new byte[Crypt.CRYPT_KEY_LEN];
+        public byte[] CryptIV { get; set; } = new byte[Crypt.CRYPT_IV_LEN];
         public void EvenByte() { m_nSub++; }
     }
 
@@ -39,7 +39,7 @@ namespace PacketLibs.Tests
 
             Assert.NotEqual("", sealedText);
             Assert.DoesNotContain("m_Nation", sealedText);
-            var opened = PacketMethods.DeSerialize<Req_WorldCupStart>(client.CreeperId, client.SlotFiller, sealedText);
+            var opened = PacketMethods.DeSerialize<Req_WorldCupStart>(client.CryptKey, client.CryptIV, sealedText);
             Assert.Equal(82, opened.m_Nation);
             Assert.Equal(2, opened.m_Grade);
         }
@@ -52,7 +52,7 @@ namespace PacketLibs.Tests
 
             string header = req.SerializeHeader(client);
 
-            var opened = PacketMethods.DeSerialize<WebRequestHeader>(client.CreeperId, client.SlotFiller, header);
+            var opened = PacketMethods.DeSerialize<WebRequestHeader>(client.CryptKey, client.CryptIV, header);
             Assert.Equal(7, opened.m_nSeniorId);
             Assert.Equal(3, opened.m_nJuniorIx);
             Assert.Equal("rand-k", opened.m_LogExId);

@@ -14,9 +14,9 @@ namespace PacketLib
 
         string GetSaveRandK();
 
-        byte[] CreeperId { get; set; }
+        byte[] CryptKey { get; set; }
 
-        byte[] SlotFiller { get; set; }
+        byte[] CryptIV { get; set; }
 
         void EvenByte();
     }

@@ -45,7 +45,7 @@ namespace PacketLib
 
         public string SerializeContent(IWebClient cWebClient)
         {
-            return PacketMethods.Serialize(cWebClient.CreeperId, cWebClient.SlotFiller, GetContentObject());
+            return PacketMethods.Serialize(cWebClient.CryptKey, cWebClient.CryptIV, GetContentObject());
         }
     }
 }

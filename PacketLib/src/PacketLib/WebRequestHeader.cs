@@ -23,7 +23,7 @@ namespace PacketLib
         }
         public string Serialize(IWebClient cWebClient)
         {
-            return PacketMethods.Serialize(cWebClient.CreeperId, cWebClient.SlotFiller, this);
+            return PacketMethods.Serialize(cWebClient.CryptKey, cWebClient.CryptIV, this);
         }
 
     }

@@ -24,8 +24,8 @@ namespace WebIO
         {
             m_cWebProcessList = new List<WebProcessObject>();
 
-            CreeperId = new byte[16];
-            SlotFiller = new byte[16];
+            CryptKey = new byte[16];
+            CryptIV = new byte[16];
             GameSvrURL = string.Empty;
             Init();
         }
@@ -37,8 +37,8 @@ namespace WebIO
 
         // IWebClient
         // Request
-        public byte[] CreeperId { get; set; }
-        public byte[] SlotFiller { get; set; }
+        public byte[] CryptKey { get; set; }
+        public byte[] CryptIV { get; set; }
 
         public void InitByte()
         {
@@ -90,8 +90,8 @@ namespace WebIO
         {
             // These clear exactly 16 bytes, which matches the arrays allocated in the constructor;
             // a setter that assigns a shorter array would make this throw.
-            Array.Clear(CreeperId, 0, 16);
-            Array.Clear(SlotFiller, 0, 16);
+            Array.Clear(CryptKey, 0, 16);
+            Array.Clear(CryptIV, 0, 16);
         }
 
         // Use this for initialization
