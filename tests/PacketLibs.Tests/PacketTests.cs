@@ -15,12 +15,12 @@ namespace PacketLibs.Tests
         public byte m_nSub = 3;
         public void InitByte() { m_nSub = 0; }
         public byte GetSeniorNo() { return m_nSenior; }
-        public void SetSeniorByte(byte nSubSide) { m_nSenior = nSubSide; }
+        public void SetSubByte(byte nSubSide) { m_nSub = nSubSide; }
         public byte GetSubByte() { return m_nSub; }
         public string GetSaveRandK() { return "rand-k"; }
         public byte[] CryptKey { get; set; } = new byte[Crypt.CRYPT_KEY_LEN];
         public byte[] CryptIV { get; set; } = new byte[Crypt.CRYPT_IV_LEN];
-        public void EvenByte() { m_nSub++; }
+        public void NextSerialByte() { m_nSenior++; m_nSub = 0; }
     }
 
     public class PacketTests

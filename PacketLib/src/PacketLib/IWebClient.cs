@@ -9,7 +9,7 @@ namespace PacketLib
 
         byte GetSeniorNo();
 
-        void SetSeniorByte(byte nSubSide);
+        void SetSubByte(byte nSubSide);
         byte GetSubByte();
 
         string GetSaveRandK();
@@ -18,6 +18,6 @@ namespace PacketLib
 
         byte[] CryptIV { get; set; }
 
-        void EvenByte();
+        void NextSerialByte();
     }
 }

@@ -14,11 +14,11 @@ namespace PacketLib
         {
         }
 
-        public void Set(byte Xeri, byte qrosz, string fqerd3)
+        public void Set(byte nSerial, byte nSub, string sSaveRandK)
         {
-            m_nSeniorId = Xeri;
-            m_nJuniorIx = qrosz;
-            m_LogExId = fqerd3;
+            m_nSeniorId = nSerial;
+            m_nJuniorIx = nSub;
+            m_LogExId = sSaveRandK;
 
         }
         public string Serialize(IWebClient cWebClient)

@@ -48,7 +48,7 @@ namespace WebIO
         {
             return SerialByte;
         }
-        public void SetSeniorByte(byte nSubSide)
+        public void SetSubByte(byte nSubSide)
         {
             SubSideIndex = nSubSide;
         }
@@ -59,10 +59,10 @@ namespace WebIO
         /// <summary>
         /// Moves to the next serial and restarts the sub index at 0.
         /// </summary>
-        public void EvenByte()
+        public void NextSerialByte()
         {
             ++SerialByte;
-            SetSeniorByte(0);
+            SetSubByte(0);
         }
 
         public string GameSvrURL { get; set; }
@@ -242,7 +242,7 @@ namespace WebIO
                         // Only a completed, error-free response advances SerialByte and resets the
                         // sub index to 0, so the next queued request gets a new serial. A byte
                         // wraps from 255 back to 0.
-                        EvenByte();
+                        NextSerialByte();
 
                         bResult = true;
                     }
@@ -261,7 +261,7 @@ namespace WebIO
                     // A timeout bumps only the sub counter and leaves SerialByte as it is, so the
                     // retry goes out under the same serial with a higher sub index. The byte cast
                     // wraps 255 to 0.
-                    SetSeniorByte((byte)(GetSubByte() + 1));
+                    SetSubByte((byte)(GetSubByte() + 1));
                 }
 
                 if (true == bResult)
