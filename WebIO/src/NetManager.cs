@@ -742,8 +742,8 @@ public partial class NetManager : MonoBehaviour
             // The 16-byte keys copied here are the ones CheckResult uses to decrypt every later
             // response; BlockCopy throws if either source array is shorter than 16 bytes.
             webClient.SaveRandK = result.m_sUTeamIax;
-            System.Buffer.BlockCopy(result.m_sTeamIax, 0, webClient.CryptKey, 0, 16);
-            System.Buffer.BlockCopy(result.m_sFlowIax, 0, webClient.CryptIV, 0, 16);
+            System.Buffer.BlockCopy(result.m_sTeamIax, 0, webClient.CryptKey, 0, Crypt.CRYPT_KEY_LEN);
+            System.Buffer.BlockCopy(result.m_sFlowIax, 0, webClient.CryptIV, 0, Crypt.CRYPT_IV_LEN);
 
             GameManager.Instance.tempSecurityToken = result.m_sToken;
 

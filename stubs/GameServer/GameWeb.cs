@@ -109,8 +109,8 @@ namespace GameServer
                             // (key 0), named after the sign-in id.
                             newSession = new Session();
                             newSession.m_sRandK = Convert.ToHexString(RandomNumberGenerator.GetBytes(16));
-                            newSession.m_CryptKey = RandomNumberGenerator.GetBytes(16);
-                            newSession.m_CryptIV = RandomNumberGenerator.GetBytes(16);
+                            newSession.m_CryptKey = RandomNumberGenerator.GetBytes(Crypt.CRYPT_KEY_LEN);
+                            newSession.m_CryptIV = RandomNumberGenerator.GetBytes(Crypt.CRYPT_IV_LEN);
                             newSession.m_sPubId = Field(content, "m_sPubID");
                             newSession.m_sTeamName = newSession.m_sPubId;
                             newSession.m_nPcId = ++m_nLastPcId;

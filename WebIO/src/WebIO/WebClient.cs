@@ -24,8 +24,8 @@ namespace WebIO
         {
             m_cWebProcessList = new List<WebProcessObject>();
 
-            CryptKey = new byte[16];
-            CryptIV = new byte[16];
+            CryptKey = new byte[Crypt.CRYPT_KEY_LEN];
+            CryptIV = new byte[Crypt.CRYPT_IV_LEN];
             GameSvrURL = string.Empty;
             Init();
         }
@@ -90,8 +90,8 @@ namespace WebIO
         {
             // These clear exactly 16 bytes, which matches the arrays allocated in the constructor;
             // a setter that assigns a shorter array would make this throw.
-            Array.Clear(CryptKey, 0, 16);
-            Array.Clear(CryptIV, 0, 16);
+            Array.Clear(CryptKey, 0, Crypt.CRYPT_KEY_LEN);
+            Array.Clear(CryptIV, 0, Crypt.CRYPT_IV_LEN);
         }
 
         // Use this for initialization
