@@ -1,8 +1,8 @@
 // Stand-in for the game's room-relay server (the server RoomRelayClientAsync reaches): sign-in,
 // join a channel (the reply lists its users) and leave it, relay a message to the others in the
 // channel (the sender too when it asks for the echo), whisper to a user by name, broadcast
-// notices, and ping -> pong. Messages are the relay protocol's (004), encoded by
-// RoomRelayProtocolSerializer (005).
+// notices, and ping -> pong. Messages are the relay protocol's (RoomRelayProtocol), encoded by
+// RoomRelayProtocolSerializer.
 using System;
 using dravelio.gsf.room_relay.protocol;
 

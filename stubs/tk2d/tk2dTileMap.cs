@@ -1,6 +1,6 @@
 // Stand-in for the tk2d kit's tile map: the map, its data, and the layer, chunk and colour channel
-// types that 006's tk2dRuntime/TileMap/RenderMeshBuilder.cs builds meshes from. They hold tile ids
-// and colours in chunks of partitionSizeX by partitionSizeY tiles; the rest of 006 uses no map.
+// types that WebIO's tk2dRuntime/TileMap/RenderMeshBuilder.cs builds meshes from. They hold tile ids
+// and colours in chunks of partitionSizeX by partitionSizeY tiles; the rest of WebIO uses no map.
 using UnityEngine;
 using tk2dRuntime.TileMap;
 
