@@ -336,7 +336,7 @@ public partial class NetManager : MonoBehaviour
         // (openType 100, 101 or 201), and null is returned so no login data is applied.
         if (dat.m_nResult == WebResultBase.Fail_Login)
         {
-            if (dat.m_nResKey == 128)  // 해당 계정이 밴인 경우
+            if (dat.m_nResKey == ResInfo.E_BannedAccount)  // 해당 계정이 밴인 경우
             {
                 // This cast assumes a ban key arrives only on a login response; for any other T
                 // loginResult is null and the next line throws.
@@ -791,13 +791,13 @@ public partial class NetManager : MonoBehaviour
                 bLoginSuccess = true;
                 ProcessCallBack(CallBackType.LOGIN, true, 1);
             }
-            else if (result.m_nResKey == 109)
+            else if (result.m_nResKey == ResInfo.E_NoTeamData)
             {
                 bLoginSuccess = true;
                 GameManager.Instance.myTeamName = result.m_sPCName;
                 ProcessCallBack(CallBackType.LOGIN, true, 3);
             }
-            else if (result.m_nResKey == 108)
+            else if (result.m_nResKey == ResInfo.E_NoTeamName)
             {
                 bLoginSuccess = true;
                 ProcessCallBack(CallBackType.LOGIN, true, 2);
