@@ -120,15 +120,15 @@ public class RecentAbilityRedistributionPopup : MonoBehaviour
         GameManager.PlayerInfo playerInfo = GameManager.Instance.GetMyPlayerCardInfo(PlayerCardID);
         if (playerInfo != null)
         {
-            bool foolgey = false;
+            bool bKeeper = false;
             // Goalkeeper cards get a different result popup layout, passed as the first Initialize
             // argument.
             if (playerInfo.tableOriginCardInfo.position == "GK")
             {
-                foolgey = true;
+                bKeeper = true;
             }
             TeamManagingMain.Instance.OpenLevelupResultPopup(true);
-            TeamManagingMain.Instance.LevelupResultPopupScript.Initialize(foolgey, 0);
+            TeamManagingMain.Instance.LevelupResultPopupScript.Initialize(bKeeper, 0);
 
             if (LevelUpType == 0)
             {
