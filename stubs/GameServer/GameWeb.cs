@@ -36,7 +36,7 @@ namespace GameServer
         {
         }
 
-        private static readonly byte[] ZeroKey = new byte[16];
+        private static readonly byte[] ZeroKey = new byte[Crypt.CRYPT_KEY_LEN];
 
         private List<Session> m_Sessions = new List<Session>();
         private long m_nLastPcId = 0;
