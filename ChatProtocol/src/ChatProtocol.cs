@@ -16,14 +16,3 @@ namespace ChatProtocol
     {
     }
 }
-
-namespace ChatClient
-{
-    /// <summary>
-    /// The client names this namespace in a using directive and takes nothing from it. A namespace
-    /// reaches another assembly only through a public type, so this empty one carries it.
-    /// </summary>
-    public static class ChatClientNamespace
-    {
-    }
-}

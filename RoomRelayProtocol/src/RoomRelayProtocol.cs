@@ -1,8 +1,8 @@
 namespace RoomRelayProtocol
 {
     /// <summary>
-    /// The client names this namespace in using directives and takes nothing from it. A namespace
-    /// reaches another assembly only through a public type, so this empty one carries it.
+    /// The client names this namespace in using directives and takes nothing from it, so this
+    /// empty type carries it.
     /// </summary>
     public static class RoomRelayProtocolNamespace
     {
