@@ -128,10 +128,10 @@ public class PlayerLevelUpScript : MonoBehaviour
     /// </summary>
     private void LoadPrefabs()
     {
-        Animation component = this.LevelUpCardAnimation_Object.gameObject.GetComponent<Animation>();
-        if (component != null)
+        Animation cardAnimation = this.LevelUpCardAnimation_Object.gameObject.GetComponent<Animation>();
+        if (cardAnimation != null)
         {
-            component.Stop();
+            cardAnimation.Stop();
         }
         if (this.SelectCard == null)
         {
@@ -147,14 +147,14 @@ public class PlayerLevelUpScript : MonoBehaviour
         if (this.MaterialCard == null)
         {
             this.MaterialCard = new CardBaseGlobal[PlayerLevelUpScript.maxCardCount];
-            GameObject gameObject2 = Resource.Load<GameObject>("Prefabs/CardBaseObject_Global");
-            GameObject gameObject3 = null;
+            GameObject cardPrefab = Resource.Load<GameObject>("Prefabs/CardBaseObject_Global");
+            GameObject cardObject = null;
             for (int i = 0; i < PlayerLevelUpScript.maxCardCount; i++)
             {
                 if (this.MaterialCard[i] == null && this.obj_MaterialCard[i] != null)
                 {
-                    gameObject3 = (UnityEngine.Object.Instantiate(gameObject2) as GameObject);
-                    this.MaterialCard[i] = gameObject3.GetComponent<CardBaseGlobal>();
+                    cardObject = (UnityEngine.Object.Instantiate(cardPrefab) as GameObject);
+                    this.MaterialCard[i] = cardObject.GetComponent<CardBaseGlobal>();
                     this.MaterialCard[i].transform.parent = this.obj_MaterialCard[i].transform;
                     this.MaterialCard[i].transform.localPosition = Vector3.zero;
                     // Material cards are shown at 0.63 scale inside their slot anchors.
@@ -166,9 +166,9 @@ public class PlayerLevelUpScript : MonoBehaviour
         }
         if (this.LuckyCard == null)
         {
-            GameObject gameObject4 = Resource.Load<GameObject>("Prefabs/ItemCardBaseObject");
-            gameObject4 = (UnityEngine.Object.Instantiate(gameObject4) as GameObject);
-            this.LuckyCard = gameObject4.GetComponent<ItemCardBase>();
+            GameObject luckyCardObject = Resource.Load<GameObject>("Prefabs/ItemCardBaseObject");
+            luckyCardObject = (UnityEngine.Object.Instantiate(luckyCardObject) as GameObject);
+            this.LuckyCard = luckyCardObject.GetComponent<ItemCardBase>();
             this.LuckyCard.transform.parent = this.obj_LuckyCard.transform;
             this.LuckyCard.transform.localPosition = new Vector3(0f, 1f, -20f);
             this.LuckyCard.transform.localScale = new Vector3(0.65f, 0.65f, 1f);
@@ -325,31 +325,31 @@ public class PlayerLevelUpScript : MonoBehaviour
     public bool AddMaterialCard(int cardSlotIndex, bool bManager)
     {
         GameManager.PlayerInfo playerInfo = null;
-        long num = -1L;
+        long playerCardId = -1L;
         GameManager.ManagerInfo managerInfo = null;
-        long num2 = -1L;
+        long managerCardId = -1L;
         if (!bManager)
         {
-            TeamManagingMain.Instance.AllPlayerScript.GetPlayerCardInfo(cardSlotIndex, ref playerInfo, ref num);
-            if (playerInfo == null || num == -1L || num == this.SelectCardID)
+            TeamManagingMain.Instance.AllPlayerScript.GetPlayerCardInfo(cardSlotIndex, ref playerInfo, ref playerCardId);
+            if (playerInfo == null || playerCardId == -1L || playerCardId == this.SelectCardID)
             {
                 return false;
             }
         }
         else
         {
-            TeamManagingMain.Instance.AllPlayerScript.GetManagerCardInfo(cardSlotIndex, ref managerInfo, ref num2);
-            if (managerInfo == null || num2 == -1L || num2 == this.SelectCardID)
+            TeamManagingMain.Instance.AllPlayerScript.GetManagerCardInfo(cardSlotIndex, ref managerInfo, ref managerCardId);
+            if (managerInfo == null || managerCardId == -1L || managerCardId == this.SelectCardID)
             {
                 return false;
             }
         }
-        if (TeamManagingMain.Instance.IsCardLock(bManager ? num2 : num))
+        if (TeamManagingMain.Instance.IsCardLock(bManager ? managerCardId : playerCardId))
         {
             TeamManagingMain.Instance.CommonPopupScript.OpenWarning(string.Empty, GameManager.Instance.GetLocalizationSystemTxt(0x652), GameManager.Instance.GetLocalizationSystemTxt(0x653), string.Empty, 1, null, null);
             return false;
         }
-        if (TeamManagingMain.Instance.IsDevelop(bManager ? num2 : num))
+        if (TeamManagingMain.Instance.IsDevelop(bManager ? managerCardId : playerCardId))
         {
             return false;
         }
@@ -359,7 +359,7 @@ public class PlayerLevelUpScript : MonoBehaviour
         {
             if (!bManager)
             {
-                if (this.MaterialCardsInfo[i].ID == num)
+                if (this.MaterialCardsInfo[i].ID == playerCardId)
                 {
                     this.DeleteMaterialCard(i);
                     this.IsMaterialLineUp(i);
@@ -367,7 +367,7 @@ public class PlayerLevelUpScript : MonoBehaviour
                     return false;
                 }
             }
-            else if (this.MaterialCardsInfo[i].ID == num2)
+            else if (this.MaterialCardsInfo[i].ID == managerCardId)
             {
                 this.DeleteMaterialCard(i);
                 this.IsMaterialLineUp(i);
@@ -379,66 +379,66 @@ public class PlayerLevelUpScript : MonoBehaviour
         {
             if (!bManager)
             {
-                if (this.MaterialCardsInfo[j].ID == num)
+                if (this.MaterialCardsInfo[j].ID == playerCardId)
                 {
                     TeamManagingMain.Instance.CommonPopupScript.OpenWarning(GameManager.Instance.GetLocalizationSystemTxt(0x65C), GameManager.Instance.GetLocalizationSystemTxt(0x65D), string.Empty, string.Empty, 1, null, null);
                     return false;
                 }
             }
-            else if (this.MaterialCardsInfo[j].ID == num2)
+            else if (this.MaterialCardsInfo[j].ID == managerCardId)
             {
                 TeamManagingMain.Instance.CommonPopupScript.OpenWarning(GameManager.Instance.GetLocalizationSystemTxt(0x65C), GameManager.Instance.GetLocalizationSystemTxt(0x65D), string.Empty, string.Empty, 1, null, null);
                 return false;
             }
         }
-        int num3 = -1;
+        int slotIndex = -1;
         // Uses the first empty slot (ID -1), so filled slots stay at the front.
         for (int k = 0; k < this.MaterialCardsInfo.Length; k++)
         {
             if (this.MaterialCardsInfo[k] == null)
             {
-                num3 = k;
+                slotIndex = k;
                 break;
             }
             if (this.MaterialCardsInfo[k].ID == -1L)
             {
-                num3 = k;
+                slotIndex = k;
                 break;
             }
         }
         // All nine slots are full.
-        if (num3 == -1)
+        if (slotIndex == -1)
         {
             return false;
         }
-        if (this.MaterialCard[num3] != null)
+        if (this.MaterialCard[slotIndex] != null)
         {
-            this.MaterialCard[num3].gameObject.SetActive(true);
-            UIButtonMessage component = this.MaterialCard[num3].GetComponent<UIButtonMessage>();
-            if (component != null)
+            this.MaterialCard[slotIndex].gameObject.SetActive(true);
+            UIButtonMessage buttonMessage = this.MaterialCard[slotIndex].GetComponent<UIButtonMessage>();
+            if (buttonMessage != null)
             {
-                component.target = base.gameObject;
+                buttonMessage.target = base.gameObject;
             }
-            CardBaseGlobal component2 = this.MaterialCard[num3].GetComponent<CardBaseGlobal>();
-            if (component2 != null)
+            CardBaseGlobal cardBase = this.MaterialCard[slotIndex].GetComponent<CardBaseGlobal>();
+            if (cardBase != null)
             {
                 if (!bManager)
                 {
-                    component2.MakePlayerCard(playerInfo, TeamManagingMain.Instance.ChangeUniform, false, -1f);
-                    this.MaterialCardsInfo[num3].ID = num;
-                    this.MaterialCardsInfo[num3].Code = playerInfo.tableOriginCardInfo.index;
-                    this.MaterialCardsInfo[num3].Level = (byte)playerInfo.level;
-                    this.MaterialCardsInfo[num3].PlusPoint = (byte)playerInfo.plusPoint;
+                    cardBase.MakePlayerCard(playerInfo, TeamManagingMain.Instance.ChangeUniform, false, -1f);
+                    this.MaterialCardsInfo[slotIndex].ID = playerCardId;
+                    this.MaterialCardsInfo[slotIndex].Code = playerInfo.tableOriginCardInfo.index;
+                    this.MaterialCardsInfo[slotIndex].Level = (byte)playerInfo.level;
+                    this.MaterialCardsInfo[slotIndex].PlusPoint = (byte)playerInfo.plusPoint;
                     this.MaterialCardCounter++;
                 }
                 else
                 {
-                    component2.MakeManagerCard(managerInfo.tableOriginCardInfo.index);
-                    this.MaterialCardsInfo[num3].ID = num2;
-                    this.MaterialCardsInfo[num3].Code = managerInfo.tableOriginCardInfo.index;
+                    cardBase.MakeManagerCard(managerInfo.tableOriginCardInfo.index);
+                    this.MaterialCardsInfo[slotIndex].ID = managerCardId;
+                    this.MaterialCardsInfo[slotIndex].Code = managerInfo.tableOriginCardInfo.index;
                     // Manager materials always count as level 1 with no plus points.
-                    this.MaterialCardsInfo[num3].Level = 1;
-                    this.MaterialCardsInfo[num3].PlusPoint = 0;
+                    this.MaterialCardsInfo[slotIndex].Level = 1;
+                    this.MaterialCardsInfo[slotIndex].PlusPoint = 0;
                     this.MaterialCardCounter++;
                 }
                 this.UpdateMaterialCardLevelUpAddtionalSuccessExp();
@@ -469,7 +469,7 @@ public class PlayerLevelUpScript : MonoBehaviour
     {
         GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(playerID);
         GameManager.ManagerInfo myManagerCardInfo = GameManager.Instance.GetMyManagerCardInfo(playerID);
-        long num = playerID;
+        long managerCardId = playerID;
         if (!bManager)
         {
             if (myPlayerCardInfo == null || playerID == -1L || playerID == this.SelectCardID)
@@ -477,7 +477,7 @@ public class PlayerLevelUpScript : MonoBehaviour
                 return false;
             }
         }
-        else if (myManagerCardInfo == null || num == -1L || num == this.SelectCardID)
+        else if (myManagerCardInfo == null || managerCardId == -1L || managerCardId == this.SelectCardID)
         {
             return false;
         }
@@ -502,7 +502,7 @@ public class PlayerLevelUpScript : MonoBehaviour
                     return false;
                 }
             }
-            else if (this.MaterialCardsInfo[i].ID == num)
+            else if (this.MaterialCardsInfo[i].ID == managerCardId)
             {
                 this.DeleteMaterialCard(i);
                 this.IsMaterialLineUp(i);
@@ -520,57 +520,57 @@ public class PlayerLevelUpScript : MonoBehaviour
                     return false;
                 }
             }
-            else if (this.MaterialCardsInfo[j].ID == num)
+            else if (this.MaterialCardsInfo[j].ID == managerCardId)
             {
                 TeamManagingMain.Instance.CommonPopupScript.OpenWarning(GameManager.Instance.GetLocalizationSystemTxt(0x65C), GameManager.Instance.GetLocalizationSystemTxt(0x65D), string.Empty, string.Empty, 1, null, null);
                 return false;
             }
         }
-        int num2 = -1;
+        int slotIndex = -1;
         for (int k = 0; k < this.MaterialCardsInfo.Length; k++)
         {
             if (this.MaterialCardsInfo[k] == null)
             {
-                num2 = k;
+                slotIndex = k;
                 break;
             }
             if (this.MaterialCardsInfo[k].ID == -1L)
             {
-                num2 = k;
+                slotIndex = k;
                 break;
             }
         }
-        if (num2 == -1)
+        if (slotIndex == -1)
         {
             return false;
         }
-        if (this.MaterialCard[num2] != null)
+        if (this.MaterialCard[slotIndex] != null)
         {
-            this.MaterialCard[num2].gameObject.SetActive(true);
-            UIButtonMessage component = this.MaterialCard[num2].GetComponent<UIButtonMessage>();
-            if (component != null)
+            this.MaterialCard[slotIndex].gameObject.SetActive(true);
+            UIButtonMessage buttonMessage = this.MaterialCard[slotIndex].GetComponent<UIButtonMessage>();
+            if (buttonMessage != null)
             {
-                component.target = base.gameObject;
+                buttonMessage.target = base.gameObject;
             }
-            CardBaseGlobal component2 = this.MaterialCard[num2].GetComponent<CardBaseGlobal>();
-            if (component2 != null)
+            CardBaseGlobal cardBase = this.MaterialCard[slotIndex].GetComponent<CardBaseGlobal>();
+            if (cardBase != null)
             {
                 if (!bManager)
                 {
-                    component2.MakePlayerCard(myPlayerCardInfo, TeamManagingMain.Instance.ChangeUniform, false, -1f);
-                    this.MaterialCardsInfo[num2].ID = playerID;
-                    this.MaterialCardsInfo[num2].Code = myPlayerCardInfo.tableOriginCardInfo.index;
-                    this.MaterialCardsInfo[num2].Level = (byte)myPlayerCardInfo.level;
-                    this.MaterialCardsInfo[num2].PlusPoint = (byte)myPlayerCardInfo.plusPoint;
+                    cardBase.MakePlayerCard(myPlayerCardInfo, TeamManagingMain.Instance.ChangeUniform, false, -1f);
+                    this.MaterialCardsInfo[slotIndex].ID = playerID;
+                    this.MaterialCardsInfo[slotIndex].Code = myPlayerCardInfo.tableOriginCardInfo.index;
+                    this.MaterialCardsInfo[slotIndex].Level = (byte)myPlayerCardInfo.level;
+                    this.MaterialCardsInfo[slotIndex].PlusPoint = (byte)myPlayerCardInfo.plusPoint;
                     this.MaterialCardCounter++;
                 }
                 else
                 {
-                    component2.MakeManagerCard(myManagerCardInfo.tableOriginCardInfo.index);
-                    this.MaterialCardsInfo[num2].ID = num;
-                    this.MaterialCardsInfo[num2].Code = myManagerCardInfo.tableOriginCardInfo.index;
-                    this.MaterialCardsInfo[num2].Level = 1;
-                    this.MaterialCardsInfo[num2].PlusPoint = 0;
+                    cardBase.MakeManagerCard(myManagerCardInfo.tableOriginCardInfo.index);
+                    this.MaterialCardsInfo[slotIndex].ID = managerCardId;
+                    this.MaterialCardsInfo[slotIndex].Code = myManagerCardInfo.tableOriginCardInfo.index;
+                    this.MaterialCardsInfo[slotIndex].Level = 1;
+                    this.MaterialCardsInfo[slotIndex].PlusPoint = 0;
                     this.MaterialCardCounter++;
                 }
                 this.UpdateMaterialCardLevelUpAddtionalSuccessExp();
@@ -782,16 +782,16 @@ public class PlayerLevelUpScript : MonoBehaviour
         this.moveValue_Progress_Add = Mathf.Lerp(this.startValue_Progress, this.endValue_Progress, this.t_tempTime);
         // The whole part of the animated value is the number of levels gained so far, and the
         // fraction drives the fill of the add gauge.
-        int num = Mathf.FloorToInt(this.moveValue_Progress_Add);
-        float fillAmount = this.moveValue_Progress_Add - (float)num;
+        int levelsGained = Mathf.FloorToInt(this.moveValue_Progress_Add);
+        float fillAmount = this.moveValue_Progress_Add - (float)levelsGained;
         // The level label only changes when the animated value crosses a whole level.
-        if (this.nTempCount != num)
+        if (this.nTempCount != levelsGained)
         {
-            if (num > 0)
+            if (levelsGained > 0)
             {
-                this.SetAddLevelText(num + this.selectPlayerInfo.level);
+                this.SetAddLevelText(levelsGained + this.selectPlayerInfo.level);
             }
-            this.nTempCount = num;
+            this.nTempCount = levelsGained;
         }
         // Mathf.Lerp clamps t at 1, so the value lands exactly on endValue_Progress and this
         // equality ends the animation.
@@ -806,7 +806,7 @@ public class PlayerLevelUpScript : MonoBehaviour
             }
             else
             {
-                this.SetAddLevelText(num + this.selectPlayerInfo.level);
+                this.SetAddLevelText(levelsGained + this.selectPlayerInfo.level);
             }
         }
         this.img_ExpAdd.fillAmount = fillAmount;
@@ -820,9 +820,8 @@ public class PlayerLevelUpScript : MonoBehaviour
     {
         this.t_tempTime += Time.deltaTime / this.t_UpdateTime;
         this.moveValue_Progress_Add = Mathf.Lerp(this.startValue_Progress, this.endValue_Progress, this.t_tempTime);
-        int num = Mathf.FloorToInt(this.moveValue_Progress_Add);
-        float value = this.moveValue_Progress_Add - (float)num;
-        this.SetExpProgress(value);
+        int levelsGained = Mathf.FloorToInt(this.moveValue_Progress_Add);
+        this.SetExpProgress(this.moveValue_Progress_Add - (float)levelsGained);
         // When it arrives, it hands over to the hit effect, which later resets the screen after a
         // delay.
         if (this.endValue_Progress == this.moveValue_Progress_Add)
@@ -974,11 +973,11 @@ public class PlayerLevelUpScript : MonoBehaviour
             this.bExpMax = false;
             return;
         }
-        int num = 0;
-        bool[] array = new bool[this.MaterialCardsInfo.Length];
+        int materialCount = 0;
+        bool[] samePosition = new bool[this.MaterialCardsInfo.Length];
         GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(this.SelectCardID);
-        // level, grade and isComer are packed by material count (num), while the same-position
-        // flags in array are indexed by slot.
+        // level, grade and isComer are packed by material count (materialCount), while the same-position
+        // flags in samePosition are indexed by slot.
         for (int i = 0; i < this.MaterialCardsInfo.Length; i++)
         {
             if (this.MaterialCardsInfo[i].ID != -1L)
@@ -989,14 +988,14 @@ public class PlayerLevelUpScript : MonoBehaviour
                 {
                     if (!managingPlayerCardData.bManager)
                     {
-                        GameManager.PlayerInfo myPlayerCardInfo2 = GameManager.Instance.GetMyPlayerCardInfo(this.MaterialCardsInfo[i].ID);
-                        if (myPlayerCardInfo2 != null)
+                        GameManager.PlayerInfo materialInfo = GameManager.Instance.GetMyPlayerCardInfo(this.MaterialCardsInfo[i].ID);
+                        if (materialInfo != null)
                         {
-                            this.level[num] = myPlayerCardInfo2.level;
-                            this.grade[num] = myPlayerCardInfo2.tableOriginCardInfo.grade;
-                            this.isComer[num] = (myPlayerCardInfo2.tableOriginCardInfo.type3 == 1);
-                            array[i] = (myPlayerCardInfo2.tableOriginCardInfo.position == myPlayerCardInfo.tableOriginCardInfo.position);
-                            num++;
+                            this.level[materialCount] = materialInfo.level;
+                            this.grade[materialCount] = materialInfo.tableOriginCardInfo.grade;
+                            this.isComer[materialCount] = (materialInfo.tableOriginCardInfo.type3 == 1);
+                            samePosition[i] = (materialInfo.tableOriginCardInfo.position == myPlayerCardInfo.tableOriginCardInfo.position);
+                            materialCount++;
                         }
                     }
                     else
@@ -1004,21 +1003,21 @@ public class PlayerLevelUpScript : MonoBehaviour
                         GameManager.ManagerInfo myManagerCardInfo = GameManager.Instance.GetMyManagerCardInfo(this.MaterialCardsInfo[i].ID);
                         if (myManagerCardInfo != null)
                         {
-                            this.level[num] = 1;
-                            this.grade[num] = myManagerCardInfo.tableOriginCardInfo.grade;
-                            this.isComer[num] = false;
-                            num++;
-                            array[i] = false;
+                            this.level[materialCount] = 1;
+                            this.grade[materialCount] = myManagerCardInfo.tableOriginCardInfo.grade;
+                            this.isComer[materialCount] = false;
+                            materialCount++;
+                            samePosition[i] = false;
                         }
                     }
                 }
                 else
                 {
-                    this.level[num] = 0;
-                    this.grade[num] = 0;
-                    this.isComer[num] = false;
-                    array[num] = false;
-                    num++;
+                    this.level[materialCount] = 0;
+                    this.grade[materialCount] = 0;
+                    this.isComer[materialCount] = false;
+                    samePosition[materialCount] = false;
+                    materialCount++;
                 }
             }
         }
@@ -1028,88 +1027,88 @@ public class PlayerLevelUpScript : MonoBehaviour
         }
         // The material count passed here is MaterialCardCounter, so it must match the number of
         // entries packed above.
-        float num2 = TeamManagingMain.Instance.GetCardLevelUpAddtional(this.level, this.grade, this.isComer, array, this.MaterialCardCounter);
+        float addExp = TeamManagingMain.Instance.GetCardLevelUpAddtional(this.level, this.grade, this.isComer, samePosition, this.MaterialCardCounter);
         float effect_LevelupSuccessRate = MultiSetDeckManager.Instance.GetEffect_LevelupSuccessRate();
         if (effect_LevelupSuccessRate > 0f)
         {
             // Deck bonus is a percentage, added on and floored. Example: 300 exp with a 15% effect
             // adds 45.
-            num2 += (float)Mathf.FloorToInt(num2 * effect_LevelupSuccessRate * 0.01f);
+            addExp += (float)Mathf.FloorToInt(addExp * effect_LevelupSuccessRate * 0.01f);
         }
-        float num3 = num2 + (float)myPlayerCardInfo.currentLevelExp;
+        float totalExp = addExp + (float)myPlayerCardInfo.currentLevelExp;
         // Negative totals are clamped so the level loop below does not run.
-        if (num3 < 0f)
+        if (totalExp < 0f)
         {
-            num3 = 0f;
+            totalExp = 0f;
         }
-        int num4 = 0;
-        float num5 = 0f;
+        int levelsGained = 0;
+        float lastLevelExp = 0f;
         // No gain shows the card's stored exp text instead of a total.
-        if (num3 == (float)myPlayerCardInfo.currentLevelExp)
+        if (totalExp == (float)myPlayerCardInfo.currentLevelExp)
         {
             this.UpdateExpText(0);
         }
         else
         {
-            this.UpdateExpText((int)num3);
+            this.UpdateExpText((int)totalExp);
         }
         // Subtracts the cost of each following level in turn (level + 1, level + 2, ...) until the
         // pool is spent. A zero requirement from the table stops the loop so it cannot run
         // forever.
-        while (num3 > 0f)
+        while (totalExp > 0f)
         {
-            num4++;
-            float num6 = 0f;
+            levelsGained++;
+            float levelExp = 0f;
             if (myPlayerCardInfo.tableOriginCardInfo.type3 != 1)
             {
-                num6 = TeamManagingMain.Instance.GetLevelAllExp(myPlayerCardInfo.level + num4, myPlayerCardInfo.tableOriginCardInfo.grade, false);
+                levelExp = TeamManagingMain.Instance.GetLevelAllExp(myPlayerCardInfo.level + levelsGained, myPlayerCardInfo.tableOriginCardInfo.grade, false);
             }
             else
             {
-                num6 = TeamManagingMain.Instance.GetLevelAllExp(myPlayerCardInfo.level + num4, myPlayerCardInfo.tableOriginCardInfo.grade, true);
+                levelExp = TeamManagingMain.Instance.GetLevelAllExp(myPlayerCardInfo.level + levelsGained, myPlayerCardInfo.tableOriginCardInfo.grade, true);
             }
-            if (num6 == 0f)
+            if (levelExp == 0f)
             {
                 break;
             }
-            num3 -= num6;
-            num5 = num6;
+            totalExp -= levelExp;
+            lastLevelExp = levelExp;
         }
         // The loop always counts one level too many, the one the remaining exp could not fully pay
         // for, so step back by one.
-        num4--;
+        levelsGained--;
         // Fractional result: the whole part is the number of levels gained and the fraction is how
         // far into the next level the bar fills. Example: 250 total exp, next level needs 100 and
-        // the one after needs 200. The loop ends at num4 = 2 with num3 = -50, num4 becomes 1 after
+        // the one after needs 200. The loop ends at levelsGained = 2 with totalExp = -50, levelsGained becomes 1 after
         // the decrement, and the result is 1 + (200 - 50) / 200 = 1.75.
-        float num7 = (float)num4 + (num5 + num3) / num5;
+        float expProgress = (float)levelsGained + (lastLevelExp + totalExp) / lastLevelExp;
         // The preview is capped once the gained levels would reach or pass the card's max level.
-        this.bExpMax = (num7 + (float)myPlayerCardInfo.level >= (float)myPlayerCardInfo.maxLevel);
+        this.bExpMax = (expProgress + (float)myPlayerCardInfo.level >= (float)myPlayerCardInfo.maxLevel);
         if (this.bExpMax)
         {
             // At the cap, the whole part is the last level below max and the fill is 0.999, so the
             // floor never rolls over into an extra level. Example: level 8 with max 10 gives 10 -
             // 9 + 0.999 = 1.999.
-            num7 = (float)myPlayerCardInfo.maxLevel - (myPlayerCardInfo.level + 1) + 0.999f;
+            expProgress = (float)myPlayerCardInfo.maxLevel - (myPlayerCardInfo.level + 1) + 0.999f;
         }
-        this.SetAddExpProgress(num7);
+        this.SetAddExpProgress(expProgress);
         this.UpdateCost(false);
         this.SetCost(this.currentCost);
     }
 
     private void UpdateCost(bool bItem = false)
     {
-        int num = TeamManagingMain.Instance.GetCardLevelUpCost(this.level, this.grade, this.isComer, this.MaterialCardCounter, bItem);
+        int baseCost = TeamManagingMain.Instance.GetCardLevelUpCost(this.level, this.grade, this.isComer, this.MaterialCardCounter, bItem);
         float effect_LevelupSale = MultiSetDeckManager.Instance.GetEffect_LevelupSale();
         if (effect_LevelupSale > 0f)
         {
             // Deck discount is a percentage taken off and floored. Example: cost 1000 with 10%
             // gives 1000 - 100 = 900.
-            this.currentCost = num - Mathf.FloorToInt((float)num * effect_LevelupSale * 0.01f);
+            this.currentCost = baseCost - Mathf.FloorToInt((float)baseCost * effect_LevelupSale * 0.01f);
         }
         else
         {
-            this.currentCost = num;
+            this.currentCost = baseCost;
         }
     }
 
@@ -1135,12 +1134,12 @@ public class PlayerLevelUpScript : MonoBehaviour
     {
         if (this.selectPlayerInfo != null)
         {
-            string text = string.Format("{0}star", this.selectPlayerInfo.tableOriginCardInfo.grade + 1);
-            GameManager.LevelupIndexTable levelupIndexTable = GameManager.Instance.GetLevelupIndexTable(text);
+            string tableKey = string.Format("{0}star", this.selectPlayerInfo.tableOriginCardInfo.grade + 1);
+            GameManager.LevelupIndexTable levelupIndexTable = GameManager.Instance.GetLevelupIndexTable(tableKey);
             // Exp needed for the current level is the difference of the cumulative table entries
             // at level and level - 1. The table key is the grade plus one followed by "star". This
             // needs level >= 1.
-            float num = levelupIndexTable.totallevelupindex[this.selectPlayerInfo.level] - levelupIndexTable.totallevelupindex[this.selectPlayerInfo.level - 1];
+            float levelExp = levelupIndexTable.totallevelupindex[this.selectPlayerInfo.level] - levelupIndexTable.totallevelupindex[this.selectPlayerInfo.level - 1];
             this.exp_Label.gameObject.SetActive(true);
             if (addExp == 0)
             {
@@ -1151,16 +1150,16 @@ public class PlayerLevelUpScript : MonoBehaviour
                 }
                 else
                 {
-                    this.exp_Label.text = string.Format("({0}/{1})", this.selectPlayerInfo.currentLevelExp, (int)num);
+                    this.exp_Label.text = string.Format("({0}/{1})", this.selectPlayerInfo.currentLevelExp, (int)levelExp);
                 }
             }
-            else if (num > (float)addExp)
+            else if (levelExp > (float)addExp)
             {
-                this.exp_Label.text = string.Format("({0}/{1})", addExp, (int)num);
+                this.exp_Label.text = string.Format("({0}/{1})", addExp, (int)levelExp);
             }
             else
             {
-                this.exp_Label.text = string.Format("([ff0000]{0}[-]/{1})", addExp, (int)num);
+                this.exp_Label.text = string.Format("([ff0000]{0}[-]/{1})", addExp, (int)levelExp);
             }
         }
         else
@@ -1213,8 +1212,8 @@ public class PlayerLevelUpScript : MonoBehaviour
         this.MaterialCardCounter = 0;
         TeamManagingMain.Instance.AllPlayerScript.DeleteAllSelectCheckSprite();
         TeamManagingMain.Instance.ClearSelectionCard();
-        int num = 30;
-        ArrayList[] array = new ArrayList[num];
+        int costBucketCount = 30;
+        ArrayList[] cardsByCost = new ArrayList[costBucketCount];
         using (Dictionary<int, AllPlayer.ManagingPlayerCardData>.Enumerator enumerator = TeamManagingMain.Instance.AllPlayerScript.SubPlayerDataList.GetEnumerator())
         {
             while (enumerator.MoveNext())
@@ -1242,11 +1241,11 @@ public class PlayerLevelUpScript : MonoBehaviour
                     GameManager.PlayerInfo myPlayerCardInfo2 = GameManager.Instance.GetMyPlayerCardInfo(data.Value.ID);
                     if (myPlayerCardInfo2 != null)
                     {
-                        if (array[myPlayerCardInfo2.tableOriginCardInfo.cost] == null)
+                        if (cardsByCost[myPlayerCardInfo2.tableOriginCardInfo.cost] == null)
                         {
-                            array[myPlayerCardInfo2.tableOriginCardInfo.cost] = new ArrayList();
+                            cardsByCost[myPlayerCardInfo2.tableOriginCardInfo.cost] = new ArrayList();
                         }
-                        array[myPlayerCardInfo2.tableOriginCardInfo.cost].Add(data.Value.ID);
+                        cardsByCost[myPlayerCardInfo2.tableOriginCardInfo.cost].Add(data.Value.ID);
                     }
                 }
                 else
@@ -1254,85 +1253,85 @@ public class PlayerLevelUpScript : MonoBehaviour
                     GameManager.ManagerInfo myManagerCardInfo = GameManager.Instance.GetMyManagerCardInfo(data.Value.ID);
                     if (myManagerCardInfo != null)
                     {
-                        if (array[myManagerCardInfo.tableOriginCardInfo.mix_cost] == null)
+                        if (cardsByCost[myManagerCardInfo.tableOriginCardInfo.mix_cost] == null)
                         {
-                            array[myManagerCardInfo.tableOriginCardInfo.mix_cost] = new ArrayList();
+                            cardsByCost[myManagerCardInfo.tableOriginCardInfo.mix_cost] = new ArrayList();
                         }
-                        array[myManagerCardInfo.tableOriginCardInfo.mix_cost].Add(data.Value.ID);
+                        cardsByCost[myManagerCardInfo.tableOriginCardInfo.mix_cost].Add(data.Value.ID);
                     }
                 }
             }
         }
-        int num2 = 0;
-        ArrayList[] array2 = new ArrayList[num];
-        for (int j = 0; j < num; j++)
+        int pickedCount = 0;
+        ArrayList[] cheapestByCost = new ArrayList[costBucketCount];
+        for (int j = 0; j < costBucketCount; j++)
         {
-            if (array[j] != null)
+            if (cardsByCost[j] != null)
             {
-                foreach (object obj in array[j])
+                foreach (object obj in cardsByCost[j])
                 {
-                    long num3 = (long)obj;
-                    if (num2 > this.MaterialCard.Length)
+                    long cardId = (long)obj;
+                    if (pickedCount > this.MaterialCard.Length)
                     {
                         break;
                     }
-                    if (array2[j] == null)
+                    if (cheapestByCost[j] == null)
                     {
-                        array2[j] = new ArrayList();
+                        cheapestByCost[j] = new ArrayList();
                     }
-                    array2[j].Add(num3);
-                    num2++;
+                    cheapestByCost[j].Add(cardId);
+                    pickedCount++;
                 }
             }
         }
-        int num4 = 0;
-        num2 = 0;
-        bool flag = false;
-        for (int k = 0; k < num; k++)
+        int highestGrade = 0;
+        pickedCount = 0;
+        bool stopForNewCard = false;
+        for (int k = 0; k < costBucketCount; k++)
         {
-            if (array2[k] != null)
+            if (cheapestByCost[k] != null)
             {
-                foreach (object obj2 in array2[k])
+                foreach (object obj2 in cheapestByCost[k])
                 {
-                    long num5 = (long)obj2;
-                    if (num2 > 2)
+                    long cardId = (long)obj2;
+                    if (pickedCount > 2)
                     {
                         return;
                     }
-                    if (num2 > 1 && this.newCard != 0L)
+                    if (pickedCount > 1 && this.newCard != 0L)
                     {
-                        flag = true;
+                        stopForNewCard = true;
                         break;
                     }
-                    GameManager.PlayerInfo myPlayerCardInfo3 = GameManager.Instance.GetMyPlayerCardInfo(num5);
+                    GameManager.PlayerInfo myPlayerCardInfo3 = GameManager.Instance.GetMyPlayerCardInfo(cardId);
                     if (myPlayerCardInfo3 != null)
                     {
-                        if (this.AddMaterialCard(num5, false))
+                        if (this.AddMaterialCard(cardId, false))
                         {
-                            if (myPlayerCardInfo3.tableOriginCardInfo.grade > num4)
+                            if (myPlayerCardInfo3.tableOriginCardInfo.grade > highestGrade)
                             {
-                                num4 = myPlayerCardInfo3.tableOriginCardInfo.grade;
+                                highestGrade = myPlayerCardInfo3.tableOriginCardInfo.grade;
                             }
-                            TeamManagingMain.Instance.AllPlayerScript.AddSelectCheckSprite(num5);
-                            num2++;
+                            TeamManagingMain.Instance.AllPlayerScript.AddSelectCheckSprite(cardId);
+                            pickedCount++;
                         }
                     }
                     else
                     {
-                        GameManager.ManagerInfo myManagerCardInfo2 = GameManager.Instance.GetMyManagerCardInfo(num5);
-                        if (myManagerCardInfo2 != null && this.AddMaterialCard(num5, true))
+                        GameManager.ManagerInfo myManagerCardInfo2 = GameManager.Instance.GetMyManagerCardInfo(cardId);
+                        if (myManagerCardInfo2 != null && this.AddMaterialCard(cardId, true))
                         {
-                            if (myManagerCardInfo2.tableOriginCardInfo.grade > num4)
+                            if (myManagerCardInfo2.tableOriginCardInfo.grade > highestGrade)
                             {
-                                num4 = myManagerCardInfo2.tableOriginCardInfo.grade;
+                                highestGrade = myManagerCardInfo2.tableOriginCardInfo.grade;
                             }
-                            TeamManagingMain.Instance.AllPlayerScript.AddSelectCheckSprite(num5);
-                            num2++;
+                            TeamManagingMain.Instance.AllPlayerScript.AddSelectCheckSprite(cardId);
+                            pickedCount++;
                         }
                     }
                 }
             }
-            if (flag)
+            if (stopForNewCard)
             {
                 break;
             }
@@ -1344,12 +1343,12 @@ public class PlayerLevelUpScript : MonoBehaviour
             {
                 if (this.AddMaterialCard(this.newCard, false))
                 {
-                    if (myPlayerCardInfo4.tableOriginCardInfo.grade > num4)
+                    if (myPlayerCardInfo4.tableOriginCardInfo.grade > highestGrade)
                     {
-                        num4 = myPlayerCardInfo4.tableOriginCardInfo.grade;
+                        highestGrade = myPlayerCardInfo4.tableOriginCardInfo.grade;
                     }
                     TeamManagingMain.Instance.AllPlayerScript.AddSelectCheckSprite(this.newCard);
-                    num2++;
+                    pickedCount++;
                 }
             }
             else
@@ -1357,12 +1356,12 @@ public class PlayerLevelUpScript : MonoBehaviour
                 GameManager.ManagerInfo myManagerCardInfo3 = GameManager.Instance.GetMyManagerCardInfo(this.newCard);
                 if (myManagerCardInfo3 != null && this.AddMaterialCard(this.newCard, true))
                 {
-                    if (myManagerCardInfo3.tableOriginCardInfo.grade > num4)
+                    if (myManagerCardInfo3.tableOriginCardInfo.grade > highestGrade)
                     {
-                        num4 = myManagerCardInfo3.tableOriginCardInfo.grade;
+                        highestGrade = myManagerCardInfo3.tableOriginCardInfo.grade;
                     }
                     TeamManagingMain.Instance.AllPlayerScript.AddSelectCheckSprite(this.newCard);
-                    num2++;
+                    pickedCount++;
                 }
             }
         }
@@ -1382,8 +1381,8 @@ public class PlayerLevelUpScript : MonoBehaviour
         this.MaterialCardCounter = 0;
         this.MoveSliderCard(0, false);
         TeamManagingMain.Instance.AllPlayerScript.DeleteAllSelectSellSprite();
-        int num = 30;
-        ArrayList[] array = new ArrayList[num];
+        int costBucketCount = 30;
+        ArrayList[] cardsByCost = new ArrayList[costBucketCount];
         using (Dictionary<int, AllPlayer.ManagingPlayerCardData>.Enumerator enumerator = TeamManagingMain.Instance.AllPlayerScript.SubPlayerDataList.GetEnumerator())
         {
             while (enumerator.MoveNext())
@@ -1415,11 +1414,11 @@ public class PlayerLevelUpScript : MonoBehaviour
                     {
                         // Cards are bucketed by cost, which must be below 30. Scanning buckets
                         // upward picks the cheapest cards first.
-                        if (array[myPlayerCardInfo2.tableOriginCardInfo.cost] == null)
+                        if (cardsByCost[myPlayerCardInfo2.tableOriginCardInfo.cost] == null)
                         {
-                            array[myPlayerCardInfo2.tableOriginCardInfo.cost] = new ArrayList();
+                            cardsByCost[myPlayerCardInfo2.tableOriginCardInfo.cost] = new ArrayList();
                         }
-                        array[myPlayerCardInfo2.tableOriginCardInfo.cost].Add(data.Value.ID);
+                        cardsByCost[myPlayerCardInfo2.tableOriginCardInfo.cost].Add(data.Value.ID);
                     }
                 }
                 else
@@ -1427,88 +1426,88 @@ public class PlayerLevelUpScript : MonoBehaviour
                     GameManager.ManagerInfo myManagerCardInfo = GameManager.Instance.GetMyManagerCardInfo(data.Value.ID);
                     if (myManagerCardInfo != null)
                     {
-                        if (array[myManagerCardInfo.tableOriginCardInfo.mix_cost] == null)
+                        if (cardsByCost[myManagerCardInfo.tableOriginCardInfo.mix_cost] == null)
                         {
-                            array[myManagerCardInfo.tableOriginCardInfo.mix_cost] = new ArrayList();
+                            cardsByCost[myManagerCardInfo.tableOriginCardInfo.mix_cost] = new ArrayList();
                         }
-                        array[myManagerCardInfo.tableOriginCardInfo.mix_cost].Add(data.Value.ID);
+                        cardsByCost[myManagerCardInfo.tableOriginCardInfo.mix_cost].Add(data.Value.ID);
                     }
                 }
             }
         }
-        int num2 = 0;
-        ArrayList[] array2 = new ArrayList[num];
-        for (int j = 0; j < num; j++)
+        int pickedCount = 0;
+        ArrayList[] cheapestByCost = new ArrayList[costBucketCount];
+        for (int j = 0; j < costBucketCount; j++)
         {
-            if (array[j] != null)
+            if (cardsByCost[j] != null)
             {
-                foreach (object obj in array[j])
+                foreach (object obj in cardsByCost[j])
                 {
-                    long num3 = (long)obj;
-                    if (num2 > this.MaterialCard.Length)
+                    long cardId = (long)obj;
+                    if (pickedCount > this.MaterialCard.Length)
                     {
                         break;
                     }
-                    if (array2[j] == null)
+                    if (cheapestByCost[j] == null)
                     {
-                        array2[j] = new ArrayList();
+                        cheapestByCost[j] = new ArrayList();
                     }
-                    array2[j].Add(num3);
-                    num2++;
+                    cheapestByCost[j].Add(cardId);
+                    pickedCount++;
                 }
             }
         }
-        int num4 = 0;
-        num2 = 0;
-        bool flag = false;
-        for (int k = 0; k < num; k++)
+        int highestGrade = 0;
+        pickedCount = 0;
+        bool stopForNewCard = false;
+        for (int k = 0; k < costBucketCount; k++)
         {
-            if (array2[k] != null)
+            if (cheapestByCost[k] != null)
             {
-                foreach (object obj2 in array2[k])
+                foreach (object obj2 in cheapestByCost[k])
                 {
-                    long num5 = (long)obj2;
+                    long cardId = (long)obj2;
                     // Stops once nine cards are in.
-                    if (num2 > PlayerLevelUpScript.maxCardCount - 1)
+                    if (pickedCount > PlayerLevelUpScript.maxCardCount - 1)
                     {
                         return;
                     }
                     // When newCard is set, only two bucket cards are taken, leaving room for
                     // newCard, which is added last.
-                    if (num2 > 1 && this.newCard != 0L)
+                    if (pickedCount > 1 && this.newCard != 0L)
                     {
-                        flag = true;
+                        stopForNewCard = true;
                         break;
                     }
-                    GameManager.PlayerInfo myPlayerCardInfo3 = GameManager.Instance.GetMyPlayerCardInfo(num5);
+                    GameManager.PlayerInfo myPlayerCardInfo3 = GameManager.Instance.GetMyPlayerCardInfo(cardId);
                     if (myPlayerCardInfo3 != null)
                     {
-                        if (this.AddMaterialCard(num5, false))
+                        if (this.AddMaterialCard(cardId, false))
                         {
-                            if (myPlayerCardInfo3.tableOriginCardInfo.grade > num4)
+                            if (myPlayerCardInfo3.tableOriginCardInfo.grade > highestGrade)
                             {
-                                num4 = myPlayerCardInfo3.tableOriginCardInfo.grade;
+                                highestGrade = myPlayerCardInfo3.tableOriginCardInfo.grade;
                             }
-                            TeamManagingMain.Instance.AllPlayerScript.AddSelectSellSprite(num5);
-                            num2++;
+                            TeamManagingMain.Instance.AllPlayerScript.AddSelectSellSprite(cardId);
+                            pickedCount++;
                         }
                     }
                     else
                     {
-                        GameManager.ManagerInfo myManagerCardInfo2 = GameManager.Instance.GetMyManagerCardInfo(num5);
-                        if (myManagerCardInfo2 != null && this.AddMaterialCard(num5, true))
+                        GameManager.ManagerInfo myManagerCardInfo2 = GameManager.Instance.GetMyManagerCardInfo(cardId);
+                        if (myManagerCardInfo2 != null && this.AddMaterialCard(cardId, true))
                         {
-                            if (myManagerCardInfo2.tableOriginCardInfo.grade > num4)
+                            if (myManagerCardInfo2.tableOriginCardInfo.grade > highestGrade)
                             {
-                                num4 = myManagerCardInfo2.tableOriginCardInfo.grade;
+                                highestGrade = myManagerCardInfo2.tableOriginCardInfo.grade;
                             }
-                            TeamManagingMain.Instance.AllPlayerScript.AddSelectSellSprite(num5);
-                            num2++;
+                            TeamManagingMain.Instance.AllPlayerScript.AddSelectSellSprite(cardId);
+                            pickedCount++;
                         }
                     }
                 }
             }
-            if (flag)
+            if (stopForNewCard)
             {
                 break;
             }
@@ -1520,12 +1519,12 @@ public class PlayerLevelUpScript : MonoBehaviour
             {
                 if (this.AddMaterialCard(this.newCard, false))
                 {
-                    if (myPlayerCardInfo4.tableOriginCardInfo.grade > num4)
+                    if (myPlayerCardInfo4.tableOriginCardInfo.grade > highestGrade)
                     {
-                        num4 = myPlayerCardInfo4.tableOriginCardInfo.grade;
+                        highestGrade = myPlayerCardInfo4.tableOriginCardInfo.grade;
                     }
                     TeamManagingMain.Instance.AllPlayerScript.AddSelectSellSprite(this.newCard);
-                    num2++;
+                    pickedCount++;
                 }
             }
             else
@@ -1533,12 +1532,12 @@ public class PlayerLevelUpScript : MonoBehaviour
                 GameManager.ManagerInfo myManagerCardInfo3 = GameManager.Instance.GetMyManagerCardInfo(this.newCard);
                 if (myManagerCardInfo3 != null && this.AddMaterialCard(this.newCard, true))
                 {
-                    if (myManagerCardInfo3.tableOriginCardInfo.grade > num4)
+                    if (myManagerCardInfo3.tableOriginCardInfo.grade > highestGrade)
                     {
-                        num4 = myManagerCardInfo3.tableOriginCardInfo.grade;
+                        highestGrade = myManagerCardInfo3.tableOriginCardInfo.grade;
                     }
                     TeamManagingMain.Instance.AllPlayerScript.AddSelectSellSprite(this.newCard);
-                    num2++;
+                    pickedCount++;
                 }
             }
         }
@@ -1554,7 +1553,7 @@ public class PlayerLevelUpScript : MonoBehaviour
         {
             TutorialManager.Instance.Progress(false);
         }
-        bool flag = false;
+        bool hasHighGradeMaterial = false;
         foreach (PlayerLevelUpScript.MaterialCardInfo materialCardInfo in this.MaterialCardsInfo)
         {
             if (materialCardInfo.ID != -1L)
@@ -1564,7 +1563,7 @@ public class PlayerLevelUpScript : MonoBehaviour
                 {
                     if (myPlayerCardInfo.tableOriginCardInfo.grade > 2)
                     {
-                        flag = true;
+                        hasHighGradeMaterial = true;
                         break;
                     }
                 }
@@ -1573,13 +1572,13 @@ public class PlayerLevelUpScript : MonoBehaviour
                     GameManager.ManagerInfo myManagerCardInfo = GameManager.Instance.GetMyManagerCardInfo(materialCardInfo.ID);
                     if (myManagerCardInfo != null && myManagerCardInfo.tableOriginCardInfo.grade > 2)
                     {
-                        flag = true;
+                        hasHighGradeMaterial = true;
                         break;
                     }
                 }
             }
         }
-        if (flag)
+        if (hasHighGradeMaterial)
         {
             TeamManagingMain.Instance.CommonPopupScript.OpenWarning(string.Empty, GameManager.Instance.GetLocalizationSystemTxt(0x66F), GameManager.Instance.GetLocalizationSystemTxt(0x653), GameManager.Instance.GetLocalizationSystemTxt(0x654), 2, new DebugCommonPopup.CallBackFunc(this.CheckSaleOpenPopup), null);
         }
@@ -1595,18 +1594,18 @@ public class PlayerLevelUpScript : MonoBehaviour
     /// </summary>
     private void CheckSaleOpenPopup()
     {
-        bool flag = false;
+        bool hasSaleItem = false;
         foreach (GameManager.ItemCardInfo itemCardInfo in GameManager.Instance.myAllItemCardList)
         {
             if (itemCardInfo.itemCard.GetItemCode() == UseSelectItemPopup.LevelupPriceHalfSaleItem_Code || itemCardInfo.itemCard.GetItemCode() == UseSelectItemPopup.LevelupPriceFreeItem_Code)
             {
                 if (itemCardInfo.remainCount > 0)
                 {
-                    flag = true;
+                    hasSaleItem = true;
                 }
             }
         }
-        if (!flag)
+        if (!hasSaleItem)
         {
             this.OpenChagePopup();
         }
@@ -1692,17 +1691,17 @@ public class PlayerLevelUpScript : MonoBehaviour
             TeamManagingMain.Instance.CompleteServerRecv("ChangePlayer");
             if (this.SelectCardID != -1L)
             {
-                int num = 0;
-                // Compacts the used slots to the front of a new array. num is the number of
+                int materialCount = 0;
+                // Compacts the used slots to the front of a new array. materialCount is the number of
                 // materials sent.
-                PlayerLevelUpScript.MaterialCardInfo[] array = new PlayerLevelUpScript.MaterialCardInfo[PlayerLevelUpScript.maxCardCount];
+                PlayerLevelUpScript.MaterialCardInfo[] sentMaterials = new PlayerLevelUpScript.MaterialCardInfo[PlayerLevelUpScript.maxCardCount];
                 for (int i = 0; i < this.MaterialCard.Length; i++)
                 {
-                    array[i] = new PlayerLevelUpScript.MaterialCardInfo();
+                    sentMaterials[i] = new PlayerLevelUpScript.MaterialCardInfo();
                     if (this.MaterialCardsInfo[i] != null && this.MaterialCardsInfo[i].ID != -1L)
                     {
-                        array[num] = this.MaterialCardsInfo[i];
-                        num++;
+                        sentMaterials[materialCount] = this.MaterialCardsInfo[i];
+                        materialCount++;
                     }
                 }
                 GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(this.SelectCardID);
@@ -1743,7 +1742,7 @@ public class PlayerLevelUpScript : MonoBehaviour
                         multiDeckSlotIndex++;
                     }
                 }
-                NetManager.Instance.PlayerCardLevelUpRequest(new NetManager.CallBackFunc(this.LevelUpPlayerCardResult), this.SelectCardID, myPlayerCardInfo, array, num, this.SelectCardCode, this.LevelUpPriceSaleItemCode, TeamManagingMain.GetPlayerServerSlotIndex(this.SelectCardSlotIndex), TeamManagingMain.Instance.GetChangeDataResultTeamPower(), multiDeckSlotIndex, tutorialStep);
+                NetManager.Instance.PlayerCardLevelUpRequest(new NetManager.CallBackFunc(this.LevelUpPlayerCardResult), this.SelectCardID, myPlayerCardInfo, sentMaterials, materialCount, this.SelectCardCode, this.LevelUpPriceSaleItemCode, TeamManagingMain.GetPlayerServerSlotIndex(this.SelectCardSlotIndex), TeamManagingMain.Instance.GetChangeDataResultTeamPower(), multiDeckSlotIndex, tutorialStep);
                 TeamManagingMain.Instance.WaitServerRecv("LevelUpPlayer");
                 TeamManagingMain.Instance.AbilityRedistributeType = -1;
                 this.bLevelUp = false;
@@ -1766,10 +1765,10 @@ public class PlayerLevelUpScript : MonoBehaviour
         }
         // Material IDs are copied before DeleteMaterialCardInMyCardList and IsEffectMaterial clear
         // the slots, so the log still gets them.
-        long[] array = new long[this.MaterialCard.Length];
+        long[] materialIds = new long[this.MaterialCard.Length];
         for (int i = 0; i < this.MaterialCard.Length; i++)
         {
-            array[i] = this.MaterialCardsInfo[i].ID;
+            materialIds[i] = this.MaterialCardsInfo[i].ID;
         }
         int level = 0;
         int currentLevelUpExp = 0;
@@ -1780,7 +1779,7 @@ public class PlayerLevelUpScript : MonoBehaviour
         }
         level = this.selectPlayerInfo.level;
         currentLevelUpExp = this.selectPlayerInfo.exp;
-        int[] array2 = new int[]
+        int[] abilityGains = new int[]
         {
             (int)(this.selectPlayerInfo.add_shoot_ability.v - TeamManagingMain.Instance.BeforeLevelup_ShootAdd),
             (int)(this.selectPlayerInfo.add_dribble_ability.v - TeamManagingMain.Instance.BeforeLevelup_DribbleAdd),
@@ -1794,7 +1793,7 @@ public class PlayerLevelUpScript : MonoBehaviour
         // reset in this class, so it keeps growing over repeated level-ups.
         for (int j = 0; j < 7; j++)
         {
-            this.TotalAddAbility += array2[j];
+            this.TotalAddAbility += abilityGains[j];
         }
         MissionManager.Instance.TryLevelupCard();
         MissionManager.Instance.TryManyLevelupCard();
@@ -1812,8 +1811,8 @@ public class PlayerLevelUpScript : MonoBehaviour
         TeamManagingMain.Instance.AllPlayerScript.MoveDragPanelStartPosition();
         TeamManagingMain.Instance.DeleteRecentLevelupStat(false, this.SelectCardID);
         GameManager.Instance.UpdateTopBar();
-        float num = 0f;
-        float num2 = 0f;
+        float endRate = 0f;
+        float nextLevelExp = 0f;
         if (this.LevelBeforeLevelUpRequest != level)
         {
             Debug.Log("Level Up");
@@ -1834,11 +1833,11 @@ public class PlayerLevelUpScript : MonoBehaviour
         this.currentCradExp = (float)this.selectPlayerInfo.currentLevelExp;
         if (this.selectPlayerInfo.tableOriginCardInfo.type3 != 1)
         {
-            num2 = TeamManagingMain.Instance.GetLevelAllExp(this.selectPlayerInfo.level + 1, this.selectPlayerInfo.tableOriginCardInfo.grade, false);
+            nextLevelExp = TeamManagingMain.Instance.GetLevelAllExp(this.selectPlayerInfo.level + 1, this.selectPlayerInfo.tableOriginCardInfo.grade, false);
         }
         else
         {
-            num2 = TeamManagingMain.Instance.GetLevelAllExp(this.selectPlayerInfo.level + 1, this.selectPlayerInfo.tableOriginCardInfo.grade, true);
+            nextLevelExp = TeamManagingMain.Instance.GetLevelAllExp(this.selectPlayerInfo.level + 1, this.selectPlayerInfo.tableOriginCardInfo.grade, true);
         }
         if (this.selectPlayerInfo.isMaxLevel)
         {
@@ -1846,19 +1845,19 @@ public class PlayerLevelUpScript : MonoBehaviour
             this.currentExpRate = 1f;
             // At max level the bar must end full. Levels gained minus 0.001 leaves a fraction of
             // 0.999, so it does not wrap to empty. Example: 2 levels gained gives 1.999.
-            num = (float)(level - this.LevelBeforeLevelUpRequest) - 0.001f;
+            endRate = (float)(level - this.LevelBeforeLevelUpRequest) - 0.001f;
         }
         else
         {
-            this.initExpRate = this.currentCradExp / num2;
-            this.currentExpRate = this.currentCradExp / num2;
+            this.initExpRate = this.currentCradExp / nextLevelExp;
+            this.currentExpRate = this.currentCradExp / nextLevelExp;
             // End value = new fill + levels gained. Example: 1 level gained with 40% into the new
             // level gives 1.4.
-            num = this.currentExpRate + (float)(level - this.LevelBeforeLevelUpRequest);
+            endRate = this.currentExpRate + (float)(level - this.LevelBeforeLevelUpRequest);
         }
-        FenretoLogManager.Instance.PlayerLevelUp_Global(this.SelectCardID, array, this.SelectCardCode, levelUpPriceSaleItemCode, this.currentCost, this.LevelBeforeLevelUpRequest, level, this.ExpBeforeLevelUpRequest, currentLevelUpExp, this.bGreateSuccess, array2);
+        FenretoLogManager.Instance.PlayerLevelUp_Global(this.SelectCardID, materialIds, this.SelectCardCode, levelUpPriceSaleItemCode, this.currentCost, this.LevelBeforeLevelUpRequest, level, this.ExpBeforeLevelUpRequest, currentLevelUpExp, this.bGreateSuccess, abilityGains);
         this.IsEffectMaterial();
-        this.IsEffectExpUpSlider(num);
+        this.IsEffectExpUpSlider(endRate);
     }
 
     /// <summary>
