@@ -31,16 +31,16 @@ public class ItemSelectionPopup : MonoBehaviour
 	{
 		// 0 means no recycling this frame. 2 means content moved up and the top row may wrap to
 		// the bottom. 1 means content moved down and the bottom row may wrap to the top.
-		int num = IsPananlItemMoving();
-		if (num == 0)
+		int moveDirection = IsPananlItemMoving();
+		if (moveDirection == 0)
 		{
 			return;
 		}
-		if (num == 2)
+		if (moveDirection == 2)
 		{
 			// Card object heading the visual order, i.e. the first card of the top row.
-			int num2 = DragPanelCardObjectOrderIndex[0];
-			if (DragPanelItem[num2].transform.position.y >= tfTopDummy.transform.position.y)
+			int topRowStart = DragPanelCardObjectOrderIndex[0];
+			if (DragPanelItem[topRowStart].transform.position.y >= tfTopDummy.transform.position.y)
 			{
 				// The new bottom row sits one cellHeight below the current last row. With
 				// maxPerLine 5, the last row starts at order slot 30 - 5 = 25.
@@ -60,21 +60,21 @@ public class ItemSelectionPopup : MonoBehaviour
 				}
 				for (int i = 0; i < grid_Item.maxPerLine; i++)
 				{
-					// Assumes num2 + i stays inside the pool, which holds when the top row starts
+					// Assumes topRowStart + i stays inside the pool, which holds when the top row starts
 					// at a multiple of maxPerLine.
-					DragPanelItem[num2 + i].transform.localPosition = new Vector3(DragPanelItem[num2 + i].transform.localPosition.x, DragPanelBottomYPosition, DragPanelItem[num2 + i].transform.localPosition.z);
+					DragPanelItem[topRowStart + i].transform.localPosition = new Vector3(DragPanelItem[topRowStart + i].transform.localPosition.x, DragPanelBottomYPosition, DragPanelItem[topRowStart + i].transform.localPosition.z);
 				}
 			}
 		}
-		else if (num == 1)
+		else if (moveDirection == 1)
 		{
 			// Stops when card object 0 holds list slot 0, so nothing wraps above the first entry.
 			if (DragPanelItem[0].data.slotIndex == 0)
 			{
 				return;
 			}
-			int num3 = DragPanelCardObjectOrderIndex[itemMaxCount - grid_Item.maxPerLine];
-			if (DragPanelItem[num3].transform.position.y <= tfBottomDummy.transform.position.y)
+			int bottomRowStart = DragPanelCardObjectOrderIndex[itemMaxCount - grid_Item.maxPerLine];
+			if (DragPanelItem[bottomRowStart].transform.position.y <= tfBottomDummy.transform.position.y)
 			{
 				// The new top row sits one cellHeight above the current first row.
 				DragPanelTopYPosition = DragPanelItem[DragPanelCardObjectOrderIndex[0]].transform.localPosition.y + grid_Item.cellHeight;
@@ -89,7 +89,7 @@ public class ItemSelectionPopup : MonoBehaviour
 				}
 				for (int j = 0; j < grid_Item.maxPerLine; j++)
 				{
-					DragPanelItem[num3 + j].transform.localPosition = new Vector3(DragPanelItem[num3 + j].transform.localPosition.x, DragPanelTopYPosition, DragPanelItem[num3 + j].transform.localPosition.z);
+					DragPanelItem[bottomRowStart + j].transform.localPosition = new Vector3(DragPanelItem[bottomRowStart + j].transform.localPosition.x, DragPanelTopYPosition, DragPanelItem[bottomRowStart + j].transform.localPosition.z);
 				}
 			}
 		}
@@ -105,16 +105,15 @@ public class ItemSelectionPopup : MonoBehaviour
 	/// </summary>
 	private void UpdateDragPanelCardOrderIndex(int nextFirstCard)
 	{
-		int num = nextFirstCard;
 		for (int i = 0; i < itemMaxCount; i++)
 		{
-			if (num + i > itemMaxCount - 1)
+			if (nextFirstCard + i > itemMaxCount - 1)
 			{
-				DragPanelCardObjectOrderIndex[i] = num + i - itemMaxCount;
+				DragPanelCardObjectOrderIndex[i] = nextFirstCard + i - itemMaxCount;
 			}
 			else
 			{
-				DragPanelCardObjectOrderIndex[i] = num + i;
+				DragPanelCardObjectOrderIndex[i] = nextFirstCard + i;
 			}
 		}
 	}
@@ -125,21 +124,20 @@ public class ItemSelectionPopup : MonoBehaviour
 	/// </summary>
 	private void UpdateCardObjectData()
 	{
-		ItemSelectionPopup.ItemData[] array = new ItemSelectionPopup.ItemData[itemMaxCount];
+		ItemSelectionPopup.ItemData[] orderedData = new ItemSelectionPopup.ItemData[itemMaxCount];
 		for (int i = 0; i < itemMaxCount; i++)
 		{
-			int num = DragPanelCardObjectOrderIndex[i];
-			array[num] = DragPanelItem[i].data;
+			orderedData[DragPanelCardObjectOrderIndex[i]] = DragPanelItem[i].data;
 		}
 		for (int j = 0; j < itemMaxCount; j++)
 		{
-			if (array[j] == null)
+			if (orderedData[j] == null)
 			{
 				DragPanelItem[j].gameObject.SetActive(false);
 			}
 			else
 			{
-				DragPanelItem[j].data = array[j];
+				DragPanelItem[j].data = orderedData[j];
 				DragPanelItem[j].MakeItem();
 				DragPanelItem[j].gameObject.SetActive(true);
 				if (SelectItemIndex == DragPanelItem[j].data.itemIndex)
@@ -166,18 +164,18 @@ public class ItemSelectionPopup : MonoBehaviour
 		{
 			return 0;
 		}
-		float num = PrevMovePosition - DragPanelItem[0].transform.position.y;
-		if (Mathf.Abs(num) > 1f)
+		float moveDelta = PrevMovePosition - DragPanelItem[0].transform.position.y;
+		if (Mathf.Abs(moveDelta) > 1f)
 		{
 			PrevMovePosition = DragPanelItem[0].transform.position.y;
 			return 0;
 		}
-		if (num > 0.1f)
+		if (moveDelta > 0.1f)
 		{
 			PrevMovePosition = DragPanelItem[0].transform.position.y;
 			return 1;
 		}
-		if (num < -0.1f)
+		if (moveDelta < -0.1f)
 		{
 			PrevMovePosition = DragPanelItem[0].transform.position.y;
 			return 2;
@@ -228,7 +226,7 @@ public class ItemSelectionPopup : MonoBehaviour
 	/// </summary>
 	public void OpenPopup(GameManager.BaseItemCard.ITEM_TYPE getItemType, int selectIndex = 0)
 	{
-		int num = 0;
+		int slotIndex = 0;
 		ItemDataList.Clear();
 		ItemSelectionPopup.ItemData itemData = new ItemSelectionPopup.ItemData();
 		SelectItemIndex = selectIndex;
@@ -236,9 +234,9 @@ public class ItemSelectionPopup : MonoBehaviour
 		{
 		case GameManager.BaseItemCard.ITEM_TYPE.UNIFORM:
 			itemData.itemIndex = GameManager.Instance.myDefaultUniformDeckCode.v;
-			itemData.slotIndex = num;
+			itemData.slotIndex = slotIndex;
 			ItemDataList.Add(itemData);
-			num++;
+			slotIndex++;
 			if (SelectItemIndex == 0)
 			{
 				SelectItemIndex = GameManager.Instance.myDefaultUniformDeckCode.v;
@@ -246,9 +244,9 @@ public class ItemSelectionPopup : MonoBehaviour
 			break;
 		case GameManager.BaseItemCard.ITEM_TYPE.SHOES:
 			itemData.itemIndex = GameManager.Instance.myDefaultShoesDeckCode.v;
-			itemData.slotIndex = num;
+			itemData.slotIndex = slotIndex;
 			ItemDataList.Add(itemData);
-			num++;
+			slotIndex++;
 			if (SelectItemIndex == 0)
 			{
 				SelectItemIndex = GameManager.Instance.myDefaultShoesDeckCode.v;
@@ -262,9 +260,9 @@ public class ItemSelectionPopup : MonoBehaviour
 			{
 				itemData = new ItemSelectionPopup.ItemData();
 				itemData.itemIndex = itemCode;
-				itemData.slotIndex = num;
+				itemData.slotIndex = slotIndex;
 				ItemDataList.Add(itemData);
-				num++;
+				slotIndex++;
 			}
 		}
 		popupType = getItemType;
@@ -365,16 +363,16 @@ public class ItemSelectionPopup : MonoBehaviour
 	/// </summary>
 	private void ClickItem(GameObject item)
 	{
-		TeamManagingItemCard component = item.GetComponent<TeamManagingItemCard>();
-		if (SelectItemIndex != component.data.itemIndex)
+		TeamManagingItemCard itemCard = item.GetComponent<TeamManagingItemCard>();
+		if (SelectItemIndex != itemCard.data.itemIndex)
 		{
-			SelectItemIndex = component.data.itemIndex;
+			SelectItemIndex = itemCard.data.itemIndex;
 			if (SelectItemItem != null)
 			{
 				SelectItemItem.Select(false);
 			}
-			component.Select(true);
-			SelectItemItem = component;
+			itemCard.Select(true);
+			SelectItemItem = itemCard;
 		}
 		UpdateExplanationItem();
 	}
@@ -403,12 +401,12 @@ public class ItemSelectionPopup : MonoBehaviour
 	/// </summary>
 	private void UpdateExplanationItem()
 	{
-		int num = 0;
+		int itemCode = 0;
 		if (SelectItemItem != null)
 		{
-			num = SelectItemItem.data.itemIndex;
+			itemCode = SelectItemItem.data.itemIndex;
 		}
-		if (TeamManagingMain.Instance.ItemMainScript.GetReChangeItem(num) == 0 || num == GameManager.Instance.myDefaultUniformDeckCode.v || num == GameManager.Instance.myDefaultShoesDeckCode.v)
+		if (TeamManagingMain.Instance.ItemMainScript.GetReChangeItem(itemCode) == 0 || itemCode == GameManager.Instance.myDefaultUniformDeckCode.v || itemCode == GameManager.Instance.myDefaultShoesDeckCode.v)
 		{
 			btn_Change.isEnabled = false;
 		}
@@ -416,105 +414,105 @@ public class ItemSelectionPopup : MonoBehaviour
 		{
 			btn_Change.isEnabled = true;
 		}
-		GameManager.BaseItemCard.ITEM_TYPE itemTypeByItemCode = GameManager.BaseItemCard.GetItemTypeByItemCode(num);
-		string text = string.Empty;
-		string text2 = string.Empty;
-		string text3 = string.Empty;
+		GameManager.BaseItemCard.ITEM_TYPE itemTypeByItemCode = GameManager.BaseItemCard.GetItemTypeByItemCode(itemCode);
+		string nameAndLevelText = string.Empty;
+		string abilityText = string.Empty;
+		string effectText = string.Empty;
 		switch (itemTypeByItemCode)
 		{
 		case GameManager.BaseItemCard.ITEM_TYPE.UNIFORM:
 		{
-			GameManager.ItemUniformCard itemUniformCard = GameManager.Instance.GetItemUniformCard(num);
+			GameManager.ItemUniformCard itemUniformCard = GameManager.Instance.GetItemUniformCard(itemCode);
 			if (itemUniformCard != null)
 			{
 				// Level comes from the selected card's data, which defaults to 1.
-				text = string.Format("{0}(Lv{1})", itemUniformCard.name, SelectItemItem.data.level);
+				nameAndLevelText = string.Format("{0}(Lv{1})", itemUniformCard.name, SelectItemItem.data.level);
 				// Stats are joined with "/", so "A+3/B+2" is built as "/A+3/B+2" whenever the
 				// first stat is absent; the leading slash is removed below.
 				if (itemUniformCard.catchAbility > 0f)
 				{
-					text2 = string.Format("{0}+{1}", GameManager.Instance.GetLocalizationSystemTxt(1506), itemUniformCard.catchAbility);
+					abilityText = string.Format("{0}+{1}", GameManager.Instance.GetLocalizationSystemTxt(1506), itemUniformCard.catchAbility);
 				}
 				if (itemUniformCard.defensiveAbility > 0f)
 				{
-					text2 = string.Format("{0}/{1}+{2}", text2, GameManager.Instance.GetLocalizationSystemTxt(1511), itemUniformCard.defensiveAbility);
+					abilityText = string.Format("{0}/{1}+{2}", abilityText, GameManager.Instance.GetLocalizationSystemTxt(1511), itemUniformCard.defensiveAbility);
 				}
 				if (itemUniformCard.dribbleAbility > 0f)
 				{
-					text2 = string.Format("{0}/{1}+{2}", text2, GameManager.Instance.GetLocalizationSystemTxt(1507), itemUniformCard.dribbleAbility);
+					abilityText = string.Format("{0}/{1}+{2}", abilityText, GameManager.Instance.GetLocalizationSystemTxt(1507), itemUniformCard.dribbleAbility);
 				}
 				if (itemUniformCard.passingAbility > 0f)
 				{
-					text2 = string.Format("{0}/{1}+{2}", text2, GameManager.Instance.GetLocalizationSystemTxt(1510), itemUniformCard.passingAbility);
+					abilityText = string.Format("{0}/{1}+{2}", abilityText, GameManager.Instance.GetLocalizationSystemTxt(1510), itemUniformCard.passingAbility);
 				}
 				if (itemUniformCard.shootAbility > 0f)
 				{
-					text2 = string.Format("{0}/{1}+{2}", text2, GameManager.Instance.GetLocalizationSystemTxt(1509), itemUniformCard.shootAbility);
+					abilityText = string.Format("{0}/{1}+{2}", abilityText, GameManager.Instance.GetLocalizationSystemTxt(1509), itemUniformCard.shootAbility);
 				}
 				if (itemUniformCard.speedAbility > 0f)
 				{
-					text2 = string.Format("{0}/{1}+{2}", text2, GameManager.Instance.GetLocalizationSystemTxt(1512), itemUniformCard.speedAbility);
+					abilityText = string.Format("{0}/{1}+{2}", abilityText, GameManager.Instance.GetLocalizationSystemTxt(1512), itemUniformCard.speedAbility);
 				}
 				if (itemUniformCard.staminaAbility > 0f)
 				{
-					text2 = string.Format("{0}/{1}+{2}", text2, GameManager.Instance.GetLocalizationSystemTxt(1508), itemUniformCard.staminaAbility);
+					abilityText = string.Format("{0}/{1}+{2}", abilityText, GameManager.Instance.GetLocalizationSystemTxt(1508), itemUniformCard.staminaAbility);
 				}
-				if (text2.StartsWith("/"))
+				if (abilityText.StartsWith("/"))
 				{
-					text2 = text2.Remove(0, 1);
+					abilityText = abilityText.Remove(0, 1);
 				}
-				text3 = itemUniformCard.explain;
+				effectText = itemUniformCard.explain;
 			}
 			break;
 		}
 		case GameManager.BaseItemCard.ITEM_TYPE.SHOES:
 		{
-			GameManager.ItemShoesCard itemShoesCard = GameManager.Instance.GetItemShoesCard(num);
+			GameManager.ItemShoesCard itemShoesCard = GameManager.Instance.GetItemShoesCard(itemCode);
 			if (itemShoesCard != null)
 			{
-				text = string.Format("{0}(Lv{1})", itemShoesCard.name, SelectItemItem.data.level);
+				nameAndLevelText = string.Format("{0}(Lv{1})", itemShoesCard.name, SelectItemItem.data.level);
 				if (itemShoesCard.catchAbility > 0f)
 				{
-					text2 = string.Format("{0}+{1}", GameManager.Instance.GetLocalizationSystemTxt(1506), itemShoesCard.catchAbility);
+					abilityText = string.Format("{0}+{1}", GameManager.Instance.GetLocalizationSystemTxt(1506), itemShoesCard.catchAbility);
 				}
 				if (itemShoesCard.defensiveAbility > 0f)
 				{
-					text2 = string.Format("{0}/{1}+{2}", text2, GameManager.Instance.GetLocalizationSystemTxt(1511), itemShoesCard.defensiveAbility);
+					abilityText = string.Format("{0}/{1}+{2}", abilityText, GameManager.Instance.GetLocalizationSystemTxt(1511), itemShoesCard.defensiveAbility);
 				}
 				if (itemShoesCard.dribbleAbility > 0f)
 				{
-					text2 = string.Format("{0}/{1}+{2}", text2, GameManager.Instance.GetLocalizationSystemTxt(1507), itemShoesCard.dribbleAbility);
+					abilityText = string.Format("{0}/{1}+{2}", abilityText, GameManager.Instance.GetLocalizationSystemTxt(1507), itemShoesCard.dribbleAbility);
 				}
 				if (itemShoesCard.passingAbility > 0f)
 				{
-					text2 = string.Format("{0}/{1}+{2}", text2, GameManager.Instance.GetLocalizationSystemTxt(1510), itemShoesCard.passingAbility);
+					abilityText = string.Format("{0}/{1}+{2}", abilityText, GameManager.Instance.GetLocalizationSystemTxt(1510), itemShoesCard.passingAbility);
 				}
 				if (itemShoesCard.shootAbility > 0f)
 				{
-					text2 = string.Format("{0}/{1}+{2}", text2, GameManager.Instance.GetLocalizationSystemTxt(1509), itemShoesCard.shootAbility);
+					abilityText = string.Format("{0}/{1}+{2}", abilityText, GameManager.Instance.GetLocalizationSystemTxt(1509), itemShoesCard.shootAbility);
 				}
 				if (itemShoesCard.speedAbility > 0f)
 				{
-					text2 = string.Format("{0}/{1}+{2}", text2, GameManager.Instance.GetLocalizationSystemTxt(1512), itemShoesCard.speedAbility);
+					abilityText = string.Format("{0}/{1}+{2}", abilityText, GameManager.Instance.GetLocalizationSystemTxt(1512), itemShoesCard.speedAbility);
 				}
 				if (itemShoesCard.staminaAbility > 0f)
 				{
-					text2 = string.Format("{0}/{1}+{2}", text2, GameManager.Instance.GetLocalizationSystemTxt(1508), itemShoesCard.staminaAbility);
+					abilityText = string.Format("{0}/{1}+{2}", abilityText, GameManager.Instance.GetLocalizationSystemTxt(1508), itemShoesCard.staminaAbility);
 				}
-				if (text2.StartsWith("/"))
+				if (abilityText.StartsWith("/"))
 				{
-					text2 = text2.Remove(0, 1);
+					abilityText = abilityText.Remove(0, 1);
 				}
-				text3 = itemShoesCard.explanation;
+				effectText = itemShoesCard.explanation;
 			}
 			break;
 		}
 		case GameManager.BaseItemCard.ITEM_TYPE.BALL:
 			break;
 		}
-		lb_NameAndLevel.text = text;
-		lb_Ability.text = text2;
-		lb_Effect.text = text3;
+		lb_NameAndLevel.text = nameAndLevelText;
+		lb_Ability.text = abilityText;
+		lb_Effect.text = effectText;
 	}
 
 	/// <summary>
