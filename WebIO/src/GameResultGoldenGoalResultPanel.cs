@@ -66,16 +66,16 @@ public class GameResultGoldenGoalResultPanel : MonoBehaviour
 		GameObject gameObject = Resource.Load<GameObject>("Prefabs/ItemCardBaseObject");
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject) as GameObject;
+			GameObject cardObject = UnityEngine.Object.Instantiate(gameObject) as GameObject;
 			// Each card is parented under its own panel, so ItemCardObject_Panel must have at
 			// least three entries.
-			gameObject2.transform.parent = ItemCardObject_Panel[i].transform;
-			gameObject2.transform.localPosition = Vector3.zero;
-			gameObject2.transform.localScale = new Vector3(0.55f, 0.55f, 1f);
-			gameObject2.transform.localRotation = Quaternion.identity;
+			cardObject.transform.parent = ItemCardObject_Panel[i].transform;
+			cardObject.transform.localPosition = Vector3.zero;
+			cardObject.transform.localScale = new Vector3(0.55f, 0.55f, 1f);
+			cardObject.transform.localRotation = Quaternion.identity;
 			// Cards start hidden and are shown only when a reward code is present.
-			gameObject2.SetActive(value: false);
-			rewardItemCards[i] = gameObject2.GetComponent<ItemCardBase>();
+			cardObject.SetActive(value: false);
+			rewardItemCards[i] = cardObject.GetComponent<ItemCardBase>();
 			bReward[i] = false;
 		}
 		gameObject = Resource.Load<GameObject>("Graphic/Effect/Prefab/MiniResultPanel_EF");
@@ -89,19 +89,19 @@ public class GameResultGoldenGoalResultPanel : MonoBehaviour
 	{
 		// Only the last three digits of the streak can be shown; a longer string is clamped to
 		// three, so 1234 displays its first three characters reversed by position.
-		int num = rankString.Length;
-		if (num > 3)
+		int digitCount = rankString.Length;
+		if (digitCount > 3)
 		{
-			num = 3;
+			digitCount = 3;
 		}
 		for (int i = 0; i < 3; i++)
 		{
-			if (i < num)
+			if (i < digitCount)
 			{
 				rankValue[i].gameObject.SetActive(value: true);
 				// Sprite slot 0 holds the rightmost digit, so slots fill from the ones place
 				// leftward; unused higher slots are hidden.
-				rankValue[i].spriteName = "AllLeft_num" + rankString[num - i - 1];
+				rankValue[i].spriteName = "AllLeft_num" + rankString[digitCount - i - 1];
 				rankValue[i].MakePixelPerfect();
 			}
 			else
@@ -116,8 +116,7 @@ public class GameResultGoldenGoalResultPanel : MonoBehaviour
 		goldValueLabel2.text = string.Empty;
 		goldValueLabel1.text = GameManager.Instance.rewardGameGold.ToString();
 		effectObj.SetActive(value: true);
-		Animator component = effectObj.GetComponent<Animator>();
-		component.Play("MiniResultPanel_EF");
+		effectObj.GetComponent<Animator>().Play("MiniResultPanel_EF");
 		// The new-record effect is added fresh on each show and never stored or removed.
 		if (GameManager.Instance.goldenGoalNewRecord)
 		{
@@ -129,57 +128,57 @@ public class GameResultGoldenGoalResultPanel : MonoBehaviour
 		SetMySuccessiveVictory(GameManager.Instance.goldenGoalCurrentWinCount.v.ToString());
 		// Times are stored scaled by MiniMapPlay.time_variable; dividing and truncating to int
 		// gives whole seconds for display.
-		int num = (int)(GameManager.Instance.goldenGoalTotalPlayTime.v / MiniMapPlay.time_variable.v);
-		int num2 = (int)(GameManager.Instance.goldenGoalMissionReduceTime.v / MiniMapPlay.time_variable.v);
+		int totalSeconds = (int)(GameManager.Instance.goldenGoalTotalPlayTime.v / MiniMapPlay.time_variable.v);
+		int reducedSeconds = (int)(GameManager.Instance.goldenGoalMissionReduceTime.v / MiniMapPlay.time_variable.v);
 		// Final time is total minus mission reduction, computed before truncation so rounding
 		// happens once; a reduction larger than the total yields a negative value.
-		int num3 = (int)((GameManager.Instance.goldenGoalTotalPlayTime.v - GameManager.Instance.goldenGoalMissionReduceTime.v) / MiniMapPlay.time_variable.v);
+		int finalSeconds = (int)((GameManager.Instance.goldenGoalTotalPlayTime.v - GameManager.Instance.goldenGoalMissionReduceTime.v) / MiniMapPlay.time_variable.v);
 		// Split seconds into h/m/s, e.g. 3725 -> 1 h, 2 m, 5 s. The widest non-zero unit picks the
 		// format string, so zero hours drops the hour field.
-		int num4 = num / 3600;
-		int num5 = num % 3600 / 60;
-		int num6 = num % 60;
-		if (num4 > 0)
+		int hours = totalSeconds / 3600;
+		int minutes = totalSeconds % 3600 / 60;
+		int seconds = totalSeconds % 60;
+		if (hours > 0)
 		{
-			totalTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(911), num4, num5, num6);
+			totalTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(911), hours, minutes, seconds);
 		}
-		else if (num5 > 0)
+		else if (minutes > 0)
 		{
-			totalTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(912), num5, num6);
-		}
-		else
-		{
-			totalTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(913), num6);
-		}
-		num4 = num2 / 3600;
-		num5 = num2 % 3600 / 60;
-		num6 = num2 % 60;
-		if (num4 > 0)
-		{
-			missionCompleteReduceTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(914), GameManager.Instance.goldenGoalClearMissionCount.v, num4, num5, num6);
-		}
-		else if (num5 > 0)
-		{
-			missionCompleteReduceTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(915), GameManager.Instance.goldenGoalClearMissionCount.v, num5, num6);
+			totalTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(912), minutes, seconds);
 		}
 		else
 		{
-			missionCompleteReduceTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(916), GameManager.Instance.goldenGoalClearMissionCount.v, num6);
+			totalTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(913), seconds);
 		}
-		num4 = num3 / 3600;
-		num5 = num3 % 3600 / 60;
-		num6 = num3 % 60;
-		if (num4 > 0)
+		hours = reducedSeconds / 3600;
+		minutes = reducedSeconds % 3600 / 60;
+		seconds = reducedSeconds % 60;
+		if (hours > 0)
 		{
-			lastTotalTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(911), num4, num5, num6);
+			missionCompleteReduceTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(914), GameManager.Instance.goldenGoalClearMissionCount.v, hours, minutes, seconds);
 		}
-		else if (num5 > 0)
+		else if (minutes > 0)
 		{
-			lastTotalTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(912), num5, num6);
+			missionCompleteReduceTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(915), GameManager.Instance.goldenGoalClearMissionCount.v, minutes, seconds);
 		}
 		else
 		{
-			lastTotalTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(913), num6);
+			missionCompleteReduceTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(916), GameManager.Instance.goldenGoalClearMissionCount.v, seconds);
+		}
+		hours = finalSeconds / 3600;
+		minutes = finalSeconds % 3600 / 60;
+		seconds = finalSeconds % 60;
+		if (hours > 0)
+		{
+			lastTotalTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(911), hours, minutes, seconds);
+		}
+		else if (minutes > 0)
+		{
+			lastTotalTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(912), minutes, seconds);
+		}
+		else
+		{
+			lastTotalTime.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(913), seconds);
 		}
 		for (int i = 0; i < 3; i++)
 		{
@@ -241,15 +240,15 @@ public class GameResultGoldenGoalResultPanel : MonoBehaviour
 		// A missing tooltip prefab is skipped silently rather than failing the result screen.
 		if (!(gameObject == null))
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject) as GameObject;
-			gameObject2.transform.parent = base.transform;
-			gameObject2.transform.localPosition = new Vector3(-130f, 279f, -2f);
-			gameObject2.transform.localScale = Vector3.one;
-			gameObject2.transform.localRotation = Quaternion.identity;
-			MultiSetDeckTooltip component = gameObject2.GetComponent<MultiSetDeckTooltip>();
-			if (component != null)
+			GameObject tooltipObject = UnityEngine.Object.Instantiate(gameObject) as GameObject;
+			tooltipObject.transform.parent = base.transform;
+			tooltipObject.transform.localPosition = new Vector3(-130f, 279f, -2f);
+			tooltipObject.transform.localScale = Vector3.one;
+			tooltipObject.transform.localRotation = Quaternion.identity;
+			MultiSetDeckTooltip tooltip = tooltipObject.GetComponent<MultiSetDeckTooltip>();
+			if (tooltip != null)
 			{
-				component.OpenTooltip(multiSetDeckTable.function_explanation, MultiSetDeckTooltip.Align.NONE);
+				tooltip.OpenTooltip(multiSetDeckTable.function_explanation, MultiSetDeckTooltip.Align.NONE);
 			}
 		}
 	}
