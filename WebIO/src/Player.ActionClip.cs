@@ -15,10 +15,10 @@ public partial class Player : MonoBehaviour
 		// True while the ball is in a shoot-out state. A SHOOT action then faces along
 		// lastDirection instead of toward the ball's destination, both for mirroring and for the
 		// direction vector.
-		bool flag = false;
+		bool ballShotOut = false;
 		if (this.ball.eState == Ball.BallState.SHOOT_OUT || this.ball.eState == Ball.BallState.LOBBING_SHOOT_OUT)
 		{
-			flag = true;
+			ballShotOut = true;
 		}
 		// Default facing. Every branch below leaves it untouched when the compared x values are
 		// equal, so a player exactly level with the target keeps this value.
@@ -44,7 +44,7 @@ public partial class Player : MonoBehaviour
 					flipX = true;
 				}
 			}
-			else if (_actionState == Player.ACT_FSM.TACKLEFALL || _actionState == Player.ACT_FSM.TACKLE_DODGE_JUMP || _actionState == Player.ACT_FSM.PRESS_FOUL || _actFSM == Player.ACT_FSM.THROW_IN_IDLE || _actFSM == Player.ACT_FSM.CELEBRATION_TIME || _actFSM == Player.ACT_FSM.PLAYER_EXPLOSION || _actFSM == Player.ACT_FSM.PLAYER_STRUGGLING || _actFSM == Player.ACT_FSM.WALL_PLAYER_JUMP || _actionState == Player.ACT_FSM.KICK_PLAYER || (_actionState == Player.ACT_FSM.SHOOT && flag))
+			else if (_actionState == Player.ACT_FSM.TACKLEFALL || _actionState == Player.ACT_FSM.TACKLE_DODGE_JUMP || _actionState == Player.ACT_FSM.PRESS_FOUL || _actFSM == Player.ACT_FSM.THROW_IN_IDLE || _actFSM == Player.ACT_FSM.CELEBRATION_TIME || _actFSM == Player.ACT_FSM.PLAYER_EXPLOSION || _actFSM == Player.ACT_FSM.PLAYER_STRUGGLING || _actFSM == Player.ACT_FSM.WALL_PLAYER_JUMP || _actionState == Player.ACT_FSM.KICK_PLAYER || (_actionState == Player.ACT_FSM.SHOOT && ballShotOut))
 			{
 				if (this.lastDirection.x > 0f)
 				{
@@ -55,7 +55,7 @@ public partial class Player : MonoBehaviour
 					flipX = true;
 				}
 			}
-			else if (_actionState == Player.ACT_FSM.PASS || _actFSM == Player.ACT_FSM.THROW_IN_THROW || _actFSM == Player.ACT_FSM.WALL_PLAYER_1 || _actFSM == Player.ACT_FSM.WALL_PLAYER_2 || _actFSM == Player.ACT_FSM.WALL_PLAYER_3 || (_actionState == Player.ACT_FSM.SHOOT && !flag))
+			else if (_actionState == Player.ACT_FSM.PASS || _actFSM == Player.ACT_FSM.THROW_IN_THROW || _actFSM == Player.ACT_FSM.WALL_PLAYER_1 || _actFSM == Player.ACT_FSM.WALL_PLAYER_2 || _actFSM == Player.ACT_FSM.WALL_PLAYER_3 || (_actionState == Player.ACT_FSM.SHOOT && !ballShotOut))
 			{
 				if (base.gameObject.transform.localPosition.x < this.ball.destXZ.x)
 				{
@@ -238,7 +238,7 @@ public partial class Player : MonoBehaviour
 		// Sentinel value. It is replaced below, but it stays out of the 0 to 4 range if the
 		// direction helper returns no valid index.
 		dir = -1;
-		Vector3 vector = Vector3.zero;
+		Vector3 directionVector = Vector3.zero;
 		if (_actionTime >= 0f)
 		{
 			// Relies on enum order: skill states are declared after PRESS_FAIL, so one comparison
@@ -250,38 +250,38 @@ public partial class Player : MonoBehaviour
 				{
 					// Rainbow aims at the action destination. The other listed skills use the
 					// stored potential vector, and any remaining skill uses lastDirection.
-					vector = _actionDestPos - base.gameObject.transform.localPosition;
+					directionVector = _actionDestPos - base.gameObject.transform.localPosition;
 				}
 				else if (_actionState == Player.ACT_FSM.SKILL_PHANTOM_DRIBBLE || _actionState == Player.ACT_FSM.SKILL_PHANTOM_DRIBBLE_RUN || _actionState == Player.ACT_FSM.SKILL_STEP_OVER || _actionState == Player.ACT_FSM.SKILL_STEP_OVER_RUN || _actionState == Player.ACT_FSM.SKILL_POWERPUNCHING || _actionState == Player.ACT_FSM.SKILL_OVER_HEAD_KICK || _actionState == Player.ACT_FSM.SKILL_SCISSORS_KICK || _actionState == Player.ACT_FSM.SKILL_TURNING_KICK || _actionState == Player.ACT_FSM.SKILL_VOLLEY_KICK || _actionState == Player.ACT_FSM.SKILL_CROSS_OVER_TRUN)
 				{
-					vector = this.vectorForPotential;
+					directionVector = this.vectorForPotential;
 				}
 				else
 				{
-					vector = this.lastDirection;
+					directionVector = this.lastDirection;
 				}
 			}
 			else if (_actionState == Player.ACT_FSM.TACKLE || _actionState == Player.ACT_FSM.GOALKEEPER_FORWARDJUMP || _actionState == Player.ACT_FSM.ROLL || _actionState == Player.ACT_FSM.TRIPLE_ROLL || _actionState == Player.ACT_FSM.DIVING_HEADING || _actionState == Player.ACT_FSM.DIVING_HEADING_SHOOT || _actionState == Player.ACT_FSM.MOVING_SHOOT_TACKLE || _actionState == Player.ACT_FSM.MOVING_SHOOT_DIVING)
 			{
-				vector = _actionDestPos - base.gameObject.transform.localPosition;
+				directionVector = _actionDestPos - base.gameObject.transform.localPosition;
 			}
 			else if (_actionState == Player.ACT_FSM.KICK_PLAYER)
 			{
-				vector = this.lastDirection;
+				directionVector = this.lastDirection;
 			}
-			else if (_actionState == Player.ACT_FSM.PASS || _actFSM == Player.ACT_FSM.THROW_IN_THROW || _actFSM == Player.ACT_FSM.WALL_PLAYER_1 || _actFSM == Player.ACT_FSM.WALL_PLAYER_2 || _actFSM == Player.ACT_FSM.WALL_PLAYER_3 || (_actionState == Player.ACT_FSM.SHOOT && !flag))
+			else if (_actionState == Player.ACT_FSM.PASS || _actFSM == Player.ACT_FSM.THROW_IN_THROW || _actFSM == Player.ACT_FSM.WALL_PLAYER_1 || _actFSM == Player.ACT_FSM.WALL_PLAYER_2 || _actFSM == Player.ACT_FSM.WALL_PLAYER_3 || (_actionState == Player.ACT_FSM.SHOOT && !ballShotOut))
 			{
-				vector = this.ball.destXZ - base.gameObject.transform.localPosition;
+				directionVector = this.ball.destXZ - base.gameObject.transform.localPosition;
 			}
 			else if (_actionState == Player.ACT_FSM.HEADING || _actionState == Player.ACT_FSM.HEADING_SHOOT || _actionState == Player.ACT_FSM.DIVING_HEADING || _actionState == Player.ACT_FSM.DIVING_HEADING_SHOOT)
 			{
 				if (this.bAttackDirectionIsLeft)
 				{
-					vector = new Vector3(-1f, 0f, 0f);
+					directionVector = new Vector3(-1f, 0f, 0f);
 				}
 				else
 				{
-					vector = new Vector3(1f, 0f, 0f);
+					directionVector = new Vector3(1f, 0f, 0f);
 				}
 			}
 			else if (_actionState == Player.ACT_FSM.THROW_IN_IDLE)
@@ -290,31 +290,31 @@ public partial class Player : MonoBehaviour
 				// positive z faces -z, and one at z=0 faces +z.
 				if (base.gameObject.transform.localPosition.z > 0f)
 				{
-					vector = new Vector3(0f, 0f, -1f);
+					directionVector = new Vector3(0f, 0f, -1f);
 				}
 				else
 				{
-					vector = new Vector3(0f, 0f, 1f);
+					directionVector = new Vector3(0f, 0f, 1f);
 				}
 			}
 			else if (_actionState == Player.ACT_FSM.NO_HEAD_THROW_IN || _actionState == Player.ACT_FSM.HIT_STRAIGHT_BALL_FRONT || _actionState == Player.ACT_FSM.HIT_STRAIGHT_BALL_BACK || _actionState == Player.ACT_FSM.HIT_STRAIGHT_BALL_BACK_FALL || _actionState == Player.ACT_FSM.PLAYER_TAIL || _actionState == Player.ACT_FSM.IDLE_DIR || _actionState == Player.ACT_FSM.FLY_PLAYER_CATCH)
 			{
-				vector = this.vectorForPotential;
+				directionVector = this.vectorForPotential;
 			}
 			else
 			{
-				vector = this.lastDirection;
+				directionVector = this.lastDirection;
 			}
 		}
 		else if (this.goToOilGoldBoxNowState)
 		{
 			// Direction from movement since the last frame. If the player has not moved this is
 			// zero, and the stored facing is left as it was.
-			vector = base.gameObject.transform.localPosition - this.prevPosition;
+			directionVector = base.gameObject.transform.localPosition - this.prevPosition;
 		}
 		else if (bDirBallDestPos)
 		{
-			vector = this.ball.destXZ - base.gameObject.transform.localPosition;
+			directionVector = this.ball.destXZ - base.gameObject.transform.localPosition;
 		}
 		else if (_actFSM == Player.ACT_FSM.FREE_KICK || _actFSM == Player.ACT_FSM.PENALTY_KICK || _actFSM == Player.ACT_FSM.CORNER_KICK || _actFSM == Player.ACT_FSM.THROW_IN)
 		{
@@ -322,50 +322,50 @@ public partial class Player : MonoBehaviour
 			{
 				if (this.bAttackDirectionIsLeft)
 				{
-					vector = new Vector3(-1f, 0f, 0f);
+					directionVector = new Vector3(-1f, 0f, 0f);
 				}
 				else
 				{
-					vector = new Vector3(1f, 0f, 0f);
+					directionVector = new Vector3(1f, 0f, 0f);
 				}
 			}
 			else if (this.bCornerKicker || this.bThrower)
 			{
 				if (base.gameObject.transform.localPosition.z > 0f)
 				{
-					vector = new Vector3(0f, 0f, -1f);
+					directionVector = new Vector3(0f, 0f, -1f);
 				}
 				else
 				{
-					vector = new Vector3(0f, 0f, 1f);
+					directionVector = new Vector3(0f, 0f, 1f);
 				}
 			}
 			else
 			{
-				vector = this.ball.transform.localPosition - base.gameObject.transform.localPosition;
+				directionVector = this.ball.transform.localPosition - base.gameObject.transform.localPosition;
 			}
 		}
 		else if (!this.bOwnBall && this.ball.receiver == this && !this.ball.bPassMiss && !this.ball.bThroughPass && (this.ball.eState == Ball.BallState.LOBBING_PASS || this.ball.eState == Ball.BallState.PASSING))
 		{
-			vector = this.ball.transform.localPosition - base.gameObject.transform.localPosition;
+			directionVector = this.ball.transform.localPosition - base.gameObject.transform.localPosition;
 		}
 		else if (this.bOwnBall || this.bAttacking)
 		{
-			vector = base.gameObject.transform.localPosition - this.prevPosition;
+			directionVector = base.gameObject.transform.localPosition - this.prevPosition;
 		}
 		else
 		{
-			vector = this.ball.transform.localPosition - base.gameObject.transform.localPosition;
+			directionVector = this.ball.transform.localPosition - base.gameObject.transform.localPosition;
 		}
 		// Height is dropped so that jumps and the ball's height don't tilt the direction index.
 		// Only the x-z plane counts.
-		vector.y = 0f;
-		dir = Player.GetDirrectionByDirVec(vector);
+		directionVector.y = 0f;
+		dir = Player.GetDirrectionByDirVec(directionVector);
 		// A zero vector is not stored, so a standing player keeps its last avatar direction
 		// instead of losing it.
-		if (!cloneData && vector != Vector3.zero)
+		if (!cloneData && directionVector != Vector3.zero)
 		{
-			this.currentAvatarDirection = vector;
+			this.currentAvatarDirection = directionVector;
 		}
 		// Clip selection follows the same split as facing: a timed action first, then standing
 		// still, then moving.
