@@ -333,13 +333,13 @@ public class MissionCompleteInGamePopup : MonoBehaviour
 		this.missionLabel.transform.localScale = localScale;
 		// Names wider than 230 units are shrunk on x only. A 460-unit name at base scale 1 gets x
 		// scale 0.5.
-		float num = 230f;
+		float maxWidth = 230f;
 		// Printed size is multiplied by the base x scale, so the width is measured at the scale
 		// the label starts from.
-		Vector2 lhs = this.missionLabel.font.CalculatePrintedSize(this.missionLabel.text, false, UIFont.SymbolStyle.None) * this.missionLabelBaseScale.x;
-		if (lhs.x > num)
+		Vector2 printedSize = this.missionLabel.font.CalculatePrintedSize(this.missionLabel.text, false, UIFont.SymbolStyle.None) * this.missionLabelBaseScale.x;
+		if (printedSize.x > maxWidth)
 		{
-			localScale.x /= lhs.x / num;
+			localScale.x /= printedSize.x / maxWidth;
 		}
 		this.missionLabel.transform.localScale = localScale;
 		if (missionTable.missionType == GameManager.MissionTable.MISSION_TYPE.DAY)
@@ -419,74 +419,74 @@ public class MissionCompleteInGamePopup : MonoBehaviour
 	/// </summary>
 	private void UpdateMiniMission(MissionManager.MyMissionInfo getMission, UILabel getLabel)
 	{
-		int num = getMission.missionTable.missionCondition[0];
-		int num2 = getMission.missionTable.missionConditionCount[0];
-		int num3 = getMission.missionTable.missionConditionMin[0];
-		int num4 = getMission.missionTable.missionConditionMax[0];
-		bool flag = false;
-		int num5 = 0;
-		int num6 = 0;
+		int condition = getMission.missionTable.missionCondition[0];
+		int conditionCount = getMission.missionTable.missionConditionCount[0];
+		int conditionMin = getMission.missionTable.missionConditionMin[0];
+		int conditionMax = getMission.missionTable.missionConditionMax[0];
+		bool failed = false;
+		int progress = 0;
+		int goal = 0;
 		// Condition 33 fails as soon as the enemy scores at all. No count is shown for it.
-		if (num == 33)
+		if (condition == 33)
 		{
 			if (GameManager.Instance.enemyTeamScore.v > 0)
 			{
-				flag = true;
+				failed = true;
 			}
 		}
-		else if (num == 34)
+		else if (condition == 34)
 		{
-			num5 = Mathf.Min(GameManager.Instance.myTeamScore.v, num3);
-			num6 = num3;
+			progress = Mathf.Min(GameManager.Instance.myTeamScore.v, conditionMin);
+			goal = conditionMin;
 		}
-		else if (num == 35)
+		else if (condition == 35)
 		{
-			int num7 = 0;
+			int bestGoalCount = 0;
 			// Checks the first 11 team cards and takes the best single player's total of the two
 			// goal records, capped at 3.
 			for (int i = 0; i < 11; i++)
 			{
 				Player player = GameManager.Instance.gamePlayMyTeamCardList[i].player;
-				num7 = Mathf.Max(num7, player.recordGoalInCount[0] + player.recordGoalInCount[1]);
+				bestGoalCount = Mathf.Max(bestGoalCount, player.recordGoalInCount[0] + player.recordGoalInCount[1]);
 			}
-			num5 = Mathf.Min(num7, 3);
-			num6 = 3;
+			progress = Mathf.Min(bestGoalCount, 3);
+			goal = 3;
 		}
-		else if (num == 36)
+		else if (condition == 36)
 		{
 			// The goal difference is clamped to 0 from below, so being behind reads as 0, not a
 			// negative number.
-			num5 = Mathf.Clamp(GameManager.Instance.myTeamScore.v - GameManager.Instance.enemyTeamScore.v, 0, num3);
-			num6 = num3;
+			progress = Mathf.Clamp(GameManager.Instance.myTeamScore.v - GameManager.Instance.enemyTeamScore.v, 0, conditionMin);
+			goal = conditionMin;
 		}
-		else if (num == 38)
+		else if (condition == 38)
 		{
 			// Condition 38 counts goals conceded against the max. Reaching the max marks the
 			// mission failed.
-			num5 = Mathf.Min(GameManager.Instance.enemyTeamScore.v, num4);
-			num6 = num4;
-			if (num5 >= num6)
+			progress = Mathf.Min(GameManager.Instance.enemyTeamScore.v, conditionMax);
+			goal = conditionMax;
+			if (progress >= goal)
 			{
-				flag = true;
+				failed = true;
 			}
 		}
-		else if (num == 39 && (GameManager.Instance.m_MiniMapPlay.playState == MiniMapPlay.InPlay.SECOND_HALF || GameManager.Instance.m_MiniMapPlay.playState == MiniMapPlay.InPlay.GAMEOVER) && GameManager.Instance.myTeamFirstHalfScore.v <= GameManager.Instance.enemyTeamFirstHalfScore.v)
+		else if (condition == 39 && (GameManager.Instance.m_MiniMapPlay.playState == MiniMapPlay.InPlay.SECOND_HALF || GameManager.Instance.m_MiniMapPlay.playState == MiniMapPlay.InPlay.GAMEOVER) && GameManager.Instance.myTeamFirstHalfScore.v <= GameManager.Instance.enemyTeamFirstHalfScore.v)
 		{
-			flag = true;
+			failed = true;
 		}
-		string text = string.Empty;
+		string missionTypeText = string.Empty;
 		if (getMission.missionTable.missionType == GameManager.MissionTable.MISSION_TYPE.RIVAL)
 		{
-			text = GameManager.Instance.GetLocalizationSystemTxt(106);
+			missionTypeText = GameManager.Instance.GetLocalizationSystemTxt(106);
 		}
 		else if (getMission.missionTable.missionType == GameManager.MissionTable.MISSION_TYPE.CLUB)
 		{
-			text = GameManager.Instance.GetLocalizationSystemTxt(107);
+			missionTypeText = GameManager.Instance.GetLocalizationSystemTxt(107);
 		}
 		// The red failure text is shown only when the table allows it. Otherwise a failed mission
 		// keeps its normal text. The label stays red after that, because nothing here sets it
 		// back.
-		if (getMission.missionTable.missionConditionViewFailForGamePlay == 1 && flag)
+		if (getMission.missionTable.missionConditionViewFailForGamePlay == 1 && failed)
 		{
 			if (getLabel.color != Color.red)
 			{
@@ -494,26 +494,26 @@ public class MissionCompleteInGamePopup : MonoBehaviour
 			}
 			if (getMission.missionTable.missionType == GameManager.MissionTable.MISSION_TYPE.RIVAL)
 			{
-				getLabel.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(108), text, getMission.missionTable.name);
+				getLabel.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(108), missionTypeText, getMission.missionTable.name);
 			}
 			else if (getMission.missionTable.missionType == GameManager.MissionTable.MISSION_TYPE.CLUB)
 			{
-				getLabel.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(108), text, getMission.missionTable.name);
+				getLabel.text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(108), missionTypeText, getMission.missionTable.name);
 			}
 		}
 		else if (getMission.missionTable.missionConditionViewNumberForGamePlay == 1)
 		{
 			getLabel.text = string.Format("{0} : {1} ({2}/{3})", new object[]
 			{
-				text,
+				missionTypeText,
 				getMission.missionTable.name,
-				num5,
-				num6
+				progress,
+				goal
 			});
 		}
 		else
 		{
-			getLabel.text = string.Format("{0} : {1}", text, getMission.missionTable.name);
+			getLabel.text = string.Format("{0} : {1}", missionTypeText, getMission.missionTable.name);
 		}
 	}
 
@@ -586,13 +586,13 @@ public class MissionCompleteInGamePopup : MonoBehaviour
 	private void UpdateGoldenNumberSprite(int number, UISprite[] numberSprites)
 	{
 		number = Mathf.Clamp(number, 0, 999);
-		string text = number.ToString();
+		string digits = number.ToString();
 		for (int i = 0; i < 3; i++)
 		{
-			if (i < text.Length)
+			if (i < digits.Length)
 			{
 				numberSprites[i].gameObject.SetActive(true);
-				numberSprites[i].spriteName = string.Format("GB_Opening_num{0}", text[text.Length - i - 1]);
+				numberSprites[i].spriteName = string.Format("GB_Opening_num{0}", digits[digits.Length - i - 1]);
 				numberSprites[i].MakePixelPerfect();
 			}
 			else
