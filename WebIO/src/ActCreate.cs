@@ -1186,31 +1186,31 @@ public class ActCreate : MonoBehaviour
             actMod = 4;
         }
 
-        string str1;
+        string flagState;
         if (UnityEngine.PlayerPrefs.GetInt(GameManager.Instance.CupAct) < 10)
         {
-            str1 = "UI_flag0" + UnityEngine.PlayerPrefs.GetInt(GameManager.Instance.CupAct);
+            flagState = "UI_flag0" + UnityEngine.PlayerPrefs.GetInt(GameManager.Instance.CupAct);
         }
         else
         {
-            str1 = "UI_flag" + UnityEngine.PlayerPrefs.GetInt(GameManager.Instance.CupAct);
+            flagState = "UI_flag" + UnityEngine.PlayerPrefs.GetInt(GameManager.Instance.CupAct);
         }
         int tempExtraActMod = actMod;
         if (act > 4)
         {
             tempExtraActMod = 1;
         }
-        string str2;
+        string effectState;
         if (UnityEngine.PlayerPrefs.GetInt(GameManager.Instance.CupAct) < 10)
         {
-            str2 = "UI_ActCupLobby_EF0" + tempExtraActMod;
+            effectState = "UI_ActCupLobby_EF0" + tempExtraActMod;
         }
         else
         {
-            str2 = "UI_ActCupLobby_EF" + tempExtraActMod;
+            effectState = "UI_ActCupLobby_EF" + tempExtraActMod;
         }
-        FlagAni.GetComponent<Animator>().Play(str1);
-        FlagEffect.GetComponent<Animator>().Play(str2);
+        FlagAni.GetComponent<Animator>().Play(flagState);
+        FlagEffect.GetComponent<Animator>().Play(effectState);
     }
 
     /// <summary>
@@ -1835,12 +1835,12 @@ public class ActCreate : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns true when the cup at position num should be shown as locked. A cup is open when it
+    /// Returns true when the cup in slot cupSlot should be shown as locked. A cup is open when it
     /// was already cleared on this tier, when it is the first cup, or when every cup before it was
     /// cleared. nCheckCount counts clears across calls and is reset in ActReSet. For example, with
-    /// cups 0 and 1 cleared, nCheckCount is 2 when num is 2, so cup 2 is open and cup 3 is locked.
+    /// cups 0 and 1 cleared, nCheckCount is 2 when cupSlot is 2, so cup 2 is open and cup 3 is locked.
     /// </summary>
-    private bool ProgressCheck(int num)
+    private bool ProgressCheck(int cupSlot)
     {
         bool check = true;
 
@@ -1851,7 +1851,7 @@ public class ActCreate : MonoBehaviour
                 {
                     for (int i = 0; i < GameManager.Instance.m_cEasyModeClearInfoList.Count; i++)
                     {
-                        if (GameManager.Instance.GetCupIndex(GameManager.Instance.m_cEasyModeClearInfoList[i].m_nCup, GameManager.Instance.m_cEasyModeClearInfoList[i].m_nDifficulty, GameManager.Instance.m_cEasyModeClearInfoList[i].m_nStage) == cupActInfo.cupindex[num])
+                        if (GameManager.Instance.GetCupIndex(GameManager.Instance.m_cEasyModeClearInfoList[i].m_nCup, GameManager.Instance.m_cEasyModeClearInfoList[i].m_nDifficulty, GameManager.Instance.m_cEasyModeClearInfoList[i].m_nStage) == cupActInfo.cupindex[cupSlot])
                         {
                             check = false;
                             nCheckCount++;
@@ -1860,7 +1860,7 @@ public class ActCreate : MonoBehaviour
                     }
                 }
 
-                if (num == 0 || nCheckCount == num)
+                if (cupSlot == 0 || nCheckCount == cupSlot)
                 {
                     check = false;
                 }
@@ -1870,7 +1870,7 @@ public class ActCreate : MonoBehaviour
                 {
                     for (int i = 0; i < GameManager.Instance.m_cNormalModeClearInfoList.Count; i++)
                     {
-                        if (GameManager.Instance.GetCupIndex(GameManager.Instance.m_cNormalModeClearInfoList[i].m_nCup, GameManager.Instance.m_cNormalModeClearInfoList[i].m_nDifficulty, GameManager.Instance.m_cNormalModeClearInfoList[i].m_nStage) == cupActInfo.cupindex[num])
+                        if (GameManager.Instance.GetCupIndex(GameManager.Instance.m_cNormalModeClearInfoList[i].m_nCup, GameManager.Instance.m_cNormalModeClearInfoList[i].m_nDifficulty, GameManager.Instance.m_cNormalModeClearInfoList[i].m_nStage) == cupActInfo.cupindex[cupSlot])
                         {
                             check = false;
                             nCheckCount++;
@@ -1878,7 +1878,7 @@ public class ActCreate : MonoBehaviour
                         }
                     }
                 }
-                if (num == 0 || nCheckCount == num)
+                if (cupSlot == 0 || nCheckCount == cupSlot)
                 {
                     check = false;
                 }
@@ -1888,7 +1888,7 @@ public class ActCreate : MonoBehaviour
                 {
                     for (int i = 0; i < GameManager.Instance.m_cHardModeClearInfoList.Count; i++)
                     {
-                        if (GameManager.Instance.GetCupIndex(GameManager.Instance.m_cHardModeClearInfoList[i].m_nCup, GameManager.Instance.m_cHardModeClearInfoList[i].m_nDifficulty, GameManager.Instance.m_cHardModeClearInfoList[i].m_nStage) == cupActInfo.cupindex[num])
+                        if (GameManager.Instance.GetCupIndex(GameManager.Instance.m_cHardModeClearInfoList[i].m_nCup, GameManager.Instance.m_cHardModeClearInfoList[i].m_nDifficulty, GameManager.Instance.m_cHardModeClearInfoList[i].m_nStage) == cupActInfo.cupindex[cupSlot])
                         {
                             check = false;
                             nCheckCount++;
@@ -1896,7 +1896,7 @@ public class ActCreate : MonoBehaviour
                         }
                     }
                 }
-                if (num == 0 || nCheckCount == num)
+                if (cupSlot == 0 || nCheckCount == cupSlot)
                 {
                     check = false;
                 }
