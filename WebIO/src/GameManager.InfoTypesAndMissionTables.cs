@@ -20,8 +20,8 @@ public partial class GameManager : MonoBehaviour {
 			}
 			// The first Int32 in the file is the row count. Rows follow back to back, each read by
 			// its own Serialize, so the field order in Serialize must match the file.
-			int num = reader.reader.ReadInt32();
-			for(int i = 0; i < num; i++) {
+			int count = reader.reader.ReadInt32();
+			for(int i = 0; i < count; i++) {
 				VipAttendanceRewardTable table = new VipAttendanceRewardTable();
 				table.Serialize(reader);
 				// Dictionary.Add throws on a duplicate day, so each day may appear only once in
@@ -39,8 +39,8 @@ public partial class GameManager : MonoBehaviour {
 				Debug.Log("ERROR - cannot load DataTable/VipAttendanceRewardTable2");
 				return;
 			}
-			int num = reader.reader.ReadInt32();
-			for(int i = 0; i < num; i++) {
+			int count = reader.reader.ReadInt32();
+			for(int i = 0; i < count; i++) {
 				VipAttendanceRewardTable table = new VipAttendanceRewardTable();
 				table.Serialize(reader);
 				vipAttendanceRewardTableMap2.Add(table.day, table);
@@ -55,8 +55,8 @@ public partial class GameManager : MonoBehaviour {
 				Debug.Log("ERROR - cannot load DataTable/VipAttendanceRewardTable3");
 				return;
 			}
-			int num = reader.reader.ReadInt32();
-			for(int i = 0; i < num; i++) {
+			int count = reader.reader.ReadInt32();
+			for(int i = 0; i < count; i++) {
 				VipAttendanceRewardTable table = new VipAttendanceRewardTable();
 				table.Serialize(reader);
 				vipAttendanceRewardTableMap3.Add(table.day, table);
@@ -118,8 +118,8 @@ public partial class GameManager : MonoBehaviour {
 				Debug.Log("ERROR - cannot load DataTable/NewUser_AddedAttendanceRewardTable");
 				return;
 			}
-			int num = reader.reader.ReadInt32();
-			for(int i = 0; i < num; i++) {
+			int count = reader.reader.ReadInt32();
+			for(int i = 0; i < count; i++) {
 				NewUser_AddedAttendanceRewardTable table = new NewUser_AddedAttendanceRewardTable();
 				table.Serialize(reader);
 				newUser_AddedAttendanceRewardTableMap.Add(table.day, table);
@@ -149,8 +149,8 @@ public partial class GameManager : MonoBehaviour {
 				Debug.Log("ERROR - cannot load DataTable/Comeback_AddedAttendanceRewardTable");
 				return;
 			}
-			int num = reader.reader.ReadInt32();
-			for(int i = 0; i < num; i++) {
+			int count = reader.reader.ReadInt32();
+			for(int i = 0; i < count; i++) {
 				Comeback_AddedAttendanceRewardTable table = new Comeback_AddedAttendanceRewardTable();
 				table.Serialize(reader);
 				comeback_AddedAttendanceRewardTableMap.Add(table.day, table);
@@ -178,8 +178,8 @@ public partial class GameManager : MonoBehaviour {
 				Debug.Log("ERROR - cannot load DataTable/LuckyBoxEffect");
 				return;
 			}
-			int num = reader.reader.ReadInt32();
-			for(int i = 0; i < num; i++) {
+			int count = reader.reader.ReadInt32();
+			for(int i = 0; i < count; i++) {
 				LuckyBoxEffect table = new LuckyBoxEffect();
 				table.Serialize(reader);
 				luckyBoxEffectMap.Add(table.index, table);
@@ -242,8 +242,8 @@ public partial class GameManager : MonoBehaviour {
 				Debug.Log("ERROR - cannot load BaseResourcesForRelease/Translation/LocalizationUI_StartUp");
 				return;
 			}
-			int num = reader.reader.ReadInt32();
-			for(int i = 0; i < num; i++) {
+			int count = reader.reader.ReadInt32();
+			for(int i = 0; i < count; i++) {
 				LocalizationUITable_StartUp table = new LocalizationUITable_StartUp();
 				table.Serialize(reader);
 				localizationUIMap_StartUp.Add(table.key, table);
@@ -291,8 +291,8 @@ public partial class GameManager : MonoBehaviour {
 				Debug.Log("ERROR - cannot load BaseResourcesForRelease/Translation/LocalizationSystem_StartUp");
 				return;
 			}
-			int num = reader.reader.ReadInt32();
-			for(int i = 0; i < num; i++) {
+			int count = reader.reader.ReadInt32();
+			for(int i = 0; i < count; i++) {
 				LocalizationSystemTable_StartUp table = new LocalizationSystemTable_StartUp();
 				table.Serialize(reader);
 				localizationSystemMap_StartUp.Add(table.key, table);

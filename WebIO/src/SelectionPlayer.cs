@@ -314,15 +314,15 @@ public class SelectionPlayer : MonoBehaviour
         GameObject gameObject = Resource.Load<GameObject>("Prefabs/CardBaseObject_Global");
         for (int i = 0; i < 12; i++)
         {
-            GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject) as GameObject;
-            gameObject2.name = "PlayerCard_" + i.ToString();
-            Transform transform = gameObject2.transform;
+            GameObject cardObject = UnityEngine.Object.Instantiate(gameObject) as GameObject;
+            cardObject.name = "PlayerCard_" + i.ToString();
+            Transform transform = cardObject.transform;
             transform.parent = this.PlayerCard_Panel[i].transform;
             // Cards are built at full size in the prefab and shrunk to fit a slot.
             transform.localScale = new Vector3(0.44f, 0.44f, 1f);
             transform.localRotation = Quaternion.identity;
             transform.localPosition = Vector3.zero;
-            this.PlayerCard[i] = gameObject2.GetComponent<CardBaseGlobal>();
+            this.PlayerCard[i] = cardObject.GetComponent<CardBaseGlobal>();
             this.PlayAlphaEffectyCardIndex[i] = false;
         }
         // Remembers the label's designer colour so UpdateTotalCost can restore it after turning it
