@@ -122,29 +122,28 @@ public class CupLeagueCreateAutoPopup : MonoBehaviour
 		this.UseCost[2].text = this.Total[2].ToString();
 		// The time is in minutes. For example, 10 repetitions give 5 × 4 × 10 = 200 minutes, shown
 		// as "3Hour20Min00Sec".
-		int num = this.GamePlayTime * 4 * count;
-		int num2 = num / 60;
-		string text;
-		if (num2 == 0)
+		int totalMinutes = this.GamePlayTime * 4 * count;
+		int hours = totalMinutes / 60;
+		string hourText;
+		if (hours == 0)
 		{
-			text = string.Empty;
+			hourText = string.Empty;
 		}
 		else
 		{
-			text = num2 + "Hour";
+			hourText = hours + "Hour";
 		}
-		int num3 = num % 60;
-		string text2;
-		if (num3 == 0)
+		int minutes = totalMinutes % 60;
+		string minuteText;
+		if (minutes == 0)
 		{
-			text2 = "00Min";
+			minuteText = "00Min";
 		}
 		else
 		{
-			text2 = num3 + "Min";
+			minuteText = minutes + "Min";
 		}
-		string text3 = "00Sec";
-		this.UseTime.text = text + text2 + text3;
+		this.UseTime.text = hourText + minuteText + "00Sec";
 	}
 
 	/// <summary>
@@ -199,18 +198,16 @@ public class CupLeagueCreateAutoPopup : MonoBehaviour
 	{
 		for (int i = 0; i < 4; i++)
 		{
-			int num = GameManager.Instance.singleLeagueBoostItemCodeList[i];
-			GameManager.ItemBoostCard itemBoostCard = GameManager.Instance.GetItemBoostCard(num);
+			int itemCode = GameManager.Instance.singleLeagueBoostItemCodeList[i];
+			GameManager.ItemBoostCard itemBoostCard = GameManager.Instance.GetItemBoostCard(itemCode);
 			this.BoostItem[i] = (UnityEngine.Object.Instantiate(this.BoostItemBaseObject, Vector3.zero, Quaternion.identity) as GameObject);
-			SingleLeagueBoostItem component = this.BoostItem[i].GetComponent<SingleLeagueBoostItem>();
-			component.SetBoostItem(i, num, itemBoostCard.spriteName, itemBoostCard.price, itemBoostCard.payType, itemBoostCard.maxCount, false, false, new SingleLeagueBoostItem.ClickItemDelegate(this.ClickBoostItem));
+			this.BoostItem[i].GetComponent<SingleLeagueBoostItem>().SetBoostItem(i, itemCode, itemBoostCard.spriteName, itemBoostCard.price, itemBoostCard.payType, itemBoostCard.maxCount, false, false, new SingleLeagueBoostItem.ClickItemDelegate(this.ClickBoostItem));
 			this.BoostItem[i].transform.parent = base.gameObject.transform;
 			// Places the four boost items in a row 125 units apart, starting at x = -350.
 			this.BoostItem[i].transform.localPosition = new Vector3(-350f + (float)i * 125f, -55f, -100f);
 			this.BoostItem[i].transform.localScale = new Vector3(1f, 1f, 1f);
 			this.BoostItem[i].transform.localRotation = Quaternion.identity;
-			UIButtonMessage component2 = this.BoostItem[i].GetComponent<UIButtonMessage>();
-			component2.functionName = "onClick";
+			this.BoostItem[i].GetComponent<UIButtonMessage>().functionName = "onClick";
 		}
 	}
 
