@@ -77,8 +77,8 @@ public class BombPlayer : SpecialBasePlayer
 		{
 			// The table gives different move patterns for attack and defense, picked from this
 			// player's current side.
-			int num = (!this.myPlayer.bAttacking) ? this.throwBombFunctionTable.movePatternAiDefense : this.throwBombFunctionTable.movePatternAiAttack;
-			if (!SpecialBasePlayer.CheckPreState(this.throwBombFunctionTable.obstcleCreateType, num, this.myPlayer))
+			int movePattern = (!this.myPlayer.bAttacking) ? this.throwBombFunctionTable.movePatternAiDefense : this.throwBombFunctionTable.movePatternAiAttack;
+			if (!SpecialBasePlayer.CheckPreState(this.throwBombFunctionTable.obstcleCreateType, movePattern, this.myPlayer))
 			{
 				return;
 			}
@@ -89,7 +89,7 @@ public class BombPlayer : SpecialBasePlayer
 			Vector3[] objectDirections = null;
 			// GetObjectDirections updates the stored direction state through ref, so the pattern
 			// carries on from one throw to the next.
-			SpecialBasePlayer.GetObjectDirections(this.throwBombFunctionTable, num, this.myPlayer, this.myPlayer.ball.owner, this.myPlayer.transform.localPosition, this.myPlayer.currentAvatarDirection, ref this.bombThrowDirUp, ref this.bombThrowDir, ref objectDirections, ref player);
+			SpecialBasePlayer.GetObjectDirections(this.throwBombFunctionTable, movePattern, this.myPlayer, this.myPlayer.ball.owner, this.myPlayer.transform.localPosition, this.myPlayer.currentAvatarDirection, ref this.bombThrowDirUp, ref this.bombThrowDir, ref objectDirections, ref player);
 			for (int i = 0; i < objectDirections.Length; i++)
 			{
 				// One bomb is added per direction. The range is in meters, scaled by
@@ -113,29 +113,29 @@ public class BombPlayer : SpecialBasePlayer
 		{
 			this.suicideCountDown = -1f;
 			this.suicideWarningEffect.SetActive(false);
-			Player[] array = null;
+			Player[] targets = null;
 			if (this.myPlayer.bMyTeam)
 			{
-				array = this.myPlayer.enemy;
+				targets = this.myPlayer.enemy;
 			}
 			else
 			{
-				array = this.myPlayer.player;
+				targets = this.myPlayer.player;
 			}
 			// Distances are compared squared so no square root is needed. A range of 3 m compares
 			// against 9·oneMeter².
-			float num = (float)this.suicideBombFunctionTable.damageRange * Ball.oneMeter.v;
-			float num2 = num * num;
+			float damageRange = (float)this.suicideBombFunctionTable.damageRange * Ball.oneMeter.v;
+			float damageRangeSqr = damageRange * damageRange;
 			// Assumes each team array holds exactly 11 players.
 			for (int i = 0; i < 11; i++)
 			{
-				Player player = array[i];
+				Player player = targets[i];
 				if (player.myPositionType != Player.PositionType.GOALKEEPER)
 				{
 					// Goalkeepers and players taking a set piece are never hit.
 					if (!(player.bKickOffKicker || player.bFreeKicker || player.bCornerKicker || player.bPenaltyKicker || player.bThrower))
 					{
-						if ((this.myPlayer.transform.localPosition - player.transform.localPosition).sqrMagnitude < num2)
+						if ((this.myPlayer.transform.localPosition - player.transform.localPosition).sqrMagnitude < damageRangeSqr)
 						{
 							if (player == this.myPlayer.ball.owner)
 							{
@@ -143,20 +143,20 @@ public class BombPlayer : SpecialBasePlayer
 								// centre.
 								player.LooseBall(3, 7f * Ball.oneMeter.v, 100f, player.transform.localPosition - this.myPlayer.transform.localPosition, player, 0f, false);
 							}
-							float num3 = player.SetSpecialDebuff(this.suicideBombFunctionTable, -1f);
+							float debuffTime = player.SetSpecialDebuff(this.suicideBombFunctionTable, -1f);
 							// Only debuff type 1 with a positive duration stuns the player into
 							// the explosion action for that duration.
-							if (num3 > 0f && (int)this.suicideBombFunctionTable.deubffType == 1)
+							if (debuffTime > 0f && (int)this.suicideBombFunctionTable.deubffType == 1)
 							{
-								player.SetSpecailState(8u, num3);
-								player.SetActionInfo(num3, 0f, 0f, false, Player.ACT_FSM.PLAYER_EXPLOSION, Vector3.zero, player.gameObject.transform.localPosition, false);
+								player.SetSpecailState(8u, debuffTime);
+								player.SetActionInfo(debuffTime, 0f, 0f, false, Player.ACT_FSM.PLAYER_EXPLOSION, Vector3.zero, player.gameObject.transform.localPosition, false);
 							}
 							// A hit player that is itself a BombPlayer shows the explosion effect
 							// on its mini figure.
 							BombPlayer specialPlayer = player.GetSpecialPlayer<BombPlayer>();
 							if (specialPlayer != null)
 							{
-								specialPlayer.ShowBombExplosionEffect(true, num3);
+								specialPlayer.ShowBombExplosionEffect(true, debuffTime);
 							}
 						}
 					}
