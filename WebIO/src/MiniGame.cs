@@ -1270,14 +1270,14 @@ public class MiniGame : MonoBehaviour
     /// </summary>
     void MakeBallMoveTargetIndexTest() 
     {
-        int num = 4;
+        int ballCount = 4;
         int[] allArr = new int[8];
         int prevExistCount = 0;
         for (int i = 0; i < 8; i++)
         {
             allArr[i] = -1;
         }
-        string _debugStr = num + " : MakeableTargetIndex : ";
+        string _debugStr = ballCount + " : MakeableTargetIndex : ";
 		
 		    
 		for (int j = 0; j < 8; j++) 
@@ -1309,7 +1309,7 @@ public class MiniGame : MonoBehaviour
 
          _debugStr = "Add : ";
         int index = 0;
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < ballCount; i++)
         {
             if (resultArr[i] == -1)
             {
@@ -1327,7 +1327,7 @@ public class MiniGame : MonoBehaviour
 		for(int i = 0; i<8; i++)
 		{
 			GroupBallTargetIndex[i] = -1;
-			if(i < num)
+			if(i < ballCount)
 			{
 				GroupBallTargetIndex[i] = resultArr[i];
 				_debugStr += GroupBallTargetIndex[i] + " , ";
@@ -1339,7 +1339,7 @@ public class MiniGame : MonoBehaviour
 		for(int i = 0; i<8 ; i++)
 		{
 			bool isNotExist = true;
-			for(int j = 0; j<num; j++)
+			for(int j = 0; j<ballCount; j++)
 			{
 				if(GroupBallTargetIndex[j] == i)
 				{
@@ -1464,12 +1464,12 @@ public class MiniGame : MonoBehaviour
     /// fever), then the rest. It then records, compacted, the slots this group did not use, so the
     /// next group favours them.
     /// </summary>
-    void MakeBallMoveTargetIndex(int num)
+    void MakeBallMoveTargetIndex(int ballCount)
     {
        
         if (bFeverTimeReservation)
         {
-            num = 4;
+            ballCount = 4;
         }
         
         int[] allArr = new int[8]; //모든 볼 번호
@@ -1479,7 +1479,7 @@ public class MiniGame : MonoBehaviour
         {
             allArr[i] = -1;
         }
-        string _debugStr = num + " : MakeableTargetIndex : ";
+        string _debugStr = ballCount + " : MakeableTargetIndex : ";
 		for(int i = 0; i < 8; i++)
         {	
             if (PrevGroupBallUnTargetIndex[i] != -1)
@@ -1520,7 +1520,7 @@ public class MiniGame : MonoBehaviour
         }
         
         int index = 0;
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < ballCount; i++)
         {
             if (resultArr[i] == -1)
             {
@@ -1533,7 +1533,7 @@ public class MiniGame : MonoBehaviour
         for (int i = 0; i < 8; i++)
         {
             GroupBallTargetIndex[i] = -1;
-            if (i < num)
+            if (i < ballCount)
             {
                 GroupBallTargetIndex[i] = resultArr[i];
                 _debugStr += GroupBallTargetIndex[i] + " , ";
@@ -1545,7 +1545,7 @@ public class MiniGame : MonoBehaviour
         for (int i = 0; i < 8; i++)
         {
             bool isNotExist = true;
-            for (int j = 0; j < num; j++)
+            for (int j = 0; j < ballCount; j++)
             {
                 if (GroupBallTargetIndex[j] == i)
                 {

@@ -43,7 +43,7 @@ public class PlayerGetPlaceInfomationPopup : MonoBehaviour
 				if (GameManager.Instance.GetCupActInfoTable(playerCard.howToGet_tournamentCupIndexArr[i], out activityTable_Cup))
 				{
 					getPlaceInfomationItem = GetItem();
-					// Cup indexes above 1000 are shown without a position. Otherwise num is the
+					// Cup indexes above 1000 are shown without a position. Otherwise cupPosition is the
 					// 1-based position of the index in cupindex, or its length if the index is not
 					// found.
 					if (playerCard.howToGet_tournamentCupIndexArr[i] > 1000)
@@ -51,16 +51,16 @@ public class PlayerGetPlaceInfomationPopup : MonoBehaviour
 						getPlaceInfomationItem.IsSetting_Cup(activityTable_Cup, ref nItemObjectCount);
 						continue;
 					}
-					int num = 0;
+					int cupPosition = 0;
 					for (int j = 0; j < activityTable_Cup.cupindex.Length; j++)
 					{
-						num++;
+						cupPosition++;
 						if (activityTable_Cup.cupindex[j] == playerCard.howToGet_tournamentCupIndexArr[i])
 						{
 							break;
 						}
 					}
-					getPlaceInfomationItem.IsSetting_Cup(activityTable_Cup, ref nItemObjectCount, num);
+					getPlaceInfomationItem.IsSetting_Cup(activityTable_Cup, ref nItemObjectCount, cupPosition);
 				}
 			}
 		}
@@ -143,16 +143,16 @@ public class PlayerGetPlaceInfomationPopup : MonoBehaviour
 						getPlaceInfomationItem.IsSetting_Cup(activityTable_Cup, ref nItemObjectCount);
 						continue;
 					}
-					int num = 0;
+					int cupPosition = 0;
 					for (int j = 0; j < activityTable_Cup.cupindex.Length; j++)
 					{
-						num++;
+						cupPosition++;
 						if (activityTable_Cup.cupindex[j] == itemFunctionCard.howToGet_tournamentCupIndexArr[i])
 						{
 							break;
 						}
 					}
-					getPlaceInfomationItem.IsSetting_Cup(activityTable_Cup, ref nItemObjectCount, num);
+					getPlaceInfomationItem.IsSetting_Cup(activityTable_Cup, ref nItemObjectCount, cupPosition);
 				}
 			}
 		}
@@ -220,8 +220,7 @@ public class PlayerGetPlaceInfomationPopup : MonoBehaviour
 			gameObject.transform.localScale = Vector3.one;
 			gameObject.transform.localRotation = Quaternion.identity;
 			gameObject.transform.name = string.Format("PlayerGetPlaceInformationItme_{0}", nItemObjectCount);
-			GetPlaceInfomationItem component = gameObject.GetComponent<GetPlaceInfomationItem>();
-			list_GetPlaceItem.Add(component);
+			list_GetPlaceItem.Add(gameObject.GetComponent<GetPlaceInfomationItem>());
 		}
 		return list_GetPlaceItem[nItemObjectCount];
 	}
