@@ -227,7 +227,7 @@ public class GoldengoalLobbyLastSeasonResultPopup : LastSeasonResultPopup
 	/// </summary>
 	void UpdateMyRankNumberSprites(int myRank)
 	{
-		string num = myRank.ToString();
+		string rankText = myRank.ToString();
 		foreach (UISprite sprite in rankNumberSprite)
         {
             sprite.enabled = false;
@@ -236,12 +236,12 @@ public class GoldengoalLobbyLastSeasonResultPopup : LastSeasonResultPopup
 		// Relies on the rank being at most 7 digits, which the clamp in OpenPopup ensures.
 		for (int i = 0; i < 7; ++i)
 		{
-			if (i < num.Length)
+			if (i < rankText.Length)
 			{
 				rankNumberSprite[i].enabled = true;
 				// Subtracting '0' turns the digit character into its value, so '7' gives sprite
 				// number 7.
-				rankNumberSprite[i].spriteName = string.Format("AllLeft_num{0}", num[i] - '0');
+				rankNumberSprite[i].spriteName = string.Format("AllLeft_num{0}", rankText[i] - '0');
                 rankNumberSprite[i].MakePixelPerfect();
 			}
 			else
@@ -250,26 +250,26 @@ public class GoldengoalLobbyLastSeasonResultPopup : LastSeasonResultPopup
 			}
 		}
 
-		UpdateRankNumberPos(num.Length);
+		UpdateRankNumberPos(rankText.Length);
 
         foreach (UISprite sprite in rankNumberSprites2)
         {
             sprite.enabled = false;
         }
 
-        int num2 = myRank;
+        int remainingRank = myRank;
         int count = 0;
         // The do-while draws at least one digit, so a rank of 0 still shows "0".
         do
         {
             UISprite sprite = rankNumberSprites2[count];
-            sprite.spriteName = string.Format("Ranking_AllRight_num{0}", num2 % 10);
+            sprite.spriteName = string.Format("Ranking_AllRight_num{0}", remainingRank % 10);
             sprite.MakePixelPerfect();
             sprite.enabled = true;
-            num2 /= 10;
+            remainingRank /= 10;
             ++count;
         }
-        while (num2 > 0);
+        while (remainingRank > 0);
 
         // Six or seven digits are squeezed to 75% width to fit.
         if (count > 5)
