@@ -119,22 +119,22 @@ public class BallRaffle : MonoBehaviour {
         foreach(PktStruct.ITEM_CARD maskMaterial in GameManager.Instance.m_cMaskMaterialList)
         {
             // Materials whose code is not among the five panel codes are ignored.
-            int num = System.Array.FindIndex(itemcode, v => v == maskMaterial.m_nCode);
-            if (num != -1)
+            int slot = System.Array.FindIndex(itemcode, v => v == maskMaterial.m_nCode);
+            if (slot != -1)
             {
-                cardNums[num] = maskMaterial.m_nRemainCount;
+                cardNums[slot] = maskMaterial.m_nRemainCount;
             }
         }
 
         // The first entry seeds the minimum, so minCnt ends as the smallest of the five counts,
         // including zeros left for materials absent from the list.
         bool first = true;
-        foreach(int num in cardNums)
+        foreach(int count in cardNums)
         {
-            if(first || num < minCnt)
+            if(first || count < minCnt)
             {
                 first = false;
-                minCnt = num;
+                minCnt = count;
             }
         }
 

@@ -73,9 +73,9 @@ public class ToDelete_TableConverterBase<T> where T : TableElement, new()
 		{
 			return;
 		}
-		bool flag = val.row <= this.headerRowIndex;
-		this.helper.Begin(val, flag);
-		if (flag)
+		bool isHeaderRow = val.row <= this.headerRowIndex;
+		this.helper.Begin(val, isHeaderRow);
+		if (isHeaderRow)
 		{
 			this.OnSerializeHeader(this.helper);
 		}
@@ -83,8 +83,7 @@ public class ToDelete_TableConverterBase<T> where T : TableElement, new()
 		{
 			// The first row after the header becomes element 0, e.g. header row 2 and row 5 give
 			// index 2.
-			int num = val.row - this.headerRowIndex - 1;
-			this.OnSerializeData(this.helper, num);
+			this.OnSerializeData(this.helper, val.row - this.headerRowIndex - 1);
 		}
 		this.helper.End();
 	}
