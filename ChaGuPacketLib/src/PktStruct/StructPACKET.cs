@@ -25,7 +25,7 @@ namespace ChaGuPacketLib.PktStruct
 
         public void InitData()
         {
-            m_nShoot = m_nDribble = m_nPass = m_nDefense = m_nSpeed = m_nStrength = m_nCatch = (byte)0;
+            m_nShoot = m_nDribble = m_nPass = m_nDefense = m_nSpeed = m_nStrength = m_nCatch = 0;
         }
 
         /// <summary>
@@ -96,37 +96,37 @@ namespace ChaGuPacketLib.PktStruct
         {
             switch (nTypeIdx)
             {
-                case (byte)0:
+                case 0:
                     {
                         m_nShoot += nPoint;
                         break;
                     }
-                case (byte)1:
+                case 1:
                     {
                         m_nDribble += nPoint;
                         break;
                     }
-                case (byte)2:
+                case 2:
                     {
                         m_nPass += nPoint;
                         break;
                     }
-                case (byte)3:
+                case 3:
                     {
                         m_nDefense += nPoint;
                         break;
                     }
-                case (byte)4:
+                case 4:
                     {
                         m_nSpeed += nPoint;
                         break;
                     }
-                case (byte)5:
+                case 5:
                     {
                         m_nStrength += nPoint;
                         break;
                     }
-                case (byte)6:
+                case 6:
                     {
                         m_nCatch += nPoint;
                         break;
@@ -143,7 +143,7 @@ namespace ChaGuPacketLib.PktStruct
         /// </summary>
         public void IncreasePoint(byte nTypeIdx)
         {
-            AddPoint(nTypeIdx, (byte)1);
+            AddPoint(nTypeIdx, 1);
         }
 
         public int GetTotal()
@@ -314,9 +314,9 @@ namespace ChaGuPacketLib.PktStruct
         public void Clear()
         {
             // Resets every field to zero, including all three clear flags.
-            m_nCup = m_nDifficulty = (byte)0;
+            m_nCup = m_nDifficulty = 0;
             m_nStage = 0;
-            m_nClear_1 = m_nClear_2 = m_nClear_3 = (byte)0;
+            m_nClear_1 = m_nClear_2 = m_nClear_3 = 0;
         }
     }
 
@@ -405,10 +405,10 @@ namespace ChaGuPacketLib.PktStruct
         public void Clear()
         {
             m_nActIndex = m_nCupIndex = 0;
-            m_nMode = m_nDifficulty = (byte)0;
+            m_nMode = m_nDifficulty = 0;
             m_nStage = 0;
-            m_nRound = m_nReplayCnt = (byte)0;
-            m_nMission1 = m_nMission2 = m_nMission3 = (byte)0;
+            m_nRound = m_nReplayCnt = 0;
+            m_nMission1 = m_nMission2 = m_nMission3 = 0;
             m_tEndTime = new DateTime();
         }
     }
@@ -685,7 +685,7 @@ namespace ChaGuPacketLib.PktStruct
         public void InitData()
         {
             m_nSlot = m_nExp = 0;
-            m_nActivePotentialIdx = m_nCondition = m_nPlusLvUpTryCount = (byte)0;
+            m_nActivePotentialIdx = m_nCondition = m_nPlusLvUpTryCount = 0;
             // After init, level is 1 and the slot, exp and counters are 0. The two completion
             // times are left unchanged.
             m_nLevel = 1;
@@ -953,7 +953,7 @@ namespace ChaGuPacketLib.PktStruct
         public void Init()
         {
             this.m_nStageIdx = 0;
-            this.m_nClear_1 = this.m_nClear_2 = this.m_nClear_3 = (byte)0;
+            this.m_nClear_1 = this.m_nClear_2 = this.m_nClear_3 = 0;
             this.m_sStatus = String.Empty;
         }
     }
