@@ -1083,10 +1083,10 @@ public class BattleModeMainUI : MonoBehaviour {
         rankElement.teamName = GameManager.Instance.ChangeShortName(teamInfo.teamName);
         // 자기자신 확인후 색 변경
         if (string.Compare(teamInfo.kakaoId, KakaoManager.Instance.myUserId, true) == 0) {
-          rankElement.teamNameLabel.color = new Color32((byte)0, (byte)95, (byte)167, (byte)255);
+          rankElement.teamNameLabel.color = new Color32(0, 95, 167, 255);
         }
         else {
-          rankElement.teamNameLabel.color = new Color32((byte)120, (byte)180, (byte)254, (byte)255);
+          rankElement.teamNameLabel.color = new Color32(120, 180, 254, 255);
         }
         rankElement.teamPower = teamInfo.teamPower;
         rankElement.teamPoint = teamInfo.winPoint;
