@@ -929,10 +929,10 @@ public class PlayerLevelUpScript : MonoBehaviour
             {
                 if (this.MaterialCardsInfo[i + 1] != null && this.MaterialCardsInfo[i + 1].ID != -1L)
                 {
-                    CardBaseGlobal component = this.MaterialCard[i + 1].GetComponent<CardBaseGlobal>();
-                    if (component != null)
+                    CardBaseGlobal nextCard = this.MaterialCard[i + 1].GetComponent<CardBaseGlobal>();
+                    if (nextCard != null)
                     {
-                        if (component.IsManager)
+                        if (nextCard.IsManager)
                         {
                             this.MaterialCard[i].MakeManagerCard(this.MaterialCardsInfo[i + 1].ID);
                         }

@@ -458,14 +458,14 @@ public partial class TeamManagingMain : MonoBehaviour
 				}
 			}
 			GameManager.Instance.UpdateMyMultiDeck();
-			foreach (KeyValuePair<long, object> item2 in GameManager.Instance.myAllManagerCardMap)
+			foreach (KeyValuePair<long, object> managerEntry in GameManager.Instance.myAllManagerCardMap)
 			{
-				GameManager.ManagerInfo managerInfo = item2.Value as GameManager.ManagerInfo;
+				GameManager.ManagerInfo managerInfo = managerEntry.Value as GameManager.ManagerInfo;
 				if (managerInfo != null)
 				{
 					// Only the manager at lineup index 11 gets slot 0; every other manager card
 					// gets -1.
-					if (item2.Key == SelectionPlayerScript.PlayerCardID[11])
+					if (managerEntry.Key == SelectionPlayerScript.PlayerCardID[11])
 					{
 						managerInfo.slotIndex = 0;
 					}
