@@ -114,15 +114,15 @@ public class NMFacebook
 		}
 
         // playerIDList must not be null. An empty list is sent as "[]".
-        var array = new string[playerIDList.Count];
+        var playerIds = new string[playerIDList.Count];
         int i = 0;
         foreach (string playerID in playerIDList)
 		{
-            array[i] = playerID;
+            playerIds[i] = playerID;
             i++;
         }
         // The IDs reach native code as a single JSON array string, such as ["1","2"].
-        NMUnityController.nm_facebook_deleteInviters(Facebook.MiniJSON.Json.Serialize(array), handlerNum);
+        NMUnityController.nm_facebook_deleteInviters(Facebook.MiniJSON.Json.Serialize(playerIds), handlerNum);
         
     }
     #endregion
