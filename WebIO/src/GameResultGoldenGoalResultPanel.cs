@@ -63,10 +63,10 @@ public class GameResultGoldenGoalResultPanel : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = Resource.Load<GameObject>("Prefabs/ItemCardBaseObject");
+		GameObject prefab = Resource.Load<GameObject>("Prefabs/ItemCardBaseObject");
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject cardObject = UnityEngine.Object.Instantiate(gameObject) as GameObject;
+			GameObject cardObject = UnityEngine.Object.Instantiate(prefab) as GameObject;
 			// Each card is parented under its own panel, so ItemCardObject_Panel must have at
 			// least three entries.
 			cardObject.transform.parent = ItemCardObject_Panel[i].transform;
@@ -78,8 +78,8 @@ public class GameResultGoldenGoalResultPanel : MonoBehaviour
 			rewardItemCards[i] = cardObject.GetComponent<ItemCardBase>();
 			bReward[i] = false;
 		}
-		gameObject = Resource.Load<GameObject>("Graphic/Effect/Prefab/MiniResultPanel_EF");
-		effectObj = NGUITools.AddChild(base.gameObject, gameObject);
+		prefab = Resource.Load<GameObject>("Graphic/Effect/Prefab/MiniResultPanel_EF");
+		effectObj = NGUITools.AddChild(base.gameObject, prefab);
 		effectObj.transform.localPosition = new Vector3(0f, 0f, -50f);
 		effectObj.SetActive(value: false);
 		bInitialized = true;
@@ -121,9 +121,9 @@ public class GameResultGoldenGoalResultPanel : MonoBehaviour
 		if (GameManager.Instance.goldenGoalNewRecord)
 		{
 			GameObject original = Resource.Load<GameObject>("Graphic/Effect/Prefab/Minigame_new-record_EF");
-			GameObject gameObject = NGUITools.AddChild(base.gameObject, original);
-			gameObject.transform.localPosition = newRecordEffectPosition;
-			gameObject.transform.localScale = new Vector3(0.8f, 0.8f, 1f);
+			GameObject newRecordEffect = NGUITools.AddChild(base.gameObject, original);
+			newRecordEffect.transform.localPosition = newRecordEffectPosition;
+			newRecordEffect.transform.localScale = new Vector3(0.8f, 0.8f, 1f);
 		}
 		SetMySuccessiveVictory(GameManager.Instance.goldenGoalCurrentWinCount.v.ToString());
 		// Times are stored scaled by MiniMapPlay.time_variable; dividing and truncating to int
@@ -236,11 +236,11 @@ public class GameResultGoldenGoalResultPanel : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = Resource.Load<GameObject>("Prefabs/CommonPopup/MultiSetDeckTooltipPanel");
+		GameObject tooltipPrefab = Resource.Load<GameObject>("Prefabs/CommonPopup/MultiSetDeckTooltipPanel");
 		// A missing tooltip prefab is skipped silently rather than failing the result screen.
-		if (!(gameObject == null))
+		if (!(tooltipPrefab == null))
 		{
-			GameObject tooltipObject = UnityEngine.Object.Instantiate(gameObject) as GameObject;
+			GameObject tooltipObject = UnityEngine.Object.Instantiate(tooltipPrefab) as GameObject;
 			tooltipObject.transform.parent = base.transform;
 			tooltipObject.transform.localPosition = new Vector3(-130f, 279f, -2f);
 			tooltipObject.transform.localScale = Vector3.one;

@@ -294,14 +294,14 @@ public class ItemSelectionPopup : MonoBehaviour
 	/// </summary>
 	private TeamManagingItemCard CratePrefab()
 	{
-		GameObject gameObject = Resource.Load<GameObject>("Prefabs/TeamManaging/TeamManaging_ItemCard");
-		gameObject = (Instantiate(gameObject) as GameObject);
-		gameObject.transform.parent = grid_Item.transform;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localScale = itemScale;
-		gameObject.transform.localRotation = Quaternion.identity;
-		gameObject.GetComponent<UIButtonMessage>().target = base.gameObject;
-		return gameObject.GetComponent<TeamManagingItemCard>();
+		GameObject cardObject = Resource.Load<GameObject>("Prefabs/TeamManaging/TeamManaging_ItemCard");
+		cardObject = (Instantiate(cardObject) as GameObject);
+		cardObject.transform.parent = grid_Item.transform;
+		cardObject.transform.localPosition = Vector3.zero;
+		cardObject.transform.localScale = itemScale;
+		cardObject.transform.localRotation = Quaternion.identity;
+		cardObject.GetComponent<UIButtonMessage>().target = base.gameObject;
+		return cardObject.GetComponent<TeamManagingItemCard>();
 	}
 
 	private void ClickButton_PutOn()
@@ -527,22 +527,22 @@ public class ItemSelectionPopup : MonoBehaviour
 			return;
 		}
 		GameManager.ItemFunctionCard itemFunctionCard = GameManager.Instance.GetItemFunctionCard(reChangeItem);
-		string text = string.Empty;
-		string text2 = string.Empty;
+		string subText = string.Empty;
+		string mainText = string.Empty;
 		switch (popupType)
 		{
 		case GameManager.BaseItemCard.ITEM_TYPE.UNIFORM:
-			text2 = GameManager.Instance.GetLocalizationSystemTxt(2520);
-			text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(2526), itemFunctionCard.GetItemName(), GameManager.Instance.GetItemUniformCard(SelectItemItem.data.itemIndex).GetItemName());
+			mainText = GameManager.Instance.GetLocalizationSystemTxt(2520);
+			subText = string.Format(GameManager.Instance.GetLocalizationSystemTxt(2526), itemFunctionCard.GetItemName(), GameManager.Instance.GetItemUniformCard(SelectItemItem.data.itemIndex).GetItemName());
 			break;
 		case GameManager.BaseItemCard.ITEM_TYPE.SHOES:
-			text2 = GameManager.Instance.GetLocalizationSystemTxt(2521);
-			text = string.Format(GameManager.Instance.GetLocalizationSystemTxt(2527), itemFunctionCard.GetItemName(), GameManager.Instance.GetItemShoesCard(SelectItemItem.data.itemIndex).GetItemName());
+			mainText = GameManager.Instance.GetLocalizationSystemTxt(2521);
+			subText = string.Format(GameManager.Instance.GetLocalizationSystemTxt(2527), itemFunctionCard.GetItemName(), GameManager.Instance.GetItemShoesCard(SelectItemItem.data.itemIndex).GetItemName());
 			break;
 		case GameManager.BaseItemCard.ITEM_TYPE.BALL:
 			break;
 		}
-		TeamManagingMain.Instance.CommonPopupScript.Open(text, text2, GameManager.Instance.GetLocalizationSystemTxt(1619), GameManager.Instance.GetLocalizationSystemTxt(1620), 2, new DebugCommonPopup.CallBackFunc(ChangePutOnItem), null);
+		TeamManagingMain.Instance.CommonPopupScript.Open(subText, mainText, GameManager.Instance.GetLocalizationSystemTxt(1619), GameManager.Instance.GetLocalizationSystemTxt(1620), 2, new DebugCommonPopup.CallBackFunc(ChangePutOnItem), null);
 	}
 
 	/// <summary>

@@ -214,13 +214,13 @@ public class PlayerGetPlaceInfomationPopup : MonoBehaviour
 	{
 		if (nItemObjectCount >= list_GetPlaceItem.Count)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(obj_DummyItem) as GameObject;
-			gameObject.transform.parent = grid.gameObject.transform;
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.transform.localRotation = Quaternion.identity;
-			gameObject.transform.name = string.Format("PlayerGetPlaceInformationItme_{0}", nItemObjectCount);
-			list_GetPlaceItem.Add(gameObject.GetComponent<GetPlaceInfomationItem>());
+			GameObject itemObject = UnityEngine.Object.Instantiate(obj_DummyItem) as GameObject;
+			itemObject.transform.parent = grid.gameObject.transform;
+			itemObject.transform.localPosition = Vector3.zero;
+			itemObject.transform.localScale = Vector3.one;
+			itemObject.transform.localRotation = Quaternion.identity;
+			itemObject.transform.name = string.Format("PlayerGetPlaceInformationItme_{0}", nItemObjectCount);
+			list_GetPlaceItem.Add(itemObject.GetComponent<GetPlaceInfomationItem>());
 		}
 		return list_GetPlaceItem[nItemObjectCount];
 	}

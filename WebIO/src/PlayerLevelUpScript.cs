@@ -135,9 +135,9 @@ public class PlayerLevelUpScript : MonoBehaviour
         }
         if (this.SelectCard == null)
         {
-            GameObject gameObject = Resource.Load<GameObject>("Prefabs/CardBaseObject_Global");
-            gameObject = (UnityEngine.Object.Instantiate(gameObject) as GameObject);
-            this.SelectCard = gameObject.GetComponent<CardBaseGlobal>();
+            GameObject selectCardObject = Resource.Load<GameObject>("Prefabs/CardBaseObject_Global");
+            selectCardObject = (UnityEngine.Object.Instantiate(selectCardObject) as GameObject);
+            this.SelectCard = selectCardObject.GetComponent<CardBaseGlobal>();
             this.SelectCard.transform.parent = this.LevelUpCardAnimation_Object.transform;
             this.SelectCard.transform.localPosition = Vector3.zero;
             this.SelectCard.transform.localScale = Vector3.one;

@@ -311,17 +311,17 @@ public class SelectionPlayer : MonoBehaviour
     private void Awake()
     {
         this.PlayerCard = new CardBaseGlobal[12];
-        GameObject gameObject = Resource.Load<GameObject>("Prefabs/CardBaseObject_Global");
+        GameObject cardPrefab = Resource.Load<GameObject>("Prefabs/CardBaseObject_Global");
         for (int i = 0; i < 12; i++)
         {
-            GameObject cardObject = UnityEngine.Object.Instantiate(gameObject) as GameObject;
+            GameObject cardObject = UnityEngine.Object.Instantiate(cardPrefab) as GameObject;
             cardObject.name = "PlayerCard_" + i.ToString();
-            Transform transform = cardObject.transform;
-            transform.parent = this.PlayerCard_Panel[i].transform;
+            Transform cardTransform = cardObject.transform;
+            cardTransform.parent = this.PlayerCard_Panel[i].transform;
             // Cards are built at full size in the prefab and shrunk to fit a slot.
-            transform.localScale = new Vector3(0.44f, 0.44f, 1f);
-            transform.localRotation = Quaternion.identity;
-            transform.localPosition = Vector3.zero;
+            cardTransform.localScale = new Vector3(0.44f, 0.44f, 1f);
+            cardTransform.localRotation = Quaternion.identity;
+            cardTransform.localPosition = Vector3.zero;
             this.PlayerCard[i] = cardObject.GetComponent<CardBaseGlobal>();
             this.PlayAlphaEffectyCardIndex[i] = false;
         }
