@@ -120,8 +120,8 @@ public class GameResultGoldenGoalResultPanel : MonoBehaviour
 		// The new-record effect is added fresh on each show and never stored or removed.
 		if (GameManager.Instance.goldenGoalNewRecord)
 		{
-			GameObject original = Resource.Load<GameObject>("Graphic/Effect/Prefab/Minigame_new-record_EF");
-			GameObject newRecordEffect = NGUITools.AddChild(base.gameObject, original);
+			GameObject newRecordPrefab = Resource.Load<GameObject>("Graphic/Effect/Prefab/Minigame_new-record_EF");
+			GameObject newRecordEffect = NGUITools.AddChild(base.gameObject, newRecordPrefab);
 			newRecordEffect.transform.localPosition = newRecordEffectPosition;
 			newRecordEffect.transform.localScale = new Vector3(0.8f, 0.8f, 1f);
 		}

@@ -561,8 +561,7 @@ public class MissionCompleteInGamePopup : MonoBehaviour
 		// mynumber/number1 to 3 and enemynumber/number1 to 3.
 		if (this.goldenNumberObj == null)
 		{
-			GameObject original = Resource.Load<GameObject>("Prefabs/Goldengoal/GoldenGameWin");
-			this.goldenNumberObj = (UnityEngine.Object.Instantiate(original) as GameObject);
+			this.goldenNumberObj = (UnityEngine.Object.Instantiate(Resource.Load<GameObject>("Prefabs/Goldengoal/GoldenGameWin")) as GameObject);
 			this.goldenNumberObj.transform.parent = base.transform;
 			this.goldenNumberObj.transform.localPosition = new Vector3(0f, 0f, 0f);
 			this.goldenNumberObj.transform.localScale = Vector3.one;

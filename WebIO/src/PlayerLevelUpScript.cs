@@ -2102,8 +2102,8 @@ public class PlayerLevelUpScript : MonoBehaviour
             this.obj_Material_R_Btn.SetActive(true);
         }
         // Each page is three cards of 140 units. Example: page 2 shifts the parent by -840.
-        float b = (float)index * this.nMaterialCardWidth * 3f;
-        this.obj_MaterialCardParent.transform.localPosition = new Vector3(-b, 0f, 0f);
+        float pageOffset = (float)index * this.nMaterialCardWidth * 3f;
+        this.obj_MaterialCardParent.transform.localPosition = new Vector3(-pageOffset, 0f, 0f);
         this.nMaterialPageCount = index;
     }
 
