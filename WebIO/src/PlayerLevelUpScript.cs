@@ -1238,14 +1238,14 @@ public class PlayerLevelUpScript : MonoBehaviour
                 }
                 if (!data.Value.bManager)
                 {
-                    GameManager.PlayerInfo myPlayerCardInfo2 = GameManager.Instance.GetMyPlayerCardInfo(data.Value.ID);
-                    if (myPlayerCardInfo2 != null)
+                    GameManager.PlayerInfo candidateInfo = GameManager.Instance.GetMyPlayerCardInfo(data.Value.ID);
+                    if (candidateInfo != null)
                     {
-                        if (cardsByCost[myPlayerCardInfo2.tableOriginCardInfo.cost] == null)
+                        if (cardsByCost[candidateInfo.tableOriginCardInfo.cost] == null)
                         {
-                            cardsByCost[myPlayerCardInfo2.tableOriginCardInfo.cost] = new ArrayList();
+                            cardsByCost[candidateInfo.tableOriginCardInfo.cost] = new ArrayList();
                         }
-                        cardsByCost[myPlayerCardInfo2.tableOriginCardInfo.cost].Add(data.Value.ID);
+                        cardsByCost[candidateInfo.tableOriginCardInfo.cost].Add(data.Value.ID);
                     }
                 }
                 else
@@ -1291,9 +1291,9 @@ public class PlayerLevelUpScript : MonoBehaviour
         {
             if (cheapestByCost[k] != null)
             {
-                foreach (object obj2 in cheapestByCost[k])
+                foreach (object obj in cheapestByCost[k])
                 {
-                    long cardId = (long)obj2;
+                    long cardId = (long)obj;
                     if (pickedCount > 2)
                     {
                         return;
@@ -1303,14 +1303,14 @@ public class PlayerLevelUpScript : MonoBehaviour
                         stopForNewCard = true;
                         break;
                     }
-                    GameManager.PlayerInfo myPlayerCardInfo3 = GameManager.Instance.GetMyPlayerCardInfo(cardId);
-                    if (myPlayerCardInfo3 != null)
+                    GameManager.PlayerInfo playerInfo = GameManager.Instance.GetMyPlayerCardInfo(cardId);
+                    if (playerInfo != null)
                     {
                         if (this.AddMaterialCard(cardId, false))
                         {
-                            if (myPlayerCardInfo3.tableOriginCardInfo.grade > highestGrade)
+                            if (playerInfo.tableOriginCardInfo.grade > highestGrade)
                             {
-                                highestGrade = myPlayerCardInfo3.tableOriginCardInfo.grade;
+                                highestGrade = playerInfo.tableOriginCardInfo.grade;
                             }
                             TeamManagingMain.Instance.AllPlayerScript.AddSelectCheckSprite(cardId);
                             pickedCount++;
@@ -1318,12 +1318,12 @@ public class PlayerLevelUpScript : MonoBehaviour
                     }
                     else
                     {
-                        GameManager.ManagerInfo myManagerCardInfo2 = GameManager.Instance.GetMyManagerCardInfo(cardId);
-                        if (myManagerCardInfo2 != null && this.AddMaterialCard(cardId, true))
+                        GameManager.ManagerInfo managerInfo = GameManager.Instance.GetMyManagerCardInfo(cardId);
+                        if (managerInfo != null && this.AddMaterialCard(cardId, true))
                         {
-                            if (myManagerCardInfo2.tableOriginCardInfo.grade > highestGrade)
+                            if (managerInfo.tableOriginCardInfo.grade > highestGrade)
                             {
-                                highestGrade = myManagerCardInfo2.tableOriginCardInfo.grade;
+                                highestGrade = managerInfo.tableOriginCardInfo.grade;
                             }
                             TeamManagingMain.Instance.AllPlayerScript.AddSelectCheckSprite(cardId);
                             pickedCount++;
@@ -1338,14 +1338,14 @@ public class PlayerLevelUpScript : MonoBehaviour
         }
         if (this.newCard != 0L)
         {
-            GameManager.PlayerInfo myPlayerCardInfo4 = GameManager.Instance.GetMyPlayerCardInfo(this.newCard);
-            if (myPlayerCardInfo4 != null)
+            GameManager.PlayerInfo newCardInfo = GameManager.Instance.GetMyPlayerCardInfo(this.newCard);
+            if (newCardInfo != null)
             {
                 if (this.AddMaterialCard(this.newCard, false))
                 {
-                    if (myPlayerCardInfo4.tableOriginCardInfo.grade > highestGrade)
+                    if (newCardInfo.tableOriginCardInfo.grade > highestGrade)
                     {
-                        highestGrade = myPlayerCardInfo4.tableOriginCardInfo.grade;
+                        highestGrade = newCardInfo.tableOriginCardInfo.grade;
                     }
                     TeamManagingMain.Instance.AllPlayerScript.AddSelectCheckSprite(this.newCard);
                     pickedCount++;
@@ -1353,12 +1353,12 @@ public class PlayerLevelUpScript : MonoBehaviour
             }
             else
             {
-                GameManager.ManagerInfo myManagerCardInfo3 = GameManager.Instance.GetMyManagerCardInfo(this.newCard);
-                if (myManagerCardInfo3 != null && this.AddMaterialCard(this.newCard, true))
+                GameManager.ManagerInfo newManagerInfo = GameManager.Instance.GetMyManagerCardInfo(this.newCard);
+                if (newManagerInfo != null && this.AddMaterialCard(this.newCard, true))
                 {
-                    if (myManagerCardInfo3.tableOriginCardInfo.grade > highestGrade)
+                    if (newManagerInfo.tableOriginCardInfo.grade > highestGrade)
                     {
-                        highestGrade = myManagerCardInfo3.tableOriginCardInfo.grade;
+                        highestGrade = newManagerInfo.tableOriginCardInfo.grade;
                     }
                     TeamManagingMain.Instance.AllPlayerScript.AddSelectCheckSprite(this.newCard);
                     pickedCount++;
@@ -1409,16 +1409,16 @@ public class PlayerLevelUpScript : MonoBehaviour
                 }
                 if (!data.Value.bManager)
                 {
-                    GameManager.PlayerInfo myPlayerCardInfo2 = GameManager.Instance.GetMyPlayerCardInfo(data.Value.ID);
-                    if (myPlayerCardInfo2 != null)
+                    GameManager.PlayerInfo candidateInfo = GameManager.Instance.GetMyPlayerCardInfo(data.Value.ID);
+                    if (candidateInfo != null)
                     {
                         // Cards are bucketed by cost, which must be below 30. Scanning buckets
                         // upward picks the cheapest cards first.
-                        if (cardsByCost[myPlayerCardInfo2.tableOriginCardInfo.cost] == null)
+                        if (cardsByCost[candidateInfo.tableOriginCardInfo.cost] == null)
                         {
-                            cardsByCost[myPlayerCardInfo2.tableOriginCardInfo.cost] = new ArrayList();
+                            cardsByCost[candidateInfo.tableOriginCardInfo.cost] = new ArrayList();
                         }
-                        cardsByCost[myPlayerCardInfo2.tableOriginCardInfo.cost].Add(data.Value.ID);
+                        cardsByCost[candidateInfo.tableOriginCardInfo.cost].Add(data.Value.ID);
                     }
                 }
                 else
@@ -1464,9 +1464,9 @@ public class PlayerLevelUpScript : MonoBehaviour
         {
             if (cheapestByCost[k] != null)
             {
-                foreach (object obj2 in cheapestByCost[k])
+                foreach (object obj in cheapestByCost[k])
                 {
-                    long cardId = (long)obj2;
+                    long cardId = (long)obj;
                     // Stops once nine cards are in.
                     if (pickedCount > PlayerLevelUpScript.maxCardCount - 1)
                     {
@@ -1479,14 +1479,14 @@ public class PlayerLevelUpScript : MonoBehaviour
                         stopForNewCard = true;
                         break;
                     }
-                    GameManager.PlayerInfo myPlayerCardInfo3 = GameManager.Instance.GetMyPlayerCardInfo(cardId);
-                    if (myPlayerCardInfo3 != null)
+                    GameManager.PlayerInfo playerInfo = GameManager.Instance.GetMyPlayerCardInfo(cardId);
+                    if (playerInfo != null)
                     {
                         if (this.AddMaterialCard(cardId, false))
                         {
-                            if (myPlayerCardInfo3.tableOriginCardInfo.grade > highestGrade)
+                            if (playerInfo.tableOriginCardInfo.grade > highestGrade)
                             {
-                                highestGrade = myPlayerCardInfo3.tableOriginCardInfo.grade;
+                                highestGrade = playerInfo.tableOriginCardInfo.grade;
                             }
                             TeamManagingMain.Instance.AllPlayerScript.AddSelectSellSprite(cardId);
                             pickedCount++;
@@ -1494,12 +1494,12 @@ public class PlayerLevelUpScript : MonoBehaviour
                     }
                     else
                     {
-                        GameManager.ManagerInfo myManagerCardInfo2 = GameManager.Instance.GetMyManagerCardInfo(cardId);
-                        if (myManagerCardInfo2 != null && this.AddMaterialCard(cardId, true))
+                        GameManager.ManagerInfo managerInfo = GameManager.Instance.GetMyManagerCardInfo(cardId);
+                        if (managerInfo != null && this.AddMaterialCard(cardId, true))
                         {
-                            if (myManagerCardInfo2.tableOriginCardInfo.grade > highestGrade)
+                            if (managerInfo.tableOriginCardInfo.grade > highestGrade)
                             {
-                                highestGrade = myManagerCardInfo2.tableOriginCardInfo.grade;
+                                highestGrade = managerInfo.tableOriginCardInfo.grade;
                             }
                             TeamManagingMain.Instance.AllPlayerScript.AddSelectSellSprite(cardId);
                             pickedCount++;
@@ -1514,14 +1514,14 @@ public class PlayerLevelUpScript : MonoBehaviour
         }
         if (this.newCard != 0L)
         {
-            GameManager.PlayerInfo myPlayerCardInfo4 = GameManager.Instance.GetMyPlayerCardInfo(this.newCard);
-            if (myPlayerCardInfo4 != null)
+            GameManager.PlayerInfo newCardInfo = GameManager.Instance.GetMyPlayerCardInfo(this.newCard);
+            if (newCardInfo != null)
             {
                 if (this.AddMaterialCard(this.newCard, false))
                 {
-                    if (myPlayerCardInfo4.tableOriginCardInfo.grade > highestGrade)
+                    if (newCardInfo.tableOriginCardInfo.grade > highestGrade)
                     {
-                        highestGrade = myPlayerCardInfo4.tableOriginCardInfo.grade;
+                        highestGrade = newCardInfo.tableOriginCardInfo.grade;
                     }
                     TeamManagingMain.Instance.AllPlayerScript.AddSelectSellSprite(this.newCard);
                     pickedCount++;
@@ -1529,12 +1529,12 @@ public class PlayerLevelUpScript : MonoBehaviour
             }
             else
             {
-                GameManager.ManagerInfo myManagerCardInfo3 = GameManager.Instance.GetMyManagerCardInfo(this.newCard);
-                if (myManagerCardInfo3 != null && this.AddMaterialCard(this.newCard, true))
+                GameManager.ManagerInfo newManagerInfo = GameManager.Instance.GetMyManagerCardInfo(this.newCard);
+                if (newManagerInfo != null && this.AddMaterialCard(this.newCard, true))
                 {
-                    if (myManagerCardInfo3.tableOriginCardInfo.grade > highestGrade)
+                    if (newManagerInfo.tableOriginCardInfo.grade > highestGrade)
                     {
-                        highestGrade = myManagerCardInfo3.tableOriginCardInfo.grade;
+                        highestGrade = newManagerInfo.tableOriginCardInfo.grade;
                     }
                     TeamManagingMain.Instance.AllPlayerScript.AddSelectSellSprite(this.newCard);
                     pickedCount++;
