@@ -15,10 +15,10 @@ public partial class Player : MonoBehaviour
 		// True while the ball is in a shoot-out state. A SHOOT action then faces along
 		// lastDirection instead of toward the ball's destination, both for mirroring and for the
 		// direction vector.
-		bool ballShotOut = false;
+		bool ballInShootOut = false;
 		if (this.ball.eState == Ball.BallState.SHOOT_OUT || this.ball.eState == Ball.BallState.LOBBING_SHOOT_OUT)
 		{
-			ballShotOut = true;
+			ballInShootOut = true;
 		}
 		// Default facing. Every branch below leaves it untouched when the compared x values are
 		// equal, so a player exactly level with the target keeps this value.
@@ -44,7 +44,7 @@ public partial class Player : MonoBehaviour
 					flipX = true;
 				}
 			}
-			else if (_actionState == Player.ACT_FSM.TACKLEFALL || _actionState == Player.ACT_FSM.TACKLE_DODGE_JUMP || _actionState == Player.ACT_FSM.PRESS_FOUL || _actFSM == Player.ACT_FSM.THROW_IN_IDLE || _actFSM == Player.ACT_FSM.CELEBRATION_TIME || _actFSM == Player.ACT_FSM.PLAYER_EXPLOSION || _actFSM == Player.ACT_FSM.PLAYER_STRUGGLING || _actFSM == Player.ACT_FSM.WALL_PLAYER_JUMP || _actionState == Player.ACT_FSM.KICK_PLAYER || (_actionState == Player.ACT_FSM.SHOOT && ballShotOut))
+			else if (_actionState == Player.ACT_FSM.TACKLEFALL || _actionState == Player.ACT_FSM.TACKLE_DODGE_JUMP || _actionState == Player.ACT_FSM.PRESS_FOUL || _actFSM == Player.ACT_FSM.THROW_IN_IDLE || _actFSM == Player.ACT_FSM.CELEBRATION_TIME || _actFSM == Player.ACT_FSM.PLAYER_EXPLOSION || _actFSM == Player.ACT_FSM.PLAYER_STRUGGLING || _actFSM == Player.ACT_FSM.WALL_PLAYER_JUMP || _actionState == Player.ACT_FSM.KICK_PLAYER || (_actionState == Player.ACT_FSM.SHOOT && ballInShootOut))
 			{
 				if (this.lastDirection.x > 0f)
 				{
@@ -55,7 +55,7 @@ public partial class Player : MonoBehaviour
 					flipX = true;
 				}
 			}
-			else if (_actionState == Player.ACT_FSM.PASS || _actFSM == Player.ACT_FSM.THROW_IN_THROW || _actFSM == Player.ACT_FSM.WALL_PLAYER_1 || _actFSM == Player.ACT_FSM.WALL_PLAYER_2 || _actFSM == Player.ACT_FSM.WALL_PLAYER_3 || (_actionState == Player.ACT_FSM.SHOOT && !ballShotOut))
+			else if (_actionState == Player.ACT_FSM.PASS || _actFSM == Player.ACT_FSM.THROW_IN_THROW || _actFSM == Player.ACT_FSM.WALL_PLAYER_1 || _actFSM == Player.ACT_FSM.WALL_PLAYER_2 || _actFSM == Player.ACT_FSM.WALL_PLAYER_3 || (_actionState == Player.ACT_FSM.SHOOT && !ballInShootOut))
 			{
 				if (base.gameObject.transform.localPosition.x < this.ball.destXZ.x)
 				{
@@ -269,7 +269,7 @@ public partial class Player : MonoBehaviour
 			{
 				directionVector = this.lastDirection;
 			}
-			else if (_actionState == Player.ACT_FSM.PASS || _actFSM == Player.ACT_FSM.THROW_IN_THROW || _actFSM == Player.ACT_FSM.WALL_PLAYER_1 || _actFSM == Player.ACT_FSM.WALL_PLAYER_2 || _actFSM == Player.ACT_FSM.WALL_PLAYER_3 || (_actionState == Player.ACT_FSM.SHOOT && !ballShotOut))
+			else if (_actionState == Player.ACT_FSM.PASS || _actFSM == Player.ACT_FSM.THROW_IN_THROW || _actFSM == Player.ACT_FSM.WALL_PLAYER_1 || _actFSM == Player.ACT_FSM.WALL_PLAYER_2 || _actFSM == Player.ACT_FSM.WALL_PLAYER_3 || (_actionState == Player.ACT_FSM.SHOOT && !ballInShootOut))
 			{
 				directionVector = this.ball.destXZ - base.gameObject.transform.localPosition;
 			}
