@@ -652,14 +652,12 @@ public class SelectionplayerScript : MonoBehaviour
 	/// </summary>
 	public void ApplySlotChange()
 	{
-		long[] array = new long[12];
-		array = TeamManagingMain.Instance.GetUpdateChangeDataPlayerCardID();
-		int[] array2 = new int[12];
-		array2 = TeamManagingMain.Instance.GetUpdateChangeDataPlayerCardCode();
+		long[] savedCardIds = TeamManagingMain.Instance.GetUpdateChangeDataPlayerCardID();
+		int[] savedCardCodes = TeamManagingMain.Instance.GetUpdateChangeDataPlayerCardCode();
 		for (int i = 0; i < 12; i++)
 		{
-			PlayerSavedID[CurrentPlayerDeckSlotIndex, i] = array[i];
-			PlayerSavedCode[CurrentPlayerDeckSlotIndex, i] = array2[i];
+			PlayerSavedID[CurrentPlayerDeckSlotIndex, i] = savedCardIds[i];
+			PlayerSavedCode[CurrentPlayerDeckSlotIndex, i] = savedCardCodes[i];
 		}
 	}
 
@@ -833,56 +831,56 @@ public class SelectionplayerScript : MonoBehaviour
 	{
 		ArrayList arrayList = new ArrayList();
 		ArrayList arrayList2 = new ArrayList();
-		int num = 0;
-		int num2 = 0;
+		int lineCount = 0;
+		int formation = 0;
 		// TeamManagingMain.ChangeFormation holds an unsaved formation pick. A value of 0 means
 		// there is none, so the saved formation is used.
-		num2 = ((TeamManagingMain.Instance.ChangeFormation != 0) ? TeamManagingMain.Instance.ChangeFormation : GameManager.Instance.myTeamFormation.v);
+		formation = ((TeamManagingMain.Instance.ChangeFormation != 0) ? TeamManagingMain.Instance.ChangeFormation : GameManager.Instance.myTeamFormation.v);
 		for (int i = 0; i < 11; i++)
 		{
-			GameManager.Formation formationTable = GameManager.Instance.GetFormationTable(num2 * 100 + i);
+			GameManager.Formation formationTable = GameManager.Instance.GetFormationTable(formation * 100 + i);
 			if (formationTable != null)
 			{
 				for (int j = 0; j < formationTable.chemistry.Length; j++)
 				{
-					int num3 = formationTable.chemistry[j];
-					bool flag = false;
+					int linkedSlot = formationTable.chemistry[j];
+					bool alreadyDrawn = false;
 					// Skips a pair that was already drawn in the same direction. A pair listed
 					// once from each end is still drawn twice.
 					for (int k = 0; k < arrayList2.Count; k++)
 					{
-						if ((int)arrayList2[k] == i && (int)arrayList[k] == num3)
+						if ((int)arrayList2[k] == i && (int)arrayList[k] == linkedSlot)
 						{
-							flag = true;
+							alreadyDrawn = true;
 							break;
 						}
 					}
 					// Negative chemistry entries mark unused link columns.
-					if (!flag && 0 <= num3)
+					if (!alreadyDrawn && 0 <= linkedSlot)
 					{
 						Vector3 localPosition = PlayerCard_Panel[i].transform.localPosition;
-						Vector3 localPosition2 = PlayerCard_Panel[num3].transform.localPosition;
-						Vector3 vector = localPosition2 - localPosition;
+						Vector3 localPosition2 = PlayerCard_Panel[linkedSlot].transform.localPosition;
+						Vector3 lineVector = localPosition2 - localPosition;
 						arrayList.Add(i);
-						arrayList2.Add(num3);
+						arrayList2.Add(linkedSlot);
 						// Two slots on the same spot would give a zero-length line with no
 						// direction. Such a pair is recorded but takes no sprite.
-						if (vector.magnitude != 0f)
+						if (lineVector.magnitude != 0f)
 						{
-							int organizatinLinColorIndex = GetOrganizatinLinColorIndex(i, num3);
-							SetOrganizationLineSprite(i, num3, num, organizatinLinColorIndex);
-							Vector3 vector2 = Vector3.Lerp(localPosition, localPosition2, 0.5f);
+							int organizatinLinColorIndex = GetOrganizatinLinColorIndex(i, linkedSlot);
+							SetOrganizationLineSprite(i, linkedSlot, lineCount, organizatinLinColorIndex);
+							Vector3 midPoint = Vector3.Lerp(localPosition, localPosition2, 0.5f);
 							// The -12 x shift matches the shift applied to the joint points below,
 							// so lines meet them.
-							OrganizLine_Sprite[num].transform.localPosition = new Vector3(vector2.x - 12f, vector2.y, vector2.z);
+							OrganizLine_Sprite[lineCount].transform.localPosition = new Vector3(midPoint.x - 12f, midPoint.y, midPoint.z);
 							// The sprite is rotated to the angle between the two cards in degrees
 							// and stretched along x to their distance. For cards at (0,0) and
 							// (30,40), the line has length 50 at about 53 degrees.
-							OrganizLine_Sprite[num].transform.localRotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(vector.y, vector.x) * 180f / (float)Math.PI);
-							OrganizLine_Sprite[num].transform.localScale = new Vector3(vector.magnitude, OrganizLine_Sprite[num].transform.localScale.y, OrganizLine_Sprite[num].transform.localScale.z);
-							OrganizLine_Sprite[num].name = "(" + i + "," + num3 + ")";
-							OrganizLine_Sprite[num].gameObject.SetActive(true);
-							num++;
+							OrganizLine_Sprite[lineCount].transform.localRotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(lineVector.y, lineVector.x) * 180f / (float)Math.PI);
+							OrganizLine_Sprite[lineCount].transform.localScale = new Vector3(lineVector.magnitude, OrganizLine_Sprite[lineCount].transform.localScale.y, OrganizLine_Sprite[lineCount].transform.localScale.z);
+							OrganizLine_Sprite[lineCount].name = "(" + i + "," + linkedSlot + ")";
+							OrganizLine_Sprite[lineCount].gameObject.SetActive(true);
+							lineCount++;
 						}
 					}
 				}
@@ -890,7 +888,7 @@ public class SelectionplayerScript : MonoBehaviour
 			OrganizPoint_Sprite[i].transform.localPosition = new Vector3(PlayerCard_Panel[i].transform.localPosition.x - 12f, PlayerCard_Panel[i].transform.localPosition.y, PlayerCard_Panel[i].transform.localPosition.z - 10f);
 		}
 		// Hides the pool sprites left unused by this formation.
-		for (int l = num; l < 24; l++)
+		for (int l = lineCount; l < 24; l++)
 		{
 			OrganizLine_Sprite[l].gameObject.SetActive(false);
 		}
@@ -903,15 +901,15 @@ public class SelectionplayerScript : MonoBehaviour
 	/// </summary>
 	public void UpdateTotalTeamPower()
 	{
-		int num = 0;
-		int num2 = 0;
+		int managerCode = 0;
+		int managerActiveSkillCount = 0;
 		GameManager.ManagerInfo myManagerCardInfo = GameManager.Instance.GetMyManagerCardInfo(PlayerCardID[11]);
 		if (myManagerCardInfo != null)
 		{
-			num = myManagerCardInfo.tableOriginCardInfo.index;
-			num2 = myManagerCardInfo.activeSkillCount;
+			managerCode = myManagerCardInfo.tableOriginCardInfo.index;
+			managerActiveSkillCount = myManagerCardInfo.activeSkillCount;
 		}
-		GameManager.PlayerInfo[] array = new GameManager.PlayerInfo[11];
+		GameManager.PlayerInfo[] playerInfoList = new GameManager.PlayerInfo[11];
 		for (int i = 0; i < 11; i++)
 		{
 			// One empty field slot stops the update and leaves the previous power on screen.
@@ -919,33 +917,33 @@ public class SelectionplayerScript : MonoBehaviour
 			{
 				return;
 			}
-			array[i] = GameManager.Instance.GetMyPlayerCardInfo(PlayerCardID[i]);
+			playerInfoList[i] = GameManager.Instance.GetMyPlayerCardInfo(PlayerCardID[i]);
 		}
-		int num3 = 0;
-		int num4 = 0;
-		int num5 = 0;
-		int num6 = 0;
-		int num7 = 0;
-		int num8 = 0;
+		int formationIndex = 0;
+		int uniformCode = 0;
+		int shoesCode = 0;
+		int maskCode = 0;
+		int maskLevel = 0;
+		int setDeckCode = 0;
 		if (GameManager.Instance.GetCurrentGameScene() == GameManager.GameScene.TEAM_MANAGING)
 		{
-			num3 = TeamManagingMain.Instance.ChangeFormation;
-			num4 = TeamManagingMain.Instance.ChangeUniform;
-			num5 = TeamManagingMain.Instance.ChangeShoes;
-			num6 = TeamManagingMain.Instance.ChangeMask;
-			num7 = TeamManagingMain.Instance.ChangeMaskLevel;
-			num8 = (int)TeamManagingMain.Instance.ChangeSetDeck;
+			formationIndex = TeamManagingMain.Instance.ChangeFormation;
+			uniformCode = TeamManagingMain.Instance.ChangeUniform;
+			shoesCode = TeamManagingMain.Instance.ChangeShoes;
+			maskCode = TeamManagingMain.Instance.ChangeMask;
+			maskLevel = TeamManagingMain.Instance.ChangeMaskLevel;
+			setDeckCode = (int)TeamManagingMain.Instance.ChangeSetDeck;
 		}
 		else
 		{
-			num3 = (int)GameManager.Instance.myTeamFormation;
-			num4 = (int)GameManager.Instance.myUniformDeckCode;
-			num5 = (int)GameManager.Instance.myShoesDeckCode;
-			num6 = (int)GameManager.Instance.myMaskDeckCode;
-			num7 = (int)GameManager.Instance.myMaskDeckLevel;
-			num8 = (int)GameManager.Instance.mySetDeckIndex;
+			formationIndex = (int)GameManager.Instance.myTeamFormation;
+			uniformCode = (int)GameManager.Instance.myUniformDeckCode;
+			shoesCode = (int)GameManager.Instance.myShoesDeckCode;
+			maskCode = (int)GameManager.Instance.myMaskDeckCode;
+			maskLevel = (int)GameManager.Instance.myMaskDeckLevel;
+			setDeckCode = (int)GameManager.Instance.mySetDeckIndex;
 		}
-		SetTeamPower(GameManager.Instance.GetTeamPowerForTeamManaging(array, 0, num3, num, num2, num4, num5, num6, num7, num8));
+		SetTeamPower(GameManager.Instance.GetTeamPowerForTeamManaging(playerInfoList, 0, formationIndex, managerCode, managerActiveSkillCount, uniformCode, shoesCode, maskCode, maskLevel, setDeckCode));
 		// The effect plays only when the whole-number power rises after the first calculation.
 		// Going from 1234.9 to 1235.1 triggers it; going from 1234.1 to 1234.9 does not.
 		if (PrevTeamPower > 0f && (int)nTeamPower > (int)PrevTeamPower)
@@ -1023,57 +1021,57 @@ public class SelectionplayerScript : MonoBehaviour
 				}
 				SetSlotPositionData(GameManager.Instance.myTeamFormation.v);
 			}
-			int num = 0;
+			int placedCount = 0;
 			foreach (KeyValuePair<int, object> formationMap in GameManager.Instance.formationMap)
 			{
-				GameManager.Formation formation2 = formationMap.Value as GameManager.Formation;
+				GameManager.Formation formationRow = formationMap.Value as GameManager.Formation;
 				// Stops after eleven matches. The loop relies on the formation map listing each
 				// formation's rows together.
-				if (num > 10)
+				if (placedCount > 10)
 				{
 					break;
 				}
-				if (formation2.formation == formation)
+				if (formationRow.formation == formation)
 				{
 					if (bUseTween)
 					{
 						// Tweened cards start from the pitch centre and fly to their spot in 0.15
 						// s. EndFormationTween redraws the chart on arrival.
-						PlayerCard_Panel[formation2.playerIndex].transform.localPosition = new Vector3(-15f, 4f);
-						iTween.MoveTo(PlayerCard_Panel[formation2.playerIndex], iTween.Hash("position", new Vector3(formation2.card_x - 193, formation2.card_y, num * 4), "time", 0.15f, "delay", 0f, "islocal", true, "easetype", "easeInOutCubic", "oncompletetarget", base.gameObject, "onComplete", "EndFormationTween"));
+						PlayerCard_Panel[formationRow.playerIndex].transform.localPosition = new Vector3(-15f, 4f);
+						iTween.MoveTo(PlayerCard_Panel[formationRow.playerIndex], iTween.Hash("position", new Vector3(formationRow.card_x - 193, formationRow.card_y, placedCount * 4), "time", 0.15f, "delay", 0f, "islocal", true, "easetype", "easeInOutCubic", "oncompletetarget", base.gameObject, "onComplete", "EndFormationTween"));
 					}
 					else
 					{
-						PlayerCard_Panel[formation2.playerIndex].transform.localPosition = new Vector3(formation2.card_x - 193, formation2.card_y, num * 4 + 5);
+						PlayerCard_Panel[formationRow.playerIndex].transform.localPosition = new Vector3(formationRow.card_x - 193, formationRow.card_y, placedCount * 4 + 5);
 					}
-					num++;
+					placedCount++;
 				}
 			}
 		}
 		else
 		{
 			SetSlotPositionData(GameManager.Instance.myTeamFormation.v);
-			int num2 = 0;
-			foreach (KeyValuePair<int, object> formationMap2 in GameManager.Instance.formationMap)
+			int placedCount = 0;
+			foreach (KeyValuePair<int, object> formationMap in GameManager.Instance.formationMap)
 			{
-				GameManager.Formation formation3 = formationMap2.Value as GameManager.Formation;
-				if (num2 > 10)
+				GameManager.Formation formationRow = formationMap.Value as GameManager.Formation;
+				if (placedCount > 10)
 				{
 					break;
 				}
-				if (formation3.formation == formation)
+				if (formationRow.formation == formation)
 				{
 					if (bUseTween)
 					{
-						PlayerCard_Panel[formation3.playerIndex].transform.localPosition = new Vector3(-15f, 4f);
+						PlayerCard_Panel[formationRow.playerIndex].transform.localPosition = new Vector3(-15f, 4f);
 						// Without a manager the tween is delayed 0.15 s, unlike the manager path.
-						iTween.MoveTo(PlayerCard_Panel[formation3.playerIndex], iTween.Hash("position", new Vector3(formation3.card_x - 193, formation3.card_y, num2 * 4), "time", 0.15f, "delay", 0.15f, "islocal", true, "easetype", "easeInOutCubic", "oncompletetarget", base.gameObject, "onComplete", "EndFormationTween"));
+						iTween.MoveTo(PlayerCard_Panel[formationRow.playerIndex], iTween.Hash("position", new Vector3(formationRow.card_x - 193, formationRow.card_y, placedCount * 4), "time", 0.15f, "delay", 0.15f, "islocal", true, "easetype", "easeInOutCubic", "oncompletetarget", base.gameObject, "onComplete", "EndFormationTween"));
 					}
 					else
 					{
-						PlayerCard_Panel[formation3.playerIndex].transform.localPosition = new Vector3(formation3.card_x - 193, formation3.card_y, num2 * 4 + 5);
+						PlayerCard_Panel[formationRow.playerIndex].transform.localPosition = new Vector3(formationRow.card_x - 193, formationRow.card_y, placedCount * 4 + 5);
 					}
-					num2++;
+					placedCount++;
 				}
 			}
 		}
@@ -1090,28 +1088,28 @@ public class SelectionplayerScript : MonoBehaviour
 		{
 			for (int j = 0; j < 12; j++)
 			{
-				long num = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[i].PlayerCardID[j];
-				GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(num);
+				long cardId = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[i].PlayerCardID[j];
+				GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(cardId);
 				if (myPlayerCardInfo != null)
 				{
 					if (i + 1 == GameManager.Instance.ActiveTeamCardDeckIndex)
 					{
-						PlayerCardID[j] = num;
+						PlayerCardID[j] = cardId;
 						PlayerCardCode[j] = myPlayerCardInfo.tableOriginCardInfo.index;
 					}
-					PlayerSavedID[i, j] = num;
+					PlayerSavedID[i, j] = cardId;
 					PlayerSavedCode[i, j] = myPlayerCardInfo.tableOriginCardInfo.index;
 					continue;
 				}
-				GameManager.ManagerInfo myManagerCardInfo = GameManager.Instance.GetMyManagerCardInfo(num);
+				GameManager.ManagerInfo myManagerCardInfo = GameManager.Instance.GetMyManagerCardInfo(cardId);
 				if (myManagerCardInfo != null)
 				{
 					if (i + 1 == GameManager.Instance.ActiveTeamCardDeckIndex)
 					{
-						PlayerCardID[j] = num;
+						PlayerCardID[j] = cardId;
 						PlayerCardCode[j] = myManagerCardInfo.tableOriginCardInfo.index;
 					}
-					PlayerSavedID[i, j] = num;
+					PlayerSavedID[i, j] = cardId;
 					PlayerSavedCode[i, j] = myManagerCardInfo.tableOriginCardInfo.index;
 				}
 			}
@@ -1218,17 +1216,17 @@ public class SelectionplayerScript : MonoBehaviour
 	/// </summary>
 	public void UpdateTotalCost()
 	{
-		int num = 0;
+		int totalCost = 0;
 		for (int i = 0; i < 11; i++)
 		{
 			GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(PlayerCardID[i]);
 			if (myPlayerCardInfo != null)
 			{
-				num += myPlayerCardInfo.tableOriginCardInfo.cost;
+				totalCost += myPlayerCardInfo.tableOriginCardInfo.cost;
 			}
 		}
-		SetCostLabel(num);
-		if (num > GameManager.Instance.myLimitCost.v)
+		SetCostLabel(totalCost);
+		if (totalCost > GameManager.Instance.myLimitCost.v)
 		{
 			CostBackground_Sprite.spriteName = "TeamManager_CostMenu_Warning";
 			if (TeamManagingMain.Instance != null)
@@ -1350,18 +1348,18 @@ public class SelectionplayerScript : MonoBehaviour
 		{
 			SlotPosition[i] = string.Empty;
 		}
-		int num = 0;
+		int placedCount = 0;
 		foreach (KeyValuePair<int, object> formationMap in GameManager.Instance.formationMap)
 		{
-			GameManager.Formation formation2 = formationMap.Value as GameManager.Formation;
-			if (num > 11)
+			GameManager.Formation formationRow = formationMap.Value as GameManager.Formation;
+			if (placedCount > 11)
 			{
 				break;
 			}
-			if (formation2.formation == formation)
+			if (formationRow.formation == formation)
 			{
-				SlotPosition[formation2.playerIndex] = formation2.position;
-				num++;
+				SlotPosition[formationRow.playerIndex] = formationRow.position;
+				placedCount++;
 			}
 		}
 	}
@@ -1452,7 +1450,7 @@ public class SelectionplayerScript : MonoBehaviour
 	/// </summary>
 	public void ShowRecommendCard(string playerPosition)
 	{
-		string[,] array = new string[7, 2]
+		string[,] relatedPositions = new string[7, 2]
 		{
 			{
 				"WF",
@@ -1486,11 +1484,11 @@ public class SelectionplayerScript : MonoBehaviour
 		string recommendPosition = string.Empty;
 		string completePosition = playerPosition;
 		// Length counts every cell of the 7x2 table, so halving it gives the 7 rows.
-		for (int i = 0; i < array.Length / 2; i++)
+		for (int i = 0; i < relatedPositions.Length / 2; i++)
 		{
-			if (array[i, 0] == completePosition)
+			if (relatedPositions[i, 0] == completePosition)
 			{
-				recommendPosition = array[i, 1];
+				recommendPosition = relatedPositions[i, 1];
 				break;
 			}
 		}
@@ -1504,7 +1502,7 @@ public class SelectionplayerScript : MonoBehaviour
 	/// </summary>
 	public void ShowRecommendCard(int slotIndex)
 	{
-		string[,] array = new string[7, 2]
+		string[,] relatedPositions = new string[7, 2]
 		{
 			{
 				"WF",
@@ -1535,8 +1533,8 @@ public class SelectionplayerScript : MonoBehaviour
 				string.Empty
 			}
 		};
-		string text = string.Empty;
-		string text2 = string.Empty;
+		string recommendPosition = string.Empty;
+		string slotPosition = string.Empty;
 		if (0 <= slotIndex && slotIndex < 11)
 		{
 			foreach (KeyValuePair<int, object> formationMap in GameManager.Instance.formationMap)
@@ -1544,20 +1542,20 @@ public class SelectionplayerScript : MonoBehaviour
 				GameManager.Formation formation = formationMap.Value as GameManager.Formation;
 				if (formation.formation == TeamManagingMain.Instance.ChangeFormation && formation.playerIndex == slotIndex)
 				{
-					text2 = formation.position;
+					slotPosition = formation.position;
 					break;
 				}
 			}
-			for (int i = 0; i < array.Length / 2; i++)
+			for (int i = 0; i < relatedPositions.Length / 2; i++)
 			{
-				if (array[i, 0] == text2)
+				if (relatedPositions[i, 0] == slotPosition)
 				{
-					text = array[i, 1];
+					recommendPosition = relatedPositions[i, 1];
 					break;
 				}
 			}
-			UpdateRecommendCard(text2, text);
-			TeamManagingMain.Instance.AllPlayerScript.UpdateRecommendCard(text2, text);
+			UpdateRecommendCard(slotPosition, recommendPosition);
+			TeamManagingMain.Instance.AllPlayerScript.UpdateRecommendCard(slotPosition, recommendPosition);
 		}
 	}
 
@@ -1653,23 +1651,23 @@ public class SelectionplayerScript : MonoBehaviour
 			SetDeck_ManagerGrade_EF.transform.localPosition = new Vector3(142f, -221.5f, 1f);
 			SetDeck_ManagerGrade_EF.SetActive(false);
 		}
-		int num = 0;
-		long num2 = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[GameManager.Instance.ActiveTeamCardDeckIndex - 1].PlayerCardID[11];
+		int formation = 0;
+		long managerCardId = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[GameManager.Instance.ActiveTeamCardDeckIndex - 1].PlayerCardID[11];
 		int nFormationIndex = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[GameManager.Instance.ActiveTeamCardDeckIndex - 1].nFormationIndex;
-		GameManager.ManagerInfo myManagerCardInfo = GameManager.Instance.GetMyManagerCardInfo(num2);
+		GameManager.ManagerInfo myManagerCardInfo = GameManager.Instance.GetMyManagerCardInfo(managerCardId);
 		if (myManagerCardInfo != null)
 		{
 			int index = myManagerCardInfo.tableOriginCardInfo.index;
 			GameManager.ManagerCardTable managerTableData = GameManager.Instance.GetManagerTableData(index);
 			if (nFormationIndex == 0)
 			{
-				num = managerTableData.formation_1;
+				formation = managerTableData.formation_1;
 			}
 			else if (nFormationIndex == 1)
 			{
-				num = managerTableData.formation_2;
+				formation = managerTableData.formation_2;
 			}
-			SetSlotPositionData(num);
+			SetSlotPositionData(formation);
 		}
 		// The id tables are allocated after SetSlotPositionData but before
 		// SetPlayerCardOnPosition. Everything that reads them must run after this point.
@@ -1677,7 +1675,7 @@ public class SelectionplayerScript : MonoBehaviour
 		PlayerCardCode = new int[12];
 		PlayerSavedID = new long[5, 12];
 		PlayerSavedCode = new int[5, 12];
-		SetPlayerCardOnPosition(num);
+		SetPlayerCardOnPosition(formation);
 		ShowOrganizationButton(true);
 		ShowOrganizationChart(OrganizationOnOff);
 		ShowFormation(true);
@@ -1849,29 +1847,29 @@ public class SelectionplayerScript : MonoBehaviour
 	/// </summary>
 	private void UpdateManagerSetdeck()
 	{
-		int num = (int)TeamManagingMain.Instance.ChangeSetDeck;
-		string text = string.Empty;
+		int setDeckCode = (int)TeamManagingMain.Instance.ChangeSetDeck;
+		string gradeIconName = string.Empty;
 		GameManager.ManagerInfo myManagerCardInfo = GameManager.Instance.GetMyManagerCardInfo(PlayerCardID[11]);
 		if (myManagerCardInfo != null)
 		{
-			GameManager.SetDeckTable setDeckTableData = GameManager.Instance.GetSetDeckTableData(num);
+			GameManager.SetDeckTable setDeckTableData = GameManager.Instance.GetSetDeckTableData(setDeckCode);
 			if (setDeckTableData != null && (setDeckTableData.set_code == myManagerCardInfo.tableOriginCardInfo.club_code || setDeckTableData.set_code == myManagerCardInfo.tableOriginCardInfo.nation_code))
 			{
 				if (myManagerCardInfo.tableOriginCardInfo.grade == 0)
 				{
-					text = "Icon_setdeck_001";
+					gradeIconName = "Icon_setdeck_001";
 				}
 				else if (myManagerCardInfo.tableOriginCardInfo.grade == 1)
 				{
-					text = "Icon_setdeck_002";
+					gradeIconName = "Icon_setdeck_002";
 				}
 				else
 				{
-					text = "Icon_setdeck_003";
+					gradeIconName = "Icon_setdeck_003";
 				}
 			}
 		}
-		if (text.Length == 0)
+		if (gradeIconName.Length == 0)
 		{
 			SetDeckAbilityManagerGrade_Sprite.gameObject.SetActive(false);
 			SetDeck_ManagerGrade_EF.gameObject.SetActive(false);
@@ -1879,7 +1877,7 @@ public class SelectionplayerScript : MonoBehaviour
 		else
 		{
 			SetDeckAbilityManagerGrade_Sprite.gameObject.SetActive(true);
-			SetDeckAbilityManagerGrade_Sprite.spriteName = text;
+			SetDeckAbilityManagerGrade_Sprite.spriteName = gradeIconName;
 			SetDeck_ManagerGrade_EF.gameObject.SetActive(true);
 		}
 	}
@@ -1936,24 +1934,24 @@ public class SelectionplayerScript : MonoBehaviour
 	{
 		GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(PlayerCardID[position1Index]);
 		GameManager.PlayerInfo myPlayerCardInfo2 = GameManager.Instance.GetMyPlayerCardInfo(PlayerCardID[position2Index]);
-		UISprite component = OrganizLine_Sprite[lineCount].GetComponent<UISprite>();
-		if (component != null && myPlayerCardInfo != null && myPlayerCardInfo2 != null)
+		UISprite lineSprite = OrganizLine_Sprite[lineCount].GetComponent<UISprite>();
+		if (lineSprite != null && myPlayerCardInfo != null && myPlayerCardInfo2 != null)
 		{
 			if (colorIndex == 3)
 			{
-				component.spriteName = "TeamManager_organization_GreenLine";
+				lineSprite.spriteName = "TeamManager_organization_GreenLine";
 			}
 			else if (colorIndex == 2)
 			{
-				component.spriteName = "TeamManager_organization_YellowLine";
+				lineSprite.spriteName = "TeamManager_organization_YellowLine";
 			}
 			else if (colorIndex == 1)
 			{
-				component.spriteName = "TeamManager_organization_OrangeLine";
+				lineSprite.spriteName = "TeamManager_organization_OrangeLine";
 			}
 			else if (colorIndex == 0)
 			{
-				component.spriteName = "TeamManager_organization_RedLine";
+				lineSprite.spriteName = "TeamManager_organization_RedLine";
 			}
 		}
 	}
@@ -1974,15 +1972,15 @@ public class SelectionplayerScript : MonoBehaviour
 	/// </summary>
 	private void ApplyUndo()
 	{
-		bool flag = true;
+		bool unchanged = true;
 		for (int i = 0; i < 12; i++)
 		{
 			if (PlayerCardID[i] != PlayerSavedID[CurrentPlayerDeckSlotIndex, i])
 			{
-				flag = false;
+				unchanged = false;
 			}
 		}
-		if (flag)
+		if (unchanged)
 		{
 			return;
 		}
@@ -2038,10 +2036,10 @@ public class SelectionplayerScript : MonoBehaviour
 		}
 		if (PlayerCard[11] != null)
 		{
-			UIButtonMessage component = PlayerCard[11].GetComponent<UIButtonMessage>();
-			if (component != null)
+			UIButtonMessage buttonMessage = PlayerCard[11].GetComponent<UIButtonMessage>();
+			if (buttonMessage != null)
 			{
-				component.target = base.gameObject;
+				buttonMessage.target = base.gameObject;
 			}
 			PlayerCard[11].MakeManagerCard(PlayerCardID[11]);
 		}
@@ -2064,10 +2062,10 @@ public class SelectionplayerScript : MonoBehaviour
 			GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(myPlayerCardID[i]);
 			if (myPlayerCardInfo != null && PlayerCard[i] != null)
 			{
-				UIButtonMessage component = PlayerCard[i].GetComponent<UIButtonMessage>();
-				if (component != null)
+				UIButtonMessage buttonMessage = PlayerCard[i].GetComponent<UIButtonMessage>();
+				if (buttonMessage != null)
 				{
-					component.target = base.gameObject;
+					buttonMessage.target = base.gameObject;
 				}
 				string slotPosition = SlotPosition[i];
 				string position = myPlayerCardInfo.tableOriginCardInfo.position;
@@ -2112,16 +2110,16 @@ public class SelectionplayerScript : MonoBehaviour
 			{
 				for (int i = 0; i < 12; i++)
 				{
-					Animation component3 = PlayerCard[i].GetComponent<Animation>();
-					if (component3 != null)
+					Animation cardAnimation = PlayerCard[i].GetComponent<Animation>();
+					if (cardAnimation != null)
 					{
 						if (bPlay)
 						{
-							component3.Play("CardBaseObject_Active");
+							cardAnimation.Play("CardBaseObject_Active");
 						}
 						else
 						{
-							component3.Stop();
+							cardAnimation.Stop();
 						}
 					}
 				}
@@ -2132,10 +2130,10 @@ public class SelectionplayerScript : MonoBehaviour
 				{
 					if (PlayerCardID[j] == id)
 					{
-						Animation component = PlayerCard[j].GetComponent<Animation>();
-						if (component != null)
+						Animation cardAnimation = PlayerCard[j].GetComponent<Animation>();
+						if (cardAnimation != null)
 						{
-							component.Stop();
+							cardAnimation.Stop();
 							break;
 						}
 					}
@@ -2147,16 +2145,16 @@ public class SelectionplayerScript : MonoBehaviour
 		{
 			if (PlayerCardID[k] == id)
 			{
-				Animation component2 = PlayerCard[k].GetComponent<Animation>();
-				if (component2 != null)
+				Animation cardAnimation = PlayerCard[k].GetComponent<Animation>();
+				if (cardAnimation != null)
 				{
 					if (bPlay)
 					{
-						component2.Play("CardBaseObject_Active");
+						cardAnimation.Play("CardBaseObject_Active");
 					}
 					else
 					{
-						component2.Stop();
+						cardAnimation.Stop();
 					}
 					break;
 				}
@@ -2183,14 +2181,14 @@ public class SelectionplayerScript : MonoBehaviour
 			{
 				if (category == Tutorial.Category.STRENGTHEN)
 				{
-					int num = Array.FindIndex(PlayerCard, (CardBaseGlobal card) => card.name == obj.name);
-					if (num != -1)
+					int slotIndex = Array.FindIndex(PlayerCard, (CardBaseGlobal card) => card.name == obj.name);
+					if (slotIndex != -1)
 					{
-						if (num == 11)
+						if (slotIndex == 11)
 						{
 							return;
 						}
-						long id = PlayerCardID[num];
+						long id = PlayerCardID[slotIndex];
 						GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(id);
 						if (myPlayerCardInfo != null && myPlayerCardInfo.isMaxLevel)
 						{
@@ -2216,15 +2214,15 @@ public class SelectionplayerScript : MonoBehaviour
 		TeamManagingMain.Instance.AllPlayerScript.CloseSortButtonPanel();
 		PositionMissMatchButtonDownCardID = 0L;
 		PositionMisMatchMessage_Panel.SetActive(false);
-		string text = obj.name;
+		string cardName = obj.name;
 		// A second click while both picks are set replaces the first pick and keeps the old
 		// second.
-		for (int num2 = 0; num2 < PlayerCard.Length; num2++)
+		for (int cardIndex = 0; cardIndex < PlayerCard.Length; cardIndex++)
 		{
-			if (text.CompareTo(PlayerCard[num2].gameObject.name) == 0)
+			if (cardName.CompareTo(PlayerCard[cardIndex].gameObject.name) == 0)
 			{
 				// Error cards are not selectable.
-				if (PlayerCard[num2].bErrorCard)
+				if (PlayerCard[cardIndex].bErrorCard)
 				{
 					return;
 				}
@@ -2233,13 +2231,13 @@ public class SelectionplayerScript : MonoBehaviour
 				SelectBoader_Sprite.transform.localPosition = new Vector3(2f, 0f, 0f);
 				if (FirstSelectedCardIndex >= 0 && SecondSelectedCardIndex == -1)
 				{
-					SecondSelectedCardIndex = num2;
+					SecondSelectedCardIndex = cardIndex;
 				}
 				else
 				{
-					FirstSelectedCardIndex = num2;
+					FirstSelectedCardIndex = cardIndex;
 				}
-				PlayAlphaEffectyCardIndex[num2] = true;
+				PlayAlphaEffectyCardIndex[cardIndex] = true;
 				int selectSubPlayerIndex = TeamManagingMain.Instance.GetSelectSubPlayerIndex();
 				// Compare mode: compares the pick with the chosen reserve player, or with the
 				// second pitch pick. Picking the same card twice just clears the selection.
@@ -2354,8 +2352,7 @@ public class SelectionplayerScript : MonoBehaviour
 	private void QuestionButtonDown()
 	{
 		TeamManagingMain.Instance.OpenHelpPage(true);
-		GameObject[] array = obj_HelpPageMoveImage;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject gameObject in obj_HelpPageMoveImage)
 		{
 			gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, -700f);
 		}
@@ -2363,8 +2360,7 @@ public class SelectionplayerScript : MonoBehaviour
 
 	public void CloseHelpPopup()
 	{
-		GameObject[] array = obj_HelpPageMoveImage;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject gameObject in obj_HelpPageMoveImage)
 		{
 			gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, 11f);
 		}
@@ -2506,25 +2502,25 @@ public class SelectionplayerScript : MonoBehaviour
 			PlayerCard[11].ShowRecommend(true);
 			return;
 		}
-		int num = 0;
+		int markedCount = 0;
 		foreach (KeyValuePair<int, object> formationMap in GameManager.Instance.formationMap)
 		{
 			GameManager.Formation formation = formationMap.Value as GameManager.Formation;
 			if (formation.formation == TeamManagingMain.Instance.ChangeFormation && formation.position == completeRecommendPosition)
 			{
 				PlayerCard[formation.playerIndex].ShowCompleteRecommend(true);
-				CompleteRecommendPlayerPositionIndex[num] = formation.playerIndex;
-				num++;
+				CompleteRecommendPlayerPositionIndex[markedCount] = formation.playerIndex;
+				markedCount++;
 			}
 		}
-		foreach (KeyValuePair<int, object> formationMap2 in GameManager.Instance.formationMap)
+		foreach (KeyValuePair<int, object> formationMap in GameManager.Instance.formationMap)
 		{
-			GameManager.Formation formation2 = formationMap2.Value as GameManager.Formation;
-			if (formation2.formation == TeamManagingMain.Instance.ChangeFormation && formation2.position == recommendPosition)
+			GameManager.Formation formation = formationMap.Value as GameManager.Formation;
+			if (formation.formation == TeamManagingMain.Instance.ChangeFormation && formation.position == recommendPosition)
 			{
-				PlayerCard[formation2.playerIndex].ShowRecommend(true);
-				CompleteRecommendPlayerPositionIndex[num] = formation2.playerIndex;
-				num++;
+				PlayerCard[formation.playerIndex].ShowRecommend(true);
+				CompleteRecommendPlayerPositionIndex[markedCount] = formation.playerIndex;
+				markedCount++;
 			}
 		}
 	}
@@ -2566,8 +2562,8 @@ public class SelectionplayerScript : MonoBehaviour
 		{
 			return;
 		}
-		string[,] array = new string[11, 3];
-		bool[,] array2 = new bool[11, 3];
+		string[,] speechText = new string[11, 3];
+		bool[,] hasSpeech = new bool[11, 3];
 		for (int i = 0; i < 11; i++)
 		{
 			GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(PlayerCardID[i]);
@@ -2575,22 +2571,22 @@ public class SelectionplayerScript : MonoBehaviour
 			{
 				continue;
 			}
-			array2[i, 0] = false;
+			hasSpeech[i, 0] = false;
 			switch (myPlayerCardInfo.condition)
 			{
 			case 3:
 			case 4:
-				array[i, 0] = ConditionSpeech[UnityEngine.Random.Range(0, ConditionSpeech.Length - 1)];
-				array2[i, 0] = true;
+				speechText[i, 0] = ConditionSpeech[UnityEngine.Random.Range(0, ConditionSpeech.Length - 1)];
+				hasSpeech[i, 0] = true;
 				break;
 			}
-			array2[i, 1] = false;
+			hasSpeech[i, 1] = false;
 			if (PlayerCard[i].PositionMatchingPercent < 90f)
 			{
-				array[i, 1] = PositionSpeech[UnityEngine.Random.Range(0, PositionSpeech.Length - 1)];
-				array2[i, 1] = true;
+				speechText[i, 1] = PositionSpeech[UnityEngine.Random.Range(0, PositionSpeech.Length - 1)];
+				hasSpeech[i, 1] = true;
 			}
-			array2[i, 2] = false;
+			hasSpeech[i, 2] = false;
 			if (myPlayerCardInfo.tableOriginCardInfo.maxgrade <= myPlayerCardInfo.tableOriginCardInfo.grade)
 			{
 				continue;
@@ -2600,36 +2596,36 @@ public class SelectionplayerScript : MonoBehaviour
 			case 0:
 				if (myPlayerCardInfo.level >= PlayerCardEvolutionPopup.NormalGradeMaxLevel)
 				{
-					array[i, 2] = GradeUpSpeech[UnityEngine.Random.Range(0, GradeUpSpeech.Length - 1)];
-					array2[i, 2] = true;
+					speechText[i, 2] = GradeUpSpeech[UnityEngine.Random.Range(0, GradeUpSpeech.Length - 1)];
+					hasSpeech[i, 2] = true;
 				}
 				break;
 			case 1:
 				if (myPlayerCardInfo.level >= PlayerCardEvolutionPopup.SpecialGradeMaxLevel)
 				{
-					array[i, 2] = GradeUpSpeech[UnityEngine.Random.Range(0, GradeUpSpeech.Length - 1)];
-					array2[i, 2] = true;
+					speechText[i, 2] = GradeUpSpeech[UnityEngine.Random.Range(0, GradeUpSpeech.Length - 1)];
+					hasSpeech[i, 2] = true;
 				}
 				break;
 			case 2:
 				if (myPlayerCardInfo.level >= PlayerCardEvolutionPopup.RareGradeMaxLevel)
 				{
-					array[i, 2] = GradeUpSpeech[UnityEngine.Random.Range(0, GradeUpSpeech.Length - 1)];
-					array2[i, 2] = true;
+					speechText[i, 2] = GradeUpSpeech[UnityEngine.Random.Range(0, GradeUpSpeech.Length - 1)];
+					hasSpeech[i, 2] = true;
 				}
 				break;
 			case 3:
 				if (myPlayerCardInfo.level >= PlayerCardEvolutionPopup.EliteGradeMaxLevel)
 				{
-					array[i, 2] = GradeUpSpeech[UnityEngine.Random.Range(0, GradeUpSpeech.Length - 1)];
-					array2[i, 2] = true;
+					speechText[i, 2] = GradeUpSpeech[UnityEngine.Random.Range(0, GradeUpSpeech.Length - 1)];
+					hasSpeech[i, 2] = true;
 				}
 				break;
 			case 4:
 				if (myPlayerCardInfo.level >= PlayerCardEvolutionPopup.LegendGradeMaxLevel)
 				{
-					array[i, 2] = GradeUpSpeech[UnityEngine.Random.Range(0, GradeUpSpeech.Length - 1)];
-					array2[i, 2] = true;
+					speechText[i, 2] = GradeUpSpeech[UnityEngine.Random.Range(0, GradeUpSpeech.Length - 1)];
+					hasSpeech[i, 2] = true;
 				}
 				break;
 			}
@@ -2640,7 +2636,7 @@ public class SelectionplayerScript : MonoBehaviour
 			ArrayList arrayList = new ArrayList();
 			for (int k = 0; k < 3; k++)
 			{
-				if (array2[j, k])
+				if (hasSpeech[j, k])
 				{
 					arrayList.Add(k);
 				}
@@ -2654,47 +2650,47 @@ public class SelectionplayerScript : MonoBehaviour
 		// empty, the loop finds nothing, and the "etc" branch speaks from a random field slot
 		// 0-10.
 		int index = UnityEngine.Random.Range(0, dictionary.Count);
-		int num = 0;
+		int entryIndex = 0;
 		long key = -1L;
-		int num2 = -1;
+		int speechType = -1;
 		foreach (KeyValuePair<int, ArrayList> item in dictionary)
 		{
-			if (num == index)
+			if (entryIndex == index)
 			{
 				key = item.Key;
 				ArrayList value = item.Value;
-				num2 = (int)value[UnityEngine.Random.Range(0, value.Count)];
+				speechType = (int)value[UnityEngine.Random.Range(0, value.Count)];
 				break;
 			}
-			num++;
+			entryIndex++;
 		}
-		string text = string.Empty;
-		if (0 <= num2 && num2 <= 2)
+		string speech = string.Empty;
+		if (0 <= speechType && speechType <= 2)
 		{
-			if (num2 == 0)
+			if (speechType == 0)
 			{
-				text = ConditionSpeech[UnityEngine.Random.Range(0, ConditionSpeech.Length)];
+				speech = ConditionSpeech[UnityEngine.Random.Range(0, ConditionSpeech.Length)];
 			}
-			else if (num2 == 1)
+			else if (speechType == 1)
 			{
-				text = PositionSpeech[UnityEngine.Random.Range(0, PositionSpeech.Length)];
+				speech = PositionSpeech[UnityEngine.Random.Range(0, PositionSpeech.Length)];
 			}
-			else if (num2 == 2)
+			else if (speechType == 2)
 			{
-				text = GradeUpSpeech[UnityEngine.Random.Range(0, GradeUpSpeech.Length)];
+				speech = GradeUpSpeech[UnityEngine.Random.Range(0, GradeUpSpeech.Length)];
 			}
 			ShowSpeech(true);
-			PlayerSpeechBubble_Label.text = text;
+			PlayerSpeechBubble_Label.text = speech;
 			// The bubble sits 30 units right of and 90 units above the speaker, at z -100.
 			PlayerSpeechBubble_Panel.transform.localPosition = new Vector3(PlayerCard_Panel[key].transform.localPosition.x + 30f, PlayerCard_Panel[key].transform.localPosition.y + 90f, -100f);
 		}
-		else if (num2 == -1)
+		else if (speechType == -1)
 		{
-			text = EtcSpeech[UnityEngine.Random.Range(0, EtcSpeech.Length)];
-			int num3 = UnityEngine.Random.Range(0, 11);
+			speech = EtcSpeech[UnityEngine.Random.Range(0, EtcSpeech.Length)];
+			int speakerSlot = UnityEngine.Random.Range(0, 11);
 			ShowSpeech(true);
-			PlayerSpeechBubble_Label.text = text;
-			PlayerSpeechBubble_Panel.transform.localPosition = new Vector3(PlayerCard_Panel[num3].transform.localPosition.x + 30f, PlayerCard_Panel[num3].transform.localPosition.y + 90f, -100f);
+			PlayerSpeechBubble_Label.text = speech;
+			PlayerSpeechBubble_Panel.transform.localPosition = new Vector3(PlayerCard_Panel[speakerSlot].transform.localPosition.x + 30f, PlayerCard_Panel[speakerSlot].transform.localPosition.y + 90f, -100f);
 		}
 		// Restarts the label's text tween so the new line animates in.
 		PlayerSpeechBubble_Label.gameObject.GetComponent<UILableTween>().Reset();
@@ -2822,12 +2818,12 @@ public class SelectionplayerScript : MonoBehaviour
 		bPrevDeckIsDeactive = false;
 		GameManager.Instance.ActiveTeamCardDeckCount++;
 		CurrentPlayerDeckSlotIndex = GameManager.Instance.ActiveTeamCardDeckCount - 1;
-		int num = GameManager.Instance.ActiveTeamCardDeckIndex - 1;
+		int activeDeckRow = GameManager.Instance.ActiveTeamCardDeckIndex - 1;
 		GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].PlayerCardID = new long[12];
 		for (int i = 0; i < 12; i++)
 		{
-			GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].PlayerCardID[i] = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[num].PlayerCardID[i];
-			PlayerSavedID[CurrentPlayerDeckSlotIndex, i] = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[num].PlayerCardID[i];
+			GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].PlayerCardID[i] = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[activeDeckRow].PlayerCardID[i];
+			PlayerSavedID[CurrentPlayerDeckSlotIndex, i] = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[activeDeckRow].PlayerCardID[i];
 			GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(PlayerSavedID[CurrentPlayerDeckSlotIndex, i]);
 			if (myPlayerCardInfo != null)
 			{
@@ -2840,10 +2836,10 @@ public class SelectionplayerScript : MonoBehaviour
 				PlayerSavedCode[CurrentPlayerDeckSlotIndex, i] = myManagerCardInfo.tableOriginCardInfo.index;
 			}
 		}
-		GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].nFormationIndex = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[num].nFormationIndex;
-		GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].LeaderPlayerCardID = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[num].LeaderPlayerCardID;
-		GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].ManagerSetDeckIndex = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[num].ManagerSetDeckIndex;
-		GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].SetDeckIndex = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[num].SetDeckIndex;
+		GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].nFormationIndex = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[activeDeckRow].nFormationIndex;
+		GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].LeaderPlayerCardID = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[activeDeckRow].LeaderPlayerCardID;
+		GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].ManagerSetDeckIndex = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[activeDeckRow].ManagerSetDeckIndex;
+		GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].SetDeckIndex = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[activeDeckRow].SetDeckIndex;
 		GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].DeckName = GameManager.Instance.GetLocalizationSystemTxt(2542);
 		SetLeaderSprite(GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].LeaderPlayerCardID);
 		ChangePlayerDeckSlot();
@@ -2895,7 +2891,7 @@ public class SelectionplayerScript : MonoBehaviour
 			return;
 		}
 		PlayerDeckSlotName_Label.gameObject.SetActive(true);
-		int num = -1;
+		int leaderSlot = -1;
 		for (int i = 0; i < 11; i++)
 		{
 			PlayerCardID[i] = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].PlayerCardID[i];
@@ -2911,7 +2907,7 @@ public class SelectionplayerScript : MonoBehaviour
 				if (GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].PlayerCardID[i] == GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].LeaderPlayerCardID)
 				{
 					PlayerCard[i].SetTeamLaederSprite(true);
-					num = i;
+					leaderSlot = i;
 				}
 				else
 				{
@@ -2927,23 +2923,23 @@ public class SelectionplayerScript : MonoBehaviour
 		{
 			PlayerCardCode[11] = myManagerCardInfo.tableOriginCardInfo.index;
 			PlayerSavedCode[CurrentPlayerDeckSlotIndex, 11] = PlayerCardCode[11];
-			int num2 = 0;
+			int formation = 0;
 			if (GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].nFormationIndex == 0)
 			{
-				num2 = myManagerCardInfo.tableOriginCardInfo.formation_1;
+				formation = myManagerCardInfo.tableOriginCardInfo.formation_1;
 			}
 			else if (GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].nFormationIndex == 1)
 			{
-				num2 = myManagerCardInfo.tableOriginCardInfo.formation_2;
+				formation = myManagerCardInfo.tableOriginCardInfo.formation_2;
 			}
-			TeamManagingMain.Instance.ChangeFormation = num2;
-			SetPlayerCardOnPosition(num2, true);
-			SetSlotPositionData(num2);
-			SetFormationLabel(GetFormationString(num2));
+			TeamManagingMain.Instance.ChangeFormation = formation;
+			SetPlayerCardOnPosition(formation, true);
+			SetSlotPositionData(formation);
+			SetFormationLabel(GetFormationString(formation));
 		}
 		TeamManagingMain.Instance.ChangeFormationIndex = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].nFormationIndex;
 		TeamManagingMain.Instance.ChangeLeaderID = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].LeaderPlayerCardID;
-		TeamManagingMain.Instance.ChangeLeaderSlot = num;
+		TeamManagingMain.Instance.ChangeLeaderSlot = leaderSlot;
 		TeamManagingMain.Instance.ChangeSetDeck = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].SetDeckIndex;
 		TeamManagingMain.Instance.ChangeManagerSetDeck = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[CurrentPlayerDeckSlotIndex].ManagerSetDeckIndex;
 		if (GetCurrentPlayerDeckSlotServerIndex() == GameManager.Instance.ActiveTeamCardDeckIndex)
@@ -3257,30 +3253,29 @@ public class SelectionplayerScript : MonoBehaviour
 	{
 		if (!TutorialManager.Instance.isRunning() || Tutorial.Instance.category != Tutorial.Category.MULTIDECK || Tutorial.Instance.Progress())
 		{
-			int num = 0;
+			int price = 0;
 			if (GameManager.Instance.ActiveTeamCardDeckCount + 1 == 2)
 			{
-				num = 0;
+				price = 0;
 			}
 			else if (GameManager.Instance.ActiveTeamCardDeckCount + 1 == 3)
 			{
-				num = 300;
+				price = 300;
 			}
 			else if (GameManager.Instance.ActiveTeamCardDeckCount + 1 == 4)
 			{
-				num = 400;
+				price = 400;
 			}
 			else if (GameManager.Instance.ActiveTeamCardDeckCount + 1 == 5)
 			{
-				num = 500;
+				price = 500;
 			}
 			else
 			{
 				return;
 			}
-			string text = GameManager.Instance.GetLocalizationSystemTxt(1630) + num + GameManager.Instance.GetLocalizationSystemTxt(1631);
-			TeamManagingMain.Instance.OpenCostBasePopup(true, CostCheckPopup.ChargeState.CHAGUBALL, base.gameObject, text, string.Empty, num, "ApplyNewPlayerDeckSlot", false);
-			NeedCashForLog = num;
+			TeamManagingMain.Instance.OpenCostBasePopup(true, CostCheckPopup.ChargeState.CHAGUBALL, base.gameObject, GameManager.Instance.GetLocalizationSystemTxt(1630) + price + GameManager.Instance.GetLocalizationSystemTxt(1631), string.Empty, price, "ApplyNewPlayerDeckSlot", false);
+			NeedCashForLog = price;
 		}
 	}
 
