@@ -149,20 +149,20 @@ public class PlayerLevelUpPopup : MonoBehaviour
 
         // Every creation step checks for null first, so calling LoadPrefabs on each Initialize
         // reuses the existing objects.
-        if ((Object)this.LuckyCard == (Object)null)
+        if (this.LuckyCard == null)
         {
             GameObject original = Resource.Load<GameObject>("Prefabs/ItemCardBaseObject");
-            GameObject gameObject = Object.Instantiate((Object)original) as GameObject;
+            GameObject gameObject = Object.Instantiate(original) as GameObject;
             this.LuckyCard = gameObject.GetComponent<ItemCardBase>();
             this.LuckyCard.transform.parent = this.gameObject.transform;
             this.LuckyCard.transform.localPosition = new Vector3(249.0188f, -119.4379f, 250f);
             this.LuckyCard.transform.localScale = new Vector3(0.53f, 0.53f, 1f);
             this.LuckyCard.transform.localRotation = Quaternion.identity;
         }
-        if ((Object)this.SelectCard == (Object)null)
+        if (this.SelectCard == null)
         {
             GameObject original = Resource.Load<GameObject>("Prefabs/CardBaseObject");
-            GameObject gameObject = Object.Instantiate((Object)original) as GameObject;
+            GameObject gameObject = Object.Instantiate(original) as GameObject;
             this.SelectCard = gameObject.GetComponent<CardBase>();
             this.SelectCard.transform.parent = this.LevelUpCardAnimation_Object.transform;
             this.SelectCard.transform.localPosition = Vector3.zero;
@@ -170,10 +170,10 @@ public class PlayerLevelUpPopup : MonoBehaviour
             this.SelectCard.transform.localRotation = Quaternion.identity;
             this.SelectCard.gameObject.SetActive(true);
         }
-        if ((Object)this.SelectCardPlusLevelup == (Object)null)
+        if (this.SelectCardPlusLevelup == null)
         {
             GameObject original = Resource.Load<GameObject>("Prefabs/CardBaseObject");
-            GameObject gameObject = Object.Instantiate((Object)original) as GameObject;
+            GameObject gameObject = Object.Instantiate(original) as GameObject;
             this.SelectCardPlusLevelup = gameObject.GetComponent<CardBase>();
             this.SelectCardPlusLevelup.name = "PlusCardBaseObject";
             this.SelectCardPlusLevelup.transform.parent = this.PlusLevelUp_Panel.transform;
@@ -184,67 +184,67 @@ public class PlayerLevelUpPopup : MonoBehaviour
         }
         if (this.MaterialCard == null)
             this.MaterialCard = new CardBase[3];
-        if ((Object)this.MaterialCard[0] == (Object)null)
+        if (this.MaterialCard[0] == null)
         {
             GameObject original = Resource.Load<GameObject>("Prefabs/CardBaseObject");
-            GameObject gameObject = Object.Instantiate((Object)original) as GameObject;
+            GameObject gameObject = Object.Instantiate(original) as GameObject;
             this.MaterialCard[0] = gameObject.GetComponent<CardBase>();
             this.MaterialCard[0].transform.parent = this.LevelUpMaterialCard_Panel.gameObject.transform;
             this.MaterialCard[0].transform.localPosition = new Vector3(-251.2839f, -120f, 100f);
             this.MaterialCard[0].transform.localScale = new Vector3(0.53f, 0.53f, 1f);
             this.MaterialCard[0].transform.localRotation = Quaternion.identity;
-            this.MaterialCard[0].name = "MaterialCard_" + (object)0;
+            this.MaterialCard[0].name = "MaterialCard_" + 0;
         }
-        if ((Object)this.MaterialCard[1] == (Object)null)
+        if (this.MaterialCard[1] == null)
         {
             GameObject original = Resource.Load<GameObject>("Prefabs/CardBaseObject");
-            GameObject gameObject = Object.Instantiate((Object)original) as GameObject;
+            GameObject gameObject = Object.Instantiate(original) as GameObject;
             this.MaterialCard[1] = gameObject.GetComponent<CardBase>();
             this.MaterialCard[1].transform.parent = this.LevelUpMaterialCard_Panel.gameObject.transform;
             this.MaterialCard[1].transform.localPosition = new Vector3(-103.44f, -120f, 100f);
             this.MaterialCard[1].transform.localScale = new Vector3(0.53f, 0.53f, 1f);
             this.MaterialCard[1].transform.localRotation = Quaternion.identity;
-            this.MaterialCard[1].name = "MaterialCard_" + (object)1;
+            this.MaterialCard[1].name = "MaterialCard_" + 1;
         }
-        if ((Object)this.MaterialCard[2] == (Object)null)
+        if (this.MaterialCard[2] == null)
         {
             GameObject original = Resource.Load<GameObject>("Prefabs/CardBaseObject");
-            GameObject gameObject = Object.Instantiate((Object)original) as GameObject;
+            GameObject gameObject = Object.Instantiate(original) as GameObject;
             this.MaterialCard[2] = gameObject.GetComponent<CardBase>();
             this.MaterialCard[2].transform.parent = this.LevelUpMaterialCard_Panel.gameObject.transform;
             this.MaterialCard[2].transform.localPosition = new Vector3(51.38541f, -120f, 100f);
             this.MaterialCard[2].transform.localScale = new Vector3(0.53f, 0.53f, 1f);
             this.MaterialCard[2].transform.localRotation = Quaternion.identity;
-            this.MaterialCard[2].name = "MaterialCard_" + (object)2;
+            this.MaterialCard[2].name = "MaterialCard_" + 2;
         }
-        if ((Object)this.PlayerCardObject_LeverUp_ef == (Object)null)
+        if (this.PlayerCardObject_LeverUp_ef == null)
         {
-            this.PlayerCardObject_LeverUp_ef = Object.Instantiate((Object)Resource.Load<GameObject>("Graphic/Effect/Prefab/PlayerCardObject_LeverUp_EF")) as GameObject;
+            this.PlayerCardObject_LeverUp_ef = Object.Instantiate(Resource.Load<GameObject>("Graphic/Effect/Prefab/PlayerCardObject_LeverUp_EF")) as GameObject;
             this.PlayerCardObject_LeverUp_ef.transform.parent = this.LevelUpCardAnimation_Object.gameObject.transform;
             this.PlayerCardObject_LeverUp_ef.transform.localScale = Vector3.one;
             this.PlayerCardObject_LeverUp_ef.transform.localPosition = Vector3.zero;
             this.PlayerCardObject_LeverUp_ef.SetActive(false);
         }
-        if ((Object)this.PlayerCardObject_LeverUp_Failure_ef == (Object)null)
+        if (this.PlayerCardObject_LeverUp_Failure_ef == null)
         {
-            this.PlayerCardObject_LeverUp_Failure_ef = Object.Instantiate((Object)Resource.Load<GameObject>("Graphic/Effect/Prefab/PlayerCardObject_LeverUp_Failure_EF")) as GameObject;
+            this.PlayerCardObject_LeverUp_Failure_ef = Object.Instantiate(Resource.Load<GameObject>("Graphic/Effect/Prefab/PlayerCardObject_LeverUp_Failure_EF")) as GameObject;
             this.PlayerCardObject_LeverUp_Failure_ef.transform.parent = this.LevelUpCardAnimation_Object.gameObject.transform;
             this.PlayerCardObject_LeverUp_Failure_ef.transform.localScale = Vector3.one;
             this.PlayerCardObject_LeverUp_Failure_ef.transform.localPosition = Vector3.zero;
             this.PlayerCardObject_LeverUp_Failure_ef.SetActive(false);
         }
-        if ((Object)this.PlayerLevelUp_Success_ef == (Object)null)
+        if (this.PlayerLevelUp_Success_ef == null)
         {
-            this.PlayerLevelUp_Success_ef = Object.Instantiate((Object)Resource.Load<GameObject>("Graphic/Effect/Prefab/PlayerLevelUp_Success_EF")) as GameObject;
+            this.PlayerLevelUp_Success_ef = Object.Instantiate(Resource.Load<GameObject>("Graphic/Effect/Prefab/PlayerLevelUp_Success_EF")) as GameObject;
             this.PlayerLevelUp_Success_ef.transform.parent = this.gameObject.transform;
             this.PlayerLevelUp_Success_ef.transform.localScale = Vector3.one;
             this.PlayerLevelUp_Success_ef.transform.localPosition = Vector3.zero;
             this.PlayerLevelUp_Success_ef.SetActive(false);
             this.PlayerLevelUp_Success_ef.AddComponent<PlayerLevelUp_Success_EF>();
         }
-        if ((Object)this.PlayerLevelUP_CardFire_ef == (Object)null)
+        if (this.PlayerLevelUP_CardFire_ef == null)
         {
-            this.PlayerLevelUP_CardFire_ef = Object.Instantiate((Object)Resource.Load<GameObject>("Graphic/Effect/Prefab/PlayerLevelUP_CardFire_EF")) as GameObject;
+            this.PlayerLevelUP_CardFire_ef = Object.Instantiate(Resource.Load<GameObject>("Graphic/Effect/Prefab/PlayerLevelUP_CardFire_EF")) as GameObject;
             this.PlayerLevelUP_CardFire_ef.transform.parent = this.gameObject.transform;
             this.PlayerLevelUP_CardFire_ef.transform.localScale = Vector3.one;
             this.PlayerLevelUP_CardFire_ef.transform.localPosition = new Vector3(249f, 0f, 0.0f);
@@ -252,7 +252,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
             for (int index = 0; index < this.PlayerLevelUP_CardFire_ef.transform.childCount; ++index)
             {
                 Transform child = this.PlayerLevelUP_CardFire_ef.transform.GetChild(index);
-                if ((Object)child != (Object)null)
+                if (child != null)
                 {
                     // Child objects are matched by exact name. The fire effect shows one child per
                     // material card (1st..3rd) and uses 4thCard for a luck or success item.
@@ -267,9 +267,9 @@ public class PlayerLevelUpPopup : MonoBehaviour
                 }
             }
         }
-        if ((Object)this.PlayerLevelUP_CardFire_ef02 == (Object)null)
+        if (this.PlayerLevelUP_CardFire_ef02 == null)
         {
-            this.PlayerLevelUP_CardFire_ef02 = Object.Instantiate((Object)Resource.Load<GameObject>("Graphic/Effect/Prefab/PlayerLevelUP_CardFire_EF02")) as GameObject;
+            this.PlayerLevelUP_CardFire_ef02 = Object.Instantiate(Resource.Load<GameObject>("Graphic/Effect/Prefab/PlayerLevelUP_CardFire_EF02")) as GameObject;
             this.PlayerLevelUP_CardFire_ef02.transform.parent = this.gameObject.transform;
             this.PlayerLevelUP_CardFire_ef02.transform.localScale = Vector3.one;
             this.PlayerLevelUP_CardFire_ef02.transform.localPosition = new Vector3(249f, 0f, 0.0f);
@@ -277,7 +277,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
             for (int index1 = 0; index1 < this.PlayerLevelUP_CardFire_ef02.transform.childCount; ++index1)
             {
                 Transform child = this.PlayerLevelUP_CardFire_ef02.transform.GetChild(index1);
-                if ((Object)child != (Object)null)
+                if (child != null)
                 {
                     if (child.name == "1stCard")
                         this.PlayerLevelUP_CardFire_ef02_1stCard = child.gameObject;
@@ -293,7 +293,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
                         for (int index2 = 0; index2 < child.transform.childCount; ++index2)
                         {
                             Transform child1 = child.transform.GetChild(index2);
-                            if ((Object)child1 != (Object)null)
+                            if (child1 != null)
                             {
                                 if (child1.name == "light01")
                                     this.PlayerLevelUP_CardFire_ef02_light01 = child1.gameObject;
@@ -312,35 +312,35 @@ public class PlayerLevelUpPopup : MonoBehaviour
             // parent set is left active.
             this.PlayerLevelUP_CardFire_ef02_CardSet_light.SetActive(true);
         }
-        if ((Object)this.LevelupDubblesuccessAnim == (Object)null)
+        if (this.LevelupDubblesuccessAnim == null)
         {
             this.LevelupDubblesuccessAnim = this.Levelup_Dubblesuccess_Panel.gameObject.GetComponent<Animator>();
             this.LevelupDubblesuccessAnim.runtimeAnimatorController = this.LevelupDubblesuccessRAC;
             this.LevelupDubblesuccessAnim.StopPlayback();
         }
-        if ((Object)this.PlusLevelUp_PlusSuccess_EF == (Object)null)
+        if (this.PlusLevelUp_PlusSuccess_EF == null)
         {
-            this.PlusLevelUp_PlusSuccess_EF = Object.Instantiate((Object)Resource.Load<GameObject>("Graphic/Effect/Prefab/PlusLevelUp_PlusSuccess_EF")) as GameObject;
+            this.PlusLevelUp_PlusSuccess_EF = Object.Instantiate(Resource.Load<GameObject>("Graphic/Effect/Prefab/PlusLevelUp_PlusSuccess_EF")) as GameObject;
             this.PlusLevelUp_PlusSuccess_EF.transform.parent = this.PlusLevelUp_Panel.transform;
             this.PlusLevelUp_PlusSuccess_EF.transform.localScale = Vector3.one;
             this.PlusLevelUp_PlusSuccess_EF.transform.localPosition = Vector3.zero;
             this.PlusLevelUp_PlusSuccess_EF.SetActive(false);
-            if ((Object)this.PlusLevelUp_PlusSuccess_EF_Anim == (Object)null)
+            if (this.PlusLevelUp_PlusSuccess_EF_Anim == null)
             {
                 this.PlusLevelUp_PlusSuccess_EF_Anim = this.PlusLevelUp_PlusSuccess_EF.gameObject.GetComponent<Animator>();
                 this.PlusLevelUp_PlusSuccess_EF_Anim.StopPlayback();
             }
         }
-        if ((Object)this.UI_PlusLevelUpCardAnimation_EF == (Object)null)
+        if (this.UI_PlusLevelUpCardAnimation_EF == null)
         {
-            this.UI_PlusLevelUpCardAnimation_EF = Object.Instantiate((Object)Resource.Load<GameObject>("Graphic/Effect/Prefab/UI_PlusLevelUpCardAnimation_EF")) as GameObject;
+            this.UI_PlusLevelUpCardAnimation_EF = Object.Instantiate(Resource.Load<GameObject>("Graphic/Effect/Prefab/UI_PlusLevelUpCardAnimation_EF")) as GameObject;
             this.UI_PlusLevelUpCardAnimation_EF.name = "UI_PlusLevelUpCardAnimation_EF";
             this.UI_PlusLevelUpCardAnimation_EF.transform.parent = this.PlusLevelUp_Panel.transform;
             this.UI_PlusLevelUpCardAnimation_EF.transform.localScale = Vector3.one;
             this.UI_PlusLevelUpCardAnimation_EF.transform.localPosition = Vector3.zero;
             this.UI_PlusLevelUpCardAnimation_EF.SetActive(false);
         }
-        if ((Object)this.PlusLevelUp_Panel_Anim == (Object)null)
+        if (this.PlusLevelUp_Panel_Anim == null)
         {
             this.PlusLevelUp_Panel_Anim = this.PlusLevelUp_Panel.gameObject.GetComponent<Animator>();
             // The controller is cleared until the plus effect starts, so the panel does not
@@ -349,7 +349,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
             this.PlusLevelUp_Panel_Anim.StopPlayback();
         }
         this.PlusPointEffect_Panel_Anim = this.PlusPointEffect_Panel.GetComponent<Animator>();
-        if ((Object)this.PlusPointEffect_Panel_Anim != (Object)null)
+        if (this.PlusPointEffect_Panel_Anim != null)
         {
             this.PlusPointEffect_Panel_Anim.runtimeAnimatorController = this.PlusPointEffect_Panel_RAC;
             this.PlusPointEffect_Panel_Anim.StopPlayback();
@@ -541,29 +541,29 @@ public class PlayerLevelUpPopup : MonoBehaviour
         int levelUpFailCount = TeamManagingMain.Instance.GetLevelUpFailCount(SelectCardID);
         // The bonus per recorded failure shrinks with grade. Example: grade 2 with 3 failures
         // gives 6 × 3 = 18. Grades outside 0..5 stay at 0.
-        int num = 0;
+        int failBonus = 0;
         GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(SelectCardID);
         if (myPlayerCardInfo != null)
         {
             switch ((int)myPlayerCardInfo.tableOriginCardInfo.grade)
             {
                 case 0:
-                    num = 10 * levelUpFailCount;
+                    failBonus = 10 * levelUpFailCount;
                     break;
                 case 1:
-                    num = 8 * levelUpFailCount;
+                    failBonus = 8 * levelUpFailCount;
                     break;
                 case 2:
-                    num = 6 * levelUpFailCount;
+                    failBonus = 6 * levelUpFailCount;
                     break;
                 case 3:
-                    num = 4 * levelUpFailCount;
+                    failBonus = 4 * levelUpFailCount;
                     break;
                 case 4:
-                    num = 2 * levelUpFailCount;
+                    failBonus = 2 * levelUpFailCount;
                     break;
                 case 5:
-                    num = 1 * levelUpFailCount;
+                    failBonus = 1 * levelUpFailCount;
                     break;
             }
         }
@@ -703,29 +703,29 @@ public class PlayerLevelUpPopup : MonoBehaviour
         this.SelectCard.gameObject.SetActive(true);
         this.LevelUpCardAnimation_Object.gameObject.SetActive(true);
         Animation genericLevelUp = this.LevelUpCardAnimation_Object.gameObject.GetComponent<Animation>();
-        if ((Object)genericLevelUp != (Object)null)
+        if (genericLevelUp != null)
             genericLevelUp.Play("PlayerCardObject_LevelUp");
         if (this.bLevelupRequestResult)
         {
-            if ((Object)this.PlayerCardObject_LeverUp_ef != (Object)null)
+            if (this.PlayerCardObject_LeverUp_ef != null)
             {
                 this.PlayerCardObject_LeverUp_Failure_ef.SetActive(false);
                 this.PlayerCardObject_LeverUp_ef.SetActive(true);
                 Animation levlupAnim = this.PlayerCardObject_LeverUp_ef.GetComponent<Animation>();
-                if ((Object)levlupAnim != (Object)null)
+                if (levlupAnim != null)
                 {
                     levlupAnim.Stop();
                     levlupAnim.Play("PlayerCardObject_LeverUp_EF");
                 }
             }
         }
-        else if ((Object)this.PlayerCardObject_LeverUp_Failure_ef != (Object)null)
+        else if (this.PlayerCardObject_LeverUp_Failure_ef != null)
         {
             this.PlayerCardObject_LeverUp_ef.SetActive(false);
             this.PlayerCardObject_LeverUp_Failure_ef.SetActive(true);
             this.PlayerCardObject_LeverUp_Failure_ef.transform.localScale = new Vector3(1.5f, 1.6f, 1f);
             Animation failAnim = this.PlayerCardObject_LeverUp_Failure_ef.GetComponent<Animation>();
-            if ((Object)failAnim != (Object)null)
+            if (failAnim != null)
                 failAnim.Play("PlayerCardObject_LeverUp_Failure_EF");
         }
         if (this.bLevelupRequestResult)
@@ -754,13 +754,13 @@ public class PlayerLevelUpPopup : MonoBehaviour
     {
         yield return new WaitForSeconds(0.7f);
         Animation levlupAnim = this.PlayerCardObject_LeverUp_ef.GetComponent<Animation>();
-        if ((Object)levlupAnim != (Object)null)
+        if (levlupAnim != null)
             levlupAnim.Stop();
         this.PlayerCardObject_LeverUp_ef.SetActive(false);
-        if ((Object)this.PlusLevelUp_PlusSuccess_EF != (Object)null)
+        if (this.PlusLevelUp_PlusSuccess_EF != null)
         {
             this.PlusLevelUp_PlusSuccess_EF.gameObject.SetActive(true);
-            if ((Object)this.PlusLevelUp_PlusSuccess_EF_Anim != (Object)null)
+            if (this.PlusLevelUp_PlusSuccess_EF_Anim != null)
             {
                 this.PlusLevelUp_PlusSuccess_EF_Anim.StopPlayback();
                 this.PlusLevelUp_PlusSuccess_EF_Anim.Play("PlusLevelUp_PlusSuccess_EF");
@@ -781,7 +781,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
     {
         yield return new WaitForSeconds(1f);
         Animation failAnim = this.PlayerCardObject_LeverUp_Failure_ef.GetComponent<Animation>();
-        if ((Object)failAnim != (Object)null)
+        if (failAnim != null)
             failAnim.Stop();
         this.PlayerCardObject_LeverUp_Failure_ef.SetActive(false);
         this.StartCoroutine(this.StopPlusLevelUpProcessEffect());
@@ -884,7 +884,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
         {
             int[] materialCardGrades = new int[this.MaterialCardCounter];
             int[] materialCardLevels = new int[this.MaterialCardCounter];
-            int num1 = 0;
+            int materialCount = 0;
             for (int index = 0; index < 3; ++index)
             {
                 if (this.MaterialCardsInfo[index].ID != -1L)
@@ -898,9 +898,9 @@ public class PlayerLevelUpPopup : MonoBehaviour
                             GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(this.MaterialCardsInfo[index].ID);
                             if (myPlayerCardInfo != null)
                             {
-                                materialCardLevels[num1] = myPlayerCardInfo.level;
-                                materialCardGrades[num1] = (int)myPlayerCardInfo.tableOriginCardInfo.grade;
-                                ++num1;
+                                materialCardLevels[materialCount] = myPlayerCardInfo.level;
+                                materialCardGrades[materialCount] = (int)myPlayerCardInfo.tableOriginCardInfo.grade;
+                                ++materialCount;
                             }
                         }
                         else
@@ -909,9 +909,9 @@ public class PlayerLevelUpPopup : MonoBehaviour
                             if (myManagerCardInfo != null)
                             {
                                 // Manager cards used as material count as level 1.
-                                materialCardLevels[num1] = 1;
-                                materialCardGrades[num1] = (int)myManagerCardInfo.tableOriginCardInfo.grade;
-                                ++num1;
+                                materialCardLevels[materialCount] = 1;
+                                materialCardGrades[materialCount] = (int)myManagerCardInfo.tableOriginCardInfo.grade;
+                                ++materialCount;
                             }
                         }
                     }
@@ -923,12 +923,12 @@ public class PlayerLevelUpPopup : MonoBehaviour
             // Material cards add a bonus on top of the base rate. The grade and level arrays are
             // filled only up to the number of valid entries found.
             float additionalSuccessPercent = TeamManagingMain.Instance.GetCardLevelUpAddtionalSuccessPercent((int)myPlayerCardInfo1.tableOriginCardInfo.grade, materialCardLevels, materialCardGrades, this.MaterialCardCounter);
-            float num2 = this.GetLevelUpSuccessBaseRate(this.SelectCardID);
-            float num3 = num2 + additionalSuccessPercent;
+            float baseRate = this.GetLevelUpSuccessBaseRate(this.SelectCardID);
+            float successPercent = baseRate + additionalSuccessPercent;
             // The total is clamped so the label never shows above 100.
-            if ((double)num3 > 100.0)
-                num3 = 100f;
-            this.LevelUpSuccessRate_Label.text = num3.ToString("F1");
+            if ((double)successPercent > 100.0)
+                successPercent = 100f;
+            this.LevelUpSuccessRate_Label.text = successPercent.ToString("F1");
         }
     }
 
@@ -991,49 +991,49 @@ public class PlayerLevelUpPopup : MonoBehaviour
         }
         // The first empty slot takes the card, where empty means null or ID -1. With all three
         // slots taken nothing is added.
-        int num = -1;
+        int emptySlot = -1;
         for (int index = 0; index < 3; ++index)
         {
             if (this.MaterialCardsInfo[index] == null)
             {
-                num = index;
+                emptySlot = index;
                 break;
             }
             if (this.MaterialCardsInfo[index].ID == -1L)
             {
-                num = index;
+                emptySlot = index;
                 break;
             }
         }
-        if (num == -1)
+        if (emptySlot == -1)
             return false;
-        if ((Object)this.MaterialCard[num] != (Object)null)
+        if (this.MaterialCard[emptySlot] != null)
         {
-            this.MaterialCard[num].gameObject.SetActive(true);
-            UIButtonMessage component = this.MaterialCard[num].GetComponent<UIButtonMessage>();
-            if ((Object)component != (Object)null)
-                component.target = this.gameObject;
-            CardBase component1 = this.MaterialCard[num].GetComponent<CardBase>();
-            if ((Object)component1 != (Object)null)
+            this.MaterialCard[emptySlot].gameObject.SetActive(true);
+            UIButtonMessage buttonMessage = this.MaterialCard[emptySlot].GetComponent<UIButtonMessage>();
+            if (buttonMessage != null)
+                buttonMessage.target = this.gameObject;
+            CardBase materialCardBase = this.MaterialCard[emptySlot].GetComponent<CardBase>();
+            if (materialCardBase != null)
             {
                 if (!bManager)
                 {
-                    component1.MakePlayerCard(Player, TeamManagingMain.Instance.ChangeUniform, false);
-                    this.MaterialCardsInfo[num].ID = id1;
-                    this.MaterialCardsInfo[num].Code = Player.tableOriginCardInfo.index;
-                    this.MaterialCardsInfo[num].Level = (byte)Player.level;
-                    this.MaterialCardsInfo[num].PlusPoint = (byte)Player.plusPoint;
+                    materialCardBase.MakePlayerCard(Player, TeamManagingMain.Instance.ChangeUniform, false);
+                    this.MaterialCardsInfo[emptySlot].ID = id1;
+                    this.MaterialCardsInfo[emptySlot].Code = Player.tableOriginCardInfo.index;
+                    this.MaterialCardsInfo[emptySlot].Level = (byte)Player.level;
+                    this.MaterialCardsInfo[emptySlot].PlusPoint = (byte)Player.plusPoint;
                     // The counter tracks filled slots and must stay in step with the slot IDs.
                     // DeleteMaterialCard decreases it.
                     ++this.MaterialCardCounter;
                 }
                 else
                 {
-                    component1.MakeManagerCard((int)Manager.tableOriginCardInfo.index);
-                    this.MaterialCardsInfo[num].ID = id2;
-                    this.MaterialCardsInfo[num].Code = Manager.tableOriginCardInfo.index;
-                    this.MaterialCardsInfo[num].Level = (byte)1;
-                    this.MaterialCardsInfo[num].PlusPoint = (byte)0;
+                    materialCardBase.MakeManagerCard((int)Manager.tableOriginCardInfo.index);
+                    this.MaterialCardsInfo[emptySlot].ID = id2;
+                    this.MaterialCardsInfo[emptySlot].Code = Manager.tableOriginCardInfo.index;
+                    this.MaterialCardsInfo[emptySlot].Level = 1;
+                    this.MaterialCardsInfo[emptySlot].PlusPoint = 0;
                     ++this.MaterialCardCounter;
                 }
                 this.UpdateMaterialCardLevelUpAddtionalSuccessPercent();
@@ -1080,7 +1080,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
         {
             // Material cards are matched by object name, which LoadPrefabs sets to
             // MaterialCard_0..2. Renaming those objects breaks click removal.
-            if ((Object)this.MaterialCard[index] != (Object)null && name.CompareTo(this.MaterialCard[index].gameObject.name) == 0)
+            if (this.MaterialCard[index] != null && name.CompareTo(this.MaterialCard[index].gameObject.name) == 0)
             {
                 this.DeleteMaterialCard(index);
                 break;
@@ -1393,7 +1393,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
             this.ReDistributionAll_Button.gameObject.SetActive(true);
         else
             this.ReDistributionAll_Button.gameObject.SetActive(false);
-        this.LevelUpTryCount_Label.text = (object)myPlayerCardInfo.plusLevelupTryCount + "/" + (object)this.MaxPlusLevelupTryCount;
+        this.LevelUpTryCount_Label.text = myPlayerCardInfo.plusLevelupTryCount + "/" + this.MaxPlusLevelupTryCount;
         int plusLevelUpGoldCost = TeamManagingMain.Instance.GetPlusLevelUpGoldCost((int)myPlayerCardInfo.tableOriginCardInfo.grade);
         int[] needDatas = new int[7];
         // The gain array order is shoot, dribble, defence, pass, speed, catch, stamina. The log
@@ -1420,11 +1420,11 @@ public class PlayerLevelUpPopup : MonoBehaviour
             this.PlusPointEffectNumber_Sprite[0].gameObject.SetActive(true);
             // Plus points of 10 or more use three sprites. Example: 23 gives [2] plus sign, [1]
             // num_02, [0] num_03. Below 10 the plus sign moves to [1] and [2] is hidden.
-            int num1 = myPlayerCardInfo.plusPoint / 10;
-            int num2 = myPlayerCardInfo.plusPoint % 10;
+            int tens = myPlayerCardInfo.plusPoint / 10;
+            int ones = myPlayerCardInfo.plusPoint % 10;
             this.PlusPointEffectNumber_Sprite[2].spriteName = "num_plus";
-            this.PlusPointEffectNumber_Sprite[1].spriteName = "num_0" + (object)num1;
-            this.PlusPointEffectNumber_Sprite[0].spriteName = "num_0" + (object)num2;
+            this.PlusPointEffectNumber_Sprite[1].spriteName = "num_0" + tens;
+            this.PlusPointEffectNumber_Sprite[0].spriteName = "num_0" + ones;
         }
         else if (myPlayerCardInfo.plusPoint < 10)
         {
@@ -1432,7 +1432,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
             this.PlusPointEffectNumber_Sprite[1].gameObject.SetActive(true);
             this.PlusPointEffectNumber_Sprite[0].gameObject.SetActive(true);
             this.PlusPointEffectNumber_Sprite[1].spriteName = "num_plus";
-            this.PlusPointEffectNumber_Sprite[0].spriteName = "num_0" + (object)myPlayerCardInfo.plusPoint;
+            this.PlusPointEffectNumber_Sprite[0].spriteName = "num_0" + myPlayerCardInfo.plusPoint;
         }
         // The plus item is removed from the local inventory only after the server replies.
         GameManager.Instance.DeleteMyItemCard(this.LevelUpPlusItemCode, 1);
@@ -1450,15 +1450,15 @@ public class PlayerLevelUpPopup : MonoBehaviour
         TeamManagingMain.Instance.CompleteServerRecv("ChangePlayer");
         if (this.SelectCardID == -1L)
             return;
-        int num = 0;
+        int materialCount = 0;
         MaterialCardInfo[] materialCardInfoArray = new MaterialCardInfo[3];
         for (int index = 0; index < 3; ++index)
         {
             materialCardInfoArray[index] = new MaterialCardInfo();
             if (this.MaterialCardsInfo[index] != null && this.MaterialCardsInfo[index].ID != -1L)
             {
-                materialCardInfoArray[num] = this.MaterialCardsInfo[index];
-                ++num;
+                materialCardInfoArray[materialCount] = this.MaterialCardsInfo[index];
+                ++materialCount;
             }
         }
         GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(this.SelectCardID);
@@ -1602,7 +1602,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
         }
         TeamManagingMain.Instance.topBarMenuComp.UpdateGold(false);
         Animation genericLevelUp = this.LevelUpCardAnimation_Object.gameObject.GetComponent<Animation>();
-        if ((Object)genericLevelUp != (Object)null)
+        if (genericLevelUp != null)
             genericLevelUp.Stop();
         this.SetLevelUpImpossible(this.SelectCardID);
 
@@ -1706,12 +1706,12 @@ public class PlayerLevelUpPopup : MonoBehaviour
 
     private void PlusLevelUpInitializeButtonDown()
     {
-        bool flag = false;
+        bool hasInitItem = false;
         foreach (GameManager.ItemCardInfo myAllItemCard in GameManager.Instance.myAllItemCardList)
         {
             if (myAllItemCard.itemCard.GetItemCode() == UseItemPopup.PlusLevelupInitItemCode && myAllItemCard.remainCount > 0)
             {
-                flag = true;
+                hasInitItem = true;
                 break;
             }
         }
@@ -1796,7 +1796,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
             return;
         }
         TeamManagingMain.Instance.topBarMenuComp.UpdateAll();
-        this.LevelUpTryCount_Label.text = (object)this.PlusItemCardAddPoint + "/" + (object)this.MaxPlusLevelupTryCount;
+        this.LevelUpTryCount_Label.text = this.PlusItemCardAddPoint + "/" + this.MaxPlusLevelupTryCount;
         GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(this.SelectCardID);
         if (myPlayerCardInfo != null)
         {
@@ -1818,16 +1818,16 @@ public class PlayerLevelUpPopup : MonoBehaviour
         this.SetPlusLevelUpImpossible(this.SelectCardID);
         this.PlusLevelUpInitialize_Button.gameObject.SetActive(false);
         this.ReDistributionAll_Button.gameObject.SetActive(false);
-        int num = 0;
+        int initItemCode = 0;
         if (this.bUseInitPlusItem)
-            num = UseItemPopup.PlusLevelupInitItemCode;
+            initItemCode = UseItemPopup.PlusLevelupInitItemCode;
         int useCashAmount = 0;
         GameManager.ResetChargeTable resetChargeTable = GameManager.Instance.GetResetChargeTable((int)myPlayerCardInfo.tableOriginCardInfo.grade, 0);
         // Cash is logged only when no item was used and the charge table entry has type 2.
         if (!this.bUseInitPlusItem && resetChargeTable != null && resetChargeTable.type == 2)
             useCashAmount = resetChargeTable.cost;
         this.LuckyCardClick();
-        FenretoLogManager.Instance.InitPlusLevelUp(this.SelectCardID, useCashAmount, num);
+        FenretoLogManager.Instance.InitPlusLevelUp(this.SelectCardID, useCashAmount, initItemCode);
         // The item flag is cleared after logging, so the next reset defaults to cash.
         this.bUseInitPlusItem = false;
         this.UpdateNewNoticeEffect();
@@ -1837,17 +1837,17 @@ public class PlayerLevelUpPopup : MonoBehaviour
     {
         if (this.SelectCardID == id)
             return GameManager.Instance.myAllPlayerCardMap[id] as GameManager.PlayerInfo;
-        return (GameManager.PlayerInfo)null;
+        return null;
     }
 
     private bool CheckCost()
     {
         GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(this.SelectCardID);
-        bool flag = false;
-        int num2 = TeamManagingMain.Instance.GetLevelUpGoldCost(myPlayerCardInfo.level, (int)myPlayerCardInfo.tableOriginCardInfo.grade, false);
-        if ((long)num2 <= GameManager.Instance.myGold.v)
-            flag = true;
-        return flag;
+        bool hasEnoughGold = false;
+        int goldCost = TeamManagingMain.Instance.GetLevelUpGoldCost(myPlayerCardInfo.level, (int)myPlayerCardInfo.tableOriginCardInfo.grade, false);
+        if (goldCost <= GameManager.Instance.myGold.v)
+            hasEnoughGold = true;
+        return hasEnoughGold;
     }
 
     public void SetPlayerCardAbilityLabel()
@@ -1920,7 +1920,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
 
     public void RequestUpdateTeamPower_forCritical(int criticalLevel)
     {
-        Debug.Log((object)("criticalLevel : " + (object)criticalLevel));
+        Debug.Log("criticalLevel : " + criticalLevel);
         this.LevelupEffect4Count = criticalLevel;
         this.CriticalLevelupCount = criticalLevel;
         // A criticalLevel of 0 or 1 is an ordinary single level-up. Only 2 or more triggers the
@@ -1928,7 +1928,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
         // can read it either way.
         if (criticalLevel < 2)
             return;
-        int num1 = 0;
+        int totalAddAbility = 0;
         GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(this.SelectCardID);
         if (myPlayerCardInfo == null)
             return;
@@ -1940,17 +1940,17 @@ public class PlayerLevelUpPopup : MonoBehaviour
         GameManager.PlayerInfo[] Players = new GameManager.PlayerInfo[11];
         for (int index = 0; index < 11; ++index)
             Players[index] = GameManager.Instance.GetMyPlayerCardInfo(GameManager.Instance.myCardDeckId[index]);
-        int num2 = TeamManagingMain.Instance.SelectionPlayerScript.CurrentPlayerDeckSlotIndex;
-        int num3 = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[num2].nFormationIndex;
+        int deckSlotIndex = TeamManagingMain.Instance.SelectionPlayerScript.CurrentPlayerDeckSlotIndex;
+        int formationIndex = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[deckSlotIndex].nFormationIndex;
         int Index = 0;
         // Formation index 1 or 2 picks the matching formation field of the manager. Any other
         // value leaves Index at 0.
-        if (num3 == 1)
+        if (formationIndex == 1)
             Index = myManagerCardInfo.tableOriginCardInfo.formation_1;
-        else if (num3 == 2)
+        else if (formationIndex == 2)
             Index = myManagerCardInfo.tableOriginCardInfo.formation_2;
-        int SetDeckIndex = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[num2].SetDeckIndex;
-        this.CriticalLevelUP_ChangeTeamPower = GameManager.Instance.GetTeamPowerForTeamManaging(Players, num1, Index, myManagerCardInfo.tableOriginCardInfo.index, myManagerCardInfo.activeSkillCount, GameManager.Instance.myUniformDeckCode.v, GameManager.Instance.myShoesDeckCode.v, GameManager.Instance.myMaskDeckCode.v, GameManager.Instance.myMaskDeckLevel.v, SetDeckIndex);
+        int SetDeckIndex = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[deckSlotIndex].SetDeckIndex;
+        this.CriticalLevelUP_ChangeTeamPower = GameManager.Instance.GetTeamPowerForTeamManaging(Players, totalAddAbility, Index, myManagerCardInfo.tableOriginCardInfo.index, myManagerCardInfo.activeSkillCount, GameManager.Instance.myUniformDeckCode.v, GameManager.Instance.myShoesDeckCode.v, GameManager.Instance.myMaskDeckCode.v, GameManager.Instance.myMaskDeckLevel.v, SetDeckIndex);
         NetManager.Instance.UpdateTeamPowerRequest(new NetManager.CallBackFunc(this.ResultUpdateTeamPower), this.CriticalLevelUP_ChangeTeamPower, TeamManagingMain.Instance.SelectionPlayerScript.GetCurrentPlayerDeckSlotServerIndex());
     }
 
@@ -1966,12 +1966,12 @@ public class PlayerLevelUpPopup : MonoBehaviour
         TeamManagingMain.Instance.TouchBlock(true);
         this.SelectLuckyCard_Button.gameObject.SetActive(false);
         this.Levelup_Dubblesuccess_Panel.gameObject.SetActive(false);
-        if ((Object)this.PlayerLevelUP_CardFire_ef != (Object)null)
+        if (this.PlayerLevelUP_CardFire_ef != null)
         {
             this.PlayerLevelUP_CardFire_ef.gameObject.SetActive(true);
-            Animation component = this.PlayerLevelUP_CardFire_ef.GetComponent<Animation>();
-            if ((Object)component != (Object)null)
-                component.Play("PlayerLevelUP_CardFire_EF");
+            Animation cardFireAnimation = this.PlayerLevelUP_CardFire_ef.GetComponent<Animation>();
+            if (cardFireAnimation != null)
+                cardFireAnimation.Play("PlayerLevelUP_CardFire_EF");
             for (int index = 0; index < 3; ++index)
                 this.MaterialCard[index].gameObject.SetActive(false);
             this.LuckyCard.gameObject.SetActive(false);
@@ -2074,44 +2074,44 @@ public class PlayerLevelUpPopup : MonoBehaviour
     {
         if (this.CurrentLevelUpType == 1)
             return;
-        if ((Object)this.PlayerLevelUP_CardFire_ef != (Object)null)
+        if (this.PlayerLevelUP_CardFire_ef != null)
         {
-            Animation component = this.PlayerLevelUP_CardFire_ef.GetComponent<Animation>();
-            if ((Object)component != (Object)null)
-                component.Stop();
+            Animation cardFireAnimation = this.PlayerLevelUP_CardFire_ef.GetComponent<Animation>();
+            if (cardFireAnimation != null)
+                cardFireAnimation.Stop();
         }
-        Animation component1 = this.LevelUpCardAnimation_Object.gameObject.GetComponent<Animation>();
-        if ((Object)component1 != (Object)null)
-            component1.Play("PlayerCardObject_start");
-        if (!((Object)this.PlayerCardObject_LeverUp_ef != (Object)null))
+        Animation cardAnimation = this.LevelUpCardAnimation_Object.gameObject.GetComponent<Animation>();
+        if (cardAnimation != null)
+            cardAnimation.Play("PlayerCardObject_start");
+        if (!(this.PlayerCardObject_LeverUp_ef != null))
             return;
         this.PlayerCardObject_LeverUp_ef.SetActive(true);
-        Animation component2 = this.PlayerCardObject_LeverUp_ef.GetComponent<Animation>();
-        if (!((Object)component2 != (Object)null))
+        Animation levelUpEffectAnimation = this.PlayerCardObject_LeverUp_ef.GetComponent<Animation>();
+        if (!(levelUpEffectAnimation != null))
             return;
-        component2.Play("PlayerCardObject_Start_EF");
+        levelUpEffectAnimation.Play("PlayerCardObject_Start_EF");
     }
 
     public void LevelupEffect3()
     {
         if (this.CurrentLevelUpType == 1)
             return;
-        Animation component1 = this.LevelUpCardAnimation_Object.gameObject.GetComponent<Animation>();
-        if ((Object)component1 != (Object)null)
-            component1.Stop();
-        if ((Object)this.PlayerCardObject_LeverUp_ef != (Object)null)
+        Animation cardAnimation = this.LevelUpCardAnimation_Object.gameObject.GetComponent<Animation>();
+        if (cardAnimation != null)
+            cardAnimation.Stop();
+        if (this.PlayerCardObject_LeverUp_ef != null)
         {
-            Animation component2 = this.PlayerCardObject_LeverUp_ef.GetComponent<Animation>();
-            if ((Object)component2 != (Object)null)
-                component2.Stop();
+            Animation levelUpEffectAnimation = this.PlayerCardObject_LeverUp_ef.GetComponent<Animation>();
+            if (levelUpEffectAnimation != null)
+                levelUpEffectAnimation.Stop();
         }
-        if (!((Object)this.PlayerLevelUP_CardFire_ef02 != (Object)null))
+        if (!(this.PlayerLevelUP_CardFire_ef02 != null))
             return;
         this.PlayerLevelUP_CardFire_ef02.gameObject.SetActive(true);
-        Animation component = this.PlayerLevelUP_CardFire_ef02.GetComponent<Animation>();
-        if (!((Object)component != (Object)null))
+        Animation cardFire02Animation = this.PlayerLevelUP_CardFire_ef02.GetComponent<Animation>();
+        if (!(cardFire02Animation != null))
             return;
-        component.Play("PlayerLevelUP_CardFire_EF02");
+        cardFire02Animation.Play("PlayerLevelUP_CardFire_EF02");
         // The second fire effect mirrors the first and adds a matching light for each card. A
         // count outside 0..3 leaves it unchanged.
         if (this.MaterialCardCounter == 0)
@@ -2222,33 +2222,33 @@ public class PlayerLevelUpPopup : MonoBehaviour
     {
         if (this.CurrentLevelUpType == 1)
             return;
-        Animation component1 = this.LevelUpCardAnimation_Object.gameObject.GetComponent<Animation>();
-        if ((Object)component1 != (Object)null)
-            component1.Play("PlayerCardObject_LevelUp");
+        Animation cardAnimation = this.LevelUpCardAnimation_Object.gameObject.GetComponent<Animation>();
+        if (cardAnimation != null)
+            cardAnimation.Play("PlayerCardObject_LevelUp");
         // The success branch returns early if the success effect is missing. The failure branch
         // also resets both rate labels to their base values.
         if (this.bLevelupRequestResult)
         {
-            if (!((Object)this.PlayerCardObject_LeverUp_ef != (Object)null))
+            if (!(this.PlayerCardObject_LeverUp_ef != null))
                 return;
             this.PlayerCardObject_LeverUp_Failure_ef.SetActive(false);
             this.PlayerCardObject_LeverUp_ef.SetActive(true);
-            Animation component2 = this.PlayerCardObject_LeverUp_ef.GetComponent<Animation>();
-            if (!((Object)component2 != (Object)null))
+            Animation levelUpEffectAnimation = this.PlayerCardObject_LeverUp_ef.GetComponent<Animation>();
+            if (!(levelUpEffectAnimation != null))
                 return;
-            component2.Stop();
-            component2.Play("PlayerCardObject_LeverUp_EF");
+            levelUpEffectAnimation.Stop();
+            levelUpEffectAnimation.Play("PlayerCardObject_LeverUp_EF");
         }
         else
         {
-            if ((Object)this.PlayerCardObject_LeverUp_Failure_ef != (Object)null)
+            if (this.PlayerCardObject_LeverUp_Failure_ef != null)
             {
                 this.PlayerCardObject_LeverUp_ef.SetActive(false);
                 this.PlayerCardObject_LeverUp_Failure_ef.SetActive(true);
                 this.PlayerCardObject_LeverUp_Failure_ef.transform.localScale = new Vector3(1.5f, 1.6f, 1f);
-                Animation component2 = this.PlayerCardObject_LeverUp_Failure_ef.GetComponent<Animation>();
-                if ((Object)component2 != (Object)null)
-                    component2.Play("PlayerCardObject_LeverUp_Failure_EF");
+                Animation failureEffectAnimation = this.PlayerCardObject_LeverUp_Failure_ef.GetComponent<Animation>();
+                if (failureEffectAnimation != null)
+                    failureEffectAnimation.Play("PlayerCardObject_LeverUp_Failure_EF");
             }
             this.LevelUpSuccessRate_Label.text = this.GetLevelUpSuccessBaseRate(this.SelectCardID).ToString("F1");
             if (this.MultiDeckBonusSuccessRate > 0)
@@ -2267,10 +2267,10 @@ public class PlayerLevelUpPopup : MonoBehaviour
     {
         if (this.CurrentLevelUpType == 1)
             return;
-        Animation component = this.LevelUpCardAnimation_Object.gameObject.GetComponent<Animation>();
-        if ((Object)component != (Object)null)
-            component.Stop();
-        if (!((Object)this.LevelUpCountEffect_Label != (Object)null))
+        Animation cardAnimation = this.LevelUpCardAnimation_Object.gameObject.GetComponent<Animation>();
+        if (cardAnimation != null)
+            cardAnimation.Stop();
+        if (!(this.LevelUpCountEffect_Label != null))
             return;
         this.LevelUpCountEffect_Label.gameObject.SetActive(true);
         ++this.LevelUpCriticalEffectCount;
@@ -2280,11 +2280,11 @@ public class PlayerLevelUpPopup : MonoBehaviour
         this.LevelUpCountEffect_Label.text = (this.LevelBeforeLevelUpRequest + this.LevelUpCriticalEffectCount).ToString();
         this.LevelUpCountEffect_Label.transform.parent = this.SelectCard.transform;
         this.LevelUpCountEffect_Label.transform.localPosition = this.SelectCard.Level_Label.transform.localPosition;
-        Animation component1 = this.LevelUpCountEffect_Label.GetComponent<Animation>();
-        if (!((Object)component1 != (Object)null))
+        Animation countLabelAnimation = this.LevelUpCountEffect_Label.GetComponent<Animation>();
+        if (!(countLabelAnimation != null))
             return;
-        component1.Stop();
-        component1.Play("Level_Label_EF");
+        countLabelAnimation.Stop();
+        countLabelAnimation.Play("Level_Label_EF");
         this.SelectCard.Level_Label.text = this.LevelUpCountEffect_Label.text;
     }
 
@@ -2302,30 +2302,30 @@ public class PlayerLevelUpPopup : MonoBehaviour
         }
         else
         {
-            Animation component1 = this.LevelUpCountEffect_Label.GetComponent<Animation>();
-            if ((Object)component1 != (Object)null)
+            Animation countLabelAnimation = this.LevelUpCountEffect_Label.GetComponent<Animation>();
+            if (countLabelAnimation != null)
             {
-                component1.Stop();
+                countLabelAnimation.Stop();
                 // The count label was reparented onto the card in LevelupEffect5. Here it is moved
                 // back under the popup so it survives the card being rebuilt.
                 this.LevelUpCountEffect_Label.transform.parent = this.transform;
             }
             this.PlayerCardObject_LeverUp_ef.SetActive(true);
-            Animation component2 = this.PlayerCardObject_LeverUp_ef.GetComponent<Animation>();
-            if ((Object)component2 != (Object)null)
-                component2.Stop();
-            if (this.bLevelupRequestResult && (Object)this.PlayerLevelUp_Success_ef != (Object)null)
+            Animation levelUpEffectAnimation = this.PlayerCardObject_LeverUp_ef.GetComponent<Animation>();
+            if (levelUpEffectAnimation != null)
+                levelUpEffectAnimation.Stop();
+            if (this.bLevelupRequestResult && this.PlayerLevelUp_Success_ef != null)
             {
                 this.PlayerLevelUp_Success_ef.SetActive(true);
-                Animation component3 = this.PlayerLevelUp_Success_ef.GetComponent<Animation>();
-                if ((Object)component3 != (Object)null)
+                Animation successEffectAnimation = this.PlayerLevelUp_Success_ef.GetComponent<Animation>();
+                if (successEffectAnimation != null)
                 {
                     // Two or more levels at once play the big-success clip. A single level plays
                     // the normal one.
                     if (this.CriticalLevelupCount >= 2)
-                        component3.Play("PlayerLevelUp_BigSuccess_EF");
+                        successEffectAnimation.Play("PlayerLevelUp_BigSuccess_EF");
                     else
-                        component3.Play("PlayerLevelUp_Success_EF");
+                        successEffectAnimation.Play("PlayerLevelUp_Success_EF");
                 }
             }
             // The counter is cleared here so the next level-up starts from a plain success.
@@ -2337,34 +2337,34 @@ public class PlayerLevelUpPopup : MonoBehaviour
     {
         if (this.CurrentLevelUpType == 1)
             return;
-        if ((Object)this.LevelUpCountEffect_Label != (Object)null)
+        if (this.LevelUpCountEffect_Label != null)
         {
             this.LevelUpCountEffect_Label.gameObject.SetActive(true);
-            Animation component = this.LevelUpCountEffect_Label.GetComponent<Animation>();
-            if ((Object)component != (Object)null)
-                component.Stop();
+            Animation countLabelAnimation = this.LevelUpCountEffect_Label.GetComponent<Animation>();
+            if (countLabelAnimation != null)
+                countLabelAnimation.Stop();
             this.LevelUpCountEffect_Label.gameObject.SetActive(false);
         }
-        Animation component1 = this.PlayerCardObject_LeverUp_Failure_ef.GetComponent<Animation>();
-        if ((Object)component1 != (Object)null)
-            component1.Stop();
+        Animation failureEffectAnimation = this.PlayerCardObject_LeverUp_Failure_ef.GetComponent<Animation>();
+        if (failureEffectAnimation != null)
+            failureEffectAnimation.Stop();
         this.PlayerCardObject_LeverUp_Failure_ef.SetActive(false);
-        Animation component2 = this.PlayerLevelUp_Success_ef.GetComponent<Animation>();
-        if ((Object)component2 != (Object)null)
-            component2.Stop();
+        Animation successEffectAnimation = this.PlayerLevelUp_Success_ef.GetComponent<Animation>();
+        if (successEffectAnimation != null)
+            successEffectAnimation.Stop();
         this.PlayerLevelUp_Success_ef.SetActive(false);
         this.PlayerCardObject_LeverUp_ef.SetActive(true);
-        Animation component3 = this.PlayerCardObject_LeverUp_ef.GetComponent<Animation>();
-        if ((Object)component3 != (Object)null)
-            component3.Stop();
+        Animation levelUpEffectAnimation = this.PlayerCardObject_LeverUp_ef.GetComponent<Animation>();
+        if (levelUpEffectAnimation != null)
+            levelUpEffectAnimation.Stop();
         this.PlayerCardObject_LeverUp_ef.SetActive(false);
-        Animation component4 = this.PlayerLevelUP_CardFire_ef.GetComponent<Animation>();
-        if ((Object)component4 != (Object)null)
-            component4.Stop();
+        Animation cardFireAnimation = this.PlayerLevelUP_CardFire_ef.GetComponent<Animation>();
+        if (cardFireAnimation != null)
+            cardFireAnimation.Stop();
         this.PlayerLevelUP_CardFire_ef.SetActive(false);
-        Animation component5 = this.LevelUpCardAnimation_Object.gameObject.GetComponent<Animation>();
-        if ((Object)component5 != (Object)null)
-            component5.Stop();
+        Animation cardAnimation = this.LevelUpCardAnimation_Object.gameObject.GetComponent<Animation>();
+        if (cardAnimation != null)
+            cardAnimation.Stop();
         // Result handling runs after every effect is stopped, and the touch block is lifted only
         // here in normal mode.
         this.LevelUpProcess();
@@ -2387,10 +2387,10 @@ public class PlayerLevelUpPopup : MonoBehaviour
         this.InitLevelUpEffectBackground_Sprite.transform.localPosition = new Vector3(274f, 32f, 185f);
         // The preview card is made once per reset effect and destroyed at the end. Being null is
         // what tells the next reset to rebuild it.
-        if ((Object)this.PlayerCardForInitLevelEffect == (Object)null)
+        if (this.PlayerCardForInitLevelEffect == null)
         {
             GameObject original = Resource.Load<GameObject>("Prefabs/CardBaseObject");
-            GameObject gameObject = Object.Instantiate((Object)original) as GameObject;
+            GameObject gameObject = Object.Instantiate(original) as GameObject;
             this.PlayerCardForInitLevelEffect = gameObject.GetComponent<CardBase>();
             this.PlayerCardForInitLevelEffect.name = "PlayerCardForInitLevelEffect";
             this.PlayerCardForInitLevelEffect.transform.parent = this.transform;
@@ -2412,9 +2412,9 @@ public class PlayerLevelUpPopup : MonoBehaviour
     {
         yield return new WaitForSeconds(1f);
         this.UI_Card_Level_reset_EF_Parent_Panel.transform.localPosition = new Vector3(185f, -80f, 0.0f);
-        if ((Object)this.UI_Card_Level_reset_EF == (Object)null)
+        if (this.UI_Card_Level_reset_EF == null)
         {
-            this.UI_Card_Level_reset_EF = Object.Instantiate((Object)Resource.Load<GameObject>("Graphic/Effect/Prefab/UI_Card_Level_reset_EF")) as GameObject;
+            this.UI_Card_Level_reset_EF = Object.Instantiate(Resource.Load<GameObject>("Graphic/Effect/Prefab/UI_Card_Level_reset_EF")) as GameObject;
             this.UI_Card_Level_reset_EF.name = "UI_Card_Level_reset_EF";
             this.UI_Card_Level_reset_EF.transform.parent = this.UI_Card_Level_reset_EF_Parent_Panel.transform;
             this.UI_Card_Level_reset_EF.transform.localScale = new Vector3(2f, 2f, 1f);
@@ -2434,8 +2434,8 @@ public class PlayerLevelUpPopup : MonoBehaviour
         // The fields are then nulled so the next reset creates fresh ones.
         this.PlayerCardForInitLevelEffect.transform.parent = (Transform)null;
         this.UI_Card_Level_reset_EF.transform.parent = (Transform)null;
-        Object.Destroy((Object)this.PlayerCardForInitLevelEffect.gameObject);
-        Object.Destroy((Object)this.UI_Card_Level_reset_EF);
+        Object.Destroy(this.PlayerCardForInitLevelEffect.gameObject);
+        Object.Destroy(this.UI_Card_Level_reset_EF);
         this.PlayerCardForInitLevelEffect = (CardBase)null;
         this.UI_Card_Level_reset_EF = (GameObject)null;
         this.SetInitLevelResult();
@@ -2524,7 +2524,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
         GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(this.SelectCardID);
         if (myPlayerCardInfo != null)
         {
-            this.LevelUpTryCount_Label.text = (object)myPlayerCardInfo.plusLevelupTryCount + "/" + (object)this.MaxPlusLevelupTryCount;
+            this.LevelUpTryCount_Label.text = myPlayerCardInfo.plusLevelupTryCount + "/" + this.MaxPlusLevelupTryCount;
             // The reset button for plus tries shows only after at least one try, within 1..7.
             if (1 <= myPlayerCardInfo.plusLevelupTryCount && myPlayerCardInfo.plusLevelupTryCount <= 7)
                 this.PlusLevelUpInitialize_Button.gameObject.SetActive(true);
