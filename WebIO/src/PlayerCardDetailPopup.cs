@@ -228,36 +228,36 @@ public class PlayerCardDetailPopup : MonoBehaviour
 				PlayerCardCode = playerInfo.tableOriginCardInfo.index;
 				SetCardData();
 				SetInformationTabData();
-				long num = 0L;
+				long leaderId = 0L;
 				// In TEAM_MANAGING a pending ChangeLeaderID takes precedence over the stored
 				// representPlayerId, so an unsaved captain change already shows the leader badge
 				// here; ChangeLeaderID 0 means no pending change. Outside that scene only the
 				// stored id counts.
-				num = ((GameManager.Instance.GetCurrentGameScene() != GameManager.GameScene.TEAM_MANAGING) ? GameManager.Instance.representPlayerId.v : ((TeamManagingMain.Instance.ChangeLeaderID == 0L) ? GameManager.Instance.representPlayerId.v : TeamManagingMain.Instance.ChangeLeaderID));
-				CardBase component = PlayerCard.GetComponent<CardBase>();
-				if (component != null)
+				leaderId = ((GameManager.Instance.GetCurrentGameScene() != GameManager.GameScene.TEAM_MANAGING) ? GameManager.Instance.representPlayerId.v : ((TeamManagingMain.Instance.ChangeLeaderID == 0L) ? GameManager.Instance.representPlayerId.v : TeamManagingMain.Instance.ChangeLeaderID));
+				CardBase cardBase = PlayerCard.GetComponent<CardBase>();
+				if (cardBase != null)
 				{
-					if (num == item.Key)
+					if (leaderId == item.Key)
 					{
 						SetRepresentPlayer_Button.isEnabled = false;
-						if (component != null)
+						if (cardBase != null)
 						{
-							component.TeamLeader_Sprite.gameObject.SetActive(true);
+							cardBase.TeamLeader_Sprite.gameObject.SetActive(true);
 						}
 					}
-					else if (component != null)
+					else if (cardBase != null)
 					{
-						component.TeamLeader_Sprite.gameObject.SetActive(false);
+						cardBase.TeamLeader_Sprite.gameObject.SetActive(false);
 					}
 					if (GameManager.Instance.GetCurrentGameScene() == GameManager.GameScene.TEAM_MANAGING)
 					{
-						bool flag = TeamManagingMain.Instance.IsCardLock(PlayerCardID);
-						component.ShowLock(flag);
-						UpdateLockButtonSpriteState(flag);
+						bool isLocked = TeamManagingMain.Instance.IsCardLock(PlayerCardID);
+						cardBase.ShowLock(isLocked);
+						UpdateLockButtonSpriteState(isLocked);
 					}
 					else
 					{
-						component.ShowLock(false);
+						cardBase.ShowLock(false);
 						UpdateLockButtonSpriteState(false);
 					}
 				}
@@ -339,27 +339,27 @@ public class PlayerCardDetailPopup : MonoBehaviour
 		if (0 <= selectMainPlayerIndex && selectMainPlayerIndex <= 10)
 		{
 			string positionText = TeamManagingMain.Instance.SelectionPlayerScript.SlotPosition[selectMainPlayerIndex];
-			float num = TeamManagingMain.CalcPositionMatching(playerPosition, positionText);
+			float positionMatch = TeamManagingMain.CalcPositionMatching(playerPosition, positionText);
 			PositionSuitableTitle_Label.gameObject.SetActive(true);
 			PositionSuitable_Label.gameObject.SetActive(true);
-			PositionSuitable_Label.text = num + "%";
+			PositionSuitable_Label.text = positionMatch + "%";
 			PositionSuitable_Sprite.gameObject.SetActive(true);
 			// Bands use the truncated percentage: above 90, 81 to 90, 61 to 80, 1 to 60; for
 			// example 90.7 truncates to 90 and falls in the 81 to 90 band. Below 1 the icon is
 			// hidden.
-			if (90 < (int)num)
+			if (90 < (int)positionMatch)
 			{
 				PositionSuitable_Sprite.spriteName = "Expression04";
 			}
-			else if (80 < (int)num && (int)num <= 90)
+			else if (80 < (int)positionMatch && (int)positionMatch <= 90)
 			{
 				PositionSuitable_Sprite.spriteName = "Expression01";
 			}
-			else if (60 < (int)num && (int)num <= 80)
+			else if (60 < (int)positionMatch && (int)positionMatch <= 80)
 			{
 				PositionSuitable_Sprite.spriteName = "Expression02";
 			}
-			else if (1 <= (int)num && (int)num <= 60)
+			else if (1 <= (int)positionMatch && (int)positionMatch <= 60)
 			{
 				PositionSuitable_Sprite.spriteName = "Expression03";
 			}
@@ -367,19 +367,19 @@ public class PlayerCardDetailPopup : MonoBehaviour
 			{
 				PositionSuitable_Sprite.gameObject.SetActive(false);
 			}
-			Animator component = PositionSuitable_Panel.GetComponent<Animator>();
-			if (component != null)
+			Animator suitableAnimator = PositionSuitable_Panel.GetComponent<Animator>();
+			if (suitableAnimator != null)
 			{
 				// This compares the untruncated float, so 80.5 plays the fitness animation
 				// although its icon band is the 61 to 80 one.
-				if (num <= 80f)
+				if (positionMatch <= 80f)
 				{
-					component.Play("PositionSuitable_Panel_noFitness");
-					component.StopPlayback();
+					suitableAnimator.Play("PositionSuitable_Panel_noFitness");
+					suitableAnimator.StopPlayback();
 				}
 				else
 				{
-					component.Play("PositionSuitable_Panel_Fitness");
+					suitableAnimator.Play("PositionSuitable_Panel_Fitness");
 				}
 			}
 		}
@@ -405,10 +405,10 @@ public class PlayerCardDetailPopup : MonoBehaviour
 	{
 		if (PlayerInfo != null && PlayerCard != null)
 		{
-			CardBase component = PlayerCard.GetComponent<CardBase>();
-			if (component != null)
+			CardBase cardBase = PlayerCard.GetComponent<CardBase>();
+			if (cardBase != null)
 			{
-				component.MakePlayerCard(PlayerInfo, TeamManagingMain.Instance.ChangeUniform, false, -1f);
+				cardBase.MakePlayerCard(PlayerInfo, TeamManagingMain.Instance.ChangeUniform, false, -1f);
 			}
 		}
 	}
@@ -417,8 +417,8 @@ public class PlayerCardDetailPopup : MonoBehaviour
 	{
 		if (PlayerInfo != null)
 		{
-			CardBase component = PlayerCard.GetComponent<CardBase>();
-			if (component != null)
+			CardBase cardBase = PlayerCard.GetComponent<CardBase>();
+			if (cardBase != null)
 			{
 				string position = PlayerInfo.tableOriginCardInfo.position;
 				int selectMainPlayerIndex = TeamManagingMain.Instance.GetSelectMainPlayerIndex();
@@ -426,11 +426,11 @@ public class PlayerCardDetailPopup : MonoBehaviour
 				{
 					string positionText = TeamManagingMain.Instance.SelectionPlayerScript.SlotPosition[selectMainPlayerIndex];
 					float matchRate = TeamManagingMain.CalcPositionMatching(position, positionText);
-					component.MakePlayerCard(PlayerInfo, TeamManagingMain.Instance.ChangeUniform, false, matchRate);
+					cardBase.MakePlayerCard(PlayerInfo, TeamManagingMain.Instance.ChangeUniform, false, matchRate);
 				}
 				else
 				{
-					component.MakePlayerCard(PlayerInfo, TeamManagingMain.Instance.ChangeUniform, false, -1f);
+					cardBase.MakePlayerCard(PlayerInfo, TeamManagingMain.Instance.ChangeUniform, false, -1f);
 				}
 				// Refreshes the same card in the full list and the selection view so all three
 				// show the new data.
@@ -444,11 +444,11 @@ public class PlayerCardDetailPopup : MonoBehaviour
 	public void PlayRecoverEffect()
 	{
 		PlayerCard_Panel_ConditionUp_EF.SetActive(true);
-		Animation component = PlayerCard_Panel_ConditionUp_EF.GetComponent<Animation>();
-		if (component != null)
+		Animation conditionUpAnimation = PlayerCard_Panel_ConditionUp_EF.GetComponent<Animation>();
+		if (conditionUpAnimation != null)
 		{
-			component.Stop();
-			component.Play("PlayerCard_Panel_ConditionUp_EF");
+			conditionUpAnimation.Stop();
+			conditionUpAnimation.Play("PlayerCard_Panel_ConditionUp_EF");
 		}
 		UpdatePlayerCardData();
 		// The effect is turned off after a fixed second regardless of the clip's actual length.
@@ -571,10 +571,10 @@ public class PlayerCardDetailPopup : MonoBehaviour
 		if (TeamManagingMain.Instance.IsCardLock(PlayerCardID))
 		{
 			TeamManagingMain.Instance.ReleaseCardLock(PlayerCardID);
-			CardBase component = PlayerCard.GetComponent<CardBase>();
-			if (component != null)
+			CardBase cardBase = PlayerCard.GetComponent<CardBase>();
+			if (cardBase != null)
 			{
-				component.ShowLock(false);
+				cardBase.ShowLock(false);
 			}
 			UpdateLockButtonSpriteState(false);
 			TeamManagingMain.Instance.AllPlayerScript.UpdatePlayerCardLock(PlayerCardID);
@@ -593,10 +593,10 @@ public class PlayerCardDetailPopup : MonoBehaviour
 			{
 				if (!TeamManagingMain.Instance.IsImmediatelySaveCardLock(PlayerCardID))
 				{
-					List<long> list = new List<long>();
-					List<long> list2 = new List<long>();
-					list.Add(PlayerCardID);
-					NetManager.Instance.SavePlayerCardLockRequest(LockButtonDownResult, list, list2);
+					List<long> lockList = new List<long>();
+					List<long> releaseList = new List<long>();
+					lockList.Add(PlayerCardID);
+					NetManager.Instance.SavePlayerCardLockRequest(LockButtonDownResult, lockList, releaseList);
 					TeamManagingMain.Instance.WaitServerRecv("SavePlayerCardLockRequest");
 					// Returns early so the lock is not shown until the server confirms it.
 					return;
@@ -605,10 +605,10 @@ public class PlayerCardDetailPopup : MonoBehaviour
 			// Lower-grade cards and cards already recorded by AddImmediatelySaveCardLock are
 			// locked locally without a request.
 			TeamManagingMain.Instance.SetCardLock(PlayerCardID);
-			CardBase component2 = PlayerCard.GetComponent<CardBase>();
-			if (component2 != null)
+			CardBase cardBase = PlayerCard.GetComponent<CardBase>();
+			if (cardBase != null)
 			{
-				component2.ShowLock(true);
+				cardBase.ShowLock(true);
 			}
 			UpdateLockButtonSpriteState(true);
 			TeamManagingMain.Instance.AllPlayerScript.UpdatePlayerCardLock(PlayerCardID);
@@ -622,10 +622,10 @@ public class PlayerCardDetailPopup : MonoBehaviour
 		if (bSuccess)
 		{
 			TeamManagingMain.Instance.SetCardLock(PlayerCardID);
-			CardBase component = PlayerCard.GetComponent<CardBase>();
-			if (component != null)
+			CardBase cardBase = PlayerCard.GetComponent<CardBase>();
+			if (cardBase != null)
 			{
-				component.ShowLock(true);
+				cardBase.ShowLock(true);
 			}
 			UpdateLockButtonSpriteState(true);
 			TeamManagingMain.Instance.AllPlayerScript.UpdatePlayerCardLock(PlayerCardID);
@@ -882,15 +882,15 @@ public class PlayerCardDetailPopup : MonoBehaviour
 		}
 		TeamManagingMain.Instance.CompleteServerRecv("ChangePlayer");
 		SetRepresentPlayer_Button.isEnabled = true;
-		CardBase component = PlayerCard.GetComponent<CardBase>();
+		CardBase cardBase = PlayerCard.GetComponent<CardBase>();
 		int currentPlayerDeckSlotIndex = TeamManagingMain.Instance.SelectionPlayerScript.CurrentPlayerDeckSlotIndex;
 		// Nothing is sent when this card already leads the current deck.
 		if (PlayerCardID == GameManager.Instance.MyTeamCardDeckList_forTeamManaging[currentPlayerDeckSlotIndex].LeaderPlayerCardID)
 		{
 			SetRepresentPlayerSprite();
-			if (component != null)
+			if (cardBase != null)
 			{
-				component.TeamLeader_Sprite.gameObject.SetActive(true);
+				cardBase.TeamLeader_Sprite.gameObject.SetActive(true);
 			}
 			return;
 		}
@@ -921,10 +921,10 @@ public class PlayerCardDetailPopup : MonoBehaviour
 			TeamManagingMain.Instance.SelectionPlayerScript.ChangeCurrnetPlayerDeckTeamLeader(PlayerCardID);
 			GameManager.Instance.representPlayerId.v = PlayerCardID;
 			SetRepresentPlayerSprite();
-			CardBase component = PlayerCard.GetComponent<CardBase>();
-			if (component != null)
+			CardBase cardBase = PlayerCard.GetComponent<CardBase>();
+			if (cardBase != null)
 			{
-				component.TeamLeader_Sprite.gameObject.SetActive(true);
+				cardBase.TeamLeader_Sprite.gameObject.SetActive(true);
 			}
 		}
 	}
@@ -955,20 +955,20 @@ public class PlayerCardDetailPopup : MonoBehaviour
 			}
 			// Each shown stat is the table base plus the bonus, truncated to int; for example base
 			// 70.0 with bonus 5.6 shows 75 and (+5).
-			int num = (int)(PlayerInfo.tableOriginCardInfo.defensive_ability + PlayerInfo.add_defensive_ability.v);
-			int num2 = (int)PlayerInfo.add_defensive_ability.v;
-			int num3 = (int)(PlayerInfo.tableOriginCardInfo.dribble_ability + PlayerInfo.add_dribble_ability.v);
-			int num4 = (int)PlayerInfo.add_dribble_ability.v;
-			int num5 = (int)(PlayerInfo.tableOriginCardInfo.stamina_ability + PlayerInfo.add_stamina_ability.v);
-			int num6 = (int)PlayerInfo.add_stamina_ability.v;
-			int num7 = (int)(PlayerInfo.tableOriginCardInfo.passing_ability + PlayerInfo.add_passing_ability.v);
-			int num8 = (int)PlayerInfo.add_passing_ability.v;
-			int num9 = (int)(PlayerInfo.tableOriginCardInfo.shoot_ability + PlayerInfo.add_shoot_ability.v);
-			int num10 = (int)PlayerInfo.add_shoot_ability.v;
-			int num11 = (int)(PlayerInfo.tableOriginCardInfo.speed_ability + PlayerInfo.add_speed_ability.v);
-			int num12 = (int)PlayerInfo.add_speed_ability.v;
-			int num13 = (int)(PlayerInfo.tableOriginCardInfo.catch_ability + PlayerInfo.add_catch_ability.v);
-			int num14 = (int)PlayerInfo.add_catch_ability.v;
+			int defence = (int)(PlayerInfo.tableOriginCardInfo.defensive_ability + PlayerInfo.add_defensive_ability.v);
+			int defenceAdd = (int)PlayerInfo.add_defensive_ability.v;
+			int dribble = (int)(PlayerInfo.tableOriginCardInfo.dribble_ability + PlayerInfo.add_dribble_ability.v);
+			int dribbleAdd = (int)PlayerInfo.add_dribble_ability.v;
+			int stamina = (int)(PlayerInfo.tableOriginCardInfo.stamina_ability + PlayerInfo.add_stamina_ability.v);
+			int staminaAdd = (int)PlayerInfo.add_stamina_ability.v;
+			int passing = (int)(PlayerInfo.tableOriginCardInfo.passing_ability + PlayerInfo.add_passing_ability.v);
+			int passingAdd = (int)PlayerInfo.add_passing_ability.v;
+			int shoot = (int)(PlayerInfo.tableOriginCardInfo.shoot_ability + PlayerInfo.add_shoot_ability.v);
+			int shootAdd = (int)PlayerInfo.add_shoot_ability.v;
+			int speed = (int)(PlayerInfo.tableOriginCardInfo.speed_ability + PlayerInfo.add_speed_ability.v);
+			int speedAdd = (int)PlayerInfo.add_speed_ability.v;
+			int catching = (int)(PlayerInfo.tableOriginCardInfo.catch_ability + PlayerInfo.add_catch_ability.v);
+			int catchingAdd = (int)PlayerInfo.add_catch_ability.v;
 			// Goalkeepers reuse the dribble row for catching, with the label text switched to
 			// match.
 			if (PlayerInfo.tableOriginCardInfo.position.CompareTo("GK") == 0)
@@ -976,11 +976,11 @@ public class PlayerCardDetailPopup : MonoBehaviour
 				DribbleTitle_Label.text = "캐칭";
 				if (Information_Dribble_Label != null)
 				{
-					Information_Dribble_Label.text = num13.ToString();
+					Information_Dribble_Label.text = catching.ToString();
 				}
 				if (Information_DribbleAdd_Label != null)
 				{
-					Information_DribbleAdd_Label.text = "(+" + num14 + ")";
+					Information_DribbleAdd_Label.text = "(+" + catchingAdd + ")";
 				}
 			}
 			else
@@ -988,52 +988,52 @@ public class PlayerCardDetailPopup : MonoBehaviour
 				DribbleTitle_Label.text = "드리블";
 				if (Information_Dribble_Label != null)
 				{
-					Information_Dribble_Label.text = num3.ToString();
+					Information_Dribble_Label.text = dribble.ToString();
 				}
 				if (Information_DribbleAdd_Label != null)
 				{
-					Information_DribbleAdd_Label.text = "(+" + num4 + ")";
+					Information_DribbleAdd_Label.text = "(+" + dribbleAdd + ")";
 				}
 			}
 			if (Information_Defence_Label != null)
 			{
-				Information_Defence_Label.text = num.ToString();
+				Information_Defence_Label.text = defence.ToString();
 			}
 			if (Information_DefenceAdd_Label != null)
 			{
-				Information_DefenceAdd_Label.text = "(+" + num2 + ")";
+				Information_DefenceAdd_Label.text = "(+" + defenceAdd + ")";
 			}
 			if (Information_Stamina_Label != null)
 			{
-				Information_Stamina_Label.text = num5.ToString();
+				Information_Stamina_Label.text = stamina.ToString();
 			}
 			if (Information_StaminaAdd_Label != null)
 			{
-				Information_StaminaAdd_Label.text = "(+" + num6 + ")";
+				Information_StaminaAdd_Label.text = "(+" + staminaAdd + ")";
 			}
 			if (Information_Shoot_Label != null)
 			{
-				Information_Shoot_Label.text = num9.ToString();
+				Information_Shoot_Label.text = shoot.ToString();
 			}
 			if (Information_ShootAdd_Label != null)
 			{
-				Information_ShootAdd_Label.text = "(+" + num10 + ")";
+				Information_ShootAdd_Label.text = "(+" + shootAdd + ")";
 			}
 			if (Information_Pass_Label != null)
 			{
-				Information_Pass_Label.text = num7.ToString();
+				Information_Pass_Label.text = passing.ToString();
 			}
 			if (Information_PassAdd_Label != null)
 			{
-				Information_PassAdd_Label.text = "(+" + num8 + ")";
+				Information_PassAdd_Label.text = "(+" + passingAdd + ")";
 			}
 			if (Information_Speed_Label != null)
 			{
-				Information_Speed_Label.text = num11.ToString();
+				Information_Speed_Label.text = speed.ToString();
 			}
 			if (Information_SpeedAdd_Label != null)
 			{
-				Information_SpeedAdd_Label.text = "(+" + num12 + ")";
+				Information_SpeedAdd_Label.text = "(+" + speedAdd + ")";
 			}
 			if (Information_AverageAbility_Label != null)
 			{
@@ -1211,8 +1211,8 @@ public class PlayerCardDetailPopup : MonoBehaviour
 		float record_total_saving = myPlayerCardInfo.record_total_saving;
 		// Both ratios can divide by zero; the results are only shown when their denominators are
 		// positive, otherwise "0.0" is shown.
-		float num = myPlayerCardInfo.record_total_cum_rating / myPlayerCardInfo.record_total_playe_count;
-		float num2 = myPlayerCardInfo.record_total_pass_success / myPlayerCardInfo.record_total_pass_count * 100f;
+		float averageRating = myPlayerCardInfo.record_total_cum_rating / myPlayerCardInfo.record_total_playe_count;
+		float passSuccessRate = myPlayerCardInfo.record_total_pass_success / myPlayerCardInfo.record_total_pass_count * 100f;
 		TotalWin_Assist_Label.text = record_total_assist.ToString();
 		TotalWin_Goal_Label.text = record_total_goal.ToString();
 		TotalWin_MVP_Label.text = record_total_mvp.ToString();
@@ -1222,7 +1222,7 @@ public class PlayerCardDetailPopup : MonoBehaviour
 		}
 		else
 		{
-			TotalWin_PassSuccess_Label.text = num2.ToString("F1");
+			TotalWin_PassSuccess_Label.text = passSuccessRate.ToString("F1");
 		}
 		TotalWin_PlayCount_Label.text = record_total_playe_count.ToString("F0");
 		TotalWin_Saving_Label.text = record_total_saving.ToString("F0");
@@ -1232,7 +1232,7 @@ public class PlayerCardDetailPopup : MonoBehaviour
 		}
 		else
 		{
-			TotalWin_AverageScore_Label.text = num.ToString("F1");
+			TotalWin_AverageScore_Label.text = averageRating.ToString("F1");
 		}
 		Totalwin_DefenceSuccess_Label.text = myPlayerCardInfo.record_total_defense_success.ToString("0");
 		TeamManagingMain.Instance.AddGetRecordInfo(PlayerCardID);
