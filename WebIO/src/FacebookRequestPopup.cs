@@ -91,11 +91,10 @@ public class FacebookRequestPopup : MonoBehaviour
 						obj_bonus[0].SetActive(true);
 						img_bonus.spriteName = "MainLobby_Friend_icon_gold";
 						img_bonus.MakePixelPerfect();
-						UILabel[] array = lb_bonus;
-						foreach (UILabel uILabel in array)
+						foreach (UILabel label in lb_bonus)
 						{
-							uILabel.gameObject.SetActive(true);
-							uILabel.text = "5000";
+							label.gameObject.SetActive(true);
+							label.text = "5000";
 						}
 					}
 					else
@@ -130,11 +129,10 @@ public class FacebookRequestPopup : MonoBehaviour
 			if (GameManager.Instance.configShowInviteReward)
 			{
 				obj_bonus[1].SetActive(true);
-				UILabel[] array2 = lb_bonus;
-				foreach (UILabel uILabel2 in array2)
+				foreach (UILabel label in lb_bonus)
 				{
-					uILabel2.gameObject.SetActive(true);
-					uILabel2.text = "5000";
+					label.gameObject.SetActive(true);
+					label.text = "5000";
 				}
 			}
 			else
@@ -195,15 +193,15 @@ public class FacebookRequestPopup : MonoBehaviour
 
 	private void UpdateCardPosition()
 	{
-		int num = IsPananlItemMoving();
-		if (num == 0)
+		int moveDirection = IsPananlItemMoving();
+		if (moveDirection == 0)
 		{
 			return;
 		}
-		if (num == 2)
+		if (moveDirection == 2)
 		{
-			int num2 = DragPanelCardObjectOrderIndex[0];
-			if (DragPanelItem[num2].transform.position.y >= tfTopDummy.transform.position.y)
+			int topItem = DragPanelCardObjectOrderIndex[0];
+			if (DragPanelItem[topItem].transform.position.y >= tfTopDummy.transform.position.y)
 			{
 				// Scrolling up: the top row has passed the top marker, so that row is moved to one
 				// cell below the current bottom row and the ring order advances by one row.
@@ -221,13 +219,13 @@ public class FacebookRequestPopup : MonoBehaviour
 				}
 				for (int i = 0; i < grid_Item.maxPerLine; i++)
 				{
-					// The moved row is taken as num2..num2+maxPerLine-1, which relies on each
+					// The moved row is taken as topItem..topItem+maxPerLine-1, which relies on each
 					// row's items being contiguous in DragPanelItem.
-					DragPanelItem[num2 + i].transform.localPosition = new Vector3(DragPanelItem[num2 + i].transform.localPosition.x, DragPanelBottomYPosition, DragPanelItem[num2 + i].transform.localPosition.z);
+					DragPanelItem[topItem + i].transform.localPosition = new Vector3(DragPanelItem[topItem + i].transform.localPosition.x, DragPanelBottomYPosition, DragPanelItem[topItem + i].transform.localPosition.z);
 				}
 			}
 		}
-		else if (num == 1)
+		else if (moveDirection == 1)
 		{
 			// Item 0 having slot index 0 means the first row of the list is already shown, so
 			// there is nothing above to recycle into.
@@ -237,8 +235,8 @@ public class FacebookRequestPopup : MonoBehaviour
 			}
 			// Scrolling down mirrors the upward case: the bottom row moves to one cell above the
 			// current top row once it drops below the bottom marker.
-			int num3 = DragPanelCardObjectOrderIndex[12 - grid_Item.maxPerLine];
-			if (DragPanelItem[num3].transform.position.y <= tfBottomDummy.transform.position.y)
+			int bottomItem = DragPanelCardObjectOrderIndex[12 - grid_Item.maxPerLine];
+			if (DragPanelItem[bottomItem].transform.position.y <= tfBottomDummy.transform.position.y)
 			{
 				DragPanelTopYPosition = DragPanelItem[DragPanelCardObjectOrderIndex[0]].transform.localPosition.y + grid_Item.cellHeight;
 				UpdateDragPanelCardOrderIndex(DragPanelCardObjectOrderIndex[12 - grid_Item.maxPerLine]);
@@ -249,7 +247,7 @@ public class FacebookRequestPopup : MonoBehaviour
 				}
 				for (int j = 0; j < grid_Item.maxPerLine; j++)
 				{
-					DragPanelItem[num3 + j].transform.localPosition = new Vector3(DragPanelItem[num3 + j].transform.localPosition.x, DragPanelTopYPosition, DragPanelItem[num3 + j].transform.localPosition.z);
+					DragPanelItem[bottomItem + j].transform.localPosition = new Vector3(DragPanelItem[bottomItem + j].transform.localPosition.x, DragPanelTopYPosition, DragPanelItem[bottomItem + j].transform.localPosition.z);
 				}
 			}
 		}
@@ -261,26 +259,25 @@ public class FacebookRequestPopup : MonoBehaviour
 	{
 		// Friends are collected by their ring position and then written back to items in array
 		// order, so the data follows the rotated layout; null entries become hidden items.
-		GameManager.MyFriendInfo[] array = new GameManager.MyFriendInfo[12];
+		GameManager.MyFriendInfo[] friendsByItem = new GameManager.MyFriendInfo[12];
 		for (int i = 0; i < 12; i++)
 		{
-			int num = DragPanelCardObjectOrderIndex[i];
-			GameManager.MyFriendInfo friendInfo = DragPanelItem[i].friendInfo;
-			array[num] = friendInfo;
+			int orderIndex = DragPanelCardObjectOrderIndex[i];
+			friendsByItem[orderIndex] = DragPanelItem[i].friendInfo;
 		}
-		int num2 = 0;
-		while (num2 < 12)
+		int itemIndex = 0;
+		while (itemIndex < 12)
 		{
-			if (array[num2] == null)
+			if (friendsByItem[itemIndex] == null)
 			{
-				DragPanelItem[num2].gameObject.SetActive(false);
+				DragPanelItem[itemIndex].gameObject.SetActive(false);
 			}
 			else
 			{
-				DragPanelItem[num2].gameObject.SetActive(true);
-				DragPanelItem[num2].SetFacebookPlayer(array[num2]);
+				DragPanelItem[itemIndex].gameObject.SetActive(true);
+				DragPanelItem[itemIndex].SetFacebookPlayer(friendsByItem[itemIndex]);
 			}
-			num2++;
+			itemIndex++;
 		}
 	}
 
@@ -290,14 +287,14 @@ public class FacebookRequestPopup : MonoBehaviour
 		{
 			// Maps pooled item i to list index rollCounter*maxPerLine + i; with 4 per line and a
 			// counter of 2, item 0 shows friend 8 and item 11 shows friend 19.
-			int num = DragPanelRollCounter * grid_Item.maxPerLine + i;
-			if (myFriendList.Count > num)
+			int friendIndex = DragPanelRollCounter * grid_Item.maxPerLine + i;
+			if (myFriendList.Count > friendIndex)
 			{
-				GameManager.MyFriendInfo myFriendInfo = myFriendList[num];
+				GameManager.MyFriendInfo myFriendInfo = myFriendList[friendIndex];
 				if (myFriendInfo != null)
 				{
 					DragPanelItem[i].friendInfo = myFriendInfo;
-					DragPanelItem[i].slotIndex = num;
+					DragPanelItem[i].slotIndex = friendIndex;
 				}
 				else
 				{
@@ -315,17 +312,16 @@ public class FacebookRequestPopup : MonoBehaviour
 
 	private void UpdateDragPanelCardOrderIndex(int nextFirstCard)
 	{
-		int num = nextFirstCard;
 		for (int i = 0; i < 12; i++)
 		{
 			// Wraps the ring index into 0..11; starting at 8 gives 8,9,10,11,0,1,...,7.
-			if (num + i > 11)
+			if (nextFirstCard + i > 11)
 			{
-				DragPanelCardObjectOrderIndex[i] = num + i - 12;
+				DragPanelCardObjectOrderIndex[i] = nextFirstCard + i - 12;
 			}
 			else
 			{
-				DragPanelCardObjectOrderIndex[i] = num + i;
+				DragPanelCardObjectOrderIndex[i] = nextFirstCard + i;
 			}
 		}
 	}
@@ -339,20 +335,20 @@ public class FacebookRequestPopup : MonoBehaviour
 		}
 		// A jump of more than 1 unit between frames, for example a reset or the first frame, only
 		// updates the baseline and triggers no recycling.
-		float num = PrevMovePosition - DragPanelItem[0].transform.position.y;
-		if (Mathf.Abs(num) > 1f)
+		float moveDelta = PrevMovePosition - DragPanelItem[0].transform.position.y;
+		if (Mathf.Abs(moveDelta) > 1f)
 		{
 			PrevMovePosition = DragPanelItem[0].transform.position.y;
 			return 0;
 		}
 		// A drop in y counts as scrolling toward earlier rows (1) and a rise as toward later rows
 		// (2); changes within ±0.1 are treated as still.
-		if (num > 0.1f)
+		if (moveDelta > 0.1f)
 		{
 			PrevMovePosition = DragPanelItem[0].transform.position.y;
 			return 1;
 		}
-		if (num < -0.1f)
+		if (moveDelta < -0.1f)
 		{
 			PrevMovePosition = DragPanelItem[0].transform.position.y;
 			return 2;
@@ -417,17 +413,17 @@ public class FacebookRequestPopup : MonoBehaviour
 
 	private void ClickSendTicket()
 	{
-		List<string> list = new List<string>();
+		List<string> kakaoIds = new List<string>();
 		foreach (GameManager.MyFriendInfo myFriend in myFriendList)
 		{
 			if (myFriend.bMultiCheck_SendTicket)
 			{
-				list.Add(myFriend.kakaoId);
+				kakaoIds.Add(myFriend.kakaoId);
 			}
 		}
-		if (list.Count > 0)
+		if (kakaoIds.Count > 0)
 		{
-			Send_RequestTicket(list);
+			Send_RequestTicket(kakaoIds);
 		}
 	}
 
@@ -457,16 +453,16 @@ public class FacebookRequestPopup : MonoBehaviour
 
 	public bool CheckTicketCount()
 	{
-		int num = 0;
+		int checkedCount = 0;
 		foreach (GameManager.MyFriendInfo myFriend in myFriendList)
 		{
 			if (myFriend.bMultiCheck_SendTicket)
 			{
-				num++;
+				checkedCount++;
 			}
 		}
 		// True while fewer than nTicketRequestMaxCount friends are ticked, meaning one more may
 		// still be selected.
-		return num < nTicketRequestMaxCount;
+		return checkedCount < nTicketRequestMaxCount;
 	}
 }
