@@ -292,7 +292,7 @@ public class UseItemSelectPopup : MonoBehaviour
         // Keeps an earlier selection only if that item is still offered and enough are owned, e.g.
         // NeedItemCount 1 and 0 owned drops it. CardClick then re-runs the button and explanation
         // setup.
-        bool flag1 = false;
+        bool reselected = false;
         if (this.SelectItemCode != 0)
         {
             for (int i = 0; i < this.MaxItemCount; i++)
@@ -302,12 +302,12 @@ public class UseItemSelectPopup : MonoBehaviour
                     this.Select_Panel.gameObject.SetActive(true);
                     this.Select_Panel.transform.localPosition = this.CardBaseObject[i].transform.localPosition;
                     this.CardClick(this.CardBaseObject[i].gameObject);
-                    flag1 = true;
+                    reselected = true;
                     break;
                 }
             }
         }
-        if(!flag1)
+        if(!reselected)
         {
             this.Select_Panel.gameObject.SetActive(false);
         }
@@ -348,60 +348,60 @@ public class UseItemSelectPopup : MonoBehaviour
     /// </summary>
     private void SetCardPosition()
     {
-        int num = 0;
+        int indexOffset = 0;
         if (this.MaxItemCount % 2 == 0)
         {
-            int num2 = -1;
+            int spacing = -1;
             for (int i = 0; i < this.MaxItemCount; i++)
             {
                 if (i % 2 == 0)
                 {
-                    num2 += 2;
+                    spacing += 2;
                 }
                 else
                 {
-                    num++;
+                    indexOffset++;
                 }
-                int num3 = 0;
+                int direction = 0;
                 if (i % 2 == 1)
                 {
-                    num3 = 100;
-                    num *= -1;
+                    direction = 100;
+                    indexOffset *= -1;
                 }
                 else
                 {
-                    num3 = -100;
-                    num *= -1;
+                    direction = -100;
+                    indexOffset *= -1;
                 }
                 // In the even case y is fixed at 75 for both the card and its count label.
-                this.CardBaseObject[i].transform.localPosition = new Vector2((float)(num3 * num2), 75f);
-                this.ItemCount_Label[i].transform.localPosition = new Vector2((float)(num3 * num2), 75f);
+                this.CardBaseObject[i].transform.localPosition = new Vector2(direction * spacing, 75f);
+                this.ItemCount_Label[i].transform.localPosition = new Vector2(direction * spacing, 75f);
             }
             return;
         }
-        int num4 = 0;
+        int oddSpacing = 0;
         for (int j = 0; j < this.MaxItemCount; j++)
         {
             if (j % 2 == 1)
             {
-                num4 += 2;
-                num++;
+                oddSpacing += 2;
+                indexOffset++;
             }
-            int num5 = 0;
+            int direction = 0;
             if (j % 2 == 0)
             {
-                num5 = -100;
-                num *= -1;
+                direction = -100;
+                indexOffset *= -1;
             }
             else
             {
-                num5 = 100;
-                num *= -1;
+                direction = 100;
+                indexOffset *= -1;
             }
-            // In the odd case the target index is MaxItemCount / 2 - num, and y is taken from the
+            // In the odd case the target index is MaxItemCount / 2 - indexOffset, and y is taken from the
             // current positions rather than reset.
-            this.CardBaseObject[this.MaxItemCount / 2 - num].transform.localPosition = new Vector2((float)(num5 * num4), this.CardBaseObject[j].transform.localPosition.y);
-            this.ItemCount_Label[this.MaxItemCount / 2 - num].transform.localPosition = new Vector2((float)(num5 * num4), this.ItemCount_Label[j].transform.localPosition.y);
+            this.CardBaseObject[this.MaxItemCount / 2 - indexOffset].transform.localPosition = new Vector2(direction * oddSpacing, this.CardBaseObject[j].transform.localPosition.y);
+            this.ItemCount_Label[this.MaxItemCount / 2 - indexOffset].transform.localPosition = new Vector2(direction * oddSpacing, this.ItemCount_Label[j].transform.localPosition.y);
         }
     }
 
@@ -445,15 +445,15 @@ public class UseItemSelectPopup : MonoBehaviour
     public void OpenConditionRecoveryUse(long id)
     {
         this.OpenPopupType = TeamManagingMain.PopupType.CONDITIONRECOVERY;
-        int num = -1;
+        int lineupSlot = -1;
         GameManager.PlayerInfo playerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(id);
-        // Looks for the card in the 11 lineup slots. num stays -1 when the card is not in the
+        // Looks for the card in the 11 lineup slots. lineupSlot stays -1 when the card is not in the
         // lineup.
         for (int i = 0; i < 11; i++)
         {
             if (TeamManagingMain.Instance.SelectionPlayerScript.PlayerCardID[i] == id)
             {
-                num = i;
+                lineupSlot = i;
                 break;
             }
         }
@@ -478,7 +478,7 @@ public class UseItemSelectPopup : MonoBehaviour
             {
                 this.ConditionRecovery_PlayerCardID = id;
                 this.ConditionRecovery_PlayerCardCondition = playerCardInfo.condition;
-                this.ConditionRecovery_PlayerCardSlot = num;
+                this.ConditionRecovery_PlayerCardSlot = lineupSlot;
             }
             for (int i = 0; i < this.MaxItemCount; i++)
             {
