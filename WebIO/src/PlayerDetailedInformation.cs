@@ -28,12 +28,11 @@ public class PlayerDetailedInformation : MonoBehaviour
 	/// </summary>
 	public void Initialize(GameManager.PlayerCard playerCard, int uniformCode = 0, bool isWideUse = false)
 	{
-		int num = uniformCode;
-		if (num == 0)
+		if (uniformCode == 0)
 		{
-			num = (int)GameManager.Instance.myUniformDeckCode;
+			uniformCode = (int)GameManager.Instance.myUniformDeckCode;
 		}
-		cardBase.MakePlayerCard(playerCard.index, 1, 1, num);
+		cardBase.MakePlayerCard(playerCard.index, 1, 1, uniformCode);
 		cardBase.SettingDetailedInformation();
 		lb_name.text = playerCard.targetName;
 		lb_dayOfBirthTitle.text = playerCard.birthday;
@@ -53,61 +52,61 @@ public class PlayerDetailedInformation : MonoBehaviour
 	/// </summary>
 	private void UpdateEmblemIcon(GameManager.PlayerCard playerCard)
 	{
-		int num = -1;
-		int num2 = -1;
+		int nationCode = -1;
+		int clubCode = -1;
 		if (playerCard != null)
 		{
-			num = playerCard.set_nation_code;
-			num2 = playerCard.set_club_code;
+			nationCode = playerCard.set_nation_code;
+			clubCode = playerCard.set_club_code;
 		}
-		if (num == -1 && num2 == -1)
+		if (nationCode == -1 && clubCode == -1)
 		{
 			return;
 		}
-		bool flag = false;
-		bool flag2 = false;
+		bool nationFound = false;
+		bool clubFound = false;
 		foreach (KeyValuePair<int, object> item in GameManager.Instance.emblemMap)
 		{
 			// Stops scanning once both emblems are found. An emblem that is never matched keeps
 			// its previous sprite.
-			if (flag2 && flag)
+			if (clubFound && nationFound)
 			{
 				break;
 			}
 			GameManager.Emblem emblem = item.Value as GameManager.Emblem;
-			if (!flag && emblem.set_code == num)
+			if (!nationFound && emblem.set_code == nationCode)
 			{
-				GameObject gameObject = Resource.Load<GameObject>("Graphic/UI/UI_Main/Emblem_Data/i_Emblem01");
-				if (gameObject != null)
+				GameObject emblemObject = Resource.Load<GameObject>("Graphic/UI/UI_Main/Emblem_Data/i_Emblem01");
+				if (emblemObject != null)
 				{
-					UIAtlas component = gameObject.GetComponent<UIAtlas>();
-					if (component != null)
+					UIAtlas emblemAtlas = emblemObject.GetComponent<UIAtlas>();
+					if (emblemAtlas != null)
 					{
 						img_nation.gameObject.SetActive(false);
-						img_nation.atlas = component;
+						img_nation.atlas = emblemAtlas;
 						img_nation.spriteName = "emblem_" + emblem.sprite_number;
 						img_nation.gameObject.SetActive(true);
-						flag = true;
+						nationFound = true;
 					}
 				}
 			}
-			if (!flag2 && emblem.set_code == num2)
+			if (!clubFound && emblem.set_code == clubCode)
 			{
-				GameObject gameObject2 = Resource.Load<GameObject>("Graphic/UI/UI_Main/Emblem_Data/i_Emblem01");
-				if (gameObject2 != null)
+				GameObject emblemObject = Resource.Load<GameObject>("Graphic/UI/UI_Main/Emblem_Data/i_Emblem01");
+				if (emblemObject != null)
 				{
-					UIAtlas component2 = gameObject2.GetComponent<UIAtlas>();
-					if (component2 != null)
+					UIAtlas emblemAtlas = emblemObject.GetComponent<UIAtlas>();
+					if (emblemAtlas != null)
 					{
-						img_club.atlas = component2;
+						img_club.atlas = emblemAtlas;
 						img_club.spriteName = "emblem_" + emblem.sprite_number;
 						img_club.gameObject.SetActive(true);
-						flag2 = true;
+						clubFound = true;
 					}
 				}
 			}
 		}
-		if (num == -1)
+		if (nationCode == -1)
 		{
 			img_nation.gameObject.SetActive(false);
 			lb_nation.gameObject.SetActive(false);
@@ -116,7 +115,7 @@ public class PlayerDetailedInformation : MonoBehaviour
 		{
 			lb_nation.gameObject.SetActive(true);
 		}
-		if (num2 == -1)
+		if (clubCode == -1)
 		{
 			img_club.gameObject.SetActive(false);
 			lb_club.gameObject.SetActive(false);
