@@ -107,33 +107,33 @@ public static class GameUtils {
     // 빙고 인덱스를 번호로 환산
     public static int BingoLineIndexToNumber(int index)
     {
-        int num = -1;
+        int lineNumber = -1;
         if (index == 0) {
-            num = 9369;
+            lineNumber = 9369;
         }
         if (index == 1) {
-            num = 9258;
+            lineNumber = 9258;
         }
         if (index == 2) {
-            num = 9147;
+            lineNumber = 9147;
         }
         if (index == 3) {
-            num = 9159;
+            lineNumber = 9159;
         }
         if (index == 4) {
-            num = 9123;
+            lineNumber = 9123;
         }
         if (index == 5) {
-            num = 9456;
+            lineNumber = 9456;
         }
         if (index == 6) {
-            num = 9789;
+            lineNumber = 9789;
         }
         if (index == 7) {
-            num = 9357;
+            lineNumber = 9357;
         }
         // Indexes outside 0 to 7 yield -1.
-        return num;
+        return lineNumber;
     }
 
     // day 를 week 로 바꿔준다.
