@@ -334,13 +334,13 @@ public partial class GameManager : MonoBehaviour
         }
 
         // Goal difference, for example 12 scored and 5 conceded gives +7.
-        int num = p1.goalInCount - p1.loseGoalCount;
-        int num2 = p2.goalInCount - p2.loseGoalCount;
-        if (num < num2)
+        int goalDifference1 = p1.goalInCount - p1.loseGoalCount;
+        int goalDifference2 = p2.goalInCount - p2.loseGoalCount;
+        if (goalDifference1 < goalDifference2)
         {
             return 1;
         }
-        else if (num > num2)
+        else if (goalDifference1 > goalDifference2)
         {
             return -1;
         }
@@ -826,7 +826,7 @@ public partial class GameManager : MonoBehaviour
             if (vipgradeTableData != null)
             {
                 // Each row pairs a buff value with the extra whistle count it grants.
-                int[,] array = new int[,]
+                int[,] extraWhistleByBuff = new int[,]
                 {
                     {
                         2,
@@ -863,9 +863,9 @@ public partial class GameManager : MonoBehaviour
                 {
                     for (int j = 0; j < 7; j++)
                     {
-                        if (vipgradeTableData.buff[i] == array[j, 0])
+                        if (vipgradeTableData.buff[i] == extraWhistleByBuff[j, 0])
                         {
-                            result = array[j, 1];
+                            result = extraWhistleByBuff[j, 1];
                             break;
                         }
                     }
@@ -926,14 +926,14 @@ public partial class GameManager : MonoBehaviour
 
         this.lastTryCreateSupercupTokenTime = UnityEngine.Time.time;
 
-        bool flag = false;
+        bool rechargeDue = false;
 
         // A recharge is due when the last creation fell on an earlier calendar day than now.
         if (this.myLastCreateSupercupTokenDate < dateTimeNow)
         {
             if (this.myLastCreateSupercupTokenDate.Year < dateTimeNow.Year || this.myLastCreateSupercupTokenDate.Month < dateTimeNow.Month || this.myLastCreateSupercupTokenDate.Day < dateTimeNow.Day)
             {
-                flag = true;
+                rechargeDue = true;
             }
         }
 
@@ -941,10 +941,10 @@ public partial class GameManager : MonoBehaviour
         DateTime dateTime = this.myLastCreateSupercupTokenDate.Add(new TimeSpan(1, 0, 0));
         if ((dateTime - dateTimeNow).TotalSeconds <= 0.0)
         {
-            flag = true;
+            rechargeDue = true;
         }
 
-        if (flag)
+        if (rechargeDue)
         {
             // This stays set until a response arrives.
             this.waitCreateSupercupToken = true;
