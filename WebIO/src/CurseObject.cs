@@ -36,19 +36,19 @@ public class CurseObject : BaseObject
 
 	private void Explosion()
 	{
-		Player[] array = null;
+		Player[] targets = null;
 		if (this.throwerIsMyTeam)
 		{
-			array = this.ball.enemy;
+			targets = this.ball.enemy;
 		}
 		else
 		{
-			array = this.ball.player;
+			targets = this.ball.player;
 		}
 		// bombRange is used as is and is squared for the distance test. Unlike the bomb, it is not
 		// scaled by oneMeter here.
-		float num = this.bombRange * this.bombRange;
-		bool flag = false;
+		float rangeSquared = this.bombRange * this.bombRange;
+		bool anyHit = false;
 		PharaohPlayer pharaohPlayer = null;
 		if (this.objectOwner != null)
 		{
@@ -56,7 +56,7 @@ public class CurseObject : BaseObject
 		}
 		for (int i = 0; i < 11; i++)
 		{
-			Player player = array[i];
+			Player player = targets[i];
 			if (player.myPositionType != Player.PositionType.GOALKEEPER)
 			{
 				if (!(player.bKickOffKicker || player.bFreeKicker || player.bCornerKicker || player.bPenaltyKicker || player.bThrower))
@@ -65,25 +65,25 @@ public class CurseObject : BaseObject
 					// twice at once.
 					if (!player.IsSpecailState(6144u))
 					{
-						if ((this.objectPos - player.transform.localPosition).sqrMagnitude < num)
+						if ((this.objectPos - player.transform.localPosition).sqrMagnitude < rangeSquared)
 						{
 							if (player == this.ball.owner)
 							{
 								player.LooseBall(3, 7f * Ball.oneMeter.v, 100f, player.transform.localPosition - this.moveDestPos, player, 0f, false);
 							}
-							float num2 = player.SetSpecialDebuff(this.specialPlayerFunctionTable, -1f);
-							if (num2 > 0f && (int)this.specialPlayerFunctionTable.deubffType == 1)
+							float debuffTime = player.SetSpecialDebuff(this.specialPlayerFunctionTable, -1f);
+							if (debuffTime > 0f && (int)this.specialPlayerFunctionTable.deubffType == 1)
 							{
-								player.SetSpecailState(2048u, num2);
-								player.SetActionInfo(num2, 0f, 0f, true, Player.ACT_FSM.PLAYER_TAIL, Vector3.zero, player.gameObject.transform.localPosition, false);
+								player.SetSpecailState(2048u, debuffTime);
+								player.SetActionInfo(debuffTime, 0f, 0f, true, Player.ACT_FSM.PLAYER_TAIL, Vector3.zero, player.gameObject.transform.localPosition, false);
 							}
 							// If the thrower is a pharaoh, each hit player is attached to it for
 							// the debuff duration, even when that duration is 0.
 							if (pharaohPlayer != null)
 							{
-								pharaohPlayer.AttachPlayer(player, num2);
+								pharaohPlayer.AttachPlayer(player, debuffTime);
 							}
-							flag = true;
+							anyHit = true;
 							SoundManager.Instance.PlaySound(1208, 0f, 1f, true, player.transform.localPosition.x, null);
 						}
 					}
@@ -93,11 +93,11 @@ public class CurseObject : BaseObject
 		this.gameObject.SetActive(false);
 		this.gameObjectShadow.SetActive(false);
 		this.explosionEffectPlayTime = MTime.time + 2f;
-		float num3 = 0f;
-		this.gameObjectEffect.transform.localPosition = this.ConvertFieldPos(this.moveDestPos, 0f, ref num3);
+		float fieldHeight = 0f;
+		this.gameObjectEffect.transform.localPosition = this.ConvertFieldPos(this.moveDestPos, 0f, ref fieldHeight);
 		this.gameObjectEffect.SetActive(true);
 		// The hit animation plays if at least one player was hit, otherwise the ground animation.
-		if (flag)
+		if (anyHit)
 		{
 			this.gameObjectEffect.GetComponent<Animator>().Play("Specialmode_Pharaoh_CurseBallPlayerHit_EF", 0, 0f);
 		}
