@@ -61,13 +61,13 @@ public class MaskItemObject : MonoBehaviour
 					ActiveMask_Sprite.gameObject.SetActive(value: true);
 					// The atlas and sprite are only replaced when both the prefab and its UIAtlas
 					// load; otherwise the sprite keeps its previous atlas and name.
-					GameObject gameObject = Resource.Load<GameObject>("Graphic/UI/UI_Main/Team_Managerment/" + itemMaskCard.atlas_name);
-					if (gameObject != null)
+					GameObject atlasObject = Resource.Load<GameObject>("Graphic/UI/UI_Main/Team_Managerment/" + itemMaskCard.atlas_name);
+					if (atlasObject != null)
 					{
-						UIAtlas component = gameObject.GetComponent<UIAtlas>();
-						if (component != null)
+						UIAtlas maskAtlas = atlasObject.GetComponent<UIAtlas>();
+						if (maskAtlas != null)
 						{
-							ActiveMask_Sprite.atlas = component;
+							ActiveMask_Sprite.atlas = maskAtlas;
 							ActiveMask_Sprite.spriteName = itemMaskCard.maskbag_main;
 						}
 					}
@@ -108,13 +108,13 @@ public class MaskItemObject : MonoBehaviour
 					MaskItemObjectBackground_Sprite.gameObject.SetActive(value: false);
 					MaskNameBack_Sprite.gameObject.SetActive(value: false);
 					DeActiveMask_Sprite.gameObject.SetActive(value: true);
-					GameObject gameObject2 = Resource.Load<GameObject>("Graphic/UI/UI_Main/Team_Managerment/" + itemMaskCard.atlas_name);
-					if (gameObject2 != null)
+					GameObject atlasObject = Resource.Load<GameObject>("Graphic/UI/UI_Main/Team_Managerment/" + itemMaskCard.atlas_name);
+					if (atlasObject != null)
 					{
-						UIAtlas component2 = gameObject2.GetComponent<UIAtlas>();
-						if (component2 != null)
+						UIAtlas maskAtlas = atlasObject.GetComponent<UIAtlas>();
+						if (maskAtlas != null)
 						{
-							DeActiveMask_Sprite.atlas = component2;
+							DeActiveMask_Sprite.atlas = maskAtlas;
 							DeActiveMask_Sprite.spriteName = itemMaskCard.maskbag_deactive;
 						}
 					}
@@ -160,13 +160,13 @@ public class MaskItemObject : MonoBehaviour
 		GameManager.ItemMaskMaterial maskMaterial = GameManager.Instance.GetMaskMaterial(code);
 		if (maskMaterial != null)
 		{
-			GameObject gameObject = Resource.Load<GameObject>("Graphic/UI/DynamicLoad/DynamicETC/" + maskMaterial.atlas_name);
-			if (gameObject != null)
+			GameObject atlasObject = Resource.Load<GameObject>("Graphic/UI/DynamicLoad/DynamicETC/" + maskMaterial.atlas_name);
+			if (atlasObject != null)
 			{
-				UIAtlas component = gameObject.GetComponent<UIAtlas>();
-				if (component != null)
+				UIAtlas maskAtlas = atlasObject.GetComponent<UIAtlas>();
+				if (maskAtlas != null)
 				{
-					ActiveMask_Sprite.atlas = component;
+					ActiveMask_Sprite.atlas = maskAtlas;
 					ActiveMask_Sprite.spriteName = maskMaterial.item_image_name;
 				}
 				// Runs even when the prefab has no UIAtlas, so the previous sprite may be shown at
@@ -195,13 +195,13 @@ public class MaskItemObject : MonoBehaviour
 			else if (bCollectComplete)
 			{
 				ActiveMask_Sprite.gameObject.SetActive(value: true);
-				GameObject gameObject = Resource.Load<GameObject>("Graphic/UI/UI_Main/Team_Managerment/" + itemMaskCard.atlas_name);
-				if (gameObject != null)
+				GameObject atlasObject = Resource.Load<GameObject>("Graphic/UI/UI_Main/Team_Managerment/" + itemMaskCard.atlas_name);
+				if (atlasObject != null)
 				{
-					UIAtlas component = gameObject.GetComponent<UIAtlas>();
-					if (component != null)
+					UIAtlas maskAtlas = atlasObject.GetComponent<UIAtlas>();
+					if (maskAtlas != null)
 					{
-						ActiveMask_Sprite.atlas = component;
+						ActiveMask_Sprite.atlas = maskAtlas;
 						ActiveMask_Sprite.spriteName = itemMaskCard.maskbag_main;
 					}
 				}
