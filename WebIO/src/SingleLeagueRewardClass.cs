@@ -73,8 +73,8 @@ public class SingleLeagueRewardClass : MonoBehaviour {
         rewardItemSprite[4].spriteName = singleLeagueIntroRewardTable.spriteName1;
         rewardItemSprite[5].spriteName = singleLeagueIntroRewardTable.spriteName2;
         // The loop assumes exactly six reward sprites: four gold prizes followed by two items.
-        for (int num = 0; num < 6; num++) {
-            rewardItemSprite[num].MakePixelPerfect();
+        for (int i = 0; i < 6; i++) {
+            rewardItemSprite[i].MakePixelPerfect();
         }
 
         // 4. 보상 아이템 레이블 텍스트 적용 
@@ -102,29 +102,29 @@ public class SingleLeagueRewardClass : MonoBehaviour {
     private void SetItemFieldBG(bool myClass) {
         if(myClass) {
             titleBGSprite.spriteName = "SingleLeague_Present_Me_VColumn01";
-            for (int num = 0; num < 6; num++) {
-                if (num < 4) {
-                    backSprites[num].spriteName = "SingleLeague_Present_Me_VColumn02";
+            for (int i = 0; i < 6; i++) {
+                if (i < 4) {
+                    backSprites[i].spriteName = "SingleLeague_Present_Me_VColumn02";
                 }
-                else if (num == 4) {
-                    backSprites[num].spriteName = "SingleLeague_Present_Me_VColumn03";
+                else if (i == 4) {
+                    backSprites[i].spriteName = "SingleLeague_Present_Me_VColumn03";
                 }
-                else if (num == 5) {
-                    backSprites[num].spriteName = "SingleLeague_Present_Me_VColumn04";
+                else if (i == 5) {
+                    backSprites[i].spriteName = "SingleLeague_Present_Me_VColumn04";
                 }
             }
         }
         else {
             titleBGSprite.spriteName = "SingleLeague_Present_VColumn01";
-            for (int num = 0; num < 6; num++) {
-                if (num < 4) {
-                    backSprites[num].spriteName = "SingleLeague_Present_VColumn02";
+            for (int i = 0; i < 6; i++) {
+                if (i < 4) {
+                    backSprites[i].spriteName = "SingleLeague_Present_VColumn02";
                 }
-                else if (num == 4) {
-                    backSprites[num].spriteName = "SingleLeague_Present_VColumn03";
+                else if (i == 4) {
+                    backSprites[i].spriteName = "SingleLeague_Present_VColumn03";
                 }
-                else if (num == 5) {
-                    backSprites[num].spriteName = "SingleLeague_Present_VColumn04";
+                else if (i == 5) {
+                    backSprites[i].spriteName = "SingleLeague_Present_VColumn04";
                 }
             }
         }
