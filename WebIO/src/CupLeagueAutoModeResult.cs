@@ -51,31 +51,31 @@ public class CupLeagueAutoModeResult : MonoBehaviour
 		this.SetCard();
 		GameManager.CupRewardGoldTable cupRewardGoldTable;
 		GameManager.Instance.GetCupRewardGoldTable(PlayerPrefs.GetInt(GameManager.Instance.CupIndex), out cupRewardGoldTable);
-		int num = cupRewardGoldTable.gold;
-		float num2 = MultiSetDeckManager.Instance.GetEffect_CupModeGameGoldGet();
+		int rewardGold = cupRewardGoldTable.gold;
+		float goldBonusPercent = MultiSetDeckManager.Instance.GetEffect_CupModeGameGoldGet();
 		// Applies the deck bonus as a percentage and rounds down. For example, 100 gold with a 15
 		// bonus gives 100 + floor(15.0) = 115.
-		num += Mathf.FloorToInt((float)num * num2 * 0.01f);
+		rewardGold += Mathf.FloorToInt(rewardGold * goldBonusPercent * 0.01f);
 		Debug.LogError(string.Concat(new object[]
 		{
-			num2,
+			goldBonusPercent,
 			"  /   ",
-			num
+			rewardGold
 		}));
 		// The gold shown is the per-match gold times four matches per reward card. For example,
 		// 115 gold with 3 cards shows 1380.
-		this.GetRewardGold.text = (num * GameManager.Instance.cupmodeRewardCard1.Count * 4).ToString();
+		this.GetRewardGold.text = (rewardGold * GameManager.Instance.cupmodeRewardCard1.Count * 4).ToString();
 	}
 
 	public void SetTroghy()
 	{
 		GameManager.CupActInfo cupActInfo;
 		GameManager.Instance.GetCupActInfoTable(PlayerPrefs.GetInt(GameManager.Instance.CupAct), PlayerPrefs.GetInt(GameManager.Instance.CupActLevel), out cupActInfo);
-		GameObject gameObject = Resource.Load<GameObject>("Graphic/UI/DynamicLoad/DynamicCupLeagueTrophy/" + cupActInfo.atlas);
-		UIAtlas component = gameObject.GetComponent<UIAtlas>();
-		if (component != null)
+		GameObject trophyAtlasObject = Resource.Load<GameObject>("Graphic/UI/DynamicLoad/DynamicCupLeagueTrophy/" + cupActInfo.atlas);
+		UIAtlas trophyAtlas = trophyAtlasObject.GetComponent<UIAtlas>();
+		if (trophyAtlas != null)
 		{
-			this.Trophy.atlas = component;
+			this.Trophy.atlas = trophyAtlas;
 			this.Trophy.spriteName = cupActInfo.centercup;
 		}
 		this.TrophyFlag.spriteName = cupActInfo.flag;
@@ -171,12 +171,12 @@ public class CupLeagueAutoModeResult : MonoBehaviour
 			{
 				this.cardBaseClass[i] = this.cardObject[i].GetComponent<CardBaseGlobal>();
 			}
-			UIButtonMessage component = this.cardBaseClass[i].GetComponent<UIButtonMessage>();
-			if (component != null)
+			UIButtonMessage buttonMessage = this.cardBaseClass[i].GetComponent<UIButtonMessage>();
+			if (buttonMessage != null)
 			{
 				// Clicks on the card are routed to the "AutoModeReward" object, which must exist
 				// in the scene.
-				component.target = GameObject.Find("AutoModeReward");
+				buttonMessage.target = GameObject.Find("AutoModeReward");
 			}
 			this.cardBaseClass[i].MakePlayerCard(GameManager.Instance.cupmodeRewardCard1[i], 1, 0, GameManager.Instance.myUniformDeckCode.v, false, 0f, 0);
 		}
@@ -217,14 +217,14 @@ public class CupLeagueAutoModeResult : MonoBehaviour
 			// clicked to be filled.
 			if (obj.name == this.cardBaseClass[i].gameObject.name)
 			{
-				CardBaseGlobal component = this.cardBaseClass[i].GetComponent<CardBaseGlobal>();
-				if (component != null)
+				CardBaseGlobal clickedCard = this.cardBaseClass[i].GetComponent<CardBaseGlobal>();
+				if (clickedCard != null)
 				{
 					if (this.WideUseCardDetailPopup_Panel == null)
 					{
-						GameObject gameObject = Resource.Load<GameObject>("Prefabs/WideUseCardDetailPopup_Panel");
-						gameObject = (UnityEngine.Object.Instantiate(gameObject) as GameObject);
-						this.WideUseCardDetailPopup_Panel = gameObject.GetComponent<WideUseCardDetailPopup>();
+						GameObject popupObject = Resource.Load<GameObject>("Prefabs/WideUseCardDetailPopup_Panel");
+						popupObject = (UnityEngine.Object.Instantiate(popupObject) as GameObject);
+						this.WideUseCardDetailPopup_Panel = popupObject.GetComponent<WideUseCardDetailPopup>();
 						this.WideUseCardDetailPopup_Panel.transform.parent = base.gameObject.transform;
 						this.WideUseCardDetailPopup_Panel.transform.localPosition = new Vector3(0f, 0f, -650f);
 						this.WideUseCardDetailPopup_Panel.transform.localScale = Vector3.one;
@@ -235,13 +235,13 @@ public class CupLeagueAutoModeResult : MonoBehaviour
 						this.WideUseCardDetailPopup_Panel.gameObject.SetActive(true);
 						// Owned cards open by their unique ID. Otherwise the view falls back to
 						// the card code, and if neither is set the panel is hidden again.
-						if (component.MyID > 0L)
+						if (clickedCard.MyID > 0L)
 						{
-							this.WideUseCardDetailPopup_Panel.OpenPlayerCardDetailByID(component.MyID, false);
+							this.WideUseCardDetailPopup_Panel.OpenPlayerCardDetailByID(clickedCard.MyID, false);
 						}
-						else if (component.MyCode > 0)
+						else if (clickedCard.MyCode > 0)
 						{
-							this.WideUseCardDetailPopup_Panel.OpenPlayerCardDetail(component.MyCode, 0, (int)GameManager.Instance.myUniformDeckCode, 0);
+							this.WideUseCardDetailPopup_Panel.OpenPlayerCardDetail(clickedCard.MyCode, 0, (int)GameManager.Instance.myUniformDeckCode, 0);
 						}
 						else
 						{
