@@ -101,21 +101,21 @@ public class GoldengoalLobbyRankingItem : MonoBehaviour
 					sprite.enabled = false;
 				}
 
-				int num = value;
+				int remaining = value;
 				int count = 0;
 				// Digits are filled from the lowest one up, so rankNumberSprites[0] holds the ones
 				// digit.
 				do
 				{
 					UISprite sprite = rankNumberSprites[count];
-					sprite.spriteName = string.Format("GB_Main_num{0}", num % 10);
+					sprite.spriteName = string.Format("GB_Main_num{0}", remaining % 10);
 					sprite.MakePixelPerfect();
 					sprite.enabled = true;
 
 					++count;
-					num /= 10;
+					remaining /= 10;
 				}
-				while (num > 0);
+				while (remaining > 0);
 
                 rankNumberParent.SetActive(true);
                 // The parent moves right by half of 25 units per extra digit; 3 digits shift it by
@@ -137,17 +137,17 @@ public class GoldengoalLobbyRankingItem : MonoBehaviour
             }
 
             int count = 0;
-            int num = value;
+            int remaining = value;
             // A streak of 0 still shows a single "0".
             do
             {
-                streakCountSprites[count].spriteName = string.Format("GB_Main_num{0}", num % 10);
+                streakCountSprites[count].spriteName = string.Format("GB_Main_num{0}", remaining % 10);
                 streakCountSprites[count].MakePixelPerfect();
                 streakCountSprites[count].enabled = true;
                 ++count;
-                num /= 10;
+                remaining /= 10;
             }
-            while (num > 0);
+            while (remaining > 0);
             mStreak = value;
 		}
 	}
