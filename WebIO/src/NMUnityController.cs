@@ -545,12 +545,12 @@ public class NMUnityController : MonoBehaviour
         // The Dictionary indexer throws KeyNotFoundException when the number is absent, for
         // example a reply for a request that was never registered. The null check below only
         // catches a key stored with a null value.
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
             // When the stored delegate has a different type, the reply is dropped silently and the
             // rest of res is never read.
-            if (obj is NMSession.SignInDelegate)
+            if (handler is NMSession.SignInDelegate)
             {
 
                 // The result block comes straight after the handler number and before the payload.
@@ -590,7 +590,7 @@ public class NMUnityController : MonoBehaviour
                     }
                 }
 
-                ((NMSession.SignInDelegate)obj)(result, channelConnectOptionList);
+                ((NMSession.SignInDelegate)handler)(result, channelConnectOptionList);
             }
         }
     }
@@ -602,10 +602,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMSession.SetChannelSignInDelegate)
+            if (handler is NMSession.SetChannelSignInDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -613,7 +613,7 @@ public class NMUnityController : MonoBehaviour
                 NMUnity.GetIntValue(ref res, ref channel);
                 NMChannel nMChannel = (NMChannel)channel;
 
-                ((NMSession.SetChannelSignInDelegate)obj)(result, nMChannel);
+                ((NMSession.SetChannelSignInDelegate)handler)(result, nMChannel);
             }
         }
     }
@@ -626,10 +626,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMSession.ConnectToChannelDelegate)
+            if (handler is NMSession.ConnectToChannelDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -660,7 +660,7 @@ public class NMUnityController : MonoBehaviour
                     }
                 }
 
-                ((NMSession.ConnectToChannelDelegate)obj)(result, channelConnectOptionList);
+                ((NMSession.ConnectToChannelDelegate)handler)(result, channelConnectOptionList);
             }
         }
     }
@@ -672,14 +672,14 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMSession.SelectChannelConnectOptionDelegate)
+            if (handler is NMSession.SelectChannelConnectOptionDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
-                ((NMSession.SelectChannelConnectOptionDelegate)obj)(result);
+                ((NMSession.SelectChannelConnectOptionDelegate)handler)(result);
             }
         }
     }
@@ -690,14 +690,14 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMSession.DisconnectFromChannelDelegate)
+            if (handler is NMSession.DisconnectFromChannelDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
-                ((NMSession.DisconnectFromChannelDelegate)obj)(result);
+                ((NMSession.DisconnectFromChannelDelegate)handler)(result);
             }
         }
     }
@@ -710,14 +710,14 @@ public class NMUnityController : MonoBehaviour
         NMLog.Log("nm_session_disconnectFromChannel_callback_temp : " + handlerNum.ToString());
 
         // The indexer throws on a missing key here as well.
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMSession.DisconnectFromChannelDelegate)
+            if (handler is NMSession.DisconnectFromChannelDelegate)
             {
                 NMResult result = new NMResult("DRAVELIO_DOMAIN", 0, "Success");
 
-                ((NMSession.DisconnectFromChannelDelegate)obj)(result);
+                ((NMSession.DisconnectFromChannelDelegate)handler)(result);
             }
         }
     }
@@ -731,15 +731,15 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMUiView.ShowViewDelegate)
+            if (handler is NMUiView.ShowViewDelegate)
             {
                 int uiViewState = 0;
                 NMUnity.GetIntValue(ref res, ref uiViewState);
 
-                ((NMUiView.ShowViewDelegate)obj)((NMUiViewState)uiViewState);
+                ((NMUiView.ShowViewDelegate)handler)((NMUiViewState)uiViewState);
             }
         }
     }
@@ -750,15 +750,15 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMUiView.ShowViewDelegate)
+            if (handler is NMUiView.ShowViewDelegate)
             {
                 int uiViewState = 0;
                 NMUnity.GetIntValue(ref res, ref uiViewState);
 
-                ((NMUiView.ShowViewDelegate)obj)((NMUiViewState)uiViewState);
+                ((NMUiView.ShowViewDelegate)handler)((NMUiViewState)uiViewState);
             }
         }
     }
@@ -769,15 +769,15 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMUiView.ShowViewDelegate)
+            if (handler is NMUiView.ShowViewDelegate)
             {
                 int uiViewState = 0;
                 NMUnity.GetIntValue(ref res, ref uiViewState);
 
-                ((NMUiView.ShowViewDelegate)obj)((NMUiViewState)uiViewState);
+                ((NMUiView.ShowViewDelegate)handler)((NMUiViewState)uiViewState);
             }
         }
     }
@@ -788,15 +788,15 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMUiView.ShowViewDelegate)
+            if (handler is NMUiView.ShowViewDelegate)
             {
                 int uiViewState = 0;
                 NMUnity.GetIntValue(ref res, ref uiViewState);
 
-                ((NMUiView.ShowViewDelegate)obj)((NMUiViewState)uiViewState);
+                ((NMUiView.ShowViewDelegate)handler)((NMUiViewState)uiViewState);
             }
         }
     }
@@ -807,15 +807,15 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMUiView.ShowViewDelegate)
+            if (handler is NMUiView.ShowViewDelegate)
             {
                 int uiViewState = 0;
                 NMUnity.GetIntValue(ref res, ref uiViewState);
 
-                ((NMUiView.ShowViewDelegate)obj)((NMUiViewState)uiViewState);
+                ((NMUiView.ShowViewDelegate)handler)((NMUiViewState)uiViewState);
             }
         }
     }
@@ -828,10 +828,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMUiView.RequestRewardViewDataDelegate)
+            if (handler is NMUiView.RequestRewardViewDataDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -859,7 +859,7 @@ public class NMUnityController : MonoBehaviour
                     }
                 }
 
-                ((NMUiView.RequestRewardViewDataDelegate)obj)(result, rewardViewDataList);
+                ((NMUiView.RequestRewardViewDataDelegate)handler)(result, rewardViewDataList);
             }
         }
     }
@@ -870,15 +870,15 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMUiView.ShowViewDelegate)
+            if (handler is NMUiView.ShowViewDelegate)
             {
                 int uiViewState = 0;
                 NMUnity.GetIntValue(ref res, ref uiViewState);
 
-                ((NMUiView.ShowViewDelegate)obj)((NMUiViewState)uiViewState);
+                ((NMUiView.ShowViewDelegate)handler)((NMUiViewState)uiViewState);
             }
         }
     }
@@ -891,15 +891,15 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMUiView.ShowViewDelegate)
+            if (handler is NMUiView.ShowViewDelegate)
             {
                 int uiViewState = 0;
                 NMUnity.GetIntValue(ref res, ref uiViewState);
 
-                ((NMUiView.ShowViewDelegate)obj)((NMUiViewState)uiViewState);
+                ((NMUiView.ShowViewDelegate)handler)((NMUiViewState)uiViewState);
             }
         }
     }
@@ -911,14 +911,14 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMPush.SendPushNotificationDelegate)
+            if (handler is NMPush.SendPushNotificationDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
-                ((NMPush.SendPushNotificationDelegate)obj)(result);
+                ((NMPush.SendPushNotificationDelegate)handler)(result);
             }
         }
     }
@@ -929,14 +929,14 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMPush.SetUsePushNotificationDelegate)
+            if (handler is NMPush.SetUsePushNotificationDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
-                ((NMPush.SetUsePushNotificationDelegate)obj)(result);
+                ((NMPush.SetUsePushNotificationDelegate)handler)(result);
             }
         }
     }
@@ -948,10 +948,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMPush.GetUsePushNotificationDelegate)
+            if (handler is NMPush.GetUsePushNotificationDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -960,7 +960,7 @@ public class NMUnityController : MonoBehaviour
                 bool use = true;
                 NMUnity.GetBoolValue(ref res, ref use);
 
-                ((NMPush.GetUsePushNotificationDelegate)obj)(result, use);
+                ((NMPush.GetUsePushNotificationDelegate)handler)(result, use);
             }
         }
     }
@@ -971,10 +971,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMPush.GetUsePushNotificationListDelegate)
+            if (handler is NMPush.GetUsePushNotificationListDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -997,7 +997,7 @@ public class NMUnityController : MonoBehaviour
                     }
                 }
 
-                ((NMPush.GetUsePushNotificationListDelegate)obj)(result, usePushList);
+                ((NMPush.GetUsePushNotificationListDelegate)handler)(result, usePushList);
             }
         }
     }
@@ -1010,10 +1010,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMFacebook.RequestMyProfileDelegate)
+            if (handler is NMFacebook.RequestMyProfileDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -1033,7 +1033,7 @@ public class NMUnityController : MonoBehaviour
                     facebookProfile = new NMFacebookProfile(playerID, playerName, emailAddress);
                 }
 
-                ((NMFacebook.RequestMyProfileDelegate)obj)(result, facebookProfile);
+                ((NMFacebook.RequestMyProfileDelegate)handler)(result, facebookProfile);
             }
         }
     }
@@ -1044,10 +1044,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMFacebook.RequestFriendsDelegate)
+            if (handler is NMFacebook.RequestFriendsDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -1073,7 +1073,7 @@ public class NMUnityController : MonoBehaviour
                     }
                 }
 
-                ((NMFacebook.RequestFriendsDelegate)obj)(result, facebookProfileList);
+                ((NMFacebook.RequestFriendsDelegate)handler)(result, facebookProfileList);
             }
         }
     }
@@ -1084,10 +1084,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMFacebook.InviteFriendsDelegate)
+            if (handler is NMFacebook.InviteFriendsDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -1107,7 +1107,7 @@ public class NMUnityController : MonoBehaviour
                     }
                 }
 
-                ((NMFacebook.InviteFriendsDelegate)obj)(result, inviteIDList);
+                ((NMFacebook.InviteFriendsDelegate)handler)(result, inviteIDList);
             }
         }
     }
@@ -1118,10 +1118,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMFacebook.RequestInvitersDelegate)
+            if (handler is NMFacebook.RequestInvitersDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -1145,7 +1145,7 @@ public class NMUnityController : MonoBehaviour
                     }
                 }
 
-                ((NMFacebook.RequestInvitersDelegate)obj)(result, facebookProfileList);
+                ((NMFacebook.RequestInvitersDelegate)handler)(result, facebookProfileList);
             }
         }
     }
@@ -1156,14 +1156,14 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMFacebook.DeleteInvitersDelegate)
+            if (handler is NMFacebook.DeleteInvitersDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
-                ((NMFacebook.DeleteInvitersDelegate)obj)(result);
+                ((NMFacebook.DeleteInvitersDelegate)handler)(result);
             }
         }
     }
@@ -1174,14 +1174,14 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMFacebook.PostPhotoDelegate)
+            if (handler is NMFacebook.PostPhotoDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
-                ((NMFacebook.PostPhotoDelegate)obj)(result);
+                ((NMFacebook.PostPhotoDelegate)handler)(result);
             }
         }
     }
@@ -1192,14 +1192,14 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMFacebook.PostStatusUpdateDelegate)
+            if (handler is NMFacebook.PostStatusUpdateDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
-                ((NMFacebook.PostStatusUpdateDelegate)obj)(result);
+                ((NMFacebook.PostStatusUpdateDelegate)handler)(result);
             }
         }
 
@@ -1212,10 +1212,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMKakao.RequestMyProfileDelegate)
+            if (handler is NMKakao.RequestMyProfileDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -1245,7 +1245,7 @@ public class NMUnityController : MonoBehaviour
                     kakaoProfile = new NMKakaoProfile(userName, id, userID, authCode, storyAuthParam, isStoryAuth, isFastLogin);
                 }
 
-                ((NMKakao.RequestMyProfileDelegate)obj)(result, kakaoProfile);
+                ((NMKakao.RequestMyProfileDelegate)handler)(result, kakaoProfile);
             }
         }
     }
@@ -1256,10 +1256,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMKakao.RequestFriendsDelegate)
+            if (handler is NMKakao.RequestFriendsDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -1322,7 +1322,7 @@ public class NMUnityController : MonoBehaviour
                     }
                 }
 
-                ((NMKakao.RequestFriendsDelegate)obj)(result, kakaoProfileList, kakaoAppFriendsList);
+                ((NMKakao.RequestFriendsDelegate)handler)(result, kakaoProfileList, kakaoAppFriendsList);
             }
         }
     }
@@ -1333,14 +1333,14 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMKakao.SendMessageDelegate)
+            if (handler is NMKakao.SendMessageDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
-                ((NMKakao.SendMessageDelegate)obj)(result);
+                ((NMKakao.SendMessageDelegate)handler)(result);
             }
         }
     }
@@ -1351,14 +1351,14 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMKakao.PostStoryDelegate)
+            if (handler is NMKakao.PostStoryDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
-                ((NMKakao.PostStoryDelegate)obj)(result);
+                ((NMKakao.PostStoryDelegate)handler)(result);
             }
         }
     }
@@ -1369,14 +1369,14 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMKakao.UnregisterDelegate)
+            if (handler is NMKakao.UnregisterDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
-                ((NMKakao.UnregisterDelegate)obj)(result);
+                ((NMKakao.UnregisterDelegate)handler)(result);
             }
         }
     }
@@ -1388,10 +1388,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMNaver.RequestMyProfileDelegate)
+            if (handler is NMNaver.RequestMyProfileDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -1421,7 +1421,7 @@ public class NMUnityController : MonoBehaviour
                     profile = new NMNaverProfile(id, nickname, email, name, accessToken, oauthToken, gender);
                 }
 
-                ((NMNaver.RequestMyProfileDelegate)obj)(result, profile);
+                ((NMNaver.RequestMyProfileDelegate)handler)(result, profile);
             }
         }
     }
@@ -1433,10 +1433,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMGooglePlus.RequestMyProfileDelegate)
+            if (handler is NMGooglePlus.RequestMyProfileDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -1459,7 +1459,7 @@ public class NMUnityController : MonoBehaviour
                     profile = new NMGooglePlusProfile(displayName, userID, email, accountName, gender);
                 }
 
-                ((NMGooglePlus.RequestMyProfileDelegate)obj)(result, profile);
+                ((NMGooglePlus.RequestMyProfileDelegate)handler)(result, profile);
             }
         }
     }
@@ -1470,10 +1470,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMGooglePlus.RequestFriendsDelegate)
+            if (handler is NMGooglePlus.RequestFriendsDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -1527,7 +1527,7 @@ public class NMUnityController : MonoBehaviour
                     }
                 }
 
-                ((NMGooglePlus.RequestFriendsDelegate)obj)(result, profileList, appFriendsProfileList);
+                ((NMGooglePlus.RequestFriendsDelegate)handler)(result, profileList, appFriendsProfileList);
             }
         }
     }
@@ -1539,10 +1539,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMEveryNetmarble.RequestMyProfileDelegate)
+            if (handler is NMEveryNetmarble.RequestMyProfileDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -1567,7 +1567,7 @@ public class NMUnityController : MonoBehaviour
                     profile = new NMEveryNetmarbleProfile(nickName, name, mobile, birthday, cryptedNo, emailAddress);
                 }
 
-                ((NMEveryNetmarble.RequestMyProfileDelegate)obj)(result, profile);
+                ((NMEveryNetmarble.RequestMyProfileDelegate)handler)(result, profile);
             }
         }
     }
@@ -1578,10 +1578,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMEveryNetmarble.RequestFriendsDelegate)
+            if (handler is NMEveryNetmarble.RequestFriendsDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -1638,7 +1638,7 @@ public class NMUnityController : MonoBehaviour
                     }
                 }
 
-                ((NMEveryNetmarble.RequestFriendsDelegate)obj)(result, profileList, appFriendsProfileList);
+                ((NMEveryNetmarble.RequestFriendsDelegate)handler)(result, profileList, appFriendsProfileList);
             }
         }
     }
@@ -1650,10 +1650,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMAppleGameCenter.RequestMyProfileDelegate)
+            if (handler is NMAppleGameCenter.RequestMyProfileDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -1672,7 +1672,7 @@ public class NMUnityController : MonoBehaviour
                     profile = new NMAppleGameCenterProfile(playerID, alias, displayName);
                 }
 
-                ((NMAppleGameCenter.RequestMyProfileDelegate)obj)(result, profile);
+                ((NMAppleGameCenter.RequestMyProfileDelegate)handler)(result, profile);
             }
         }
     }
@@ -1683,10 +1683,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMAppleGameCenter.RequestFriendsDelegate)
+            if (handler is NMAppleGameCenter.RequestFriendsDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -1731,7 +1731,7 @@ public class NMUnityController : MonoBehaviour
                     }
                 }
 
-                ((NMAppleGameCenter.RequestFriendsDelegate)obj)(result, profileList, appFriendsProfileList);
+                ((NMAppleGameCenter.RequestFriendsDelegate)handler)(result, profileList, appFriendsProfileList);
             }
         }
     }
@@ -1742,10 +1742,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMAppleGameCenterProfile.LoadProfileImageDelegate)
+            if (handler is NMAppleGameCenterProfile.LoadProfileImageDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -1760,7 +1760,7 @@ public class NMUnityController : MonoBehaviour
                 NMUnity.GetIntValue(ref res, ref width);
                 NMUnity.GetIntValue(ref res, ref height);
 
-                ((NMAppleGameCenterProfile.LoadProfileImageDelegate)obj)(result, profileImage);
+                ((NMAppleGameCenterProfile.LoadProfileImageDelegate)handler)(result, profileImage);
             }
         }
     }
@@ -1771,10 +1771,10 @@ public class NMUnityController : MonoBehaviour
         int handlerNum = -1;
         NMUnity.GetIntValue(ref res, ref handlerNum);
 
-        object obj = sHandlerMap[handlerNum];
-        if (obj != null)
+        object handler = sHandlerMap[handlerNum];
+        if (handler != null)
         {
-            if (obj is NMAppleGameCenterProfile.LoadProfileThumbnailImageDelegate)
+            if (handler is NMAppleGameCenterProfile.LoadProfileThumbnailImageDelegate)
             {
                 NMResult result = NMUnity.GetResultValue(ref res);
 
@@ -1788,7 +1788,7 @@ public class NMUnityController : MonoBehaviour
                 NMUnity.GetIntValue(ref res, ref width);
                 NMUnity.GetIntValue(ref res, ref height);
 
-                ((NMAppleGameCenterProfile.LoadProfileThumbnailImageDelegate)obj)(result, profileThumbnailImage);
+                ((NMAppleGameCenterProfile.LoadProfileThumbnailImageDelegate)handler)(result, profileThumbnailImage);
             }
         }
     }
