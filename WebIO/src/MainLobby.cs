@@ -2924,9 +2924,9 @@ public class MainLobby : MonoBehaviour {
         if (success) {
             var missionManager = MissionManager.Instance;
 
-            var list = missionManager.basicMissionList.Find(member => (member.missionIndex == requestedBasicMissionIndex));
-            if (list != null) {
-                list.bRewardState = true;
+            var mission = missionManager.basicMissionList.Find(member => (member.missionIndex == requestedBasicMissionIndex));
+            if (mission != null) {
+                mission.bRewardState = true;
             }
             missionManager.SortMissionList();
 
