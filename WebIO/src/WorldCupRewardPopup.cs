@@ -59,8 +59,8 @@ public class WorldCupRewardPopup : MonoBehaviour
 			descLabel.text = "난이도 완료 보상은 1회만 지급됩니다.";
 			
 			// Level 0..2 maps to sprite suffix 01..03.
-			int num = nationOrLevel + 1;
-			levelSprite.spriteName = string.Format("WM_LEFT_LevelButton{0}", num.ToString("D02"));
+			int levelNumber = nationOrLevel + 1;
+			levelSprite.spriteName = string.Format("WM_LEFT_LevelButton{0}", levelNumber.ToString("D02"));
 			
 			nationWidgetObj.SetActive(false);
 			levelWidgetObj.SetActive(true);
