@@ -115,15 +115,15 @@ public class ChatChannelWindow : MonoBehaviour
 		{
 			GameObject channelButtonObj = NGUITools.AddChild(gridObj, mChannelButtonPrefab);
 
-			ChatChannelButton component = channelButtonObj.GetComponent<ChatChannelButton>();
+			ChatChannelButton channelButton = channelButtonObj.GetComponent<ChatChannelButton>();
 
-			component.isSelected = false;
-			component.onClick = ClickChannelButton;
+			channelButton.isSelected = false;
+			channelButton.onClick = ClickChannelButton;
 			// The click handler is set before channelNo, because the channelNo setter may
 			// deactivate the button.
-			component.channelNo = i;
+			channelButton.channelNo = i;
 
-			mChannelButtons[i] = component;
+			mChannelButtons[i] = channelButton;
 		}
 
 		channelGrid.Reposition();
