@@ -806,10 +806,10 @@ public class TutorialSingleGamePlay : MonoBehaviour {
             CardDetailPopup.transform.localScale = Vector3.one;
             CardDetailPopup.transform.localRotation = Quaternion.identity;
 
-            UIButtonMessage component = CardDetailPopup.Submit_Button.GetComponent<UIButtonMessage>();
-            if (component != null) {
-                component.target = this.gameObject;
-                component.functionName = "ClickSelectCard";
+            UIButtonMessage buttonMessage = CardDetailPopup.Submit_Button.GetComponent<UIButtonMessage>();
+            if (buttonMessage != null) {
+                buttonMessage.target = this.gameObject;
+                buttonMessage.functionName = "ClickSelectCard";
             }
         }
 
