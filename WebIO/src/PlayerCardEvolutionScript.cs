@@ -93,10 +93,10 @@ public class PlayerCardEvolutionScript : MonoBehaviour
 		cost = TeamManagingMain.Instance.GetGradeUpGoldCost(SelectCardInfo.tableOriginCardInfo.grade);
 		// The set-deck discount is a percentage. With cost 1000 and 15 percent, 1000 -
 		// floor(1000*15*0.01) = 850; zero or less leaves the cost unchanged.
-		float num = MultiSetDeckManager.Instance.GetEffect_EvolutionSalePercent();
-		if (num > 0f)
+		float salePercent = MultiSetDeckManager.Instance.GetEffect_EvolutionSalePercent();
+		if (salePercent > 0f)
 		{
-			cost -= Mathf.FloorToInt((float)cost * num * 0.01f);
+			cost -= Mathf.FloorToInt(cost * salePercent * 0.01f);
 		}
 		lb_Cost.text = cost.ToString();
 		obj_EffectCollider.SetActive(false);
@@ -450,10 +450,10 @@ public class PlayerCardEvolutionScript : MonoBehaviour
 			// shown.
 			int evolutionTime = SelectCardInfo.tableOriginCardInfo.evolutionTime;
 			int gradeUpGoldCost = TeamManagingMain.Instance.GetGradeUpGoldCost(SelectCardInfo.tableOriginCardInfo.grade);
-			float num = MultiSetDeckManager.Instance.GetEffect_EvolutionSalePercent();
-			if (num > 0f)
+			float salePercent = MultiSetDeckManager.Instance.GetEffect_EvolutionSalePercent();
+			if (salePercent > 0f)
 			{
-				gradeUpGoldCost -= Mathf.FloorToInt((float)gradeUpGoldCost * num * 0.01f);
+				gradeUpGoldCost -= Mathf.FloorToInt(gradeUpGoldCost * salePercent * 0.01f);
 			}
 			FenretoLogManager.Instance.PlayerGradeUp_Global(SelectCardID, MaterialCardID, MaterialItemCode.ToArray(), gradeUpGoldCost, evolutionTime);
 		}
