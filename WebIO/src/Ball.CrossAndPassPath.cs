@@ -49,7 +49,7 @@ public partial class Ball : MonoBehaviour {
 		float rate = passer.playerInfo.GetCrossPassSuccessRate(passDir, bLobbing, defensePlayerCount, passer.InEnemyPenaltyArea(),Vector3.Distance(destXZ, gameObject.transform.localPosition) / oneMeter.v);
 		
 		// The rate is a percentage on a 0..100 scale. Step 3 of the cross tutorial forces success.
-		bool bSuccess = (Random.Range(0f, (float)100) < rate);
+		bool bSuccess = (Random.Range(0f, 100f) < rate);
 		if(TutorialManager.Instance.isRunning() && TutorialManager.Instance.category == Tutorial.Category.CROSS && 
 			TutorialManager.Instance.GetProperty(Tutorial.Category.CROSS) == 3){
 			bSuccess = true;

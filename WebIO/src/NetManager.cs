@@ -654,7 +654,7 @@ public partial class NetManager : MonoBehaviour
         callbackFuncs[(int)CallBackType.UNREGISTER] = del;
 
         WebReqWithDraw req = new WebReqWithDraw();
-        req.m_Content.m_WithDraw = (int)1;
+        req.m_Content.m_WithDraw = 1;
 
         SendMessageToServer(req, UnregisterResult, (int)CallBackType.UNREGISTER);
     }
@@ -684,7 +684,7 @@ public partial class NetManager : MonoBehaviour
         callbackFuncs[(int)CallBackType.CANCEL_UNREGISTER] = del;
 
         WebReqCancelWithDraw req = new WebReqCancelWithDraw();
-        req.m_Content.m_CancelWithDraw = (int)1;
+        req.m_Content.m_CancelWithDraw = 1;
 
         SendMessageToServer(req, CancelUnRegisterResult, (int)CallBackType.CANCEL_UNREGISTER);
     }
@@ -755,11 +755,11 @@ public partial class NetManager : MonoBehaviour
             //=============================================================================================
             // 옵션 세팅
 
-            GameManager.Instance.gameOption.pushGiftMessage = result.m_tClientOptionInfo.m_nRecvGameMsgFlag == (byte)1;
-            GameManager.Instance.gameOption.pushBoastMessage = result.m_tClientOptionInfo.m_nRecvBoastMsgFlag == (byte)1;
-            GameManager.Instance.gameOption.publicKakaoProfileImage = result.m_tClientOptionInfo.m_nOpenImageFlag == (byte)1;;
+            GameManager.Instance.gameOption.pushGiftMessage = result.m_tClientOptionInfo.m_nRecvGameMsgFlag == 1;
+            GameManager.Instance.gameOption.pushBoastMessage = result.m_tClientOptionInfo.m_nRecvBoastMsgFlag == 1;
+            GameManager.Instance.gameOption.publicKakaoProfileImage = result.m_tClientOptionInfo.m_nOpenImageFlag == 1;;
 
-            GameManager.Instance.gameOption.autoUseGameSpeedItem = result.m_tClientOptionInfo.m_nAutoUseSpeedItem == (byte)1;
+            GameManager.Instance.gameOption.autoUseGameSpeedItem = result.m_tClientOptionInfo.m_nAutoUseSpeedItem == 1;
             GameManager.Instance.gameOption.showMask = ServerToClientOptionValue(result.m_tClientOptionInfo.m_nMaskVisible) == 1;
 
             GameManager.Instance.taticsType                 = result.m_tClientOptionInfo.m_nGroupBtlAtkDefType;
