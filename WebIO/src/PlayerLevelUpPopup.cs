@@ -152,8 +152,8 @@ public class PlayerLevelUpPopup : MonoBehaviour
         if (this.LuckyCard == null)
         {
             GameObject original = Resource.Load<GameObject>("Prefabs/ItemCardBaseObject");
-            GameObject gameObject = Object.Instantiate(original) as GameObject;
-            this.LuckyCard = gameObject.GetComponent<ItemCardBase>();
+            GameObject cardObject = Object.Instantiate(original) as GameObject;
+            this.LuckyCard = cardObject.GetComponent<ItemCardBase>();
             this.LuckyCard.transform.parent = this.gameObject.transform;
             this.LuckyCard.transform.localPosition = new Vector3(249.0188f, -119.4379f, 250f);
             this.LuckyCard.transform.localScale = new Vector3(0.53f, 0.53f, 1f);
@@ -162,8 +162,8 @@ public class PlayerLevelUpPopup : MonoBehaviour
         if (this.SelectCard == null)
         {
             GameObject original = Resource.Load<GameObject>("Prefabs/CardBaseObject");
-            GameObject gameObject = Object.Instantiate(original) as GameObject;
-            this.SelectCard = gameObject.GetComponent<CardBase>();
+            GameObject cardObject = Object.Instantiate(original) as GameObject;
+            this.SelectCard = cardObject.GetComponent<CardBase>();
             this.SelectCard.transform.parent = this.LevelUpCardAnimation_Object.transform;
             this.SelectCard.transform.localPosition = Vector3.zero;
             this.SelectCard.transform.localScale = Vector3.one;
@@ -173,8 +173,8 @@ public class PlayerLevelUpPopup : MonoBehaviour
         if (this.SelectCardPlusLevelup == null)
         {
             GameObject original = Resource.Load<GameObject>("Prefabs/CardBaseObject");
-            GameObject gameObject = Object.Instantiate(original) as GameObject;
-            this.SelectCardPlusLevelup = gameObject.GetComponent<CardBase>();
+            GameObject cardObject = Object.Instantiate(original) as GameObject;
+            this.SelectCardPlusLevelup = cardObject.GetComponent<CardBase>();
             this.SelectCardPlusLevelup.name = "PlusCardBaseObject";
             this.SelectCardPlusLevelup.transform.parent = this.PlusLevelUp_Panel.transform;
             this.SelectCardPlusLevelup.transform.localPosition = new Vector3(-174.0f, 100.0f, 100.0f);
@@ -187,8 +187,8 @@ public class PlayerLevelUpPopup : MonoBehaviour
         if (this.MaterialCard[0] == null)
         {
             GameObject original = Resource.Load<GameObject>("Prefabs/CardBaseObject");
-            GameObject gameObject = Object.Instantiate(original) as GameObject;
-            this.MaterialCard[0] = gameObject.GetComponent<CardBase>();
+            GameObject cardObject = Object.Instantiate(original) as GameObject;
+            this.MaterialCard[0] = cardObject.GetComponent<CardBase>();
             this.MaterialCard[0].transform.parent = this.LevelUpMaterialCard_Panel.gameObject.transform;
             this.MaterialCard[0].transform.localPosition = new Vector3(-251.2839f, -120f, 100f);
             this.MaterialCard[0].transform.localScale = new Vector3(0.53f, 0.53f, 1f);
@@ -198,8 +198,8 @@ public class PlayerLevelUpPopup : MonoBehaviour
         if (this.MaterialCard[1] == null)
         {
             GameObject original = Resource.Load<GameObject>("Prefabs/CardBaseObject");
-            GameObject gameObject = Object.Instantiate(original) as GameObject;
-            this.MaterialCard[1] = gameObject.GetComponent<CardBase>();
+            GameObject cardObject = Object.Instantiate(original) as GameObject;
+            this.MaterialCard[1] = cardObject.GetComponent<CardBase>();
             this.MaterialCard[1].transform.parent = this.LevelUpMaterialCard_Panel.gameObject.transform;
             this.MaterialCard[1].transform.localPosition = new Vector3(-103.44f, -120f, 100f);
             this.MaterialCard[1].transform.localScale = new Vector3(0.53f, 0.53f, 1f);
@@ -209,8 +209,8 @@ public class PlayerLevelUpPopup : MonoBehaviour
         if (this.MaterialCard[2] == null)
         {
             GameObject original = Resource.Load<GameObject>("Prefabs/CardBaseObject");
-            GameObject gameObject = Object.Instantiate(original) as GameObject;
-            this.MaterialCard[2] = gameObject.GetComponent<CardBase>();
+            GameObject cardObject = Object.Instantiate(original) as GameObject;
+            this.MaterialCard[2] = cardObject.GetComponent<CardBase>();
             this.MaterialCard[2].transform.parent = this.LevelUpMaterialCard_Panel.gameObject.transform;
             this.MaterialCard[2].transform.localPosition = new Vector3(51.38541f, -120f, 100f);
             this.MaterialCard[2].transform.localScale = new Vector3(0.53f, 0.53f, 1f);
@@ -1052,8 +1052,8 @@ public class PlayerLevelUpPopup : MonoBehaviour
         TeamManagingMain.Instance.AllPlayerScript.DeleteSelectCheckSprite(this.MaterialCardsInfo[index].ID);
         this.MaterialCardsInfo[index].ID = -1L;
         this.MaterialCardsInfo[index].Code = -1;
-        this.MaterialCardsInfo[index].Level = (byte)0;
-        this.MaterialCardsInfo[index].PlusPoint = (byte)0;
+        this.MaterialCardsInfo[index].Level = 0;
+        this.MaterialCardsInfo[index].PlusPoint = 0;
         this.MaterialCard[index].gameObject.SetActive(false);
         --this.MaterialCardCounter;
         this.UpdateMaterialCardLevelUpAddtionalSuccessPercent();
@@ -2390,8 +2390,8 @@ public class PlayerLevelUpPopup : MonoBehaviour
         if (this.PlayerCardForInitLevelEffect == null)
         {
             GameObject original = Resource.Load<GameObject>("Prefabs/CardBaseObject");
-            GameObject gameObject = Object.Instantiate(original) as GameObject;
-            this.PlayerCardForInitLevelEffect = gameObject.GetComponent<CardBase>();
+            GameObject cardObject = Object.Instantiate(original) as GameObject;
+            this.PlayerCardForInitLevelEffect = cardObject.GetComponent<CardBase>();
             this.PlayerCardForInitLevelEffect.name = "PlayerCardForInitLevelEffect";
             this.PlayerCardForInitLevelEffect.transform.parent = this.transform;
             this.PlayerCardForInitLevelEffect.transform.localPosition = new Vector3(272f, 0.0f, 65f);
@@ -2720,8 +2720,8 @@ public class PlayerLevelUpPopup : MonoBehaviour
         {
             this.ID = -1L;
             this.Code = -1;
-            this.Level = (byte)0;
-            this.PlusPoint = (byte)0;
+            this.Level = 0;
+            this.PlusPoint = 0;
         }
     }
 }
