@@ -334,18 +334,18 @@ public class SelectionplayerScript : MonoBehaviour
 		PlayerCard = new CardBaseGlobal[12];
 		// A single prefab is cloned once per slot. Every card shares the same prefab and is told
 		// apart only by the object name "PlayerCard_<slot>", which PlayerCardClicked matches on.
-		GameObject gameObject = Resource.Load<GameObject>("Prefabs/CardBaseObject_Global");
+		GameObject cardPrefab = Resource.Load<GameObject>("Prefabs/CardBaseObject_Global");
 		for (int i = 0; i < 12; i++)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject) as GameObject;
-			gameObject2.name = "PlayerCard_" + i;
-			Transform transform = gameObject2.transform;
-			transform.parent = PlayerCard_Panel[i].transform;
+			GameObject cardObject = UnityEngine.Object.Instantiate(cardPrefab) as GameObject;
+			cardObject.name = "PlayerCard_" + i;
+			Transform cardTransform = cardObject.transform;
+			cardTransform.parent = PlayerCard_Panel[i].transform;
 			// Cards are shown at 44% of prefab size inside their slot panel.
-			transform.localScale = new Vector3(0.44f, 0.44f, 1f);
-			transform.localRotation = Quaternion.identity;
-			transform.localPosition = Vector3.zero;
-			PlayerCard[i] = gameObject2.GetComponent<CardBaseGlobal>();
+			cardTransform.localScale = new Vector3(0.44f, 0.44f, 1f);
+			cardTransform.localRotation = Quaternion.identity;
+			cardTransform.localPosition = Vector3.zero;
+			PlayerCard[i] = cardObject.GetComponent<CardBaseGlobal>();
 			PlayAlphaEffectyCardIndex[i] = false;
 		}
 		InitializeOrganizationSprite();
@@ -829,8 +829,8 @@ public class SelectionplayerScript : MonoBehaviour
 	/// </summary>
 	public void UpdateOrganizationChart()
 	{
-		ArrayList arrayList = new ArrayList();
-		ArrayList arrayList2 = new ArrayList();
+		ArrayList drawnFromSlots = new ArrayList();
+		ArrayList drawnToSlots = new ArrayList();
 		int lineCount = 0;
 		int formation = 0;
 		// TeamManagingMain.ChangeFormation holds an unsaved formation pick. A value of 0 means
@@ -847,9 +847,9 @@ public class SelectionplayerScript : MonoBehaviour
 					bool alreadyDrawn = false;
 					// Skips a pair that was already drawn in the same direction. A pair listed
 					// once from each end is still drawn twice.
-					for (int k = 0; k < arrayList2.Count; k++)
+					for (int k = 0; k < drawnToSlots.Count; k++)
 					{
-						if ((int)arrayList2[k] == i && (int)arrayList[k] == linkedSlot)
+						if ((int)drawnToSlots[k] == i && (int)drawnFromSlots[k] == linkedSlot)
 						{
 							alreadyDrawn = true;
 							break;
@@ -861,8 +861,8 @@ public class SelectionplayerScript : MonoBehaviour
 						Vector3 localPosition = PlayerCard_Panel[i].transform.localPosition;
 						Vector3 localPosition2 = PlayerCard_Panel[linkedSlot].transform.localPosition;
 						Vector3 lineVector = localPosition2 - localPosition;
-						arrayList.Add(i);
-						arrayList2.Add(linkedSlot);
+						drawnFromSlots.Add(i);
+						drawnToSlots.Add(linkedSlot);
 						// Two slots on the same spot would give a zero-length line with no
 						// direction. Such a pair is recorded but takes no sprite.
 						if (lineVector.magnitude != 0f)
@@ -1751,10 +1751,10 @@ public class SelectionplayerScript : MonoBehaviour
 			case 1:
 				if (SetDeckBackground_Nation_EF == null)
 				{
-					GameObject gameObject = Resource.Load<GameObject>("Graphic/Effect/Prefab/SetDeckBackground_A01_EF");
-					if (gameObject != null)
+					GameObject effectPrefab = Resource.Load<GameObject>("Graphic/Effect/Prefab/SetDeckBackground_A01_EF");
+					if (effectPrefab != null)
 					{
-						SetDeckBackground_Nation_EF = UnityEngine.Object.Instantiate(gameObject) as GameObject;
+						SetDeckBackground_Nation_EF = UnityEngine.Object.Instantiate(effectPrefab) as GameObject;
 						SetDeckBackground_Nation_EF.transform.parent = tf_topAnchor;
 						SetDeckBackground_Nation_EF.transform.localScale = Vector3.one;
 						SetDeckBackground_Nation_EF.transform.localPosition = new Vector3(0f, 0f, -1f);
@@ -1773,10 +1773,10 @@ public class SelectionplayerScript : MonoBehaviour
 			case 2:
 				if (SetDeckBackground_Club_EF == null)
 				{
-					GameObject gameObject2 = Resource.Load<GameObject>("Graphic/Effect/Prefab/SetDeckBackground_B01_EF");
-					if (gameObject2 != null)
+					GameObject effectPrefab = Resource.Load<GameObject>("Graphic/Effect/Prefab/SetDeckBackground_B01_EF");
+					if (effectPrefab != null)
 					{
-						SetDeckBackground_Club_EF = UnityEngine.Object.Instantiate(gameObject2) as GameObject;
+						SetDeckBackground_Club_EF = UnityEngine.Object.Instantiate(effectPrefab) as GameObject;
 						SetDeckBackground_Club_EF.transform.parent = tf_topAnchor;
 						SetDeckBackground_Club_EF.transform.localScale = Vector3.one;
 						SetDeckBackground_Club_EF.transform.localPosition = new Vector3(0f, 0f, -1f);
@@ -1795,10 +1795,10 @@ public class SelectionplayerScript : MonoBehaviour
 			case 6:
 				if (SetDeckBackground_Premium_EF == null)
 				{
-					GameObject gameObject3 = Resource.Load<GameObject>("Graphic/Effect/Prefab/SetDeckBackground_C01_EF");
-					if (gameObject3 != null)
+					GameObject effectPrefab = Resource.Load<GameObject>("Graphic/Effect/Prefab/SetDeckBackground_C01_EF");
+					if (effectPrefab != null)
 					{
-						SetDeckBackground_Premium_EF = UnityEngine.Object.Instantiate(gameObject3) as GameObject;
+						SetDeckBackground_Premium_EF = UnityEngine.Object.Instantiate(effectPrefab) as GameObject;
 						SetDeckBackground_Premium_EF.transform.parent = tf_topAnchor;
 						SetDeckBackground_Premium_EF.transform.localScale = Vector3.one;
 						SetDeckBackground_Premium_EF.transform.localPosition = new Vector3(0f, 0f, -1f);
