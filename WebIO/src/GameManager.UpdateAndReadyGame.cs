@@ -994,8 +994,8 @@ public partial class GameManager : MonoBehaviour
 
     public void ReadyGoldenGoalGame()
     {
-        GameObject gameObject = GameObject.Find("UIManager");
-        this.uiManagerComp = gameObject.GetComponent<UIManager>();
+        GameObject uiManagerObject = GameObject.Find("UIManager");
+        this.uiManagerComp = uiManagerObject.GetComponent<UIManager>();
     }
 
     public void ReadyGame()
@@ -1218,16 +1218,16 @@ public partial class GameManager : MonoBehaviour
         {
             // Battle mode looks up the UI, coin player and minimap again on every match rather
             // than reusing cached ones.
-            GameObject gameObject = GameObject.Find("UIManager");
-            this.uiManagerComp = gameObject.GetComponent<UIManager>();
-            this.coinPlayerComp = gameObject.GetComponent<CoinPlayer>();
+            GameObject uiManagerObject = GameObject.Find("UIManager");
+            this.uiManagerComp = uiManagerObject.GetComponent<UIManager>();
+            this.coinPlayerComp = uiManagerObject.GetComponent<CoinPlayer>();
 
             this.SetHalfTimeBuff(false);
 
             this.LoadAvatarManager();
 
-            GameObject gameObject2 = GameObject.Find("MinimapCamera");
-            this.m_MiniMapPlay = gameObject2.GetComponent<MiniMapPlay>();
+            GameObject minimapCameraObject = GameObject.Find("MinimapCamera");
+            this.m_MiniMapPlay = minimapCameraObject.GetComponent<MiniMapPlay>();
             this.m_MiniMapPlay.InitData();
 
             ZoomCameraController.SetBattleGameOptionValues();
@@ -1269,9 +1269,9 @@ public partial class GameManager : MonoBehaviour
 
             if (this.uiManagerComp == null || this.coinPlayerComp == null)
             {
-                GameObject gameObject3 = GameObject.Find("UIManager");
-                this.uiManagerComp = gameObject3.GetComponent<UIManager>();
-                this.coinPlayerComp = gameObject3.GetComponent<CoinPlayer>();
+                GameObject uiManagerObject = GameObject.Find("UIManager");
+                this.uiManagerComp = uiManagerObject.GetComponent<UIManager>();
+                this.coinPlayerComp = uiManagerObject.GetComponent<CoinPlayer>();
             }
 
             // Golden goal games keep the half-time buff and only reset the UI when it is already
@@ -1292,8 +1292,8 @@ public partial class GameManager : MonoBehaviour
 
             if (this.m_MiniMapPlay == null)
             {
-                GameObject gameObject4 = GameObject.Find("MinimapCamera");
-                this.m_MiniMapPlay = gameObject4.GetComponent<MiniMapPlay>();
+                GameObject minimapCameraObject = GameObject.Find("MinimapCamera");
+                this.m_MiniMapPlay = minimapCameraObject.GetComponent<MiniMapPlay>();
             }
 
             this.m_MiniMapPlay.InitData();
