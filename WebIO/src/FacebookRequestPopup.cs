@@ -384,13 +384,13 @@ public class FacebookRequestPopup : MonoBehaviour
 
 	private FacebookFriendPlayer CratePrefab()
 	{
-		GameObject gameObject = Resource.Load<GameObject>("Prefabs/SpecialMode/FriendPlayerObject");
-		gameObject = UnityEngine.Object.Instantiate(gameObject) as GameObject;
-		gameObject.transform.parent = grid_Item.transform;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localRotation = Quaternion.identity;
-		return gameObject.GetComponent<FacebookFriendPlayer>();
+		GameObject friendObject = Resource.Load<GameObject>("Prefabs/SpecialMode/FriendPlayerObject");
+		friendObject = UnityEngine.Object.Instantiate(friendObject) as GameObject;
+		friendObject.transform.parent = grid_Item.transform;
+		friendObject.transform.localPosition = Vector3.zero;
+		friendObject.transform.localScale = Vector3.one;
+		friendObject.transform.localRotation = Quaternion.identity;
+		return friendObject.GetComponent<FacebookFriendPlayer>();
 	}
 
 	private void ClickConnectToFacebook()
