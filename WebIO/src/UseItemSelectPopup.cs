@@ -125,9 +125,9 @@ public class UseItemSelectPopup : MonoBehaviour
         {
             if (CardBaseObject[i] == null)
             {
-                GameObject gameObject = Resource.Load<GameObject>("Prefabs/ItemCardBaseObject");
-                gameObject = UnityEngine.Object.Instantiate(gameObject) as GameObject;
-                CardBaseObject[i] = gameObject.GetComponent<ItemCardBase>();
+                GameObject cardObject = Resource.Load<GameObject>("Prefabs/ItemCardBaseObject");
+                cardObject = UnityEngine.Object.Instantiate(cardObject) as GameObject;
+                CardBaseObject[i] = cardObject.GetComponent<ItemCardBase>();
                 CardBaseObject[i].transform.parent = UseItemSelectCard_Panel.gameObject.transform;
                 CardBaseObject[i].transform.localPosition = new Vector3(0, 70, 0);
                 CardBaseObject[i].transform.localScale = new Vector3(0.65f, 0.65f, 1f);
