@@ -121,39 +121,39 @@ public class PlayerCardEvolutionScript : MonoBehaviour
 			bInitialize = true;
 			if (SelectPlayerCard == null)
 			{
-				GameObject original = Resource.Load<GameObject>("Prefabs/CardBaseObject_Global");
-				original = (UnityEngine.Object.Instantiate(original) as GameObject);
-				SelectPlayerCard = original.GetComponent<CardBaseGlobal>();
-				original.transform.parent = obj_parent[0].transform;
-				original.transform.localPosition = new Vector3(0f, 0f, -50f);
-				original.transform.localScale = new Vector3(0.65f, 0.65f, 1f);
-				original.transform.localRotation = Quaternion.identity;
-				original.gameObject.SetActive(true);
+				GameObject cardObject = Resource.Load<GameObject>("Prefabs/CardBaseObject_Global");
+				cardObject = (UnityEngine.Object.Instantiate(cardObject) as GameObject);
+				SelectPlayerCard = cardObject.GetComponent<CardBaseGlobal>();
+				cardObject.transform.parent = obj_parent[0].transform;
+				cardObject.transform.localPosition = new Vector3(0f, 0f, -50f);
+				cardObject.transform.localScale = new Vector3(0.65f, 0.65f, 1f);
+				cardObject.transform.localRotation = Quaternion.identity;
+				cardObject.gameObject.SetActive(true);
 			}
 			if (SelectMaterialPlayerCard == null)
 			{
-				GameObject original2 = Resource.Load<GameObject>("Prefabs/CardBaseObject_Global");
-				original2 = (UnityEngine.Object.Instantiate(original2) as GameObject);
-				SelectMaterialPlayerCard = original2.GetComponent<CardBaseGlobal>();
-				original2.transform.parent = obj_parent[1].transform;
-				original2.transform.localPosition = new Vector3(0f, -2f, -50f);
-				original2.transform.localScale = new Vector3(0.58f, 0.58f, 1f);
-				original2.transform.localRotation = Quaternion.identity;
-				original2.gameObject.SetActive(false);
+				GameObject cardObject = Resource.Load<GameObject>("Prefabs/CardBaseObject_Global");
+				cardObject = (UnityEngine.Object.Instantiate(cardObject) as GameObject);
+				SelectMaterialPlayerCard = cardObject.GetComponent<CardBaseGlobal>();
+				cardObject.transform.parent = obj_parent[1].transform;
+				cardObject.transform.localPosition = new Vector3(0f, -2f, -50f);
+				cardObject.transform.localScale = new Vector3(0.58f, 0.58f, 1f);
+				cardObject.transform.localRotation = Quaternion.identity;
+				cardObject.gameObject.SetActive(false);
 			}
 			// The item cards go under obj_parent[2..4], so obj_parent needs at least five entries;
 			// slots 0 and 1 hold the two player cards.
 			for (int i = 0; i < 3; i++)
 			{
-				GameObject original3 = Resource.Load<GameObject>("Prefabs/TeamManaging/TeamManaging_ItemCard");
-				original3 = (UnityEngine.Object.Instantiate(original3) as GameObject);
-				MaterialItem_CardList[i] = original3.GetComponent<ItemCardBase>();
-				original3.transform.parent = obj_parent[i + 2].transform;
-				original3.transform.localPosition = new Vector3(0f, 2.5f, -50f);
-				original3.transform.localScale = new Vector3(0.43f, 0.43f, 1f);
-				original3.transform.localRotation = Quaternion.identity;
-				original3.AddComponent<UIPanel>();
-				original3.gameObject.SetActive(false);
+				GameObject itemCardObject = Resource.Load<GameObject>("Prefabs/TeamManaging/TeamManaging_ItemCard");
+				itemCardObject = (UnityEngine.Object.Instantiate(itemCardObject) as GameObject);
+				MaterialItem_CardList[i] = itemCardObject.GetComponent<ItemCardBase>();
+				itemCardObject.transform.parent = obj_parent[i + 2].transform;
+				itemCardObject.transform.localPosition = new Vector3(0f, 2.5f, -50f);
+				itemCardObject.transform.localScale = new Vector3(0.43f, 0.43f, 1f);
+				itemCardObject.transform.localRotation = Quaternion.identity;
+				itemCardObject.AddComponent<UIPanel>();
+				itemCardObject.gameObject.SetActive(false);
 			}
 		}
 	}
