@@ -192,8 +192,7 @@ public class PlayerCardDetailPopup : MonoBehaviour
 	{
 		if (PlayerCard == null)
 		{
-			GameObject original = Resource.Load<GameObject>("Prefabs/CardBaseObject");
-			PlayerCard = UnityEngine.Object.Instantiate(original) as GameObject;
+			PlayerCard = UnityEngine.Object.Instantiate(Resource.Load<GameObject>("Prefabs/CardBaseObject")) as GameObject;
 			PlayerCard.transform.parent = PlayerCard_Panel.gameObject.transform;
 			PlayerCard.transform.localPosition = Vector3.zero;
 			PlayerCard.transform.localScale = new Vector3(0.65f, 0.65f, 1f);
