@@ -867,8 +867,7 @@ public class SelectionplayerScript : MonoBehaviour
 						// direction. Such a pair is recorded but takes no sprite.
 						if (lineVector.magnitude != 0f)
 						{
-							int organizatinLinColorIndex = GetOrganizatinLinColorIndex(i, linkedSlot);
-							SetOrganizationLineSprite(i, linkedSlot, lineCount, organizatinLinColorIndex);
+							SetOrganizationLineSprite(i, linkedSlot, lineCount, GetOrganizatinLinColorIndex(i, linkedSlot));
 							Vector3 midPoint = Vector3.Lerp(localPosition, localPosition2, 0.5f);
 							// The -12 x shift matches the shift applied to the joint points below,
 							// so lines meet them.
