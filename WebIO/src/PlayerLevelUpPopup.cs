@@ -926,7 +926,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
             float baseRate = this.GetLevelUpSuccessBaseRate(this.SelectCardID);
             float successPercent = baseRate + additionalSuccessPercent;
             // The total is clamped so the label never shows above 100.
-            if ((double)successPercent > 100.0)
+            if (successPercent > 100.0)
                 successPercent = 100f;
             this.LevelUpSuccessRate_Label.text = successPercent.ToString("F1");
         }
