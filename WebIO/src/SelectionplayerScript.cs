@@ -1414,18 +1414,18 @@ public class SelectionplayerScript : MonoBehaviour
 		if (GameManager.Instance.TeamManagingSortType == GameManager.TEAMMANAGING_SORTTYPE.CLUB)
 		{
 			id = PlayerCardID[slotIndex];
-			GameManager.PlayerInfo myPlayerCardInfo2 = GameManager.Instance.GetMyPlayerCardInfo(id);
-			if (myPlayerCardInfo2 != null)
+			GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(id);
+			if (myPlayerCardInfo != null)
 			{
-				if (myPlayerCardInfo2.tableOriginCardInfo.set_club_code == GameManager.Instance.TeamManagingSortClubCode)
+				if (myPlayerCardInfo.tableOriginCardInfo.set_club_code == GameManager.Instance.TeamManagingSortClubCode)
 				{
 					PlayerCard[slotIndex].ShowEmblem(true, 1);
 				}
 			}
 			else
 			{
-				GameManager.ManagerInfo myManagerCardInfo2 = GameManager.Instance.GetMyManagerCardInfo(PlayerCardID[11]);
-				if (myManagerCardInfo2 != null && myManagerCardInfo2.tableOriginCardInfo.club_code == GameManager.Instance.TeamManagingSortClubCode)
+				GameManager.ManagerInfo myManagerCardInfo = GameManager.Instance.GetMyManagerCardInfo(PlayerCardID[11]);
+				if (myManagerCardInfo != null && myManagerCardInfo.tableOriginCardInfo.club_code == GameManager.Instance.TeamManagingSortClubCode)
 				{
 					PlayerCard[11].ShowEmblem(true, 1);
 				}
@@ -1435,8 +1435,8 @@ public class SelectionplayerScript : MonoBehaviour
 		if (GameManager.Instance.TeamManagingSortType == GameManager.TEAMMANAGING_SORTTYPE.MAX_GRADE)
 		{
 			id = PlayerCardID[slotIndex];
-			GameManager.PlayerInfo myPlayerCardInfo3 = GameManager.Instance.GetMyPlayerCardInfo(id);
-			if (myPlayerCardInfo3 != null)
+			GameManager.PlayerInfo myPlayerCardInfo = GameManager.Instance.GetMyPlayerCardInfo(id);
+			if (myPlayerCardInfo != null)
 			{
 				PlayerCard[slotIndex].ShowEmblem(true, 2);
 			}
