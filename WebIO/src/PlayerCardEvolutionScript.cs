@@ -339,20 +339,20 @@ public class PlayerCardEvolutionScript : MonoBehaviour
 		// then the lowest exp on a tie.
 		foreach (KeyValuePair<long, object> item in GameManager.Instance.myAllPlayerCardMap)
 		{
-			GameManager.PlayerInfo playerInfo2 = item.Value as GameManager.PlayerInfo;
-			if (SelectCardInfo.tableOriginCardInfo.index == playerInfo2.tableOriginCardInfo.index && SelectCardID != item.Key && !playerInfo2.IsEvolution && !TeamManagingMain.Instance.IsCardLock(playerInfo2.uniqId) && TeamManagingMain.Instance.SelectionPlayerScript.GetPlayerMultiDeckSlotIndex(playerInfo2.uniqId) == -1)
+			GameManager.PlayerInfo candidateInfo = item.Value as GameManager.PlayerInfo;
+			if (SelectCardInfo.tableOriginCardInfo.index == candidateInfo.tableOriginCardInfo.index && SelectCardID != item.Key && !candidateInfo.IsEvolution && !TeamManagingMain.Instance.IsCardLock(candidateInfo.uniqId) && TeamManagingMain.Instance.SelectionPlayerScript.GetPlayerMultiDeckSlotIndex(candidateInfo.uniqId) == -1)
 			{
 				if (playerInfo == null)
 				{
-					playerInfo = playerInfo2;
+					playerInfo = candidateInfo;
 				}
-				else if (playerInfo.level > playerInfo2.level)
+				else if (playerInfo.level > candidateInfo.level)
 				{
-					playerInfo = playerInfo2;
+					playerInfo = candidateInfo;
 				}
-				else if (playerInfo.level == playerInfo2.level && playerInfo.exp > playerInfo2.exp)
+				else if (playerInfo.level == candidateInfo.level && playerInfo.exp > candidateInfo.exp)
 				{
-					playerInfo = playerInfo2;
+					playerInfo = candidateInfo;
 				}
 			}
 		}
