@@ -243,10 +243,10 @@ public partial class AvatarManager
 							++idx;
 						}
 						
-						avatarData.avatarImageInfos[idx].imgageDataPath = (string)binaryReader.ReadString();
-						avatarData.avatarImageInfos[idx].collectionDataPath = (string)binaryReader.ReadString();
-						avatarData.avatarImageInfos[idx].spriteName = (string)binaryReader.ReadString();
-		        		avatarData.avatarImageInfos[idx].baseSpriteName = (string)binaryReader.ReadString();
+						avatarData.avatarImageInfos[idx].imgageDataPath = binaryReader.ReadString();
+						avatarData.avatarImageInfos[idx].collectionDataPath = binaryReader.ReadString();
+						avatarData.avatarImageInfos[idx].spriteName = binaryReader.ReadString();
+		        		avatarData.avatarImageInfos[idx].baseSpriteName = binaryReader.ReadString();
 		        		avatarData.avatarImageInfos[idx].position.x = (float)binaryReader.ReadSingle();
 		        		avatarData.avatarImageInfos[idx].position.y = (float)binaryReader.ReadSingle();
 		        		avatarData.avatarImageInfos[idx].position.z = (float)binaryReader.ReadSingle();
@@ -258,10 +258,10 @@ public partial class AvatarManager
 				{
 					for(int k = 0; k < 6;++k)
 					{
-						avatarData.avatarImageInfos[k].imgageDataPath = (string)binaryReader.ReadString();
-						avatarData.avatarImageInfos[k].collectionDataPath = (string)binaryReader.ReadString();
-						avatarData.avatarImageInfos[k].spriteName = (string)binaryReader.ReadString();
-						avatarData.avatarImageInfos[k].baseSpriteName = (string)binaryReader.ReadString();
+						avatarData.avatarImageInfos[k].imgageDataPath = binaryReader.ReadString();
+						avatarData.avatarImageInfos[k].collectionDataPath = binaryReader.ReadString();
+						avatarData.avatarImageInfos[k].spriteName = binaryReader.ReadString();
+						avatarData.avatarImageInfos[k].baseSpriteName = binaryReader.ReadString();
 						if(version >= 4)	// 파일버젼 4부터 baseSpriteId 기록됨
 						{
 							avatarData.avatarImageInfos[k].baseSpriteId = (int)binaryReader.ReadInt32();
@@ -286,10 +286,10 @@ public partial class AvatarManager
 				{
 					for(int k = 0; k < 8;++k)
 					{
-						avatarData.avatarImageInfos[k].imgageDataPath = (string)binaryReader.ReadString();
-						avatarData.avatarImageInfos[k].collectionDataPath = (string)binaryReader.ReadString();
-						avatarData.avatarImageInfos[k].spriteName = (string)binaryReader.ReadString();
-						avatarData.avatarImageInfos[k].baseSpriteName = (string)binaryReader.ReadString();
+						avatarData.avatarImageInfos[k].imgageDataPath = binaryReader.ReadString();
+						avatarData.avatarImageInfos[k].collectionDataPath = binaryReader.ReadString();
+						avatarData.avatarImageInfos[k].spriteName = binaryReader.ReadString();
+						avatarData.avatarImageInfos[k].baseSpriteName = binaryReader.ReadString();
 						avatarData.avatarImageInfos[k].baseSpriteId = (int)binaryReader.ReadInt32();
 						avatarData.avatarImageInfos[k].position.x = (float)binaryReader.ReadSingle();
 						avatarData.avatarImageInfos[k].position.y = (float)binaryReader.ReadSingle();
