@@ -845,8 +845,8 @@ public class SelectionplayerScript : MonoBehaviour
 				{
 					int linkedSlot = formationTable.chemistry[j];
 					bool alreadyDrawn = false;
-					// Skips a pair that was already drawn in the same direction. A pair listed
-					// once from each end is still drawn twice.
+					// Skips a pair that was already drawn from the other end, so a link that
+					// both slots list is drawn once.
 					for (int k = 0; k < drawnToSlots.Count; k++)
 					{
 						if ((int)drawnToSlots[k] == i && (int)drawnFromSlots[k] == linkedSlot)
