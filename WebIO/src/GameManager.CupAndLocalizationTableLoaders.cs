@@ -927,9 +927,9 @@ public partial class GameManager : MonoBehaviour
 
     public bool GetLocalizationUITable(string key, out LocalizationUITable table)
     {
-        // The key is trimmed at the end of every character in bubble before the lookup, so keys
-        // that differ only in those trailing characters resolve to the same entry.
-        return localizationUIMap.TryGetValue(key.TrimEnd(bubble), out table);
+        // The key is trimmed at the end of every character in localizationKeyTrimChars before the
+        // lookup, so keys that differ only in those trailing characters resolve to the same entry.
+        return localizationUIMap.TryGetValue(key.TrimEnd(localizationKeyTrimChars), out table);
     }
 
     public string GetLocalizationUITxt(string key)

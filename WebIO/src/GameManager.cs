@@ -1437,7 +1437,7 @@ public partial class GameManager : MonoBehaviour
 	/// The array is static, so every instance shares one copy. The elements are still writable even
 	/// though the field itself is private.
 	/// </summary>
-	private static char[] bubble	= new char[] { '\u0001', '\u0002', '\u0004', '\u0008', '\u0010', '\u0011', '\u0014', '\u0015', '\u0018', '\u0019', '\u001c' };
+	private static char[] localizationKeyTrimChars	= new char[] { '\u0001', '\u0002', '\u0004', '\u0008', '\u0010', '\u0011', '\u0014', '\u0015', '\u0018', '\u0019', '\u001c' };
 	
 	public Dictionary<string, LocalizationForTableList>	localizationForTableListMap	= new Dictionary<string, LocalizationForTableList>();
 	public Dictionary<string, Dictionary<string, LocalizationForTableData>>	localizationForTableDataMap	= new Dictionary<string, Dictionary<string, LocalizationForTableData>>();
