@@ -1039,7 +1039,7 @@ public partial class GameManager : MonoBehaviour
 			cardType = ChaGuPacketLib.Define.CardType.GetCardType(itemCode);
 		}
 
-		bool runner = false;
+		bool isAddable = false;
 		switch (cardType)
 		{
 			case 0:
@@ -1051,7 +1051,7 @@ public partial class GameManager : MonoBehaviour
 				if (Instance.myAllPlayerCardMap.Count - 11 +
 					(Instance.myAllManagerCardMap.Count - 1) + count <= Instance.myLimitPlayerSlot.v)
 				{
-					runner = true;
+					isAddable = true;
 				}
 				break;
 			}
@@ -1061,7 +1061,7 @@ public partial class GameManager : MonoBehaviour
 			case 5:
 			case 6:
 			{
-				runner = IsAddable_Item(itemCode, count);
+				isAddable = IsAddable_Item(itemCode, count);
 				break;
 			}
 			case 7:
@@ -1070,21 +1070,21 @@ public partial class GameManager : MonoBehaviour
 			case 10:
 			case 11:
 			{
-				runner = true;
+				isAddable = true;
 				break;
 			}
 			case 12:
 			{
-				runner = true;
+				isAddable = true;
 				break;
 			}
 			case 13:
 			{
-				runner = IsAddable_Item(itemCode, count);
+				isAddable = IsAddable_Item(itemCode, count);
 				break;
 			}
 		}
 
-		return runner;
+		return isAddable;
 	}
 }
