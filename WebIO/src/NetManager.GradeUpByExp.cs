@@ -537,7 +537,7 @@ public partial class NetManager : MonoBehaviour
 		const int maxReqCountOnce = 20;
 		// Ids already sent in earlier batches are skipped. For example, with 45 ids and a saved
 		// index of 20, the first 20 are skipped and ids 21 to 40 are sent.
-		int sleepCount = GameManager.Instance.lastSendIndex_FacebookInviteReward;
+		int skipCount = GameManager.Instance.lastSendIndex_FacebookInviteReward;
 		int sendCountAtWeb = 0;
 
 		req.m_Content.m_sPubIDList = string.Empty;
@@ -546,8 +546,8 @@ public partial class NetManager : MonoBehaviour
 		{
 			// The counter is decremented before the test, so exactly lastSendIndex entries are
 			// skipped. A saved index of 0 skips none.
-			sleepCount--;
-			if (sleepCount >= 0)
+			skipCount--;
+			if (skipCount >= 0)
 				continue;
 
 			// The first id is assigned rather than appended, so the list has no leading comma. If
