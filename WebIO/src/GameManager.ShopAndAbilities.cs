@@ -957,8 +957,8 @@ public partial class GameManager : MonoBehaviour
 			{
 				if (collectionTable.cards[i] > 0)
 				{
-					int niceMaterialNum = GetMaskMaterialCount(collectionTable.cards[i]);
-					matCount = Mathf.Min(matCount, niceMaterialNum);
+					int ownedMaterialCount = GetMaskMaterialCount(collectionTable.cards[i]);
+					matCount = Mathf.Min(matCount, ownedMaterialCount);
 				}
 			}
 
