@@ -132,8 +132,8 @@ public partial class Player : MonoBehaviour {
 					// with defensive ability and is capped by _101243. Example: with values of 20
 					// + 50 × 0.5 and a cap of 40, the chance is 40.
 					if (shortPassChase == 0) {
-						float chaserward = Mathf.Min(_fm._101243.v, _fm._101241.v + playerInfo.defensive_ability * _fm._101242.v);
-						if (Random.Range(0f, 100f) < chaserward) {
+						float chaseChance = Mathf.Min(_fm._101243.v, _fm._101241.v + playerInfo.defensive_ability * _fm._101242.v);
+						if (Random.Range(0f, 100f) < chaseChance) {
 							shortPassChase = 1;
 						} else {
 							shortPassChase = 2;
@@ -190,8 +190,8 @@ public partial class Player : MonoBehaviour {
 					value = playerInfo.defensive_ability / _fm._101201.v * _fm._101202.v;
 				} else {
 					if (shortPassChase == 0) {
-						float chaserward = Mathf.Min(_fm._101243.v, _fm._101241.v + playerInfo.defensive_ability * _fm._101242.v);
-						if (Random.Range(0f, 100f) < chaserward) {
+						float chaseChance = Mathf.Min(_fm._101243.v, _fm._101241.v + playerInfo.defensive_ability * _fm._101242.v);
+						if (Random.Range(0f, 100f) < chaseChance) {
 							shortPassChase = 1;
 						} else {
 							shortPassChase = 2;
