@@ -382,37 +382,37 @@ public partial class GameManager : MonoBehaviour
 	/// Buckets grades into bands (1-2 → 2, 3-4 → 4, 5-6 → 6, 7-8 → 8, 9 → 9). Zero, negative and
 	/// values above 9 map to themselves.
 	/// </summary>
-	private int MakeGradeLevel(int k)
+	private int MakeGradeLevel(int grade)
 	{
-		if (k < 0)
+		if (grade < 0)
 		{
-			return k;
+			return grade;
 		}
-		if (k == 0)
+		if (grade == 0)
 		{
 			return 0;
 		}
-		if (k <= 2)
+		if (grade <= 2)
 		{
 			return 2;
 		}
-		if (k <= 4)
+		if (grade <= 4)
 		{
 			return 4;
 		}
-		if (k <= 6)
+		if (grade <= 6)
 		{
 			return 6;
 		}
-		if (k <= 8)
+		if (grade <= 8)
 		{
 			return 8;
 		}
-		if (k <= 9)
+		if (grade <= 9)
 		{
 			return 9;
 		}
-		return k;
+		return grade;
 	}
 
 	private bool IsSameGradeLevel(int grade1, int grade2)
