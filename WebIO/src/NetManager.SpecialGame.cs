@@ -471,13 +471,13 @@ public partial class NetManager : MonoBehaviour
             ChaGuPacketLib.PktStruct.StageClearInfo stageClearInfo;
             // Whether the stage was already cleared is read from the map before this result
             // updates it. Only a status of "Y" counts as cleared.
-            bool checkIt = GameManager.Instance.m_specialStageClearInfoMap.TryGetValue(GameManager.Instance.specialModeStageIndex.v, out stageClearInfo);
+            bool hasClearInfo = GameManager.Instance.m_specialStageClearInfoMap.TryGetValue(GameManager.Instance.specialModeStageIndex.v, out stageClearInfo);
 
-            GameManager.Instance.specialModeOnceClearedStage = checkIt;
+            GameManager.Instance.specialModeOnceClearedStage = hasClearInfo;
 
             bool bNewTotalStar = false;
 
-            if (checkIt == true && (stageClearInfo.m_sStatus == "Y"))
+            if (hasClearInfo == true && (stageClearInfo.m_sStatus == "Y"))
             {
                 GameManager.Instance.specialModeOnceClearedStage = true;
             }
@@ -488,7 +488,7 @@ public partial class NetManager : MonoBehaviour
 
             // A star is added only for missions that were not cleared before and that gave a
             // reward this time, so replaying a stage does not count the same star twice.
-            if (checkIt == true)
+            if (hasClearInfo == true)
             {
                 if (stageClearInfo.m_nClear_1 == 0 && res.m_tBaseReward.m_cMission1Reward.m_tItemCard.m_nCode > 0)
                 {
