@@ -3392,24 +3392,24 @@ public class MiniMapPlay : MonoBehaviour {
 					float halfBottomWidth = (ball.mini2DFieldRightBottomX - ball.mini2DFieldLeftBottomX) * 0.5f;
 
 					float nextHorizontlyCenterX = ball.mini2DFieldLeftTopX + halfTopWidth;
-					float led_ballX = nextHorizontlyCenterX + halfTopWidth * resultx;
-					float led_xxx = nextHorizontlyCenterX + halfBottomWidth * resultx;
+					float lineTopX = nextHorizontlyCenterX + halfTopWidth * resultx;
+					float lineBottomX = nextHorizontlyCenterX + halfBottomWidth * resultx;
 
-					Vector2 ledTop = new Vector2(led_ballX, ball.mini2DFieldTopY);
-					Vector2 ledDown = new Vector2(led_xxx, ball.mini2DFieldBottomY);
-					Vector2 ledDir = ledTop - ledDown;
+					Vector2 lineTop = new Vector2(lineTopX, ball.mini2DFieldTopY);
+					Vector2 lineBottom = new Vector2(lineBottomX, ball.mini2DFieldBottomY);
+					Vector2 lineDir = lineTop - lineBottom;
 					
-					float lookPoints = Mathf.Atan2(ball.mini2DFieldTopY - ball.mini2DFieldBottomY, led_ballX - led_xxx) * 180.0f / Mathf.PI;
-					lookPoints += 90.0f;
+					float lineAngle = Mathf.Atan2(ball.mini2DFieldTopY - ball.mini2DFieldBottomY, lineTopX - lineBottomX) * 180.0f / Mathf.PI;
+					lineAngle += 90.0f;
 
-					float finalH = ledDir.magnitude;
-					Vector2 center = ledDown + ledDir.normalized * finalH * 0.5f;
+					float finalH = lineDir.magnitude;
+					Vector2 center = lineBottom + lineDir.normalized * finalH * 0.5f;
 					if(MultiGameManager.IsMultiGame()) {
 						multiGameOffsideLineX = center.x;
 					} else {
 						offsideLineSprite.dimensions = new Vector2(4.0f, finalH);
 						offsideLineSprite.transform.localPosition = new Vector3(center.x, center.y, 60.0f);
-						offsideLineSprite.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, lookPoints);
+						offsideLineSprite.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, lineAngle);
 					}
 				}
 
