@@ -50,18 +50,18 @@ public class ToDelete_ExcelXmlConvert
 			xmlNamespaceManager.AddNamespace("x", "urn:schemas-microsoft-com:office:excel");
 			xmlNamespaceManager.AddNamespace("ss", "urn:schemas-microsoft-com:office:spreadsheet");
 			ToDelete_ExcelXmlConvert.ExcelDataCallbackValue excelDataCallbackValue = new ToDelete_ExcelXmlConvert.ExcelDataCallbackValue();
-			string text = null;
+			string firstSheetName = null;
 			// Visits worksheets in document order.
 			foreach (object obj in xmlDocument.DocumentElement.SelectNodes("//ss:Worksheet", xmlNamespaceManager))
 			{
 				XmlNode xmlNode = (XmlNode)obj;
 				excelDataCallbackValue.sheetName = xmlNode.Attributes["ss:Name"].Value;
-				if (text == null)
+				if (firstSheetName == null)
 				{
-					text = excelDataCallbackValue.sheetName;
+					firstSheetName = excelDataCallbackValue.sheetName;
 				}
 				// With no sheet name given, only the first worksheet is read.
-				if (sheetName == string.Empty && text != excelDataCallbackValue.sheetName)
+				if (sheetName == string.Empty && firstSheetName != excelDataCallbackValue.sheetName)
 				{
 					break;
 				}
