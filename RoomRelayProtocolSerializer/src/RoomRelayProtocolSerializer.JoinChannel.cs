@@ -631,23 +631,23 @@ case ((int)71):
 		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
 		switch (kind)
 		{
-			case dravelio.gsf.room_relay.protocol.KindOfMsg.Result:
+			case dravelio.gsf.room_relay.protocol.KindOfMsg.MSG_ALL:
 				ProtoBuf.ProtoWriter.WriteInt32(((int) 1), writer);
 				break;
 
-case dravelio.gsf.room_relay.protocol.KindOfMsg.NoticeInChannel:
+case dravelio.gsf.room_relay.protocol.KindOfMsg.MSG_ONE:
 				ProtoBuf.ProtoWriter.WriteInt32(((int) 2), writer);
 				break;
 
-case dravelio.gsf.room_relay.protocol.KindOfMsg.Broadcast:
+case dravelio.gsf.room_relay.protocol.KindOfMsg.MSG_OTHER_ALL:
 				ProtoBuf.ProtoWriter.WriteInt32(((int) 3), writer);
 				break;
 
-case dravelio.gsf.room_relay.protocol.KindOfMsg.Ping:
+case dravelio.gsf.room_relay.protocol.KindOfMsg.MSG_OTHER_ONE:
 				ProtoBuf.ProtoWriter.WriteInt32(((int) 4), writer);
 				break;
 
-case dravelio.gsf.room_relay.protocol.KindOfMsg.Assay:
+case dravelio.gsf.room_relay.protocol.KindOfMsg.NOT_DEFINED:
 				ProtoBuf.ProtoWriter.WriteInt32(((int) 5), writer);
 				break;
 			default:
@@ -670,19 +670,19 @@ case dravelio.gsf.room_relay.protocol.KindOfMsg.Assay:
 		switch (value)
 		{
 			case ((int)1):
-				result = dravelio.gsf.room_relay.protocol.KindOfMsg.Result;
+				result = dravelio.gsf.room_relay.protocol.KindOfMsg.MSG_ALL;
 				break;
 case ((int)2):
-				result = dravelio.gsf.room_relay.protocol.KindOfMsg.NoticeInChannel;
+				result = dravelio.gsf.room_relay.protocol.KindOfMsg.MSG_ONE;
 				break;
 case ((int)3):
-				result = dravelio.gsf.room_relay.protocol.KindOfMsg.Broadcast;
+				result = dravelio.gsf.room_relay.protocol.KindOfMsg.MSG_OTHER_ALL;
 				break;
 case ((int)4):
-				result = dravelio.gsf.room_relay.protocol.KindOfMsg.Ping;
+				result = dravelio.gsf.room_relay.protocol.KindOfMsg.MSG_OTHER_ONE;
 				break;
 case ((int)5):
-				result = dravelio.gsf.room_relay.protocol.KindOfMsg.Assay;
+				result = dravelio.gsf.room_relay.protocol.KindOfMsg.NOT_DEFINED;
 				break;
 			default:
 				reader.ThrowEnumException(typeof(dravelio.gsf.room_relay.protocol.KindOfMsg), value);
