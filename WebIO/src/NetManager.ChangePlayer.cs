@@ -6,6 +6,7 @@ using WebIO;
 
 using ChaGuPacketLib;
 using ChaGuPacketLib.PktStruct;
+using ChaGuPacketLib.WebRes;
 
 public partial class NetManager : MonoBehaviour
 {
@@ -599,7 +600,7 @@ public partial class NetManager : MonoBehaviour
 
             // A result key of 2001 is still reported as success, but with -1 in place of the
             // success code so the callback can treat it apart.
-            if (msg.m_nResKey == 2001)
+            if (msg.m_nResKey == ResInfo.E_PlusLevelupFail)
             {
                 ProcessCallBack(CallBackType.PLAYER_PLUSLEVELUP, true, -1);
 

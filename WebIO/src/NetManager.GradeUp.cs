@@ -4,6 +4,7 @@ using PacketLib;
 using ChatProtocol;
 using ChaGuPacketLib;
 using ChaGuPacketLib.PktStruct;
+using ChaGuPacketLib.WebRes;
 using GSFConnector;
 using GSFConnectorCS;
 
@@ -101,7 +102,7 @@ public partial class NetManager : MonoBehaviour {
             // 서버에서 리턴받은 데이터로 캐릭터 카드의 +레벨업을 초기화시킨다.
             // 서버에서 리턴받은 데이터로 클라이언트 리소스 나 재화량을 업데이트 시켜준다.
 
-            if (result.m_nResKey == 2003)
+            if (result.m_nResKey == ResInfo.E_CheckPlusLevelTryCount)
             {
                 ProcessCallBack(CallBackType.PLAYER_INITPLUSLEVELUP, false, 1);
                 return;

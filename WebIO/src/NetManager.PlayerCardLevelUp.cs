@@ -4,6 +4,7 @@ using UnityEngine;
 
 using PacketLib;
 using ChaGuPacketLib;
+using ChaGuPacketLib.WebRes;
 
 public partial class NetManager : MonoBehaviour
 {
@@ -171,10 +172,10 @@ public partial class NetManager : MonoBehaviour
 			str = str + "m_nFinalBallCount : " + result.m_nFinalBallCount + "\r\n";
 			if (result.m_nResult == WebResultBase.Success)
 			{
-				// When the result key is 0xcb, success reports -1 instead of 1, so the waiting
+				// When the result key is E_LevelupFail, success reports -1 instead of 1, so the waiting
 				// screen can tell this case apart. The card is looked up and written to directly,
 				// without the null check the other branch makes.
-				if (result.m_nResKey == 0xcb)
+				if (result.m_nResKey == ResInfo.E_LevelupFail)
 				{
 					GameManager.PlayerInfo info = GameManager.Instance.GetMyPlayerCardInfo(result.m_nUniqueID);
 					GameManager.Instance.myGold.v = result.m_nFinalGold;
