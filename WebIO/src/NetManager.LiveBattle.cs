@@ -1,6 +1,7 @@
 using UnityEngine;
 using PacketLib;
 using ChaGuPacketLib;
+using ChaGuPacketLib.WebRes;
 
 public partial class NetManager : MonoBehaviour
 {
@@ -363,7 +364,7 @@ public partial class NetManager : MonoBehaviour
 		{
 			// Result key 2410 still reports failure, but with code 1 instead of -100, so callers
 			// can treat it differently.
-			if ( resPacket.m_nResKey == 2410 )
+			if ( resPacket.m_nResKey == ResInfo.E_LiveBattle_ExistEnemyMatchResult )
 			{
 				ProcessCallBack ( type, false, 1 );
 			}

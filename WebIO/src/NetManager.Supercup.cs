@@ -3,6 +3,7 @@ using System;
 using System.Linq;
 using PacketLib;
 using ChaGuPacketLib;
+using ChaGuPacketLib.WebRes;
 
 public partial class NetManager : MonoBehaviour
 {
@@ -542,19 +543,19 @@ public partial class NetManager : MonoBehaviour
 		{
 			// Result keys 1901 to 1904 are passed to the callback as codes 0 to 3. Any other
 			// failure gives -100, and a response that cannot be parsed gives -1.
-			if( resPacket.m_nResKey == 1901 )
+			if( resPacket.m_nResKey == ResInfo.E_NotOpenSuperCupMode )
 			{
 				ProcessCallBack( CallBackType.SUPERCUP_START_GAME, false, 0);
 			}
-			else if( resPacket.m_nResKey == 1902 )
+			else if( resPacket.m_nResKey == ResInfo.E_GetSuperCupMyRank )
 			{
 				ProcessCallBack( CallBackType.SUPERCUP_START_GAME, false, 1);
 			}
-			else if( resPacket.m_nResKey == 1903 )
+			else if( resPacket.m_nResKey == ResInfo.E_GetSuperCupEnemyRank )
 			{
 				ProcessCallBack( CallBackType.SUPERCUP_START_GAME, false, 2);
 			}
-			else if( resPacket.m_nResKey == 1904 )
+			else if( resPacket.m_nResKey == ResInfo.E_EnableMatchRankLimit )
 			{
 				ProcessCallBack( CallBackType.SUPERCUP_START_GAME, false, 3);
 			}

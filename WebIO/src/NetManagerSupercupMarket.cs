@@ -1,4 +1,5 @@
 using ChaGuPacketLib;
+using ChaGuPacketLib.WebRes;
 using PacketLib;
 using UnityEngine;
 public partial class NetManager : MonoBehaviour
@@ -144,7 +145,7 @@ public partial class NetManager : MonoBehaviour
         else if (WebResultBase.Fail == serverResult.m_nResult)
         {
             // Result key 1901 is reported as code 0, separately from every other failure.
-            if (1901 == serverResult.m_nResKey)
+            if (ResInfo.E_NotOpenSuperCupMode == serverResult.m_nResKey)
             {
                 ProcessCallBack(CallBackType.SUPERCUP_END_GAME, false, 0);
             }
