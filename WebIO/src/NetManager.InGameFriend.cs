@@ -4,6 +4,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using ICSharpCode.SharpZipLib.Zip;
 using ChaGuPacketLib;
+using ChaGuPacketLib.WebRes;
 using PacketLib;
 
 public partial class NetManager : MonoBehaviour
@@ -352,12 +353,12 @@ public partial class NetManager : MonoBehaviour
             {
             // The server result keys 7401 to 7406 are passed through to the caller unchanged. Any
             // other failure collapses to -100.
-            case 7401:
-            case 7402:
-            case 7403:
-            case 7404:
-            case 7405:
-            case 7406:
+            case ResInfo.E_InGame_Friend_Request_Count_Limit_Error:
+            case ResInfo.E_InGame_Friend_Count_Limit_Error:
+            case ResInfo.E_InGame_Friend_Other_Count_Limit_Error:
+            case ResInfo.E_InGame_Friend_Exist_Error:
+            case ResInfo.E_InGame_Friend_Unknown:
+            case ResInfo.E_InGame_Friend_Self:
                 ProcessCallBack(CallBackType.INGAME_FRIEND_ADD, false, resPacket.m_nResKey);
                 break;
             default:

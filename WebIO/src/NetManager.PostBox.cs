@@ -462,7 +462,7 @@ public partial class NetManager : MonoBehaviour
 		}
 		else if(webRes.m_nResult == ChaGuPacketLib.WebResInviteKakaoFriend.Fail)
 		{
-			if(webRes.m_nResKey == 122)
+			if(webRes.m_nResKey == ChaGuPacketLib.WebRes.ResInfo.E_InviteDayLimit)
 			{
 				// Result key 122 is reported to the caller as a success with value 0 rather than
 				// as a failure.

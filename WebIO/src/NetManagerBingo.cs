@@ -1,4 +1,5 @@
 using ChaGuPacketLib;
+using ChaGuPacketLib.WebRes;
 using PacketLib;
 using System.Collections.Generic;
 using UnityEngine;
@@ -102,7 +103,7 @@ public partial class NetManager : MonoBehaviour
         {
             // Result key 1801 is reported as code 2, so the caller can tell it apart from an
             // undefined error.
-            if ( 1801 == serverResult.m_nResKey )
+            if ( ResInfo.E_Bingo_Alreday_Recv == serverResult.m_nResKey )
             {
                 ProcessCallBack( CallBackType.BINGO_REWARD, false, 2 );
             }
