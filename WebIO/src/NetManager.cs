@@ -871,7 +871,7 @@ public partial class NetManager : MonoBehaviour
                 //팀 이름이 최대 길이를 넘었습니다.
                 ProcessCallBack(CallBackType.CHECK_TEAM_NAME, false, 2);
             }
-            else if (result.m_nResKey == 111)
+            else if (result.m_nResKey == ResInfo.E_ProhibitPCName)
             {
                 //사용할 수 없는 단어가 포함되어 있습니다.
                 ProcessCallBack(CallBackType.CHECK_TEAM_NAME, false, 3);
@@ -921,7 +921,7 @@ public partial class NetManager : MonoBehaviour
                 //팀 이름이 최대 길이를 넘었습니다.
                 ProcessCallBack(CallBackType.CREATE_TEAM_NAME, false, 2);
             }
-            else if (result.m_nResKey == 111)
+            else if (result.m_nResKey == ResInfo.E_ProhibitPCName)
             {
                 //사용할 수 없는 단어가 포함되어 있습니다.
                 ProcessCallBack(CallBackType.CREATE_TEAM_NAME, false, 3);
