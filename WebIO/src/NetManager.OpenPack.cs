@@ -71,7 +71,7 @@ public partial class NetManager : MonoBehaviour
 		
 		// The callback is stored before the send, so the result handler can find it when the
 		// response arrives.
-		callbackFuncs[39] = del;//(int)EWebPacketProtocol.WEB_REQ_UPDATE_POTENTIAL
+		callbackFuncs[(int)EWebPacketProtocol.WEB_REQ_UPDATE_POTENTIAL] = del;
 		
 		webPacket.m_Content.m_nUniqueID = uniqueID;
 		
@@ -156,7 +156,7 @@ public partial class NetManager : MonoBehaviour
 	public void RecentRedistributeAbilityRequest(NetManager.CallBackFunc del, long id , int type)
 	{
 		WebReqLevelupPlayerLastAbility webPacket = new WebReqLevelupPlayerLastAbility();
-		callbackFuncs[42] = del; // (int)EWebPacketProtocol.WEB_REQ_LEVELUP_PLAYER_LASTABILITY
+		callbackFuncs[(int)EWebPacketProtocol.WEB_REQ_LEVELUP_PLAYER_LASTABILITY] = del;
 		
 		GameManager.PlayerInfo playerInfo = GameManager.Instance.GetMyPlayerCardInfo(id);
 		
@@ -220,7 +220,7 @@ public partial class NetManager : MonoBehaviour
 	public void LevelUpFailCountRequest(NetManager.CallBackFunc del, long id)
 	{
 		WebReqLevelUpFailCount webPacket = new WebReqLevelUpFailCount();
-		callbackFuncs[43] = del; // (int)EWebPacketProtocol.WEB_REQ_LEVELUP_FAILCOUNT
+		callbackFuncs[(int)EWebPacketProtocol.WEB_REQ_LEVELUP_FAILCOUNT] = del;
 		
 		webPacket.m_Content.m_nUniqueID = id;
 		
@@ -267,7 +267,7 @@ public partial class NetManager : MonoBehaviour
 	public void OpenPlayerPackRequest(NetManager.CallBackFunc del, int itemCode, int customRareCategory = 0, int customRareCode = 0)
 	{
 		//비 정상 경로로 CallBack 이 넘어 올 수 있으니. 
-		callbackFuncs[48] = del;//(int)EWebPacketProtocol.WEB_REQ_OPEN_PLAYER_PACK
+		callbackFuncs[(int)EWebPacketProtocol.WEB_REQ_OPEN_PLAYER_PACK] = del;
 		
 		WebReqOpenPlayerPack webPacket = new WebReqOpenPlayerPack();
 		
@@ -395,7 +395,7 @@ public partial class NetManager : MonoBehaviour
 	/// </summary>
 	public void OpenMultiplePlayerPack(NetManager.CallBackFunc del, int itemCode)
 	{
-		callbackFuncs[49] = del;//(int)EWebPacketProtocol.WEB_REQ_MPLAYER_OPEN_PLAYER_PACK
+		callbackFuncs[(int)EWebPacketProtocol.WEB_REQ_MPLAYER_OPEN_PLAYER_PACK] = del;
 		
 		WebReqMultipleOpenPlayerPack webPacket = new WebReqMultipleOpenPlayerPack();
 		
@@ -501,7 +501,7 @@ public partial class NetManager : MonoBehaviour
 	/// </summary>
 	public void OpenItemPackRequest(NetManager.CallBackFunc del, int itemCode)
 	{
-		callbackFuncs[50] = del;//(int)EWebPacketProtocol.WEB_REQ_OPEN_ITEM_PACK
+		callbackFuncs[(int)EWebPacketProtocol.WEB_REQ_OPEN_ITEM_PACK] = del;
 		
 		WebReqOpenItemPack webPacket = new WebReqOpenItemPack();
 		
@@ -626,7 +626,7 @@ public partial class NetManager : MonoBehaviour
 	/// </summary>
 	public void OpenTodayPackRequest(NetManager.CallBackFunc del)
 	{
-		callbackFuncs[51] = del;//(int)EWebPacketProtocol.WEB_REQ_OPEN_TODAY_PACK
+		callbackFuncs[(int)EWebPacketProtocol.WEB_REQ_OPEN_TODAY_PACK] = del;
 		
 		WebReqOpenTodayPack webPacket = new WebReqOpenTodayPack();
 		
@@ -642,7 +642,7 @@ public partial class NetManager : MonoBehaviour
 	/// </summary>
 	public void TodaySpecialInfoRequest(NetManager.CallBackFunc del)
 	{
-		callbackFuncs[52] = del;//(int)EWebPacketProtocol.WEB_REQ_TODAY_SPECIAL_INFO
+		callbackFuncs[(int)EWebPacketProtocol.WEB_REQ_TODAY_SPECIAL_INFO] = del;
 		
 		WebReqTodaySpecialInfo webPacket = new WebReqTodaySpecialInfo();
 		
@@ -675,7 +675,7 @@ public partial class NetManager : MonoBehaviour
 	/// </summary>
 	public void TodaySpecialOpenRequest(NetManager.CallBackFunc del)
 	{
-		callbackFuncs[53] = del;//(int)EWebPacketProtocol.WEB_REQ_TODAY_SPECIAL_OPEN
+		callbackFuncs[(int)EWebPacketProtocol.WEB_REQ_TODAY_SPECIAL_OPEN] = del;
 		
 		WebReqTodaySpecialOpen webPacket = new WebReqTodaySpecialOpen();
 		
