@@ -15,7 +15,7 @@ public partial class NetManager : MonoBehaviour {
     {
         // CheckResult gives null when the response cannot be used, and callers then get code -1.
         // Fail gives -100 and Success gives 1. Any other result code calls no callback.
-        var result = CheckResult<WebResLevelInitialize>("InitLevelUpPlayerResult", resString, 31);
+        var result = CheckResult<WebResLevelInitialize>("InitLevelUpPlayerResult", resString, (int)CallBackType.PLAYER_INITLEVELUP);
 
         if (result == null)
         {
@@ -67,7 +67,7 @@ public partial class NetManager : MonoBehaviour {
         // Each request stores its callback in the slot matching the ID passed to
         // SendMessageToServer and CheckResult (33 here). A second request of the same kind made
         // before the reply overwrites the first callback.
-        callbackFuncs[33] = del;
+        callbackFuncs[(int)CallBackType.PLAYER_INITPLUSLEVELUP] = del;
         
         data.m_Content.m_DeckNo = (byte)deckNo;
         data.m_Content.m_tBaseCard.m_nCode = cardCode;
@@ -84,12 +84,12 @@ public partial class NetManager : MonoBehaviour {
 
         Debug.Log(log);
 
-        SendMessageToServer(data, InitPlusLevelUpPlayerResult, 33);
+        SendMessageToServer(data, InitPlusLevelUpPlayerResult, (int)CallBackType.PLAYER_INITPLUSLEVELUP);
     }
 
     public void InitPlusLevelUpPlayerResult(string resString)
     {
-        var result = CheckResult<ChaGuPacketLib.WebResInitPlusLevelUpPlayer>("InitPlusLevelUpPlayerResult", resString, 33);
+        var result = CheckResult<ChaGuPacketLib.WebResInitPlusLevelUpPlayer>("InitPlusLevelUpPlayerResult", resString, (int)CallBackType.PLAYER_INITPLUSLEVELUP);
 
         if (result == null)
         {
@@ -157,7 +157,7 @@ public partial class NetManager : MonoBehaviour {
     public void UpdateTeamPowerRequest(CallBackFunc del, int teamPower, int multiDeckSlotIndex)
     {
         WebReqUpdateTeamPower data = new WebReqUpdateTeamPower();
-        callbackFuncs[34] = del;        
+        callbackFuncs[(int)CallBackType.UPDATE_TEAMPOWER] = del;        
         data.m_Content.m_nTeamPower = teamPower;
         // The deck slot index is cut to a byte, so values past 255 wrap.
         data.m_Content.m_nDeckNo = (byte)multiDeckSlotIndex;
@@ -166,12 +166,12 @@ public partial class NetManager : MonoBehaviour {
         log += "m_nDeckNo : " + data.m_Content.m_nDeckNo + "\r\n";
         Debug.Log(log);
      
-        SendMessageToServer(data, UpdateTeamPowerResult, 34);
+        SendMessageToServer(data, UpdateTeamPowerResult, (int)CallBackType.UPDATE_TEAMPOWER);
     }
 
     public void UpdateTeamPowerResult(string resString)
     {
-        var result = CheckResult<WebResUpdateTeamPower>("UpdateTeamPowerResult", resString, 34);
+        var result = CheckResult<WebResUpdateTeamPower>("UpdateTeamPowerResult", resString, (int)CallBackType.UPDATE_TEAMPOWER);
         if (result == null)
         {
             ProcessCallBack(CallBackType.UPDATE_TEAMPOWER, false, -1);
@@ -195,7 +195,7 @@ public partial class NetManager : MonoBehaviour {
     {
         WebReqMasterGradeUpPlayer data = new WebReqMasterGradeUpPlayer();
 
-        callbackFuncs[37] = del;
+        callbackFuncs[(int)CallBackType.MASTER_GRADEUP] = del;
 
         // If the target card is not found locally, nothing is sent and the stored callback is
         // never called, so the caller waits with no reply.
@@ -277,13 +277,13 @@ public partial class NetManager : MonoBehaviour {
             log += "m_nGradeupItemCode : " + materialItemCardCode[0] + "," + materialItemCardCode[1] + "\n";
             Debug.Log(log);
 
-            SendMessageToServer(data, MasterPlayerCardGradeUpResult, 37);
+            SendMessageToServer(data, MasterPlayerCardGradeUpResult, (int)CallBackType.MASTER_GRADEUP);
         }
     }
 
     public void MasterPlayerCardGradeUpResult(string resString)
     {
-        var result = CheckResult<WebResMasterGradeUpPlayer>("MasterPlayerCardGradeUpResult", resString, 37);
+        var result = CheckResult<WebResMasterGradeUpPlayer>("MasterPlayerCardGradeUpResult", resString, (int)CallBackType.MASTER_GRADEUP);
 
         if (result == null)
         {
@@ -356,7 +356,7 @@ public partial class NetManager : MonoBehaviour {
     {
         WebReqGradeUpPlayer data = new WebReqGradeUpPlayer();
 
-        callbackFuncs[35] = del;
+        callbackFuncs[(int)CallBackType.PLAYER_GRADEUP] = del;
         
         // Both card infos are used without null checks, so callers must pass infos that exist. The
         // code comes from the card table index, not from a field of the request.
@@ -405,12 +405,12 @@ public partial class NetManager : MonoBehaviour {
 
         Debug.Log(log);
 
-        SendMessageToServer(data, PlayerCardGradeUpResult, 35);
+        SendMessageToServer(data, PlayerCardGradeUpResult, (int)CallBackType.PLAYER_GRADEUP);
     }
 
     public void PlayerCardGradeUpResult(string resString)
     {
-        var result = CheckResult<WebResGradeUpPlayer>("PlayerCardGradeUpResult", resString, 35);
+        var result = CheckResult<WebResGradeUpPlayer>("PlayerCardGradeUpResult", resString, (int)CallBackType.PLAYER_GRADEUP);
 
         if (result == null)
         {
@@ -471,7 +471,7 @@ public partial class NetManager : MonoBehaviour {
     {
         WebReqCombinePlayer sendData = new WebReqCombinePlayer();
                                 
-        callbackFuncs[38] = del;
+        callbackFuncs[(int)CallBackType.PLAYER_COMBINE] = del;
 
         string log = "Log [WebReqCombinePlayer]\r\n";
         // Only the first dataCount entries are sent, so dataCount must not exceed data.Length.
@@ -512,7 +512,7 @@ public partial class NetManager : MonoBehaviour {
 
         Debug.Log(log);
 
-        SendMessageToServer(sendData, PlayerCardCombineResult, 38);
+        SendMessageToServer(sendData, PlayerCardCombineResult, (int)CallBackType.PLAYER_COMBINE);
     }
     #endregion
 }

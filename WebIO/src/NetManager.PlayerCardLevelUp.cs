@@ -16,10 +16,10 @@ public partial class NetManager : MonoBehaviour
     public void SellPlayerCardRequest(NetManager.CallBackFunc del, List<long>	UniqueIDList, List<int> CodeList, List<int> LevelList, int itemcount)
 	{
 		WebReqSellPlayer req = new WebReqSellPlayer();
-		// Slot 59 is the same number as the 0x3b id passed to SendMessageToServer and CheckResult,
+		// The slot is the same SELL_PLAYERCARD id passed to SendMessageToServer and CheckResult,
 		// so ProcessCallBack reaches the delegate stored here. The delegate is stored before the
 		// send so it is in place when the reply arrives.
-		this.callbackFuncs[59] = del;
+		this.callbackFuncs[(int)CallBackType.SELL_PLAYERCARD] = del;
 		string	str = "[WebReqSellPlayer]\r\n";
 		for (int i = 0; i < itemcount; i++)
 		{
@@ -35,7 +35,7 @@ public partial class NetManager : MonoBehaviour
 			str = (str + "m_nUniqueID : " + info.m_tBaseCard.m_nUniqueID + "\r\n");
 		}
 
-		this.SendMessageToServer(req, new WebIO.OnWebResult(this.SellPlayerCardResult), 0x3b);
+		this.SendMessageToServer(req, new WebIO.OnWebResult(this.SellPlayerCardResult), (int)CallBackType.SELL_PLAYERCARD);
 	}
 
 	/// <summary>
@@ -45,7 +45,7 @@ public partial class NetManager : MonoBehaviour
 	/// </summary>
 	public void SellPlayerCardResult(string	resString)
 	{
-		WebResSellPlayer result = this.CheckResult<WebResSellPlayer>("SellPlayerCardResult", resString, 0x3b);
+		WebResSellPlayer result = this.CheckResult<WebResSellPlayer>("SellPlayerCardResult", resString, (int)CallBackType.SELL_PLAYERCARD);
 		if (result == null)
 		{
 			this.ProcessCallBack(CallBackType.SELL_PLAYERCARD, false, -1);
@@ -72,7 +72,7 @@ public partial class NetManager : MonoBehaviour
 	public void PlayerCardLevelUpRequest(CallBackFunc del, long uniqueID, GameManager.PlayerInfo info, PlayerLevelUpScript.MaterialCardInfo[] materialCards, int materialCardCounter, int itemCode, int priceItemCode, int slot, int	teamPower, int multiDeckIndex,	int tutorialType	= 0)
 	{
 		WebReqLevelUpPlayerByExp req = new WebReqLevelUpPlayerByExp();
-		this.callbackFuncs[30] = del;
+		this.callbackFuncs[(int)CallBackType.PLAYER_LEVELUP] = del;
 		req.m_Content.m_tBaseCard.m_nCode = info.tableOriginCardInfo.index;
 		req.m_Content.m_tBaseCard.m_nUniqueID = uniqueID;
 		req.m_Content.m_nSlot = slot;
@@ -136,7 +136,7 @@ public partial class NetManager : MonoBehaviour
 			}
 		}
 		Debug.Log(str);
-		this.SendMessageToServer(req, new WebIO.OnWebResult(this.PlayerCardLevelUpResult), 30);
+		this.SendMessageToServer(req, new WebIO.OnWebResult(this.PlayerCardLevelUpResult), (int)CallBackType.PLAYER_LEVELUP);
 	}
 
 	/// <summary>
@@ -146,7 +146,7 @@ public partial class NetManager : MonoBehaviour
 	/// </summary>
 	public void PlayerCardLevelUpResult(string resString)
 	{
-		WebResLevelUpPlayerByExp result = this.CheckResult<WebResLevelUpPlayerByExp>("PlayerCardLevelUpResult", resString, 30);
+		WebResLevelUpPlayerByExp result = this.CheckResult<WebResLevelUpPlayerByExp>("PlayerCardLevelUpResult", resString, (int)CallBackType.PLAYER_LEVELUP);
 		if (result == null)
 		{
 			this.continueErrorType = CallBackType.PLAYER_LEVELUP;
@@ -232,13 +232,13 @@ public partial class NetManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Slot 41 matches packet id 0x29. The type, active potential and deck number are sent as
-	/// bytes, so each must fit in 0 to 255.
+	/// Slot and packet id are both PLAYER_REDISTRIBUTEABILITY. The type, active potential and deck
+	/// number are sent as bytes, so each must fit in 0 to 255.
 	/// </summary>
 	public void RedistributeAbilityRequest(NetManager.CallBackFunc del, GameManager.PlayerInfo info, int slotIndex, int type, int itemCode, int multiDeckSlot)
 	{
 		WebReqRedistributeAbilityByExp req = new WebReqRedistributeAbilityByExp();
-		this.callbackFuncs[41] = del;
+		this.callbackFuncs[(int)CallBackType.PLAYER_REDISTRIBUTEABILITY] = del;
 		req.m_Content.m_nDeckNo     = (byte)multiDeckSlot;
 		req.m_Content.m_nType = (byte)type;
 		req.m_Content.m_nPlayerUniqueID = info.uniqId;
@@ -255,7 +255,7 @@ public partial class NetManager : MonoBehaviour
 		str = str + "m_nUseItemCode : " + req.m_Content.m_nUseItemCode + "\r\n";
 		str = str + "m_nDeckNo : " + req.m_Content.m_nDeckNo + "\r\n";
 
-		this.SendMessageToServer(req, new WebIO.OnWebResult(this.RedistributeAbilityResult), 0x29);
+		this.SendMessageToServer(req, new WebIO.OnWebResult(this.RedistributeAbilityResult), (int)CallBackType.PLAYER_REDISTRIBUTEABILITY);
 	}
 
 	/// <summary>
@@ -265,7 +265,7 @@ public partial class NetManager : MonoBehaviour
 	/// </summary>
 	public void RedistributeAbilityResult(string resString)
 	{
-		WebResRedistributeAbilityByExp result = this.CheckResult<WebResRedistributeAbilityByExp>("RedistributeAbilityResult", resString, 0x29);
+		WebResRedistributeAbilityByExp result = this.CheckResult<WebResRedistributeAbilityByExp>("RedistributeAbilityResult", resString, (int)CallBackType.PLAYER_REDISTRIBUTEABILITY);
 		if (result == null)
 		{
 			this.ProcessCallBack(CallBackType.PLAYER_REDISTRIBUTEABILITY, false, -1);
@@ -356,13 +356,13 @@ public partial class NetManager : MonoBehaviour
 
 	/// <summary>
 	/// Unlike level-up, the grade-up request sends the full add_ values, including their plus
-	/// parts, as bytes, so each total must be 0 to 255. Slot 35 matches packet id 0x23.
+	/// parts, as bytes, so each total must be 0 to 255. Slot and packet id are both PLAYER_GRADEUP.
 	/// </summary>
 	public void PlayerCardGradeUpRequestByExp(NetManager.CallBackFunc del, long playerCardUniqueID, GameManager.PlayerInfo playerCardInfo, long materialCardUniqueID, GameManager.PlayerInfo materialCardInfo, List<int> gradeUpItemCode, int slot, int teamPower, int multidecSlotNum)
 	{
 
 		WebReqGradeUpPlayerByExp req = new WebReqGradeUpPlayerByExp();
-		this.callbackFuncs[35]						= del;
+		this.callbackFuncs[(int)CallBackType.PLAYER_GRADEUP]						= del;
 		req.m_Content.m_tBaseCard.m_nCode			= playerCardInfo.tableOriginCardInfo.index;
 		req.m_Content.m_tBaseCard.m_nUniqueID		= playerCardUniqueID;
 		req.m_Content.m_nSlot						= slot;
@@ -401,7 +401,7 @@ public partial class NetManager : MonoBehaviour
 		_log = _log + "m_tMaterialCard.m_tBaseCard.m_nUniqueID: " + materialCardUniqueID + "\r\n";
 		_log = _log + "m_nTeamPower: " + teamPower + "\r\n";
 
-		this.SendMessageToServer(req, new WebIO.OnWebResult(this.PlayerCardGradeUpResultByExp), 0x23);
+		this.SendMessageToServer(req, new WebIO.OnWebResult(this.PlayerCardGradeUpResultByExp), (int)CallBackType.PLAYER_GRADEUP);
 	}
 
 }
