@@ -12,7 +12,7 @@ public partial class NetManager : MonoBehaviour
 	{
 		// Slot 87 must match the id given to SendMessageToServer here and to CheckResult in
 		// FriendBattleGameEndResult, or the reply reaches the wrong callback.
-		callbackFuncs[87] = del;
+		callbackFuncs[(int)CallBackType.FRIEND_BATTLE_END_GAME] = del;
 		WebReqEndFriendBattlePlay req = new WebReqEndFriendBattlePlay();
 		req.m_Content.m_nInGameplayGold = stageGold;
 		req.m_Content.m_nMyTeamGoalPoint = myScore;
@@ -95,14 +95,14 @@ public partial class NetManager : MonoBehaviour
 		// end-game info only after a successful reply, so a failed send keeps it for a retry.
 		SetMissionChangeConditionInfo(ref req.m_Content.m_cAchieveConditionList, ref req.m_Content.m_cAccumulateConditionList);
 		
-		SendMessageToServer(req, new WebIO.OnWebResult(FriendBattleGameEndResult), 87);
+		SendMessageToServer(req, new WebIO.OnWebResult(FriendBattleGameEndResult), (int)CallBackType.FRIEND_BATTLE_END_GAME);
 	}
 	
 	public void FriendBattleGameEndResult(string resString)
 	{
 		// A null result means the reply could not be checked, and the callback gets -1. Server
 		// Fail gives -100. Any other result code reaches no callback.
-		WebResEndFriendBattlePlay res = CheckResult<WebResEndFriendBattlePlay>("FriendBattleGameEndResult", resString, 87);
+		WebResEndFriendBattlePlay res = CheckResult<WebResEndFriendBattlePlay>("FriendBattleGameEndResult", resString, (int)CallBackType.FRIEND_BATTLE_END_GAME);
 		if (res == null)
 		{
 			ProcessCallBack(CallBackType.FRIEND_BATTLE_END_GAME, false, -1);
@@ -258,7 +258,7 @@ public partial class NetManager : MonoBehaviour
 	{
 		// Slot 89 pairs this request with GroupBattleGameEndResult; the same id is used for
 		// sending and for CheckResult.
-		callbackFuncs[89] = del;
+		callbackFuncs[(int)CallBackType.GROUP_BATTLE_END_GAME] = del;
 		WebReqEndGroupBattlePlay req = new WebReqEndGroupBattlePlay();
 		req.m_Content.m_nInGameplayGold = stageGold;
 		req.m_Content.m_nMyTeamGoalPoint = myScore;
@@ -326,13 +326,13 @@ public partial class NetManager : MonoBehaviour
 		req.m_Content.m_nInGameBoosterCount_3 = GameManager.Instance.battleModeInGameBoostItemUseCount[2];
 		
 		SetMissionChangeConditionInfo(ref req.m_Content.m_cAchieveConditionList, ref req.m_Content.m_cAccumulateConditionList);
-		SendMessageToServer(req, new WebIO.OnWebResult(GroupBattleGameEndResult), 89);
+		SendMessageToServer(req, new WebIO.OnWebResult(GroupBattleGameEndResult), (int)CallBackType.GROUP_BATTLE_END_GAME);
 	}
 	
 	public void GroupBattleGameEndResult(string resString)
     {
         // Same id (89) as the request, so CheckResult pairs this reply with the stored callback.
-        WebResEndGroupBattlePlay res = CheckResult<WebResEndGroupBattlePlay>("GroupBattleGameEndResult", resString, 89);
+        WebResEndGroupBattlePlay res = CheckResult<WebResEndGroupBattlePlay>("GroupBattleGameEndResult", resString, (int)CallBackType.GROUP_BATTLE_END_GAME);
 		if (res == null)
         {
 			ProcessCallBack(CallBackType.GROUP_BATTLE_END_GAME, false, -1);
@@ -534,9 +534,9 @@ public partial class NetManager : MonoBehaviour
     {
         // Slot 69 is the id this request is sent with, so its reply goes to the callback stored
         // here.
-        callbackFuncs[69] = del;
+        callbackFuncs[(int)CallBackType.MISSION_INFO] = del;
         WebReqMissionInfo req = new WebReqMissionInfo();
-        SendMessageToServer(req, new WebIO.OnWebResult(MissionInfoResult), 69);
+        SendMessageToServer(req, new WebIO.OnWebResult(MissionInfoResult), (int)CallBackType.MISSION_INFO);
     }
 
 

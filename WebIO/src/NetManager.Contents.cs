@@ -10,7 +10,7 @@ public partial class NetManager : MonoBehaviour
     /// </summary>
     public void UseBattleLeagueInGameBoosterResult(string resString)
     {
-        WebResUseInGameBooster webResUseInGameBooster = this.CheckResult<WebResUseInGameBooster>("UseBattleLeagueInGameBoosterResult", resString, 85);
+        WebResUseInGameBooster webResUseInGameBooster = this.CheckResult<WebResUseInGameBooster>("UseBattleLeagueInGameBoosterResult", resString, (int)CallBackType.USE_BATTLELEAGUE_INGAME_ITEM);
         if (webResUseInGameBooster == null)
         {
             this.ProcessCallBack(NetManager.CallBackType.USE_BATTLELEAGUE_INGAME_ITEM, false, -1);
@@ -48,7 +48,7 @@ public partial class NetManager : MonoBehaviour
     /// </summary>
     public void FriendBattleGameStartRequest(NetManager.CallBackFunc del, string kakaoId, string profileURL, bool[] selItems)
     {
-        this.callbackFuncs[86] = del;
+        this.callbackFuncs[(int)CallBackType.FRIEND_BATTLE_START_GAME] = del;
         WebReqFriendBattlePlayStart webReqFriendBattlePlayStart = new WebReqFriendBattlePlayStart();
         webReqFriendBattlePlayStart.m_Content.m_sEnemyPubID = kakaoId;
         webReqFriendBattlePlayStart.m_Content.m_sEnemyProfileUrl = profileURL;
@@ -64,7 +64,7 @@ public partial class NetManager : MonoBehaviour
                 webReqFriendBattlePlayStart.m_Content.m_cSelectPlayItem.Add((byte)i);
             }
         }
-        this.SendMessageToServer(webReqFriendBattlePlayStart, new WebIO.OnWebResult(this.FriendBattleGameStartResult), 86);
+        this.SendMessageToServer(webReqFriendBattlePlayStart, new WebIO.OnWebResult(this.FriendBattleGameStartResult), (int)CallBackType.FRIEND_BATTLE_START_GAME);
     }
     /// <summary>
     /// Sets up a friend match from the server response. This updates currencies, boosters, the
@@ -72,7 +72,7 @@ public partial class NetManager : MonoBehaviour
     /// </summary>
     public void FriendBattleGameStartResult(string resString)
     {
-        WebResFriendBattlePlayStart webResFriendBattlePlayStart = this.CheckResult<WebResFriendBattlePlayStart>("FriendBattleGameStartResult", resString, 86);
+        WebResFriendBattlePlayStart webResFriendBattlePlayStart = this.CheckResult<WebResFriendBattlePlayStart>("FriendBattleGameStartResult", resString, (int)CallBackType.FRIEND_BATTLE_START_GAME);
         if (webResFriendBattlePlayStart == null)
         {
             this.ProcessCallBack(NetManager.CallBackType.FRIEND_BATTLE_START_GAME, false, -1);
@@ -303,7 +303,7 @@ public partial class NetManager : MonoBehaviour
     /// </summary>
     public void GroupBattleGameStartRequest(NetManager.CallBackFunc del, string kakaoId, int dummyTeamIndex, bool reChallenge, string profileURL, bool[] selItems)
     {
-        this.callbackFuncs[88] = del;
+        this.callbackFuncs[(int)CallBackType.GROUP_BATTLE_START_GAME] = del;
         WebReqGroupBattlePlayStart webReqGroupBattlePlayStart = new WebReqGroupBattlePlayStart();
         webReqGroupBattlePlayStart.m_Content.m_sEnemyPubID = ((dummyTeamIndex > 0) ? string.Empty : kakaoId);
         webReqGroupBattlePlayStart.m_Content.m_nEnemyTeamIndex = dummyTeamIndex;
@@ -332,7 +332,7 @@ public partial class NetManager : MonoBehaviour
         }
         // The group start result handler is registered against the same slot 88 used for the
         // callback above.
-        this.SendMessageToServer(webReqGroupBattlePlayStart, new WebIO.OnWebResult(this.GroupdBattleGameStartResult), 88);
+        this.SendMessageToServer(webReqGroupBattlePlayStart, new WebIO.OnWebResult(this.GroupdBattleGameStartResult), (int)CallBackType.GROUP_BATTLE_START_GAME);
     }
     /// <summary>
     /// Follows the same steps as the friend result, except for the extra cash adjustment in the
@@ -340,7 +340,7 @@ public partial class NetManager : MonoBehaviour
     /// </summary>
     public void GroupdBattleGameStartResult(string resString)
     {
-        WebResGroupBattlePlayStart webResGroupBattlePlayStart = this.CheckResult<WebResGroupBattlePlayStart>("GroupdBattleGameStartResult", resString, 88);
+        WebResGroupBattlePlayStart webResGroupBattlePlayStart = this.CheckResult<WebResGroupBattlePlayStart>("GroupdBattleGameStartResult", resString, (int)CallBackType.GROUP_BATTLE_START_GAME);
         if (webResGroupBattlePlayStart == null)
         {
             this.ProcessCallBack(NetManager.CallBackType.GROUP_BATTLE_START_GAME, false, -1);

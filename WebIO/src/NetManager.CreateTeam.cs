@@ -20,7 +20,7 @@ public partial class NetManager : MonoBehaviour {
 
         // Null means the response failed parsing or checks, so the caller still gets a failure
         // callback with -1 rather than waiting forever.
-        WebResCreateTeam resWebPacket = CheckResult<WebResCreateTeam>( "CreateTeamResult", resString, 12 );
+        WebResCreateTeam resWebPacket = CheckResult<WebResCreateTeam>( "CreateTeamResult", resString, (int)CallBackType.CREATE_TEAM );
 		if(resWebPacket == null)
 		{
 			ProcessCallBack(CallBackType.CREATE_TEAM, false, -1);
@@ -40,10 +40,10 @@ public partial class NetManager : MonoBehaviour {
 	
 	public void MyTeamInfoRequest(CallBackFunc del) {
         // The callback is stored before sending so the result handler can find it.
-        callbackFuncs[66] = del;
+        callbackFuncs[(int)CallBackType.MY_INFO] = del;
 		
 		WebReqMyTeam reqWebPacket = new WebReqMyTeam();
 		
-        SendMessageToServer(reqWebPacket, MyTeamInfoResult, 66);
+        SendMessageToServer(reqWebPacket, MyTeamInfoResult, (int)CallBackType.MY_INFO);
     }
 }

@@ -12,7 +12,7 @@ public partial class NetManager : MonoBehaviour
     {
         // Callback slot 3 is shared with LoginResult through the same id passed to
         // SendMessageToServer.
-        callbackFuncs[3] = del;
+        callbackFuncs[(int)CallBackType.LOGIN] = del;
         WebReqLogin request = new WebReqLogin();
         request.m_bSSL = loginSSL;
         request.m_Content.m_nPubType = 0;//퍼블리셔 타입인증
@@ -24,7 +24,7 @@ public partial class NetManager : MonoBehaviour
 
         //암호화 키 초기화 
         webClient.Init();
-        SendMessageToServer(request, new OnWebResult(LoginResult), 3);
+        SendMessageToServer(request, new OnWebResult(LoginResult), (int)CallBackType.LOGIN);
     }
 
     /// <summary>
@@ -60,10 +60,10 @@ public partial class NetManager : MonoBehaviour
     public void CupModeInfo(CallBackFunc del)
     {
         Debug.Log("컵모드 리그 정보요청");
-        callbackFuncs[165] = del;
+        callbackFuncs[(int)CallBackType.CUPMODE_INFO] = del;
         WebReqCupModeInfo request = new WebReqCupModeInfo();
         //callback함수지정후 전송.
-        SendMessageToServer(request, new OnWebResult(CupModeInfoResult), 165);
+        SendMessageToServer(request, new OnWebResult(CupModeInfoResult), (int)CallBackType.CUPMODE_INFO);
     }
     /// <summary>
     /// 컵모드 리그 정보 결과
@@ -72,7 +72,7 @@ public partial class NetManager : MonoBehaviour
     public void CupModeInfoResult(string resString)
     {
         Debug.Log("컵모드 리그 정보결과");
-        WebResCupModeInfo response = this.CheckResult<WebResCupModeInfo>("CupModeInfoResult", resString, 165);
+        WebResCupModeInfo response = this.CheckResult<WebResCupModeInfo>("CupModeInfoResult", resString, (int)CallBackType.CUPMODE_INFO);
         // A missing response still reports success for the info request, so callers go on with
         // whatever league state they already hold.
         if (response == null)
@@ -215,7 +215,7 @@ public partial class NetManager : MonoBehaviour
     public void CupModeCreate(CallBackFunc del)
     {
         Debug.Log("컵모드 생성 요청");
-        callbackFuncs[166] = del;
+        callbackFuncs[(int)CallBackType.CUPMODE_CREATE] = del;
         WebReqCupModeCreate request = new WebReqCupModeCreate();
 
         //m_nActIndex//에피소드 인덱스	uint8
@@ -239,7 +239,7 @@ public partial class NetManager : MonoBehaviour
         // same BaseTeamList by position.
         CupLeagueScene.Instance.BaseTeamListSetting();
         request.m_Content.m_nCreateTeamList = CupLeagueScene.Instance.BaseTeamList;
-        SendMessageToServer(request, new OnWebResult(CupModeCreateResult), 166);
+        SendMessageToServer(request, new OnWebResult(CupModeCreateResult), (int)CallBackType.CUPMODE_CREATE);
     }
     /// <summary>
     /// 컵모드 리그 생성 결과.
@@ -248,7 +248,7 @@ public partial class NetManager : MonoBehaviour
     public void CupModeCreateResult(string resString)
     {
         Debug.Log("컵모드 생성 결과");
-        WebResCupModeCreate response = this.CheckResult<WebResCupModeCreate>("CupModeCreateResult", resString, 166);
+        WebResCupModeCreate response = this.CheckResult<WebResCupModeCreate>("CupModeCreateResult", resString, (int)CallBackType.CUPMODE_CREATE);
         if (response == null)
         {
             // A missing response reports -1, keeping it apart from a server Fail, which reports
@@ -314,7 +314,7 @@ public partial class NetManager : MonoBehaviour
     public void CupModeStart(CallBackFunc del, int cup, bool[] selItems, int matchRound, int automode, int retry)
     {
         Debug.Log("컵모드 시작 요청");
-        callbackFuncs[167] = del;
+        callbackFuncs[(int)CallBackType.CUPMODE_START] = del;
 
         WebReqCupModeStart request = new WebReqCupModeStart();
 
@@ -337,7 +337,7 @@ public partial class NetManager : MonoBehaviour
         request.m_Content.m_nRandomItem1 = GameManager.Instance.mySingleLeagueRandomItem[0];
         request.m_Content.m_nRandomItem2 = GameManager.Instance.mySingleLeagueRandomItem[1];
         request.m_Content.m_nRound = (byte)matchRound;
-        SendMessageToServer(request, new OnWebResult(CupModeStartResult), 167);
+        SendMessageToServer(request, new OnWebResult(CupModeStartResult), (int)CallBackType.CUPMODE_START);
     }
     /// <summary>
     /// 컵모드 게임 신청 결과
@@ -346,7 +346,7 @@ public partial class NetManager : MonoBehaviour
     public void CupModeStartResult(string resString)
     {
         Debug.LogWarning("컵모드 리그 시작 결과 요청");
-        WebResCupModeStart response = this.CheckResult<WebResCupModeStart>("CupModeStartResult", resString, 167);
+        WebResCupModeStart response = this.CheckResult<WebResCupModeStart>("CupModeStartResult", resString, (int)CallBackType.CUPMODE_START);
         if (response == null)
         {
             Debug.LogWarning("null");

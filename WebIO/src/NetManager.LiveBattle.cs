@@ -220,7 +220,7 @@ public partial class NetManager : MonoBehaviour
 	{
 		// Slot 151 holds this request's callback until the result arrives. A second request sent
 		// before then replaces the stored callback.
-		callbackFuncs[ 151 ] = del;
+		callbackFuncs[ (int)CallBackType.LIVEBATTLE_START ] = del;
 
 		WebReqStartLiveBattle reqPacket = new WebReqStartLiveBattle ( );
 
@@ -230,7 +230,7 @@ public partial class NetManager : MonoBehaviour
 		reqPacket.m_Content.m_nMasterFlag	= (byte)(bMaster ? 1 : 0);
 		reqPacket.m_Content.m_sEnemyAccount	= enemyKakaoId;
 
-		SendMessageToServer ( reqPacket, LiveBattleStartResult, 151 );
+		SendMessageToServer ( reqPacket, LiveBattleStartResult, (int)CallBackType.LIVEBATTLE_START );
 	}
 
 	private void LiveBattleStartResult ( string resString )
@@ -269,7 +269,7 @@ public partial class NetManager : MonoBehaviour
 	public void LiveBattleEndRequest ( CallBackFunc del, long battleNo, int battleType, bool bMaster, string enemyKakaoId, 
 			int giveUpType )
 	{
-		callbackFuncs[ 152 ] = del;
+		callbackFuncs[ (int)CallBackType.LIVEBATTLE_END ] = del;
 
 		WebReqEndLiveBattle reqPacket = new WebReqEndLiveBattle ( );
 
@@ -283,7 +283,7 @@ public partial class NetManager : MonoBehaviour
 		// giveUpType is sent as the result type of the match.
 		reqPacket.m_Content.m_nResultType	= (byte)giveUpType;
 
-		SendMessageToServer ( reqPacket, LiveBattleEndResult, 152 );
+		SendMessageToServer ( reqPacket, LiveBattleEndResult, (int)CallBackType.LIVEBATTLE_END );
 	}
 
 	private void LiveBattleEndResult ( string resString )
@@ -379,16 +379,16 @@ public partial class NetManager : MonoBehaviour
 	#region 전술 	PacketNo : 146/147
 	public void DetailTacticsLoadRequest ( CallBackFunc del )
 	{
-		callbackFuncs[ 146 ] = del;
+		callbackFuncs[ (int)CallBackType.DETAILTACTICSTLOAD ] = del;
         
 		WebReqLoadTactics reqPacket = new WebReqLoadTactics();
 
-		SendMessageToServer ( reqPacket, DetailTacticsLoadResult, 146 );
+		SendMessageToServer ( reqPacket, DetailTacticsLoadResult, (int)CallBackType.DETAILTACTICSTLOAD );
 	}
 
 	public void DetailTacticsLoadResult ( string resString )
 	{
-		WebResLoadTactics resPacket = CheckResult<WebResLoadTactics> ( "DetailTacticsLoadResult", resString, 146 );
+		WebResLoadTactics resPacket = CheckResult<WebResLoadTactics> ( "DetailTacticsLoadResult", resString, (int)CallBackType.DETAILTACTICSTLOAD );
 		
 		if (resPacket == null)
 		{
@@ -534,7 +534,7 @@ public partial class NetManager : MonoBehaviour
 	/// </summary>
 	public void DetailTacticsSaveRequest ( CallBackFunc del, int formationKey, int activePresetIndex = 0 )
 	{
-		callbackFuncs[ 147 ] = del;
+		callbackFuncs[ (int)CallBackType.DETAILTACTICSTSAVE ] = del;
 
 		WebReqSaveTactics reqPacket = new WebReqSaveTactics();
 
@@ -599,7 +599,7 @@ public partial class NetManager : MonoBehaviour
 		}
 
 		// The result is handled by DetailTacticsSaveResult under slot 147.
-		SendMessageToServer ( reqPacket, DetailTacticsSaveResult, 147 );
+		SendMessageToServer ( reqPacket, DetailTacticsSaveResult, (int)CallBackType.DETAILTACTICSTSAVE );
 	}
 	#endregion
 }

@@ -16,7 +16,7 @@ public partial class NetManager : MonoBehaviour
 	{
 		// The numbers 100, 98 and 99 passed to CheckResult differ for each response handler. A
 		// null packet is reported to the callback as -1, and a server Fail is reported as -100.
-		WebResSLeagueBestPlayer recvPacket = CheckResult<WebResSLeagueBestPlayer>("SingleLeagueBestPlayerResult", resString, 100);
+		WebResSLeagueBestPlayer recvPacket = CheckResult<WebResSLeagueBestPlayer>("SingleLeagueBestPlayerResult", resString, (int)CallBackType.SINGLE_LEAGUE_BESTPLAYER);
 		if(recvPacket == null)
 		{
 			ProcessCallBack( CallBackType.SINGLE_LEAGUE_BESTPLAYER, false, -1 );
@@ -86,7 +86,7 @@ public partial class NetManager : MonoBehaviour
 	// 싱글리그 - 싱글플레이 시작
 	public void SingleLeagueStartSinglePlayResult( string resString )
 	{		
-		WebResStartSinglePlay recvPacket = CheckResult<WebResStartSinglePlay>("SingleLeagueStartSinglePlayResult", resString, 98);
+		WebResStartSinglePlay recvPacket = CheckResult<WebResStartSinglePlay>("SingleLeagueStartSinglePlayResult", resString, (int)CallBackType.SINGLE_LEAGUE_GAME_START);
 		if(recvPacket == null)
 		{
 			ProcessCallBack( CallBackType.SINGLE_LEAGUE_GAME_START, false, -1 );
@@ -402,7 +402,7 @@ public partial class NetManager : MonoBehaviour
 	
 	public void SingleLeagueEndSinglePlayResult( string resString )
 	{		
-		WebResEndSinglePlay recvPacket = CheckResult<WebResEndSinglePlay>("SingleLeagueEndSinglePlayResult", resString, 99);
+		WebResEndSinglePlay recvPacket = CheckResult<WebResEndSinglePlay>("SingleLeagueEndSinglePlayResult", resString, (int)CallBackType.SINGLE_LEAGUE_GAME_END);
 		if(recvPacket == null)
 		{
 			ProcessCallBack( CallBackType.SINGLE_LEAGUE_GAME_END, false, -1 );
