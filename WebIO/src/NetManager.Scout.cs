@@ -12,7 +12,7 @@ public partial class NetManager : MonoBehaviour
 		
 		// The slot number 170 must match the one the request was registered under, because
 		// CheckResult and ProcessCallBack pair this reply with the callback stored for that slot.
-		ChaGuPacketLib.WebResCupModeEnd2 resPacket = CheckResult<ChaGuPacketLib.WebResCupModeEnd2>("CupModeAutoEndResult", resString, 170);
+		ChaGuPacketLib.WebResCupModeEnd2 resPacket = CheckResult<ChaGuPacketLib.WebResCupModeEnd2>("CupModeAutoEndResult", resString, (int)CallBackType.CUPMODE_AUTO_END);
 		
 		if (resPacket == null) 
 		{
@@ -79,13 +79,13 @@ public partial class NetManager : MonoBehaviour
 	/// </summary>
 	public void CupModeReward(NetManager.CallBackFunc del, byte rewardType, int missionindex)
 	{
-		callbackFuncs[171] = del;
+		callbackFuncs[(int)CallBackType.CUPMODE_REWARD] = del;
 		ChaGuPacketLib.WebReqCupModeReward reqPacket1 = new ChaGuPacketLib.WebReqCupModeReward();
 		
 		reqPacket1.m_Content.m_nRewardType = rewardType;
 		reqPacket1.m_Content.m_nMissionIndex = missionindex;
 		
-		SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.CupModeRewardResult), 171);	
+		SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.CupModeRewardResult), (int)CallBackType.CUPMODE_REWARD);	
 	}
 	
 	// 공격컵모드 - 보상 결과 요청 및 응답 처리
@@ -93,7 +93,7 @@ public partial class NetManager : MonoBehaviour
 	{		
 		Debug.LogWarning("컵모드 보상 요청 결과");
 		
-		ChaGuPacketLib.WebResCupModeReward resPacket = CheckResult<ChaGuPacketLib.WebResCupModeReward>("CupModeRewardResult", resString, 171);
+		ChaGuPacketLib.WebResCupModeReward resPacket = CheckResult<ChaGuPacketLib.WebResCupModeReward>("CupModeRewardResult", resString, (int)CallBackType.CUPMODE_REWARD);
 		
 		if (resPacket == null) 
 		{
@@ -261,15 +261,15 @@ public partial class NetManager : MonoBehaviour
 	
 	public void CupModeGiveUp(NetManager.CallBackFunc del)
 	{	
-		callbackFuncs[172] = del;
+		callbackFuncs[(int)CallBackType.CUPMODE_GIVEUP] = del;
 		ChaGuPacketLib.WebReqCupModeGiveUp reqPacket1 = new ChaGuPacketLib.WebReqCupModeGiveUp();
 		
-		SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.CupModeGiveUpResult), 172);	
+		SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.CupModeGiveUpResult), (int)CallBackType.CUPMODE_GIVEUP);	
 	}
 	
 	public void CupModeGiveUpResult(string resString)
 	{	
-		ChaGuPacketLib.WebResCupModeGiveUp resPacket = CheckResult<ChaGuPacketLib.WebResCupModeGiveUp>("CupModeGiveUpResult", resString, 172);
+		ChaGuPacketLib.WebResCupModeGiveUp resPacket = CheckResult<ChaGuPacketLib.WebResCupModeGiveUp>("CupModeGiveUpResult", resString, (int)CallBackType.CUPMODE_GIVEUP);
 		
 		if (resPacket == null) 
 		{
@@ -306,7 +306,7 @@ public partial class NetManager : MonoBehaviour
 	{	
 		Debug.LogWarning("컵모드 컷신연출정보 저장요청");
 		
-		callbackFuncs[173] = del;
+		callbackFuncs[(int)CallBackType.CUPMODE_CUTSCENE] = del;
 		ChaGuPacketLib.WebReqCupModeActInfoUpdate reqPacket1 = new ChaGuPacketLib.WebReqCupModeActInfoUpdate();
 		
 		reqPacket1.m_Content.m_cActInfo.m_nIndex = actindex;
@@ -317,14 +317,14 @@ public partial class NetManager : MonoBehaviour
 		
 		Debug.LogWarning(actindex + " /   " + savetype + "    /   "+ cutscene);
 		
-		SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.CutSceneResult), 173);	
+		SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.CutSceneResult), (int)CallBackType.CUPMODE_CUTSCENE);	
 	}
 	
 	public void CutSceneResult(string resString)
 	{	
 		Debug.LogWarning("컵모드 컷신연출정보 저장요청 결과");
 		
-		ChaGuPacketLib.WebResCupModeActInfoUpdate resPacket = CheckResult<ChaGuPacketLib.WebResCupModeActInfoUpdate>("CutSceneResult", resString, 173);
+		ChaGuPacketLib.WebResCupModeActInfoUpdate resPacket = CheckResult<ChaGuPacketLib.WebResCupModeActInfoUpdate>("CutSceneResult", resString, (int)CallBackType.CUPMODE_CUTSCENE);
 		
 		if (resPacket == null) 
 		{
@@ -355,14 +355,14 @@ public partial class NetManager : MonoBehaviour
 	#region 스카우트
 	public void ScoutInfo(NetManager.CallBackFunc del)
 	{
-		callbackFuncs[174] = del;
+		callbackFuncs[(int)CallBackType.SCOUT_INFO] = del;
 		ChaGuPacketLib.WebReqScoutInfo reqPacket1 = new ChaGuPacketLib.WebReqScoutInfo();
 		
-       	SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.ScoutInfoResult), 174);	
+       	SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.ScoutInfoResult), (int)CallBackType.SCOUT_INFO);	
 	}
 	private void ScoutInfoResult(string resString)
 	{
-		ChaGuPacketLib.WebResScoutInfo resPacket = CheckResult<ChaGuPacketLib.WebResScoutInfo>("ScoutInfoResult", resString, 174);
+		ChaGuPacketLib.WebResScoutInfo resPacket = CheckResult<ChaGuPacketLib.WebResScoutInfo>("ScoutInfoResult", resString, (int)CallBackType.SCOUT_INFO);
 		
 		// In the scout handlers, a reply that cannot be parsed still reports success with code 1,
 		// so callers cannot tell it apart from a real success.
@@ -399,7 +399,7 @@ public partial class NetManager : MonoBehaviour
 	{
 		// Dispatch uses slot 178 even though it is declared before the slots 175 to 177 handlers.
 		// Each request type must keep its own slot.
-		callbackFuncs[178] = del;
+		callbackFuncs[(int)CallBackType.SCOUT_DISPATCHSCOUT] = del;
        ChaGuPacketLib.WebReqScoutSend reqPacket1 = new ChaGuPacketLib.WebReqScoutSend();
 		
 		reqPacket1.m_Content.m_nType = type;
@@ -407,13 +407,13 @@ public partial class NetManager : MonoBehaviour
 		// serialisation would change what is sent.
 		reqPacket1.m_Content.m_nConstraint = constraint;
 		
-       	SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.ScoutDispatchResult), 178);	
+       	SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.ScoutDispatchResult), (int)CallBackType.SCOUT_DISPATCHSCOUT);	
 	}
 	public void ScoutDispatchResult(string resString)
 	{
 		// The log tag passed here is "StartScoutResult", so failures from dispatch are labelled
 		// with the start handler's name.
-		ChaGuPacketLib.WebResScoutSend resPacket = CheckResult<ChaGuPacketLib.WebResScoutSend>("StartScoutResult", resString, 178);
+		ChaGuPacketLib.WebResScoutSend resPacket = CheckResult<ChaGuPacketLib.WebResScoutSend>("StartScoutResult", resString, (int)CallBackType.SCOUT_DISPATCHSCOUT);
 		
 		if (resPacket == null) 
 		{
@@ -448,20 +448,20 @@ public partial class NetManager : MonoBehaviour
 	
 	public void AddScout(NetManager.CallBackFunc del, byte nScoutID)
 	{
-		callbackFuncs[175] = del;
+		callbackFuncs[(int)CallBackType.SCOUT_ADDSCOUT] = del;
 		ChaGuPacketLib.WebReqScoutAddScouter reqPacket1 = new ChaGuPacketLib.WebReqScoutAddScouter();
 		
 		// The byte argument is sent as the current scouter count, not as an identifier, whatever
 		// the parameter is called.
 		reqPacket1.m_Content.m_nCurrentCount = nScoutID;
 		
-       	SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.AddScoutResult), 175);	
+       	SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.AddScoutResult), (int)CallBackType.SCOUT_ADDSCOUT);	
 	}
 	
 	public void  AddScoutResult(string resString)
 	{
 		
-		ChaGuPacketLib.WebResScoutAddScouter resPacket = CheckResult<ChaGuPacketLib.WebResScoutAddScouter>("AddScoutResult", resString, 175);
+		ChaGuPacketLib.WebResScoutAddScouter resPacket = CheckResult<ChaGuPacketLib.WebResScoutAddScouter>("AddScoutResult", resString, (int)CallBackType.SCOUT_ADDSCOUT);
 		
 		
 		if (resPacket == null) 
@@ -495,18 +495,18 @@ public partial class NetManager : MonoBehaviour
 	
 	public void StartScout(NetManager.CallBackFunc del, byte nCardSlot, int nPlayerCode, byte nScouterSlot)
 	{
-		callbackFuncs[176] = del;
+		callbackFuncs[(int)CallBackType.SCOUT_STARTSCOUT] = del;
 		ChaGuPacketLib.WebReqScoutStart reqPacket1 = new ChaGuPacketLib.WebReqScoutStart();
 		
 		reqPacket1.m_Content.m_nCardSlot = nCardSlot;
 		reqPacket1.m_Content.m_nCode = nPlayerCode;
 		reqPacket1.m_Content.m_nScouterSlot = nScouterSlot;
 		
-       	SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.StartScoutResult), 176);	
+       	SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.StartScoutResult), (int)CallBackType.SCOUT_STARTSCOUT);	
 	}
 	public void StartScoutResult(string resString)
 	{
-		ChaGuPacketLib.WebResScoutStart resPacket = CheckResult<ChaGuPacketLib.WebResScoutStart>("StartScoutResult", resString, 176);
+		ChaGuPacketLib.WebResScoutStart resPacket = CheckResult<ChaGuPacketLib.WebResScoutStart>("StartScoutResult", resString, (int)CallBackType.SCOUT_STARTSCOUT);
 		
 		if (resPacket == null) 
 		{
@@ -541,7 +541,7 @@ public partial class NetManager : MonoBehaviour
 	
 	public void EndScout(NetManager.CallBackFunc del, byte nEndType, byte nScoutSlot, int nplayerCode)
 	{
-		callbackFuncs[177] = del;
+		callbackFuncs[(int)CallBackType.SCOUT_ENDSCOUT] = del;
         ChaGuPacketLib.WebReqScoutEnd reqPacket1 = new ChaGuPacketLib.WebReqScoutEnd();
 	
 		reqPacket1.m_Content.m_nType = nEndType;
@@ -550,12 +550,12 @@ public partial class NetManager : MonoBehaviour
 		
 		// EndScout is overloaded. The OnWebResult delegate type selects the overload that takes a
 		// string as the reply handler.
-		SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.EndScout), 177);	
+		SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.EndScout), (int)CallBackType.SCOUT_ENDSCOUT);	
 	}
 	
 	public void EndScout(string resString)
 	{
-		ChaGuPacketLib.WebResScoutEnd resPacket = CheckResult<ChaGuPacketLib.WebResScoutEnd>("EndScout", resString, 177);
+		ChaGuPacketLib.WebResScoutEnd resPacket = CheckResult<ChaGuPacketLib.WebResScoutEnd>("EndScout", resString, (int)CallBackType.SCOUT_ENDSCOUT);
 		
 		if (resPacket == null) 
 		{
@@ -626,7 +626,7 @@ public partial class NetManager : MonoBehaviour
 	/// </summary>
 	public void EndScoutCancel(string resString)
 	{
-		ChaGuPacketLib.WebResScoutEnd resPacket = CheckResult<ChaGuPacketLib.WebResScoutEnd>("EndScout", resString, 177);
+		ChaGuPacketLib.WebResScoutEnd resPacket = CheckResult<ChaGuPacketLib.WebResScoutEnd>("EndScout", resString, (int)CallBackType.SCOUT_ENDSCOUT);
 		
 		if (resPacket == null) 
 		{
@@ -666,13 +666,13 @@ public partial class NetManager : MonoBehaviour
 	/// </summary>
 	public void LevelUpScout(NetManager.CallBackFunc del,int scoutSlot)
 	{
-		callbackFuncs[179] = del;
+		callbackFuncs[(int)CallBackType.SCOUT_LEVELUPSCOUT] = del;
 		ChaGuPacketLib.WebReqScouterLevelUpStart reqPacket1 = new ChaGuPacketLib.WebReqScouterLevelUpStart();
 		
 		// The slot is cut down to a byte, so values above 255 wrap. For example, 256 becomes 0.
 		reqPacket1.m_Content.m_nScouterSlot =(byte)scoutSlot;
 		
-       	SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.LevelUpScoutResult), 179);	
+       	SendMessageToServer(reqPacket1, new WebIO.OnWebResult(this.LevelUpScoutResult), (int)CallBackType.SCOUT_LEVELUPSCOUT);	
 	}
 	#endregion
 }
