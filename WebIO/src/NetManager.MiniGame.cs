@@ -12,7 +12,7 @@ public partial class NetManager : MonoBehaviour
     {
         // Every handler follows the same pattern. A null parse result reports -1, Fail reports
         // -100, and Success reports 1. Any other result code gets no callback.
-        ChaGuPacketLib.WebResTodaySpecialOpen res = CheckResult<ChaGuPacketLib.WebResTodaySpecialOpen>("TodaySpecialOpenResult", resString, 53);
+        ChaGuPacketLib.WebResTodaySpecialOpen res = CheckResult<ChaGuPacketLib.WebResTodaySpecialOpen>("TodaySpecialOpenResult", resString, (int)CallBackType.TODAYSPECIAL_OPEN);
         if (res == null)
         {
             ProcessCallBack(CallBackType.TODAYSPECIAL_OPEN, false, -1);
@@ -36,18 +36,18 @@ public partial class NetManager : MonoBehaviour
 
         // The slot number must match the id passed to SendMessageToServer and CheckResult, so the
         // callback is found again when the response arrives.
-        callbackFuncs[54] = del;
+        callbackFuncs[(int)CallBackType.TODAYSPECIAL_CHOOSE] = del;
         string content = "[WebReqTodaySpecialChoose]\r\n";
         Debug.Log(content);
  		req.m_Content.m_nChooseType = (byte)choosetype;
 
-        SendMessageToServer(req, TodaySpecialChooseResult, 54);
+        SendMessageToServer(req, TodaySpecialChooseResult, (int)CallBackType.TODAYSPECIAL_CHOOSE);
     }
 
     //	오늘의특가 구매 응답
     public void TodaySpecialChooseResult(string resString)
     {
-        ChaGuPacketLib.WebResTodaySpecialChoose res = CheckResult<ChaGuPacketLib.WebResTodaySpecialChoose>("TodaySpecialChooseResult", resString, 54);
+        ChaGuPacketLib.WebResTodaySpecialChoose res = CheckResult<ChaGuPacketLib.WebResTodaySpecialChoose>("TodaySpecialChooseResult", resString, (int)CallBackType.TODAYSPECIAL_CHOOSE);
         if (res == null)
         {
             ProcessCallBack(CallBackType.TODAYSPECIAL_CHOOSE, false, -1);
@@ -70,19 +70,19 @@ public partial class NetManager : MonoBehaviour
     {
         ChaGuPacketLib.WebReqUseItemRequest req = new ChaGuPacketLib.WebReqUseItemRequest();
 
-        callbackFuncs[56] = del;
+        callbackFuncs[(int)CallBackType.USE_ITEM] = del;
 		req.m_Content.m_nItemCode = itemCode;
 
         string content = "[WebReqUseItemRequest]\r\n";
 		content += "m_nItemCode : "+ itemCode + "\r\n";
         Debug.Log(content);
 
-        SendMessageToServer(req, UseItemResult, 56);
+        SendMessageToServer(req, UseItemResult, (int)CallBackType.USE_ITEM);
     }
 
     public void UseItemResult(string resString)
     {
-        ChaGuPacketLib.WebResUseItem res = CheckResult<ChaGuPacketLib.WebResUseItem>("UseItemResult", resString, 56);
+        ChaGuPacketLib.WebResUseItem res = CheckResult<ChaGuPacketLib.WebResUseItem>("UseItemResult", resString, (int)CallBackType.USE_ITEM);
 
         if (res == null)
         {
@@ -112,7 +112,7 @@ public partial class NetManager : MonoBehaviour
     {
         ChaGuPacketLib.WebReqItemSellRequest req = new ChaGuPacketLib.WebReqItemSellRequest();
 
-        callbackFuncs[57] = del;
+        callbackFuncs[(int)CallBackType.SELL_ITEM] = del;
         req.m_Content.m_nItemCode = itemCode;
         req.m_Content.m_nSellCount = sellCount;
         string content = "[WebReqItemSellRequest]\r\n";
@@ -120,12 +120,12 @@ public partial class NetManager : MonoBehaviour
         content += "m_nSellCount : " + sellCount + "\r\n";
         Debug.Log(content);
 
-        SendMessageToServer(req, SellItemResult, 57);
+        SendMessageToServer(req, SellItemResult, (int)CallBackType.SELL_ITEM);
     }
 
     public void SellItemResult(string resString)
     {
-        ChaGuPacketLib.WebResItemSellRequest res = CheckResult<ChaGuPacketLib.WebResItemSellRequest>("SellItemResult", resString, 57);
+        ChaGuPacketLib.WebResItemSellRequest res = CheckResult<ChaGuPacketLib.WebResItemSellRequest>("SellItemResult", resString, (int)CallBackType.SELL_ITEM);
 
         if (res == null)
         {
@@ -156,16 +156,16 @@ public partial class NetManager : MonoBehaviour
     {
         ChaGuPacketLib.WebReqChangeMiniGameKicker req = new ChaGuPacketLib.WebReqChangeMiniGameKicker();
 
-        callbackFuncs[61] = del;
+        callbackFuncs[(int)CallBackType.MINIGAME_CHANGE_KICKER] = del;
 		req.m_Content.m_tBaseCard.m_nCode = newKickerCode;
 		req.m_Content.m_tBaseCard.m_nUniqueID = newKickerUniqueID;
 
-        SendMessageToServer(req, ChangeMiniGameKickerResult, 61);
+        SendMessageToServer(req, ChangeMiniGameKickerResult, (int)CallBackType.MINIGAME_CHANGE_KICKER);
     }
 
     public void ChangeMiniGameKickerResult(string resString)
     {
-		ChaGuPacketLib.WebResChangeMiniGameKicker res = CheckResult<ChaGuPacketLib.WebResChangeMiniGameKicker>("ChangeMiniGameKickerResult", resString, 61);
+		ChaGuPacketLib.WebResChangeMiniGameKicker res = CheckResult<ChaGuPacketLib.WebResChangeMiniGameKicker>("ChangeMiniGameKickerResult", resString, (int)CallBackType.MINIGAME_CHANGE_KICKER);
 
         if (res == null)
         {
@@ -190,7 +190,7 @@ public partial class NetManager : MonoBehaviour
     {
         ChaGuPacketLib.WebReqStartMiniGame req = new ChaGuPacketLib.WebReqStartMiniGame();
 
-        callbackFuncs[62] = del;
+        callbackFuncs[(int)CallBackType.MINIGAME_START] = del;
         string content = "[WebReqStartMiniGame]\r\n";
 
         req.m_Content.m_tBaseCard.m_nUniqueID = cardID;
@@ -226,12 +226,12 @@ public partial class NetManager : MonoBehaviour
 
         Debug.Log(content);
         
-        SendMessageToServer(req, StartMiniGameResult, 62);
+        SendMessageToServer(req, StartMiniGameResult, (int)CallBackType.MINIGAME_START);
     }
 
     public void StartMiniGameResult(string resString)
     {
-        ChaGuPacketLib.WebResStartMiniGame res = CheckResult<ChaGuPacketLib.WebResStartMiniGame>("StartMiniGameResult", resString, 62);
+        ChaGuPacketLib.WebResStartMiniGame res = CheckResult<ChaGuPacketLib.WebResStartMiniGame>("StartMiniGameResult", resString, (int)CallBackType.MINIGAME_START);
 
         if (res == null)
         {
@@ -311,17 +311,17 @@ public partial class NetManager : MonoBehaviour
     {
         ChaGuPacketLib.WebReqLevelUpMiniGameAbility req = new ChaGuPacketLib.WebReqLevelUpMiniGameAbility();
 
-        callbackFuncs[63] = del;
+        callbackFuncs[(int)CallBackType.MINIGAME_LEVELUP] = del;
 		req.m_Content.m_nLevelUpType = (byte)levelupType;
 		string content = "[WebReqLevelUpMiniGameAbility]";
 		content += "m_nLevelUpType : " + levelupType;
       
-        SendMessageToServer(req, LevelUpMiniGameAbilityResult, 63);
+        SendMessageToServer(req, LevelUpMiniGameAbilityResult, (int)CallBackType.MINIGAME_LEVELUP);
     }
 
     public void LevelUpMiniGameAbilityResult(string resString)
     {
-        ChaGuPacketLib.WebResLevelUpMiniGameAbility res = CheckResult<ChaGuPacketLib.WebResLevelUpMiniGameAbility>("LevelUpMiniGameAbilityResult", resString, 63);
+        ChaGuPacketLib.WebResLevelUpMiniGameAbility res = CheckResult<ChaGuPacketLib.WebResLevelUpMiniGameAbility>("LevelUpMiniGameAbilityResult", resString, (int)CallBackType.MINIGAME_LEVELUP);
 
         if (res == null)
         {
@@ -353,7 +353,7 @@ public partial class NetManager : MonoBehaviour
     {
 		ChaGuPacketLib.WebReqMiniGameEnd req = new ChaGuPacketLib.WebReqMiniGameEnd();
 
-        callbackFuncs[64] = del;
+        callbackFuncs[(int)CallBackType.MINIGAME_END] = del;
 
 
         req.m_Content.m_nKickerUID = cardID;
@@ -414,12 +414,12 @@ public partial class NetManager : MonoBehaviour
 
         Debug.Log(content);
         
-        SendMessageToServer(req, MiniGameEndResult, 64);
+        SendMessageToServer(req, MiniGameEndResult, (int)CallBackType.MINIGAME_END);
     }
 
     public void MiniGameEndResult(string resString)
     {
-        ChaGuPacketLib.WebResMiniGameEnd res = CheckResult<ChaGuPacketLib.WebResMiniGameEnd>("MiniGameEndResult", resString, 64);
+        ChaGuPacketLib.WebResMiniGameEnd res = CheckResult<ChaGuPacketLib.WebResMiniGameEnd>("MiniGameEndResult", resString, (int)CallBackType.MINIGAME_END);
 
         if (res == null)
         {
@@ -486,14 +486,14 @@ public partial class NetManager : MonoBehaviour
     {
         ChaGuPacketLib.WebReqLastFriendMiniGameResult req = new ChaGuPacketLib.WebReqLastFriendMiniGameResult();
 
-        callbackFuncs[65] = del;
+        callbackFuncs[(int)CallBackType.MINIGAME_LASTFRIENDRESULT] = del;
 
-        SendMessageToServer(req, LastFriendMiniGameResultResult, 65);
+        SendMessageToServer(req, LastFriendMiniGameResultResult, (int)CallBackType.MINIGAME_LASTFRIENDRESULT);
     }
 
     public void LastFriendMiniGameResultResult(string resString)
     {
-        ChaGuPacketLib.WebResLastFriendMiniGameResult res = CheckResult<ChaGuPacketLib.WebResLastFriendMiniGameResult>("LastFriendMiniGameResultResult", resString, 65);
+        ChaGuPacketLib.WebResLastFriendMiniGameResult res = CheckResult<ChaGuPacketLib.WebResLastFriendMiniGameResult>("LastFriendMiniGameResultResult", resString, (int)CallBackType.MINIGAME_LASTFRIENDRESULT);
 
         if (res == null)
         {
@@ -532,7 +532,7 @@ public partial class NetManager : MonoBehaviour
     
     public void BuyItemRequest(CallBackFunc del , int nItemIndex, byte nTutorBuying = 0)
     {
-        callbackFuncs[95] = del;
+        callbackFuncs[(int)CallBackType.BUY_ITEM] = del;
 
         GameManager.Shop shop = GameManager.Instance.GetShopTable(nItemIndex);
 
@@ -565,13 +565,13 @@ public partial class NetManager : MonoBehaviour
 		Debug.Log(string.Format("Req :: nItemIndex : {0},   shop.index : {1},     shop.payType : {2},        shop.price : {3}        tutor : {4}",
 											nItemIndex, shop.index, shop.payType, shop.price, nTutorBuying));
 
-        SendMessageToServer(req, BuyItemResult, 95);
+        SendMessageToServer(req, BuyItemResult, (int)CallBackType.BUY_ITEM);
     }
 
 
     public void BuyItemResult(string resString)
     {
-        ChaGuPacketLib.WebResBuyItem res = CheckResult<ChaGuPacketLib.WebResBuyItem>("BuyItemResult", resString, 95);
+        ChaGuPacketLib.WebResBuyItem res = CheckResult<ChaGuPacketLib.WebResBuyItem>("BuyItemResult", resString, (int)CallBackType.BUY_ITEM);
 
         if (res == null)
         {
@@ -655,16 +655,16 @@ public partial class NetManager : MonoBehaviour
 	// 재구매 종료
 	public void ReBuyingEndRequest(CallBackFunc del)
 	{
-		callbackFuncs[96] = del;
+		callbackFuncs[(int)CallBackType.REBUYING_END] = del;
 		ChaGuPacketLib.WebReqCloseRePurchaseItem req = new ChaGuPacketLib.WebReqCloseRePurchaseItem();
 		
-		SendMessageToServer(req, ReBuyingEndResult, 96);
+		SendMessageToServer(req, ReBuyingEndResult, (int)CallBackType.REBUYING_END);
 	}
 	
 	
 	public void ReBuyingEndResult(string resString)
 	{
-		ChaGuPacketLib.WebResCloseRePurchaseItem res = CheckResult<ChaGuPacketLib.WebResCloseRePurchaseItem>("ReBuyingEndResult", resString, 96);
+		ChaGuPacketLib.WebResCloseRePurchaseItem res = CheckResult<ChaGuPacketLib.WebResCloseRePurchaseItem>("ReBuyingEndResult", resString, (int)CallBackType.REBUYING_END);
 		
 		if (res == null)
 		{
@@ -691,15 +691,15 @@ public partial class NetManager : MonoBehaviour
 
     public void SingleLeagueLobbyInfoRequest(CallBackFunc del)
     {
-        callbackFuncs[97] = del;
+        callbackFuncs[(int)CallBackType.SINGLE_LEAGUE_INFO] = del;
         ChaGuPacketLib.WebReqSingleLeagueInfo req = new ChaGuPacketLib.WebReqSingleLeagueInfo();
 
-        SendMessageToServer(req, SingleLeagueInfoResult, 97);
+        SendMessageToServer(req, SingleLeagueInfoResult, (int)CallBackType.SINGLE_LEAGUE_INFO);
     }
     
     public void SingleLeagueInfoResult(string resString)
     {
-        ChaGuPacketLib.WebResSingleLeagueInfo res = CheckResult<ChaGuPacketLib.WebResSingleLeagueInfo>("SingleLeagueInfoResult", resString, 97);
+        ChaGuPacketLib.WebResSingleLeagueInfo res = CheckResult<ChaGuPacketLib.WebResSingleLeagueInfo>("SingleLeagueInfoResult", resString, (int)CallBackType.SINGLE_LEAGUE_INFO);
 
         if (res == null)
         {
@@ -792,10 +792,10 @@ public partial class NetManager : MonoBehaviour
 	// 싱글리그 종료 후 랭킹보드 요청
 	public void SingleLeagueBestPlayerRequest(CallBackFunc del)
 	{
-		callbackFuncs[100] = del;
+		callbackFuncs[(int)CallBackType.SINGLE_LEAGUE_BESTPLAYER] = del;
 		ChaGuPacketLib.WebReqSLeagueBestPlayer req = new ChaGuPacketLib.WebReqSLeagueBestPlayer();
 		
-		SendMessageToServer(req, SingleLeagueBestPlayerResult, 100);
+		SendMessageToServer(req, SingleLeagueBestPlayerResult, (int)CallBackType.SINGLE_LEAGUE_BESTPLAYER);
 	}
 	#endregion
 }
