@@ -101,7 +101,7 @@ public partial class NetManager : MonoBehaviour
             GameManager.Instance.myGroupLeagueRewardItemRemainCount = res.m_tRewardItem.m_tItemCard.m_nRemainCount;
 
             // m_nRewardStorageType 이 0 이면 보관함 지급입니다.
-            if (res.m_tRewardItem.m_tItemCard.m_nCode > 0 && res.m_tRewardItem.m_nRewardStorageType == 0)
+            if (res.m_tRewardItem.m_tItemCard.m_nCode > 0 && res.m_tRewardItem.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT)
             {
                 GameManager.Instance.AddNewMyItemCard(res.m_tRewardItem.m_tItemCard.m_nCode, res.m_tRewardItem.m_tItemCard.m_nRemainCount);
             }
@@ -320,7 +320,7 @@ public partial class NetManager : MonoBehaviour
 
                         tempInfo.gameDate = res.m_cBattleLeagueHistoryList[i].m_tMatchDate;
                         // A result type of 4 is what marks the match as given up.
-                        tempInfo.giveupResult = (res.m_cBattleLeagueHistoryList[i].m_nResultType == 4 ? true : false);
+                        tempInfo.giveupResult = (res.m_cBattleLeagueHistoryList[i].m_nResultType == MatchResult.ENEMY_GIVE_UP ? true : false);
                         tempInfo.offense = true;    // p2764 더미팀일때는 '수'로 나옵니다. 2013.07.11.
                     }
                 }
@@ -342,9 +342,9 @@ public partial class NetManager : MonoBehaviour
                     tempInfo.emblemIndex = res.m_cBattleLeagueHistoryList[i].m_nEmblem;
 
                     tempInfo.gameDate = res.m_cBattleLeagueHistoryList[i].m_tMatchDate;
-                    tempInfo.giveupResult = (res.m_cBattleLeagueHistoryList[i].m_nResultType == 4 ? true : false);
+                    tempInfo.giveupResult = (res.m_cBattleLeagueHistoryList[i].m_nResultType == MatchResult.ENEMY_GIVE_UP ? true : false);
                     // Offense is true when the group battle type is 0.
-                    tempInfo.offense = serverData.m_nGroupBattleType == 0;
+                    tempInfo.offense = serverData.m_nGroupBattleType == BattleGroupType.MY_HOME;
                 }
 
                 GameManager.Instance.myGameHistoryList.Add(tempInfo);
