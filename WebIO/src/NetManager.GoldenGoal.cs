@@ -491,7 +491,7 @@ public partial class NetManager : MonoBehaviour
 			gm.goldenGoalMyLastSeasonRewardCount = itemCount;
 			// The reward goes into the local inventory only when the storage type is 0. Other
 			// storage types are recorded but not added here.
-			if (reward.m_nRewardStorageType == 0)
+			if (reward.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT)
 			{
 				gm.AddNewMyItemCard(itemCode, itemCount);
 			}

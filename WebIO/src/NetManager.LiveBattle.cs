@@ -312,9 +312,9 @@ public partial class NetManager : MonoBehaviour
 											resPacket.m_tBaseReward.m_cWinItem.m_tItemCard.m_nRemainCount,
 											resPacket.m_tBaseReward.m_cWinWithoutLosePoint.m_tItemCard.m_nRemainCount,
 											resPacket.m_tBaseReward.m_cWinOver3PointGap.m_tItemCard.m_nRemainCount,
-											resPacket.m_tBaseReward.m_cWinItem.m_nRewardStorageType == 0,
-											resPacket.m_tBaseReward.m_cWinWithoutLosePoint.m_nRewardStorageType == 0,
-											resPacket.m_tBaseReward.m_cWinOver3PointGap.m_nRewardStorageType == 0,
+											resPacket.m_tBaseReward.m_cWinItem.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT,
+											resPacket.m_tBaseReward.m_cWinWithoutLosePoint.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT,
+											resPacket.m_tBaseReward.m_cWinOver3PointGap.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT,
 											resPacket.m_tBaseReward.m_nGold,
 											0,
 											0 );

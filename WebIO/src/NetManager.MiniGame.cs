@@ -448,9 +448,9 @@ public partial class NetManager : MonoBehaviour
 											res.m_tMiniGameBaseReward.m_cComboItem.m_tItemCard.m_nRemainCount,
 											res.m_tMiniGameBaseReward.m_cStageItem.m_tItemCard.m_nRemainCount,
 											res.m_tMiniGameBaseReward.m_cPerfectItem.m_tItemCard.m_nRemainCount,
-											res.m_tMiniGameBaseReward.m_cComboItem.m_nRewardStorageType == 0,
-											res.m_tMiniGameBaseReward.m_cStageItem.m_nRewardStorageType == 0,
-											res.m_tMiniGameBaseReward.m_cPerfectItem.m_nRewardStorageType == 0,
+											res.m_tMiniGameBaseReward.m_cComboItem.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT,
+											res.m_tMiniGameBaseReward.m_cStageItem.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT,
+											res.m_tMiniGameBaseReward.m_cPerfectItem.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT,
 											res.m_tMiniGameBaseReward.m_nGold,
 			                                0,
 			                                0);

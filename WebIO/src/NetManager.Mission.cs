@@ -463,7 +463,7 @@ public partial class NetManager : MonoBehaviour {
 
 
                     if (rewardCode1 > 0) {
-                        if (packet.m_cMissionRewardList[i].m_tRewardItem1.m_nRewardStorageType == 0) {
+                        if (packet.m_cMissionRewardList[i].m_tRewardItem1.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT) {
                             if (GameManager.BaseItemCard.GetItemTypeByItemCode(rewardCode1) == GameManager.BaseItemCard.ITEM_TYPE.MASK) {
                                 maskUpdated = true;
 
@@ -481,7 +481,7 @@ public partial class NetManager : MonoBehaviour {
                     }
 
                     if (rewardCode2 > 0) {
-                        if (packet.m_cMissionRewardList[i].m_tRewardItem2.m_nRewardStorageType == 0) {
+                        if (packet.m_cMissionRewardList[i].m_tRewardItem2.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT) {
                             if (GameManager.BaseItemCard.GetItemTypeByItemCode(rewardCode2) == GameManager.BaseItemCard.ITEM_TYPE.MASK) {
                                 maskUpdated = true;
 

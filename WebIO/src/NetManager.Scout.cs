@@ -203,7 +203,7 @@ public partial class NetManager : MonoBehaviour
 				// other storage type is ignored here.
 				if(itemdata.m_tItemCard.m_nCode > 0)
 				{
-					if(itemdata.m_nRewardStorageType == 0)
+					if(itemdata.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT)
 						GameManager.Instance.AddNewMyItemCard(itemdata.m_tItemCard.m_nCode, itemdata.m_tItemCard.m_nRemainCount);
 				}
 			}

@@ -50,7 +50,7 @@ public partial class NetManager : MonoBehaviour
 				GameManager.Instance.leagueEnd_Reward = webRes.m_tSLeagueEndReward;
 				// A card is added only for a positive code with storage type 0. A card with a
 				// count of 0 is still added.
-				if ((webRes.m_tSLeagueEndReward.m_tRewardItem.m_tItemCard.m_nCode > 0) && (webRes.m_tSLeagueEndReward.m_tRewardItem.m_nRewardStorageType == 0))
+				if ((webRes.m_tSLeagueEndReward.m_tRewardItem.m_tItemCard.m_nCode > 0) && (webRes.m_tSLeagueEndReward.m_tRewardItem.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT))
 				{
 					// 아이템 카드 획득(count가 0인 경우에도 추가해준다)
 					GameManager.Instance.AddNewMyItemCard(webRes.m_tSLeagueEndReward.m_tRewardItem.m_tItemCard.m_nCode, 
@@ -133,13 +133,13 @@ public partial class NetManager : MonoBehaviour
 				MissionManager.Instance.seasonMissionRewardItemCount[0] = webRes.tSeaseonMissionReward.m_tRewardItem1.m_tItemCard.m_nRemainCount;
 				MissionManager.Instance.seasonMissionRewardItemCode[1] = webRes.tSeaseonMissionReward.m_tRewardItem2.m_tItemCard.m_nCode;
 				MissionManager.Instance.seasonMissionRewardItemCount[1] = webRes.tSeaseonMissionReward.m_tRewardItem2.m_tItemCard.m_nRemainCount;
-				if ((webRes.tSeaseonMissionReward.m_tRewardItem1.m_tItemCard.m_nCode > 0) && (webRes.tSeaseonMissionReward.m_tRewardItem1.m_nRewardStorageType == 0))
+				if ((webRes.tSeaseonMissionReward.m_tRewardItem1.m_tItemCard.m_nCode > 0) && (webRes.tSeaseonMissionReward.m_tRewardItem1.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT))
 				{
 					// 아이템 카드 획득(count가 0인 경우에도 추가해준다)
 					GameManager.Instance.AddNewMyItemCard(webRes.tSeaseonMissionReward.m_tRewardItem1.m_tItemCard.m_nCode, 
 														  webRes.tSeaseonMissionReward.m_tRewardItem1.m_tItemCard.m_nRemainCount);
 				}
-				if ((webRes.tSeaseonMissionReward.m_tRewardItem2.m_tItemCard.m_nCode > 0) && (webRes.tSeaseonMissionReward.m_tRewardItem2.m_nRewardStorageType == 0))
+				if ((webRes.tSeaseonMissionReward.m_tRewardItem2.m_tItemCard.m_nCode > 0) && (webRes.tSeaseonMissionReward.m_tRewardItem2.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT))
 				{
 					// 아이템 카드 획득(count가 0인 경우에도 추가해준다)
 					GameManager.Instance.AddNewMyItemCard(webRes.tSeaseonMissionReward.m_tRewardItem2.m_tItemCard.m_nCode, 

@@ -433,9 +433,9 @@ public partial class NetManager : MonoBehaviour
 					recvPacket.m_tMatchBaseReward.m_cWinWithoutLosePoint.m_tItemCard.m_nRemainCount, 
 					recvPacket.m_tMatchBaseReward.m_cWinOver3PointGap.m_tItemCard.m_nRemainCount,
 
-					(recvPacket.m_tMatchBaseReward.m_cWinItem.m_nRewardStorageType == 0),
-					(recvPacket.m_tMatchBaseReward.m_cWinWithoutLosePoint.m_nRewardStorageType == 0),
-					(recvPacket.m_tMatchBaseReward.m_cWinOver3PointGap.m_nRewardStorageType == 0),
+					(recvPacket.m_tMatchBaseReward.m_cWinItem.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT),
+					(recvPacket.m_tMatchBaseReward.m_cWinWithoutLosePoint.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT),
+					(recvPacket.m_tMatchBaseReward.m_cWinOver3PointGap.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT),
 					
 					recvPacket.m_tMatchBaseReward.m_nGold,
 					recvPacket.m_nInGameplayGold,
@@ -500,7 +500,7 @@ public partial class NetManager : MonoBehaviour
                             
                             // Storage type 0 adds the item to the inventory right away. Other
                             // storage types are shown in the reward slots but not added here.
-                            if (misReward.m_tRewardItem1.m_nRewardStorageType == 0)
+                            if (misReward.m_tRewardItem1.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT)
                             {
                                 GameManager.Instance.AddNewMyItemCard(recvPacket.m_cMissionRewardList[i].m_tRewardItem1.m_tItemCard.m_nCode, recvPacket.m_cMissionRewardList[i].m_tRewardItem1.m_tItemCard.m_nRemainCount);
                             }
@@ -524,7 +524,7 @@ public partial class NetManager : MonoBehaviour
 		                        }
                             }
                             
-                            if (misReward.m_tRewardItem2.m_nRewardStorageType == 0)
+                            if (misReward.m_tRewardItem2.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT)
                             {
                                 GameManager.Instance.AddNewMyItemCard(recvPacket.m_cMissionRewardList[i].m_tRewardItem2.m_tItemCard.m_nCode, recvPacket.m_cMissionRewardList[i].m_tRewardItem2.m_tItemCard.m_nRemainCount);
                             }

@@ -432,13 +432,13 @@ public partial class NetManager : MonoBehaviour
             if (res.m_tSectionClearReward_1.m_tItemCard.m_nCode > 0)
             {
                 GameManager.Instance.specialStageSectionClearReward1 = res.m_tSectionClearReward_1.m_tItemCard.m_nCode;
-                if (res.m_tSectionClearReward_1.m_nRewardStorageType == 0)
+                if (res.m_tSectionClearReward_1.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT)
                     GameManager.Instance.AddNewMyItemCard(res.m_tSectionClearReward_1.m_tItemCard.m_nCode, res.m_tSectionClearReward_1.m_tItemCard.m_nRemainCount);
             }
             if (res.m_tSectionClearReward_2.m_tItemCard.m_nCode > 0)
             {
                 GameManager.Instance.specialStageSectionClearReward2 = res.m_tSectionClearReward_2.m_tItemCard.m_nCode;
-                if (res.m_tSectionClearReward_2.m_nRewardStorageType == 0)
+                if (res.m_tSectionClearReward_2.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT)
                     GameManager.Instance.AddNewMyItemCard(res.m_tSectionClearReward_2.m_tItemCard.m_nCode, res.m_tSectionClearReward_2.m_tItemCard.m_nRemainCount);
             }
 
@@ -449,7 +449,7 @@ public partial class NetManager : MonoBehaviour
 
             // Storage type 0 is passed as true for each mission reward, which marks rewards that
             // go straight to the inventory.
-            GameManager.Instance.SetReward(res.m_tBaseReward.m_cMission1Reward.m_tItemCard.m_nCode, res.m_tBaseReward.m_cMission2Reward.m_tItemCard.m_nCode, res.m_tBaseReward.m_cMission3Reward.m_tItemCard.m_nCode, res.m_tBaseReward.m_cMission1Reward.m_tItemCard.m_nRemainCount, res.m_tBaseReward.m_cMission2Reward.m_tItemCard.m_nRemainCount, res.m_tBaseReward.m_cMission3Reward.m_tItemCard.m_nRemainCount, res.m_tBaseReward.m_cMission1Reward.m_nRewardStorageType == 0, res.m_tBaseReward.m_cMission2Reward.m_nRewardStorageType == 0, res.m_tBaseReward.m_cMission3Reward.m_nRewardStorageType == 0, res.m_tBaseReward.m_nGold, res.m_nInGameplayGold, 0);
+            GameManager.Instance.SetReward(res.m_tBaseReward.m_cMission1Reward.m_tItemCard.m_nCode, res.m_tBaseReward.m_cMission2Reward.m_tItemCard.m_nCode, res.m_tBaseReward.m_cMission3Reward.m_tItemCard.m_nCode, res.m_tBaseReward.m_cMission1Reward.m_tItemCard.m_nRemainCount, res.m_tBaseReward.m_cMission2Reward.m_tItemCard.m_nRemainCount, res.m_tBaseReward.m_cMission3Reward.m_tItemCard.m_nRemainCount, res.m_tBaseReward.m_cMission1Reward.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT, res.m_tBaseReward.m_cMission2Reward.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT, res.m_tBaseReward.m_cMission3Reward.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT, res.m_tBaseReward.m_nGold, res.m_nInGameplayGold, 0);
 
             GameManager.Instance.myCash.v = res.m_nFinalCash;
             GameManager.Instance.myGold.v = res.m_nFinalGold;

@@ -145,9 +145,9 @@ public partial class NetManager : MonoBehaviour
 								resPacket.m_tMatchBaseReward.m_cWinItem.m_tItemCard.m_nRemainCount,
 								resPacket.m_tMatchBaseReward.m_cWinWithoutLosePoint.m_tItemCard.m_nRemainCount,
 								resPacket.m_tMatchBaseReward.m_cWinOver3PointGap.m_tItemCard.m_nRemainCount,
-								resPacket.m_tMatchBaseReward.m_cWinItem.m_nRewardStorageType==0,
-								resPacket.m_tMatchBaseReward.m_cWinWithoutLosePoint.m_nRewardStorageType==0,
-								resPacket.m_tMatchBaseReward.m_cWinOver3PointGap.m_nRewardStorageType==0,
+								resPacket.m_tMatchBaseReward.m_cWinItem.m_nRewardStorageType==(byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT,
+								resPacket.m_tMatchBaseReward.m_cWinWithoutLosePoint.m_nRewardStorageType==(byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT,
+								resPacket.m_tMatchBaseReward.m_cWinOver3PointGap.m_nRewardStorageType==(byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT,
 								resPacket.m_tMatchBaseReward.m_nGold,
 								resPacket.m_nInGameplayGold,
 								0);

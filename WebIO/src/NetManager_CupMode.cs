@@ -554,7 +554,7 @@ public partial class NetManager : MonoBehaviour
             GameManager.Instance.SetReward( packet_res.m_tMatchBaseReward.m_cWinItem.m_tItemCard.m_nCode, packet_res.m_tMatchBaseReward.m_cWinWithoutLosePoint.m_tItemCard.m_nCode,
                                             packet_res.m_tMatchBaseReward.m_cWinOver3PointGap.m_tItemCard.m_nCode, packet_res.m_tMatchBaseReward.m_cWinItem.m_tItemCard.m_nRemainCount,
                                             packet_res.m_tMatchBaseReward.m_cWinWithoutLosePoint.m_tItemCard.m_nRemainCount, packet_res.m_tMatchBaseReward.m_cWinOver3PointGap.m_tItemCard.m_nRemainCount,
-                                            packet_res.m_tMatchBaseReward.m_cWinItem.m_nRewardStorageType == 0, packet_res.m_tMatchBaseReward.m_cWinWithoutLosePoint.m_nRewardStorageType == 0, packet_res.m_tMatchBaseReward.m_cWinOver3PointGap.m_nRewardStorageType == 0,
+                                            packet_res.m_tMatchBaseReward.m_cWinItem.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT, packet_res.m_tMatchBaseReward.m_cWinWithoutLosePoint.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT, packet_res.m_tMatchBaseReward.m_cWinOver3PointGap.m_nRewardStorageType == (byte)REWARD_STORAGE_TYPE.REWARD_STORAGE_TYPE_DIRECT,
                                             packet_res.m_tMatchBaseReward.m_nGold, packet_res.m_nInGameplayGold, 0);
                                                                                                                         	
 
