@@ -142,7 +142,7 @@ public partial class NetManager : MonoBehaviour
             GameManager.Instance.enemyTeamBalance.v = 1.0f;
             // The mask is shown only when the converted option value equals 1. The second
             // argument, 1, is passed along to ServerToClientOptionValue as written.
-            GameManager.Instance.enemyMaskShowOption = (ServerToClientOptionValue(webResFriendBattlePlayStart.m_tTeamInfo.m_tOptionInfo.m_nMaskVisible, 1) == 1);
+            GameManager.Instance.enemyMaskShowOption = (ServerToClientOptionValue(webResFriendBattlePlayStart.m_tTeamInfo.m_tOptionInfo.m_nMaskVisible, (int)OPT_VALUE.VALUE_ON) == (int)OPT_VALUE.VALUE_ON);
             // With no tactics in the response, the enemy tactics are nulled so the previous
             // opponent's presets are not reused.
             if (webResFriendBattlePlayStart.existTactics == 1)
@@ -400,7 +400,7 @@ public partial class NetManager : MonoBehaviour
             GameManager.Instance.enemyTeamManagerSetDeckIndex.v = (int)webResGroupBattlePlayStart.m_tTeamInfo.m_nManagerSetDeckIndex;
             GameManager.Instance.enemyTeamEmblemIndex.v = (int)webResGroupBattlePlayStart.m_tTeamInfo.m_nEmblem;
             GameManager.Instance.enemyTeamBalance.v = 1.0f;
-            GameManager.Instance.enemyMaskShowOption = (ServerToClientOptionValue(webResGroupBattlePlayStart.m_tTeamInfo.m_tOptionInfo.m_nMaskVisible, 1) == 1);
+            GameManager.Instance.enemyMaskShowOption = (ServerToClientOptionValue(webResGroupBattlePlayStart.m_tTeamInfo.m_tOptionInfo.m_nMaskVisible, (int)OPT_VALUE.VALUE_ON) == (int)OPT_VALUE.VALUE_ON);
             if (webResGroupBattlePlayStart.existTactics == 1)
             {
                 TacticsManager.Instance.SetEnemyPresets(ref webResGroupBattlePlayStart.m_tTacticPresets);

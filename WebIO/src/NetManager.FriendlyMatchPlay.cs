@@ -71,7 +71,7 @@ public partial class NetManager : MonoBehaviour {
                 GameManager.Instance.enemyTeamEmblemIndex.v = wr.m_tTeamInfo.m_nEmblem;
                 GameManager.Instance.enemyTeamBalance.v = 1f;
                 GameManager.Instance.enemyKakaoId = wr.m_tTeamInfo.m_sPubID;
-                GameManager.Instance.enemyMaskShowOption = (ServerToClientOptionValue(wr.m_tTeamInfo.m_tOptionInfo.m_nMaskVisible, 1) == 1);
+                GameManager.Instance.enemyMaskShowOption = (ServerToClientOptionValue(wr.m_tTeamInfo.m_tOptionInfo.m_nMaskVisible, (int)OPT_VALUE.VALUE_ON) == (int)OPT_VALUE.VALUE_ON);
 
                 int managerIndex = -1;
                 int managerActiveSkillIndex = 0;

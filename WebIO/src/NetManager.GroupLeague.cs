@@ -464,8 +464,8 @@ public partial class NetManager : MonoBehaviour
             cacheInfo.maskCardIndex = serverBattlePlayInfo.m_nMaskCard;
             cacheInfo.maskLevel = serverBattlePlayInfo.m_nMaskLevel;
 
-            cacheInfo.showMask = (ServerToClientOptionValue(serverBattlePlayInfo.m_tOptionInfo.m_nMaskVisible, 1) == 1);
-            cacheInfo.showVIP = (ServerToClientOptionValue(serverBattlePlayInfo.m_tOptionInfo.m_nVipVisible, 1) == 1);
+            cacheInfo.showMask = (ServerToClientOptionValue(serverBattlePlayInfo.m_tOptionInfo.m_nMaskVisible, (int)OPT_VALUE.VALUE_ON) == (int)OPT_VALUE.VALUE_ON);
+            cacheInfo.showVIP = (ServerToClientOptionValue(serverBattlePlayInfo.m_tOptionInfo.m_nVipVisible, (int)OPT_VALUE.VALUE_ON) == (int)OPT_VALUE.VALUE_ON);
             // Type 0 updates only the friend score and type 1 only the group score. Any other type
             // leaves both unchanged.
             if (serverBattlePlayInfo.m_nType == 0) cacheInfo.friendScore = serverBattlePlayInfo.m_nWinPoint;
@@ -627,7 +627,7 @@ public partial class NetManager : MonoBehaviour
 
         getFriendInfo.lastLoginDate = serverFriendInfo.m_tLastLoginDate;
         getFriendInfo.sendInActivityDate = serverFriendInfo.m_tSendReturnMessageDate;
-		getFriendInfo.bVipVisible = (ServerToClientOptionValue(serverFriendInfo.m_tOptionInfo.m_nVipVisible, 1) == 1);
+		getFriendInfo.bVipVisible = (ServerToClientOptionValue(serverFriendInfo.m_tOptionInfo.m_nVipVisible, (int)OPT_VALUE.VALUE_ON) == (int)OPT_VALUE.VALUE_ON);
         getFriendInfo.VIPgrade = serverFriendInfo.m_nVipGrade;
 
         getFriendInfo.cupmode_ActIndex = serverFriendInfo.m_nActIndex;

@@ -59,7 +59,7 @@ public partial class NetManager : MonoBehaviour
 			GameManager.Instance.enemyTeamBalance.v = 1.0f; // 밸런스 정보는 클라에서 현재 정보 없이 설정값 그대로 적용 하도록 수정
 			// The mask is shown only when the converted option value equals 1. The second argument
 			// is passed to the conversion along with the raw value.
-			GameManager.Instance.enemyMaskShowOption = ServerToClientOptionValue( resPacket.m_tEnemyTeamInfo.m_tOptionInfo.m_nMaskVisible, 1 ) == 1;
+			GameManager.Instance.enemyMaskShowOption = ServerToClientOptionValue( resPacket.m_tEnemyTeamInfo.m_tOptionInfo.m_nMaskVisible, (int)OPT_VALUE.VALUE_ON ) == (int)OPT_VALUE.VALUE_ON;
 			
 			int managerIndex = -1;
 			int managerActiveSkillIndex = 0;

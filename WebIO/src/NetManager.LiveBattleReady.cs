@@ -342,7 +342,7 @@ public partial class NetManager : MonoBehaviour
             GameManager.Instance.enemyTeamEmblemIndex.v = chkres.m_tEnemyTeamInfo.m_nEmblem;
             GameManager.Instance.enemyTeamBalance.v = 1.0f;
             // A missing mask option falls back to 1, which means the mask is shown.
-            GameManager.Instance.enemyMaskShowOption = (ServerToClientOptionValue(chkres.m_tEnemyTeamInfo.m_tOptionInfo.m_nMaskVisible, 1) == 1);
+            GameManager.Instance.enemyMaskShowOption = (ServerToClientOptionValue(chkres.m_tEnemyTeamInfo.m_tOptionInfo.m_nMaskVisible, (int)OPT_VALUE.VALUE_ON) == (int)OPT_VALUE.VALUE_ON);
 
             var setEnemyManagerIndex = -1;
             int idx;

@@ -369,7 +369,7 @@ public partial class NetManager : MonoBehaviour
 			GameManager.Instance.enemyTeamManagerSetDeckIndex.v = resPacket.m_tTeamInfo.m_nManagerSetDeckIndex;
 			GameManager.Instance.enemyTeamEmblemIndex.v = resPacket.m_tTeamInfo.m_nEmblem;
 			GameManager.Instance.enemyTeamBalance.v = 1.0f;
-			GameManager.Instance.enemyMaskShowOption = ( ServerToClientOptionValue(resPacket.m_tTeamInfo.m_tOptionInfo.m_nMaskVisible, 1) == 1 );
+			GameManager.Instance.enemyMaskShowOption = ( ServerToClientOptionValue(resPacket.m_tTeamInfo.m_tOptionInfo.m_nMaskVisible, (int)OPT_VALUE.VALUE_ON) == (int)OPT_VALUE.VALUE_ON );
 			
 			// When existTactics is not 1, the enemy tactics are set to null so an earlier
 			// opponent's presets are not reused.

@@ -760,7 +760,7 @@ public partial class NetManager : MonoBehaviour
             GameManager.Instance.gameOption.publicKakaoProfileImage = result.m_tClientOptionInfo.m_nOpenImageFlag == 1;;
 
             GameManager.Instance.gameOption.autoUseGameSpeedItem = result.m_tClientOptionInfo.m_nAutoUseSpeedItem == 1;
-            GameManager.Instance.gameOption.showMask = ServerToClientOptionValue(result.m_tClientOptionInfo.m_nMaskVisible) == 1;
+            GameManager.Instance.gameOption.showMask = ServerToClientOptionValue(result.m_tClientOptionInfo.m_nMaskVisible) == (int)OPT_VALUE.VALUE_ON;
 
             GameManager.Instance.taticsType                 = result.m_tClientOptionInfo.m_nGroupBtlAtkDefType;
             GameManager.Instance.tacticsAttack              = result.m_tClientOptionInfo.m_nAttackTactic;

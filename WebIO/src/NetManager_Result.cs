@@ -432,7 +432,7 @@ public partial class NetManager : MonoBehaviour
       GameManager.Instance.gameOption.autoUseGameSpeedItem = ((res.m_tOptionInfo.m_nAutoUseSpeedItem == 1) ? true : false);
       // ServerToClientOptionValue is called with 1 as its second argument, and its result is
       // compared against 1.
-      GameManager.Instance.gameOption.showMask = (ServerToClientOptionValue(res.m_tOptionInfo.m_nMaskVisible, 1) == 1) ? true : false;
+      GameManager.Instance.gameOption.showMask = (ServerToClientOptionValue(res.m_tOptionInfo.m_nMaskVisible, (int)OPT_VALUE.VALUE_ON) == (int)OPT_VALUE.VALUE_ON) ? true : false;
       GameManager.Instance.taticsType = res.m_tOptionInfo.m_nGroupBtlAtkDefType;
       GameManager.Instance.tacticsAttack = res.m_tOptionInfo.m_nAttackTactic;
       GameManager.Instance.tacticsDefense = res.m_tOptionInfo.m_nDefenceTactic;
