@@ -866,9 +866,9 @@ public partial class NetManager : MonoBehaviour
         {
             // Keys 110, 111 and 112 map to results 2, 3 and 4 with success false; because those
             // values are not negative they skip the retry counting and reach the caller directly.
-            if (result.m_nResKey == 110)
+            if (result.m_nResKey == ResInfo.E_ExistPCName)
             {
-                //팀 이름이 최대 길이를 넘었습니다.
+                //사용중인 팀 이름입니다.
                 ProcessCallBack(CallBackType.CHECK_TEAM_NAME, false, 2);
             }
             else if (result.m_nResKey == ResInfo.E_ProhibitPCName)
@@ -876,9 +876,9 @@ public partial class NetManager : MonoBehaviour
                 //사용할 수 없는 단어가 포함되어 있습니다.
                 ProcessCallBack(CallBackType.CHECK_TEAM_NAME, false, 3);
             }
-            else if (result.m_nResKey == 112)
+            else if (result.m_nResKey == ResInfo.E_LengthPCName)
             {
-                //사용중인 팀 이름입니다.
+                //팀 이름이 최대 길이를 넘었습니다.
                 ProcessCallBack(CallBackType.CHECK_TEAM_NAME, false, 4);
             }
             else
@@ -916,9 +916,9 @@ public partial class NetManager : MonoBehaviour
         }
         else if (result.m_nResult == WebResultBase.Fail)
         {
-            if (result.m_nResKey == 110)
+            if (result.m_nResKey == ResInfo.E_ExistPCName)
             {
-                //팀 이름이 최대 길이를 넘었습니다.
+                //사용중인 팀 이름입니다.
                 ProcessCallBack(CallBackType.CREATE_TEAM_NAME, false, 2);
             }
             else if (result.m_nResKey == ResInfo.E_ProhibitPCName)
@@ -926,9 +926,9 @@ public partial class NetManager : MonoBehaviour
                 //사용할 수 없는 단어가 포함되어 있습니다.
                 ProcessCallBack(CallBackType.CREATE_TEAM_NAME, false, 3);
             }
-            else if (result.m_nResKey == 112)
+            else if (result.m_nResKey == ResInfo.E_LengthPCName)
             {
-                //사용중인 팀 이름입니다.
+                //팀 이름이 최대 길이를 넘었습니다.
                 ProcessCallBack(CallBackType.CREATE_TEAM_NAME, false, 4);
             }
             else
