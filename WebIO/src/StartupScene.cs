@@ -677,7 +677,7 @@ public class StartupScene : MonoBehaviour
 		}
 		
 		KakaoFenreto.Instance.logMsg += "DownloadServerInfo\n";
-		string cdnServer = "http://legacy.cdn.example/chagugb/Real/Android/ServerInfo/";
+		string cdnServer = "https://legacy.cdn.example/chagugb/Real/Android/ServerInfo/";
 
 		cdnServer = cdnServer.Replace("legacy.cdn", "game.cdn");
 		cdnServer = cdnServer.Replace("/chagugb/", "/goley/");
