@@ -27,11 +27,11 @@ public class ActEndBoast : MonoBehaviour {
 
 	public void ChangeAtlas_Sprite()
 	{
+		gameObject.SetActive( true );
+
 		// Already filled since the last close, so the trophy and text are left as they are.
 		if( bSet == true )
 			return;
-
-		gameObject.SetActive( true );
 
 		// Act and level come from PlayerPrefs, so they must be saved before this is called.
 		GameManager.Instance.GetCupActInfoTable( PlayerPrefs.GetInt( GameManager.Instance.CupAct ), PlayerPrefs.GetInt( GameManager.Instance.CupActLevel ), out cupActInfo );

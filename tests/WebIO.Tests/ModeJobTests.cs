@@ -216,6 +216,18 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void Cup_ActEndBoast_ShowsAgainAfterTheBoastButtonHidIt()
+		{
+			var boast = new UnityEngine.GameObject("boast").AddComponent<ActEndBoast>();
+			boast.bSet = true;                  // already filled when it was first shown
+			boast.ClickBoast();
+			boast.ChangeAtlas_Sprite();
+
+			Assert.True(boast.gameObject.activeSelf);
+			UnityEngine.Object.DestroyImmediate(boast.gameObject);
+		}
+
+		[Fact]
 		public void WorldCup_Info_DatesTheInfoByTheServersTime()
 		{
 			m_Gm.worldcupLastInfoDate = DateTime.MinValue;
