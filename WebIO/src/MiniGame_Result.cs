@@ -205,12 +205,11 @@ public class MiniGame_Result : MonoBehaviour {
             myFriendInfo.miniGameMaxCombo = ComboCount.v;
         }
 
-        // Stages are stored as cleared count; note that this branch writes into the friend info's
-        // perfect field.
+        // Stages are stored as cleared count.
         if (GameManager.Instance.MiniGameData_MaxStage.v < LastStage.v - 1)
         {
             GameManager.Instance.MiniGameData_MaxStage.v = LastStage.v - 1;
-            myFriendInfo.miniGameMaxPerfect = LastStage.v - 1;
+            myFriendInfo.miniGameMaxStage = LastStage.v - 1;
         }
 
         if (GameManager.Instance.MiniGameData_MaxPerfect.v < PerfectCount.v)
