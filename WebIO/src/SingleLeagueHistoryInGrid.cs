@@ -33,6 +33,21 @@ public class SingleLeagueHistoryInGrid : MonoBehaviour
     {
         List<ChaGuPacketLib.PktStruct.SLEAGUE_HISTORY_DATA> arr_TeamHistory = GameManager.Instance.singleLeagueTeamHistoryList;
 
+        // When the grade or year has changed since the previous season, the live record still holds
+        // that season's numbers, so it is reset to zero before it is copied into history.
+        if (GameManager.Instance.myPreviousSingleLeagueGrade != GameManager.Instance.mySingleLeagueGrade || GameManager.Instance.myPreviousSingleLeagueYear != GameManager.Instance.mySingleLeagueYear)
+        {
+            GameManager.Instance.mySingleLeagueWin = 0;
+            GameManager.Instance.mySingleLeagueDraw = 0;
+            GameManager.Instance.mySingleLeagueLose = 0;
+            GameManager.Instance.mySingleLeagueRank = 0;
+
+            if (GameManager.Instance.singleLeagueScene != null)
+            {
+                GameManager.Instance.singleLeagueScene.updateMyTeamInfo_RightUp();
+            }
+        }
+
         // Replaces the current season's entry with the live win, draw, loss and rank values. It is
         // removed and inserted again because the entry is a copy, so editing the copy alone would
         // not change the list.
@@ -48,21 +63,6 @@ public class SingleLeagueHistoryInGrid : MonoBehaviour
                 data.m_nRank = GameManager.Instance.mySingleLeagueRank;
                 arr_TeamHistory.Insert(i, data);
                 break;
-            }
-        }
-
-        // When the grade or year has changed since the previous season, the live record is reset
-        // to zero after it has already been copied into history.
-        if (GameManager.Instance.myPreviousSingleLeagueGrade != GameManager.Instance.mySingleLeagueGrade || GameManager.Instance.myPreviousSingleLeagueYear != GameManager.Instance.mySingleLeagueYear)
-        {
-            GameManager.Instance.mySingleLeagueWin = 0;
-            GameManager.Instance.mySingleLeagueDraw = 0;
-            GameManager.Instance.mySingleLeagueLose = 0;
-            GameManager.Instance.mySingleLeagueRank = 0;
-
-            if (GameManager.Instance.singleLeagueScene != null)
-            {
-                GameManager.Instance.singleLeagueScene.updateMyTeamInfo_RightUp();
             }
         }
 

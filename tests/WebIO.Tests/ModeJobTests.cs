@@ -172,6 +172,25 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void SingleLeague_HistoryOpenedAfterTheGradeChanged_LeavesTheLastSeasonsRecordOutOfTheNewRow()
+		{
+			m_Gm.Set_Grade_Year_Round(2, 1, 1);          // as the lobby load after the season ended a grade lower
+			m_Gm.myPreviousSingleLeagueGrade = 1;
+			m_Gm.myPreviousSingleLeagueYear = 1;
+			m_Gm.mySingleLeagueWin = 9;                  // that season's live record
+			m_Gm.singleLeagueTeamHistoryList.Clear();
+			m_Gm.singleLeagueTeamHistoryList.Add(new SLEAGUE_HISTORY_DATA { m_nLeagueGrade = 2, m_nLeagueYear = 1 });
+			var grid = new UnityEngine.GameObject("Grid");
+			grid.AddComponent<UIPanel>();
+
+			// the row prefab has no file form here, so drawing stops at the first row, after the rows are filled
+			Assert.Throws<ArgumentException>(() => grid.AddComponent<SingleLeagueHistoryInGrid>().InitItemLeagueHistory());
+			UnityEngine.Object.DestroyImmediate(grid);
+			Assert.Equal(0, m_Gm.singleLeagueTeamHistoryList[0].m_nWinCount);
+			m_Gm.singleLeagueTeamHistoryList.Clear();
+		}
+
+		[Fact]
 		public void BattleLeague_CurrentGroupInfo_DatesTheTeamPowerRefresh()
 		{
 			m_Gm.lastGroupBattleTeamPowerRefreshDate = DateTime.MinValue;
