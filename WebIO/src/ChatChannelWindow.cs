@@ -67,10 +67,10 @@ public class ChatChannelWindow : MonoBehaviour
 
 				mChannelButtons[channelIndex].isSelected = true;
 				mSelectedChannelIndex = channelIndex;
-
-				// The title shows the channel one-based.
-				titleText = string.Format(GameManager.Instance.GetLocalizationSystemTxt(208), channelNo + 1);
 			}
+
+			// The title shows the channel one-based.
+			titleText = string.Format(GameManager.Instance.GetLocalizationSystemTxt(208), channelNo + 1);
 		}
 	}
 
