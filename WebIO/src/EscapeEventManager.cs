@@ -60,7 +60,8 @@ public class EscapeEventManager : MonoBehaviour
 			}
 			
 			// The list is kept sorted by descending order, so the first active entry is the
-			// topmost screen.
+			// topmost screen. Entries destroyed since they registered are dropped first.
+			escapeList.RemoveAll( e => e == null );
 			for( int i=0; i<escapeList.Count; i++)
 			{
 				if( escapeList[i].gameObject.activeInHierarchy )
