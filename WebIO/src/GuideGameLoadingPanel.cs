@@ -32,6 +32,8 @@ public class GuideGameLoadingPanel : MonoBehaviour
 	
 	public void TipActive()
 	{
+		// The panel is shown again after SceneManager.CloseGameLoadingPanel hid it.
+		gameObject.SetActive(true);
 		// TipObj must hold 8 assigned objects; all are hidden before one is shown so only a single
 		// tip is visible.
 		for (int i = 0; i < 8; i++)

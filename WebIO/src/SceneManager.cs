@@ -234,9 +234,11 @@ public class SceneManager : MonoBehaviour
         if (gameLoadingPanel != null)
             bOpen = gameLoadingPanel.IsOpenPanel();
             
-        // guideLoadingPanel counts as open only if gameLoadingPanel is not already open.
+        // guideLoadingPanel, then the tip panel, count as open only if no panel before them is open.
         if (!bOpen && guideLoadingPanel != null)
             bOpen = guideLoadingPanel.isActive;
+        if (!bOpen && guideGameLoadingPanel != null)
+            bOpen = guideGameLoadingPanel.gameObject.activeSelf;
         
         
         return bOpen;
@@ -303,6 +305,9 @@ public class SceneManager : MonoBehaviour
             
         if (guideLoadingPanel != null)
             guideLoadingPanel.ClosePanel();
+            
+        if (guideGameLoadingPanel != null)
+            guideGameLoadingPanel.gameObject.SetActive(false);
     }
     
     public bool MakeSceneNoticePopup()

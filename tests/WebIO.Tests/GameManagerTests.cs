@@ -108,5 +108,37 @@ namespace WebIO.Tests
 				gm.myAllManagerCardMap.Remove(900001);
 			}
 		}
+
+		[Fact]
+		public void GameLoadingPanel_OnTheTipBranch_IsReportedOpenAndCloses()
+		{
+			GameManager gm = GameManager.Instance;
+			SceneManager sm = SceneManager.Instance;
+			// a balance value of 0 always takes the tip branch; a tip panel without its prefab, holding its 8 tips
+			gm.formulaBalanceTableMap.TryGetValue(105001, out object kept);
+			gm.formulaBalanceTableMap[105001] = new GameManager.FormulaBalanceTable { index = 105001, value = 0f };
+			var panel = new UnityEngine.GameObject("GuideGameLoadingPanel").AddComponent<GuideGameLoadingPanel>();
+			for (int i = 0; i < 8; i++)
+				panel.TipObj[i] = new UnityEngine.GameObject("Tip" + i);
+			sm.guideGameLoadingPanel = panel;
+			try
+			{
+				sm.OpenGameLoadingPanel();
+				Assert.True(sm.IsOpenGameLoadingPanel());      // so LoadLevel opens no base panel over it
+				sm.CloseGameLoadingPanel();
+				Assert.False(panel.gameObject.activeSelf);
+				Assert.False(sm.IsOpenGameLoadingPanel());
+			}
+			finally
+			{
+				gm.formulaBalanceTableMap.Remove(105001);
+				if (kept != null)
+					gm.formulaBalanceTableMap[105001] = kept;
+				sm.guideGameLoadingPanel = null;
+				foreach (UnityEngine.GameObject tip in panel.TipObj)
+					UnityEngine.Object.DestroyImmediate(tip);
+				UnityEngine.Object.DestroyImmediate(panel.gameObject);
+			}
+		}
 	}
 }
