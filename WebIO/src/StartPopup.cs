@@ -698,7 +698,7 @@ public class StartPopup : MonoBehaviour
 			{
 				// Group and supercup starts fetch the enemy team again; DoStartGame keeps looping
 				// until ResultBattleTeamInfo clears this flag, so the scene does not load before
-				// enemyRepresentPlayerCode is filled. If that request fails, the flag stays set.
+				// enemyRepresentPlayerCode is filled. If that request fails, the code stays 0.
 				waitEnemyTeamInfoForStart = true;
 				NetManager.Instance.BattleTeamInfoRequest(ResultBattleTeamInfo, saveKakaoId, 1);
 				
@@ -785,9 +785,9 @@ public class StartPopup : MonoBehaviour
 			{
 				GameManager.Instance.enemyRepresentPlayerCode = teamInfo.playerCardCode[teamInfo.representPlayerIndex];
 			}
-			
-			waitEnemyTeamInfoForStart = false;
 		}
+		
+		waitEnemyTeamInfoForStart = false;
 	}
 	
 	private void SetRanking(int ranking)

@@ -215,6 +215,24 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void BattleLeague_StartPopup_AFailedEnemyTeamInfoStillEndsTheStartWait()
+		{
+			// the popup without its scene; the wait and the handler are its own, as ResultStartGame uses them
+			var popup = new UnityEngine.GameObject("StartPopup").AddComponent<StartPopup>();
+			var wait = typeof(StartPopup).GetField("waitEnemyTeamInfoForStart", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			var handler = (NetManager.CallBackFunc)Delegate.CreateDelegate(typeof(NetManager.CallBackFunc), popup, "ResultBattleTeamInfo");
+			wait.SetValue(popup, true);
+			using (var web = new Responder(Sealed(new WebResDetailTeamInfo_V2 { m_nResult = WebResultBase.Fail, m_nResKey = 1501 })))
+			{
+				NewNetManager(web.Url).BattleTeamInfoRequest((ok, value) => { handler(ok, value); Callback(ok, value); }, "enemy", 1);
+
+				Assert.Equal((false, 9999), Answer());      // the one fail that reaches the caller
+			}
+			Assert.False((bool)wait.GetValue(popup));      // DoStartGame goes on to the game scene
+			UnityEngine.Object.DestroyImmediate(popup.gameObject);
+		}
+
+		[Fact]
 		public void SpecialMode_Info_IsReceivedOnce()
 		{
 			m_Gm.bSpecialModeInfoReceived = false;
