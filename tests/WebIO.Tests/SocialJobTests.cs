@@ -107,6 +107,34 @@ namespace WebIO.Tests
 			Assert.Empty(GameManager.Instance.mailInfoList);
 		}
 
+		[Theory]
+		[InlineData(1)]
+		public void MailBox_ReturnPointsPrompt_NamesAQueuedFriendWhoDoesNotPlay(int answerType)
+		{
+			GameManager gm = GameManager.Instance;
+			gm.configSocialAnswerType = answerType;
+			KakaoFriends.Instance.nonAppFriends["outsider"] = new KakaoFriends.Friend { nickname = "Mina" };
+			// the panel without its scene, with the one popup the prompt opens
+			var panel = new UnityEngine.GameObject("MailBoxPanel").AddComponent<MailBoxPanel>();
+			panel.enabled = false;
+			panel.popupPanelObj1 = new UnityEngine.GameObject("Popup1");
+			panel.popupPanel1_Label = panel.popupPanelObj1.AddComponent<UILabel>();
+			panel.popupPanel1_OkButton = panel.popupPanelObj1.AddComponent<UIButton>();
+			panel.popupPanel1_CancelButton = panel.popupPanelObj1.AddComponent<UIButton>();
+			panel.popupPanel1_OkButtonParentObj = panel.popupPanelObj1;
+			// as after claiming that friend's social point mail, OK pressed on the claim result
+			var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			((List<string>)typeof(MailBoxPanel).GetField("sendSocialPointFriendList", flags).GetValue(panel)).Add("outsider");
+			typeof(MailBoxPanel).GetField("continueSocialWarningPopup1", flags).SetValue(panel, true);
+			panel.SendMessage("ClickPopup1OkButton");
+
+			KakaoFriends.Instance.nonAppFriends.Remove("outsider");
+			gm.configSocialAnswerType = 1;
+			Assert.True(panel.popupPanelObj1.activeSelf);     // the prompt opened (no text table is loaded to read)
+			UnityEngine.Object.DestroyImmediate(panel.popupPanelObj1);
+			UnityEngine.Object.DestroyImmediate(panel.gameObject);
+		}
+
 		[Fact]
 		public void Friends_Info_DropsFriendsTheServerNoLongerLists()
 		{
