@@ -2504,7 +2504,7 @@ public class MailBoxPanel : MonoBehaviour {
 					else {
 						KakaoFriends.Friend nonAppFriend = KakaoFriends.Instance.GetNonAppFriendInfo(kakaoId);
 						if(nonAppFriend != null)
-							nickName = GameManager.Instance.ChangeShortName(myFriendInfo.kakaoNickName);
+							nickName = GameManager.Instance.ChangeShortName(nonAppFriend.nickname);
 					}
 
 					OpenPopup1(string.Format(GameManager.Instance.GetLocalizationSystemTxt(3039), nickName), true);

@@ -109,6 +109,7 @@ namespace WebIO.Tests
 
 		[Theory]
 		[InlineData(1)]
+		[InlineData(2)]
 		public void MailBox_ReturnPointsPrompt_NamesAQueuedFriendWhoDoesNotPlay(int answerType)
 		{
 			GameManager gm = GameManager.Instance;
