@@ -183,7 +183,7 @@ public class AchievementPopup : MonoBehaviour
 
     /// <summary>
     /// The loading cover blocks further taps until the request finishes. It is lowered when nothing
-    /// is claimable, or on a successful result.
+    /// is claimable, or when the result arrives.
     /// </summary>
     public void GetReward(int index)
     {
@@ -249,11 +249,9 @@ public class AchievementPopup : MonoBehaviour
 
     private void ResultChallengeReward(bool success, int resultValue)
     {
-        // On failure nothing is reset, so the loading cover stays active.
+        loadingCoverObj.SetActive(false);
         if (success)
         {
-            loadingCoverObj.SetActive(false);
-
             for (int i = 0; i < completeList.Count; i++)
             {
                 completeList[i].bRewardState = true;

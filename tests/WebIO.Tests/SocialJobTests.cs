@@ -269,6 +269,28 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void Achievements_ARewardTheServerRefuses_LiftsTheLoadingCover()
+		{
+			MissionManager mm = MissionManager.Instance;
+			// the server's 1501 refusal, the failure CheckResult hands to the callback (others are resent)
+			var refused = new ChaGuPacketLib.WebResMissionReward { m_nResult = PacketLib.WebResultBase.Fail, m_nResKey = 1501 };
+			using (var web = new Responder(Sealed(refused)))
+			{
+				NewNetManager(web.Url);
+				// a finished achievement whose reward is not yet claimed, and the popup without its scene
+				mm.achievementMissionList.Add(new MissionManager.MyMissionInfo { missionState = 1, missionTable = new GameManager.MissionTable() });
+				var popup = new UnityEngine.GameObject("AchievementPopup").AddComponent<AchievementPopup>();
+				popup.loadingCoverObj = new UnityEngine.GameObject("LoadingCover");
+
+				popup.GetReward(0);     // as the row's reward button
+				Assert.True(RunUntil(() => web.Count == 1 && !popup.loadingCoverObj.activeSelf));
+				UnityEngine.Object.DestroyImmediate(popup.loadingCoverObj);
+				UnityEngine.Object.DestroyImmediate(popup.gameObject);
+			}
+			mm.ClearAllMission();
+		}
+
+		[Fact]
 		public void Bingo_Fetch_RebuildsTheBoard()
 		{
 			GameManager.Instance.bingoSlotMap[9] = 1;
