@@ -88,8 +88,10 @@ public class AchievementPopup : MonoBehaviour
             // leaves the row showing its previous content.
             if (info.missionState == 0)
             {
-                // The progress count is passed as 0, so an ongoing row always reads "(0/max)".
-                itemList[i].SetState_OnGoing(info.missionTable.name, info.missionTable.explain, info.missionTable.leagueRewardItemCount1[0], info.missionTable.missionConditionCount[0], 0, info.missionIndex);
+                // The row reads "(count/max)" for the first condition; one with no count yet reads 0.
+                int doCnt = 0;
+                info.conditionInfoMap.TryGetValue(info.missionTable.missionCondition[0], out doCnt);
+                itemList[i].SetState_OnGoing(info.missionTable.name, info.missionTable.explain, info.missionTable.leagueRewardItemCount1[0], info.missionTable.missionConditionCount[0], doCnt, info.missionIndex);
             }
             else if (info.missionState == 1)
             {

@@ -269,6 +269,33 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void Achievements_Open_ShowsAnOngoingAchievementsProgress()
+		{
+			MissionManager mm = MissionManager.Instance;
+			var table = new GameManager.MissionTable { missionCondition = new[] { 7 }, missionConditionCount = new[] { 10 } };
+			var mission = new MissionManager.MyMissionInfo { missionTable = table };
+			mission.conditionInfoMap[7] = 3;
+			mm.achievementMissionList.Add(mission);
+			// the popup without its scene, and the one row its prefab (not shipped) would have given
+			var popup = new UnityEngine.GameObject("AchievementPopup").AddComponent<AchievementPopup>();
+			popup.grid = popup.gameObject.AddComponent<UIGrid>();
+			var row = new UnityEngine.GameObject("Row").AddComponent<AchievementPopup_ListItem>();
+			Func<UILabel> label = () => row.gameObject.AddComponent<UILabel>();
+			(row.title_label, row.description_label) = (new[] { label(), label() }, new[] { label(), label() });
+			(row.rewardCnt_lable, row.onGoingCnt, row.icon) = (label(), label(), new UnityEngine.GameObject().AddComponent<UISprite>());
+			(row.cover_obj, row.textType1_obj, row.textType2_obj) = (new UnityEngine.GameObject(), new UnityEngine.GameObject(), new UnityEngine.GameObject());
+			(row.onGoing_obj, row.getReward_obj, row.complete_obj) = (new UnityEngine.GameObject(), new UnityEngine.GameObject(), new UnityEngine.GameObject());
+			var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			((List<AchievementPopup_ListItem>)typeof(AchievementPopup).GetField("itemList", flags).GetValue(popup)).Add(row);
+
+			popup.SendMessage("SetScrollInfo");     // as Open
+			mm.ClearAllMission();
+			Assert.Equal("(3/10)", row.onGoingCnt.text);
+			UnityEngine.Object.DestroyImmediate(row.gameObject);
+			UnityEngine.Object.DestroyImmediate(popup.gameObject);
+		}
+
+		[Fact]
 		public void Achievements_ARewardTheServerRefuses_LiftsTheLoadingCover()
 		{
 			MissionManager mm = MissionManager.Instance;
