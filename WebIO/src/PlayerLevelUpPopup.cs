@@ -1496,6 +1496,7 @@ public class PlayerLevelUpPopup : MonoBehaviour
             else
                 ++slotIndex;
         }
+        NetManager.Instance.PlayerCardLevelUpRequest(new NetManager.CallBackFunc(this.LevelUpPlayerCardResult), this.SelectCardID, myPlayerCardInfo, System.Array.ConvertAll(materialCardInfoArray, m => new PlayerLevelUpScript.MaterialCardInfo { ID = m.ID, Code = m.Code, Level = m.Level, PlusPoint = m.PlusPoint }), materialCount, this.SelectCardCode, this.LevelUpPriceSaleItemCode, TeamManagingMain.GetPlayerServerSlotIndex(this.SelectCardSlotIndex), TeamManagingMain.Instance.GetChangeDataResultTeamPower(), slotIndex, tutorialScene);
         TeamManagingMain.Instance.WaitServerRecv("LevelUpPlayer");
         TeamManagingMain.Instance.AbilityRedistributeType = -1;
     }
