@@ -163,9 +163,9 @@ public partial class TeamManagingMain : MonoBehaviour
 		for(int i=0; i<11; i++)
 		{
 			GameManager.PlayerInfo pci = GameManager.Instance.GetDeckPlayerCardInfo(i);
-			// Returns the first lineup slot whose condition value is above 2, or -1. Every slot
-			// 0..10 is assumed to hold a player here, since pci is used without a null check.
-			if(pci.condition > 2)
+			// Returns the first lineup slot whose condition value is above 2, or -1; an empty slot
+			// is passed over.
+			if(pci != null && pci.condition > 2)
 			{
 				index = i;
 				break;
