@@ -173,8 +173,8 @@ public partial class NetManager : MonoBehaviour
 			if (result.m_nResult == WebResultBase.Success)
 			{
 				// When the result key is E_LevelupFail, success reports -1 instead of 1, so the waiting
-				// screen can tell this case apart. The card is looked up and written to directly,
-				// without the null check the other branch makes.
+				// screen can tell this case apart. A card not in the local list is left out, and the
+				// totals and the callback still follow the reply.
 				if (result.m_nResKey == ResInfo.E_LevelupFail)
 				{
 					GameManager.PlayerInfo info = GameManager.Instance.GetMyPlayerCardInfo(result.m_nUniqueID);
@@ -182,18 +182,21 @@ public partial class NetManager : MonoBehaviour
 					GameManager.Instance.myCash.v = result.m_nFinalCash;
 					GameManager.Instance.mySocialCount.v = result.m_nFinalSocialCount;
 					GameManager.Instance.myWhistleCount.v = result.m_nFinalBallCount;
-					// The stored value puts the plus part back on top of the base points from the
-					// server. For example, a base of 9 from the server and a plus of 4 give 13.
-					// This is the opposite of the subtraction made when the request was sent.
-					info.add_shoot_ability.v = result.m_tAbilityPoint.m_nShoot + result.m_tPlusAbility.m_tAddAbility.m_nShoot;
-					info.add_dribble_ability.v = result.m_tAbilityPoint.m_nDribble + result.m_tPlusAbility.m_tAddAbility.m_nDribble;
-					info.add_defensive_ability.v = result.m_tAbilityPoint.m_nDefense + result.m_tPlusAbility.m_tAddAbility.m_nDefense;
-					info.add_passing_ability.v = result.m_tAbilityPoint.m_nPass + result.m_tPlusAbility.m_tAddAbility.m_nPass;
-					info.add_speed_ability.v = result.m_tAbilityPoint.m_nSpeed + result.m_tPlusAbility.m_tAddAbility.m_nSpeed;
-					info.add_catch_ability.v = result.m_tAbilityPoint.m_nCatch + result.m_tPlusAbility.m_tAddAbility.m_nCatch;
-					info.add_stamina_ability.v = result.m_tAbilityPoint.m_nStrength + result.m_tPlusAbility.m_tAddAbility.m_nStrength;
-					info.level = result.m_nLevel;
-					info.exp = result.m_nExp;
+					if (info != null)
+					{
+						// The stored value puts the plus part back on top of the base points from the
+						// server. For example, a base of 9 from the server and a plus of 4 give 13.
+						// This is the opposite of the subtraction made when the request was sent.
+						info.add_shoot_ability.v = result.m_tAbilityPoint.m_nShoot + result.m_tPlusAbility.m_tAddAbility.m_nShoot;
+						info.add_dribble_ability.v = result.m_tAbilityPoint.m_nDribble + result.m_tPlusAbility.m_tAddAbility.m_nDribble;
+						info.add_defensive_ability.v = result.m_tAbilityPoint.m_nDefense + result.m_tPlusAbility.m_tAddAbility.m_nDefense;
+						info.add_passing_ability.v = result.m_tAbilityPoint.m_nPass + result.m_tPlusAbility.m_tAddAbility.m_nPass;
+						info.add_speed_ability.v = result.m_tAbilityPoint.m_nSpeed + result.m_tPlusAbility.m_tAddAbility.m_nSpeed;
+						info.add_catch_ability.v = result.m_tAbilityPoint.m_nCatch + result.m_tPlusAbility.m_tAddAbility.m_nCatch;
+						info.add_stamina_ability.v = result.m_tAbilityPoint.m_nStrength + result.m_tPlusAbility.m_tAddAbility.m_nStrength;
+						info.level = result.m_nLevel;
+						info.exp = result.m_nExp;
+					}
 					this.ProcessCallBack(CallBackType.PLAYER_LEVELUP, true, -1);
 				}
 				else

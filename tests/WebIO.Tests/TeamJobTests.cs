@@ -156,6 +156,20 @@ namespace WebIO.Tests
 			Assert.Equal(0, card.level);
 		}
 
+		// A card sold or merged away meanwhile is not in my list when its reply comes: the screen is
+		// still answered.
+		[Fact]
+		public void CardLevelUp_FailKey_ForACardNoLongerHeld_IsAnswered()
+		{
+			var reply = new ChaGuPacketLib.WebResLevelUpPlayerByExp { m_nResKey = ChaGuPacketLib.WebRes.ResInfo.E_LevelupFail, m_nUniqueID = 99 };
+			using (var web = new Responder(Sealed(reply)))
+			{
+				NewNetManager(web.Url).PlayerCardLevelUpRequest(Callback, 99, MyCard(), new PlayerLevelUpScript.MaterialCardInfo[0], 0, 0, 0, 1, 100, 0);
+				Assert.True(Answered());
+			}
+			Assert.Equal((true, -1), m_Calls[0]);
+		}
+
 		[Fact]
 		public void Combine_AddsTheNewCard()
 		{
