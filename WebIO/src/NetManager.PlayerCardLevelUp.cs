@@ -203,7 +203,7 @@ public partial class NetManager : MonoBehaviour
 				{
 					GameManager.PlayerInfo playerInfo = GameManager.Instance.GetMyPlayerCardInfo(result.m_nUniqueID);
 					// If the card is not in the local list, the gold, cash and other totals stay
-					// as they were, and the screen is told the request failed with -100.
+					// as they were, and the screen is still told the request succeeded.
 					if (playerInfo != null)
 					{
 						GameManager.Instance.myGold.v = result.m_nFinalGold;
@@ -223,7 +223,7 @@ public partial class NetManager : MonoBehaviour
 					}
 					else
 					{
-						this.ProcessCallBack(CallBackType.PLAYER_LEVELUP, false, -100);
+						this.ProcessCallBack(CallBackType.PLAYER_LEVELUP, true, 1);
 					}
 				}
 			}

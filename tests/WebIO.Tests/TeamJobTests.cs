@@ -171,6 +171,17 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void CardLevelUp_ForACardNoLongerHeld_IsAnswered()
+		{
+			var card = new GameManager.PlayerInfo { uniqId = 0, tableOriginCardInfo = new GameManager.PlayerCard() };
+
+			m_Net.PlayerCardLevelUpRequest(Callback, 0, card, new PlayerLevelUpScript.MaterialCardInfo[0], 0, 0, 0, 1, 100, 0);
+
+			Assert.True(Answered());
+			Assert.Equal((true, 1), m_Calls[0]);
+		}
+
+		[Fact]
 		public void Combine_AddsTheNewCard()
 		{
 			GameManager.Instance.playerCardMap[0] = new GameManager.PlayerCard();    // the tables ship empty
