@@ -346,9 +346,8 @@ public partial class NetManager : MonoBehaviour
 				str = str + "catch : " + TeamManagingMain.Instance.BeforeLevelup_CatchAdd + "\n";
 				str = str + "stamina : " + TeamManagingMain.Instance.BeforeLevelup_StaminaAdd;
 				Debug.Log( str );
-
-				this.ProcessCallBack(CallBackType.PLAYER_REDISTRIBUTEABILITY, true, 1);
 			}
+			this.ProcessCallBack(CallBackType.PLAYER_REDISTRIBUTEABILITY, true, 1);
 		}
 		else if (result.m_nResult == WebResultBase.Fail)
 		{

@@ -182,6 +182,17 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void Redistribute_ForACardNoLongerHeld_IsAnswered()
+		{
+			var card = new GameManager.PlayerInfo { uniqId = 0, tableOriginCardInfo = new GameManager.PlayerCard() };
+
+			m_Net.RedistributeAbilityRequest(Callback, card, 1, 0, 0, 0);
+
+			Assert.True(Answered());
+			Assert.Equal((true, 1), m_Calls[0]);
+		}
+
+		[Fact]
 		public void Combine_AddsTheNewCard()
 		{
 			GameManager.Instance.playerCardMap[0] = new GameManager.PlayerCard();    // the tables ship empty
