@@ -548,7 +548,7 @@ public class MultiSetDeckManager : MonoBehaviour
             }
         }
         else {
-            // 각 행(deck code)에서 처음 찾은 팀카드동만 사용
+            // Each row (deck code) takes the first slot that no earlier row has taken.
             for (int i = 0; i < 5; ++i) {
                 for (int j = 0; j < 5; ++j) {
                     if (multisetDeckArray[i, j] > -1) {
@@ -561,9 +561,9 @@ public class MultiSetDeckManager : MonoBehaviour
                         }
                         if (!bFound) {
                             foundDeckSlot[validSlotCount] = j;
+                            validSlotCount++;
+                            break;
                         }
-                        validSlotCount++;
-                        break;
                     }
                 }
             }

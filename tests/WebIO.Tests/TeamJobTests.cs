@@ -244,6 +244,45 @@ namespace WebIO.Tests
 			Assert.Equal(0, card.condition);
 		}
 
+		// A nation-or-club multi set of two codes, both met by the one slot whose eleven share nation 7
+		// and club 8, while the second slot is empty: one slot, so the set is not met.
+		[Fact]
+		public void MultiSetDeck_OneSlotMeetingTwoCodes_CountsOnce()
+		{
+			GameManager gm = GameManager.Instance;
+			var set = new GameManager.MultiSetDeckTable { index = 900, sort = 1, deck_type = 3, deck_count = 2 };
+			set.deck_code[0] = 7;
+			set.deck_code[1] = 8;
+			var team = new GameManager.PlayerDeckSlotInfo { PlayerCardID = new long[12] };
+			for (int i = 0; i < 11; i++)
+			{
+				team.PlayerCardID[i] = 1000 + i;
+				gm.myAllPlayerCardMap[1000 + i] = new GameManager.PlayerInfo { tableOriginCardInfo = new GameManager.PlayerCard { position = "CF", set_nation_code = 7, set_club_code = 8 } };
+				gm.formationMap[-1 - i] = new GameManager.Formation { playerIndex = i, position = "CF" };    // formation 0: no coach
+			}
+			gm.MultiSetDeckTableMap[900] = set;
+			gm.MyTeamCardDeckList_forTeamManaging[0] = team;
+			gm.MyTeamCardDeckList_forTeamManaging[1] = new GameManager.PlayerDeckSlotInfo { PlayerCardID = new long[12] };
+			gm.ActiveTeamCardDeckCount = 2;
+			try
+			{
+				MultiSetDeckManager multi = Screen<MultiSetDeckManager>(true);
+				multi.UpdateDeck();
+				Assert.Equal((1, false), (multi.MultiSetDeckMap[900].CardCount, multi.MultiSetDeckMap[900].bEnable));
+			}
+			finally
+			{
+				gm.ActiveTeamCardDeckCount = 1;
+				gm.MyTeamCardDeckList_forTeamManaging = new GameManager.PlayerDeckSlotInfo[5];
+				gm.MultiSetDeckTableMap.Remove(900);
+				for (int i = 0; i < 11; i++)
+				{
+					gm.myAllPlayerCardMap.Remove(1000 + i);
+					gm.formationMap.Remove(-1 - i);
+				}
+			}
+		}
+
 		[Fact]
 		public void Items_SellItem_TakesTheServersFinalGold()
 		{
