@@ -712,8 +712,8 @@ public class RedistributionPopup : MonoBehaviour {
         if (bSuccess)
         {
             // Player info is re-read because the reply stores the new bonuses in the game
-            // manager's card data.
-            currentPlayerInfo = GameManager.Instance.GetMyPlayerCardInfo(currentPlayerInfo.uniqId);
+            // manager's card data; a card no longer held keeps the info it had.
+            currentPlayerInfo = GameManager.Instance.GetMyPlayerCardInfo(currentPlayerInfo.uniqId) ?? currentPlayerInfo;
             if (AbilityRedistributeType == 0)
             {
                 SetAbilityChange();
