@@ -126,10 +126,9 @@ public class FacebookFriendPlayer : MonoBehaviour
 
 	public void ResultRequestTicket(bool bSuccess, int resultValue)
 	{
+		GameManager.Instance.specialModeMapInstance.SetWaiting(false);
 		if (bSuccess)
 		{
-			// The waiting state is cleared only on success.
-			GameManager.Instance.specialModeMapInstance.SetWaiting(false);
 			UpdateTicketTimer();
 		}
 	}

@@ -318,6 +318,28 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void SpecialMode_TicketRequestTheServerRefuses_EndsTheMapsWait()
+		{
+			var refused = new ChaGuPacketLib.WebResRequestSpecialModeTicket { m_nResult = PacketLib.WebResultBase.Fail, m_nResKey = 1501 };
+			using (var web = new Responder(Sealed(refused)))
+			{
+				NewNetManager(web.Url);
+				// the map without its scene (no Start), and a friend row
+				var map = new UnityEngine.GameObject("SpecialModeMap").AddComponent<SpecialModeMap>();
+				map.enabled = false;
+				map.waitingPanel = new UnityEngine.GameObject("Waiting");
+				GameManager.Instance.specialModeMapInstance = map;
+				var row = map.gameObject.AddComponent<FacebookFriendPlayer>();
+
+				row.Send_RequestTicket("friend");
+				Assert.True(RunUntil(() => web.Count == 1 && !map.waitingPanel.activeSelf));
+				GameManager.Instance.specialModeMapInstance = null;
+				UnityEngine.Object.DestroyImmediate(map.waitingPanel);
+				UnityEngine.Object.DestroyImmediate(map.gameObject);
+			}
+		}
+
+		[Fact]
 		public void Bingo_Fetch_RebuildsTheBoard()
 		{
 			GameManager.Instance.bingoSlotMap[9] = 1;
