@@ -420,7 +420,7 @@ public partial class TutorialManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sends only the first category that is done locally (pref below 0) but still 0 in memory. The
+	/// Sends only the first category that is done locally (pref below 0) but still unfinished in memory. The
 	/// request callback calls this method again, so the categories are sent one at a time until
 	/// none is left, and then onComplete runs.
 	/// </summary>
@@ -442,7 +442,7 @@ public partial class TutorialManager : MonoBehaviour
 					int value = PlayerPrefs.GetInt( prefKey );
 
 					// A missing key reads as 0 and is not sent.
-					if( ( property.Value == 0 && value < 0 ) )
+					if( ( property.Value > -1 && value < 0 ) )
 					{
 						Debug.Log( string.Format( "Transfering Tutorial {0}: {1}", property.Key, property.Value ) );
 						isNeedTransit = true;

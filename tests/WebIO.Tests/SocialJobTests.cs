@@ -389,6 +389,22 @@ namespace WebIO.Tests
 			Assert.Equal(-1, tutorial.GetProperty(Tutorial.Category.EVENT_MISSION));
 		}
 
+		// A category mid-step (1) when all are completed is sent too, and ends completed.
+		[Fact]
+		public void Tutorial_CompleteAll_SendsACategoryThatWasMidStep()
+		{
+			TutorialManager tutorial = TutorialManager.Instance;
+			tutorial.SkipAllTutorial();
+			tutorial.SetProperty(Tutorial.Category.MISSION, 1);
+			// the reward table ships empty: the mission's row, as the table would give it
+			GameManager.Instance.tutorialRewardMap[(int)Tutorial.Reward.MISSION] = new GameManager.TutorialReward { no = (int)Tutorial.Reward.MISSION, tutorialNo = (int)Tutorial.Category.MISSION };
+			bool done = false;
+			tutorial.MakeAllTutorialComplete(() => done = true);
+			Assert.True(RunUntil(() => done));
+			GameManager.Instance.tutorialRewardMap.Remove((int)Tutorial.Reward.MISSION);
+			Assert.Equal(-1, tutorial.GetProperty(Tutorial.Category.MISSION));
+		}
+
 		[Fact]
 		public void Options_ChangeState_TakesTheServersValues()
 		{
