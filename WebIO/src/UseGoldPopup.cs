@@ -57,7 +57,7 @@ public class UseGoldPopup : MonoBehaviour
 
     public void OpenRedistributeAbility(int grade)
     {
-        OpenType = TeamManagingMain.PopupType.LEADERSHIPDEV;
+        OpenType = TeamManagingMain.PopupType.REDISTRIBUTEABILITY;
 
         UseGold = TeamManagingMain.Instance.GetRedistributeAbilityCost(grade);     //강화 재분배 Gold 는 게임 밸런스 문서를 참조해서 작업해야한다.
         //leaderShip

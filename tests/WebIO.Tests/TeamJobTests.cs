@@ -192,6 +192,36 @@ namespace WebIO.Tests
 			Assert.Equal((true, 1), m_Calls[0]);
 		}
 
+		// Confirming the gold redistribution popup with the manager changed in the lineup: it is no
+		// leadership development, so it does not save the lineup first as one does.
+		[Fact]
+		public void UseGold_RedistributeConfirm_SendsNoLeadershipDevelopment()
+		{
+			MyCard();
+			GameManager.Instance.myAllManagerCardMap[5] = new GameManager.ManagerInfo { tableOriginCardInfo = new GameManager.ManagerCardTable() };
+			TeamManagingMain screen = Screen<TeamManagingMain>(true);
+			screen.SelectionPlayerScript = Screen<SelectionplayerScript>();
+			screen.SelectionPlayerScript.PlayerCardID = new long[12];
+			screen.SelectionPlayerScript.PlayerCardID[11] = 5;
+			typeof(SelectionplayerScript).GetField("PlayerSavedID", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(screen.SelectionPlayerScript, new long[5, 12]);
+			UseGoldPopup popup = Screen<UseGoldPopup>(true);
+			popup.Explain_Label = popup.gameObject.AddComponent<UILabel>();
+			try
+			{
+				using (var web = new Responder())
+				{
+					NewNetManager(web.Url);
+					popup.OpenRedistributeAbility(1);
+					popup.SendMessage("SubmitButtonDown");
+					Assert.False(RunUntil(() => web.Count > 0, frames: 50));
+				}
+			}
+			finally
+			{
+				GameManager.Instance.myAllManagerCardMap.Remove(5);
+			}
+		}
+
 		[Fact]
 		public void Combine_AddsTheNewCard()
 		{
