@@ -459,9 +459,9 @@ public class MasterEvolutionPopup : MonoBehaviour
 		GameManager.EvolutionTable data = GameManager.Instance.GetEvolutioTableData(EvolutionTableIndex);
 		if(data != null)
 		{
-			// The result is drawn from EvolutionPlayerID, so this depends on that ID's card info
-			// being present when the step runs.
-			GameManager.PlayerInfo playerInfo = GameManager.Instance.GetMyPlayerCardInfo(EvolutionPlayerID);
+			// The result is drawn from EvolutionResultPlayerCardID, so this depends on that ID's card
+			// info being present when the step runs.
+			GameManager.PlayerInfo playerInfo = GameManager.Instance.GetMyPlayerCardInfo(EvolutionResultPlayerCardID);
 			if(playerInfo != null)
 			{
 				EvolutionPlayerCard.gameObject.SetActive(true);
@@ -848,8 +848,8 @@ public class MasterEvolutionPopup : MonoBehaviour
 		if(bSuccess) {
 			TeamManagingMain.Instance.CompleteServerRecv("WebReqMasterGradeUpPlayer");
 			
-			// The effect starts before inventory is updated. Its coroutines read EvolutionPlayerID
-			// seconds later.
+			// The effect starts before inventory is updated. Its coroutines read
+			// EvolutionResultPlayerCardID seconds later.
 			PlayEffect();
 			
 			// A result slot of -1 means the card is in no lineup, so the list entry is swapped

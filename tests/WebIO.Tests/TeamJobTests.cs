@@ -250,6 +250,39 @@ namespace WebIO.Tests
 			Assert.Equal(0, GameManager.Instance.myCash.v);
 		}
 
+		// Master evolution answered with the evolved card under a new unique ID, the old one gone: the
+		// effect's result step shows the evolved card.
+		[Fact]
+		public void MasterEvolution_ResultStep_ShowsTheEvolvedCard()
+		{
+			MyCard();
+			GameManager.Instance.EvolutionTableMap[900] = new GameManager.EvolutionTable();
+			TeamManagingMain screen = Screen<TeamManagingMain>(true);
+			screen.MultiSetDeckTooltipPanel[0] = Screen<MultiSetDeckTooltip>();
+			MasterEvolutionPopup popup = Screen<MasterEvolutionPopup>(true);
+			var card = Screen<CardBase>(true);
+			foreach (var part in typeof(CardBase).GetFields())      // each part of the card on its own object
+				if (part.FieldType.IsSubclassOf(typeof(Component)))
+					part.SetValue(card, new GameObject(part.Name) { transform = { parent = card.transform } }.AddComponent(part.FieldType));
+			var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			typeof(MasterEvolutionPopup).GetField("EvolutionPlayerCard", flags).SetValue(popup, card);
+			typeof(MasterEvolutionPopup).GetField("MaterialPlayerCard", flags).SetValue(popup, new[] { Screen<CardBase>(), Screen<CardBase>() });
+			typeof(MasterEvolutionPopup).GetField("EvolutionPlayerID", flags).SetValue(popup, 7L);
+			typeof(MasterEvolutionPopup).GetField("EvolutionTableIndex", flags).SetValue(popup, 900);
+			card.MyID = 7;
+			try
+			{
+				popup.SetEvolutionResultData(0, 0);     // as the grade-up reply does
+				popup.PlayEffect();
+				Assert.True(RunUntil(() => card.MyID == 0, 0.5f, 20));
+				Assert.True(card.gameObject.activeSelf);
+			}
+			finally
+			{
+				GameManager.Instance.EvolutionTableMap.Remove(900);
+			}
+		}
+
 		[Fact]
 		public void Potential_Update_SetsTheCardsActivePotential()
 		{
