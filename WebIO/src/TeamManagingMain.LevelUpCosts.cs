@@ -488,8 +488,6 @@ public partial class TeamManagingMain : MonoBehaviour
             result[i] += matLevel[i];
             result[i] += 10;
             result[i] *= 3;
-            // CardLevelUpGradeValue gives 0 for grades above 5, which makes this division produce
-            // infinity or NaN.
             result[i] /= CardLevelUpGradeValue(levelUpCardGrade);
 
             grade_gap = CardLevelUpGradeGap(levelUpCardGrade, matGrade[i], matCount);
@@ -705,6 +703,10 @@ public partial class TeamManagingMain : MonoBehaviour
             case 3: return 4;
             case 4: return 5;
             case 5: return 6;
+            case 6: return 7;
+            case 7: return 8;
+            case 8: return 9;
+            case 9: return 10;
         }
 
         return 0;

@@ -181,6 +181,15 @@ namespace WebIO.Tests
 			Assert.Equal((true, 1), m_Calls[0]);
 		}
 
+		// A grade 6 card leveled with a grade 6 card of level 1: (0 + 1 + 10) * 3 / 7, floored to 4.7.
+		[Fact]
+		public void CardLevelUp_MaterialBonus_ForAGradeSixCard_IsComputed()
+		{
+			TeamManagingMain screen = Screen<TeamManagingMain>(true);
+
+			Assert.Equal(4.7f, screen.GetCardLevelUpAddtionalSuccessPercent(6, new[] { 1 }, new[] { 6 }, 1));
+		}
+
 		[Fact]
 		public void Redistribute_ForACardNoLongerHeld_IsAnswered()
 		{
