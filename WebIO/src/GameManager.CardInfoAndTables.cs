@@ -374,7 +374,7 @@ public partial class GameManager : MonoBehaviour
 	public class LevelupTable: TableElement
 	{
 		public string	index;
-		public float[] 	basic_percent = new float[(int)MAX_INGAME_FRIEND_REQUESTS];
+		public float[] 	basic_percent = new float[35];
 		
 		public LevelupTable() {}
 		
@@ -392,7 +392,7 @@ public partial class GameManager : MonoBehaviour
 	public class LevelupExTable: TableElement
 	{
 		public string	index;
-		public float[] 	basic_percent = new float[(int)MAX_INGAME_FRIEND_REQUESTS];
+		public float[] 	basic_percent = new float[35];
 		
 		public LevelupExTable() {}
 		
@@ -410,8 +410,8 @@ public partial class GameManager : MonoBehaviour
 	public class LevelupIndexTable: TableElement
 	{
 		public string	index;
-		public int[] 	levelupindex = new int[30];
-		public int[]	totallevelupindex = new int[30];
+		public int[] 	levelupindex = new int[35];
+		public int[]	totallevelupindex = new int[35];
 		
 		public LevelupIndexTable() {}
 		
@@ -435,8 +435,8 @@ public partial class GameManager : MonoBehaviour
 	public class LevelupIndexExTable: TableElement
 	{
 		public string	index;
-		public int[] 	levelupindex = new int[30];
-		public int[]	totallevelupindex = new int[30];
+		public int[] 	levelupindex = new int[35];
+		public int[]	totallevelupindex = new int[35];
 		
 		public LevelupIndexExTable() {}
 		

@@ -190,6 +190,22 @@ namespace WebIO.Tests
 			Assert.Equal(4.7f, screen.GetCardLevelUpAddtionalSuccessPercent(6, new[] { 1 }, new[] { 6 }, 1));
 		}
 
+		// A grade 9 card goes to level 35; its exp row holds 30 levels, the rest read 0.
+		[Fact]
+		public void CardLevelUp_ExpForAGradeNineCardPastLevelThirty_IsRead()
+		{
+			TeamManagingMain screen = Screen<TeamManagingMain>(true);
+			GameManager.Instance.levelupIndexMap["10star"] = new GameManager.LevelupIndexTable { index = "10star" };
+			try
+			{
+				Assert.Equal(0, screen.GetLevelAllExp(31, 9));
+			}
+			finally
+			{
+				GameManager.Instance.levelupIndexMap.Remove("10star");
+			}
+		}
+
 		[Fact]
 		public void Redistribute_ForACardNoLongerHeld_IsAnswered()
 		{
