@@ -99,6 +99,7 @@ public class UniformCardBase : MonoBehaviour{
 		GameManager.ItemUniformCard UniformOutput = GameManager.Instance.GetItemUniformCard(uniformIndex);
 		if(UniformOutput != null)
 		{
+			tempgrade = UniformOutput.grade;
 			Background_Sprite.spriteName = Background_SpriteName[tempgrade];
 		
 			// Colours stay black for any type not listed below. Vector components are used

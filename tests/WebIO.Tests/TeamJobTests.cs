@@ -372,6 +372,26 @@ namespace WebIO.Tests
 		}
 
 		[Fact]
+		public void UniformCard_ShowsTheUniformsGradeArtwork()
+		{
+			GameManager.Instance.itemUniformCardMap[900] = new GameManager.ItemUniformCard { index = 900, grade = 3 };
+			try
+			{
+				UniformCardBase card = Screen<UniformCardBase>();
+				foreach (var f in typeof(UniformCardBase).GetFields())
+					f.SetValue(card, card.gameObject.AddComponent(f.FieldType));
+
+				card.MakeUniformCard(900);
+
+				Assert.Equal(("item_rare_plate", "item_r_ability", "item_r_uni_rabel"), (card.Background_Sprite.spriteName, card.Buffback_Sprite.spriteName, card.CardTypeName_Sprite.spriteName));
+			}
+			finally
+			{
+				GameManager.Instance.itemUniformCardMap.Remove(900);
+			}
+		}
+
+		[Fact]
 		public void Items_SellItem_TakesTheServersFinalGold()
 		{
 			GameManager.Instance.myGold.v = 50;
