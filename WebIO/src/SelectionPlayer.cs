@@ -1963,13 +1963,13 @@ public class SelectionPlayer : MonoBehaviour
     }
 
     /// <summary>
-    /// Loads the active lineup's manager into slot 11; the code stays unchanged when no manager
+    /// Loads the given manager into slot 11; the code stays unchanged when no manager
     /// info is found.
     /// </summary>
-    private void SetGameManagerCardData()
+    private void SetGameManagerCardData(long managerCardID)
     {
-        PlayerCardID[11] = GameManager.Instance.MyTeamCardDeckList_forTeamManaging[GameManager.Instance.ActiveTeamCardDeckIndex - 1].PlayerCardID[11];
-        GameManager.ManagerInfo managerInfo = GameManager.Instance.GetDeckManagerCardInfo();
+        PlayerCardID[11] = managerCardID;
+        GameManager.ManagerInfo managerInfo = GameManager.Instance.GetMyManagerCardInfo(PlayerCardID[11]);
         if (managerInfo != null)
         {
             PlayerCardCode[11] = managerInfo.tableOriginCardInfo.index;
@@ -1992,7 +1992,7 @@ public class SelectionPlayer : MonoBehaviour
     /// </summary>
     private void MakeMyPlayerCard(long[] myPlayerCardID, long leaderID)
     {
-        SetGameManagerCardData();
+        SetGameManagerCardData(myPlayerCardID[11]);
 
 		for (int i = 0; i < 11; i++)
         {

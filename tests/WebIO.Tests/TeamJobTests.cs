@@ -391,6 +391,46 @@ namespace WebIO.Tests
 			}
 		}
 
+		// The second lineup, not the active one, is shown and its manager was swapped: undo brings back
+		// that lineup's own manager, not the active lineup's.
+		[Fact]
+		public void SelectionPlayer_UndoOnANonActiveLineup_RestoresItsManager()
+		{
+			GameManager gm = GameManager.Instance;
+			gm.MyTeamCardDeckList_forTeamManaging[0] = new GameManager.PlayerDeckSlotInfo { PlayerCardID = new long[12] };
+			gm.MyTeamCardDeckList_forTeamManaging[1] = new GameManager.PlayerDeckSlotInfo { PlayerCardID = new long[12] };
+			gm.MyTeamCardDeckList_forTeamManaging[0].PlayerCardID[11] = 501;
+			try
+			{
+				Screen<TeamManagingMain>(true);
+				SelectionPlayer screen = Screen<SelectionPlayer>();
+				UISprite sprite = screen.gameObject.AddComponent<UISprite>();
+				screen.PlayerCard = new CardBaseGlobal[12];
+				screen.PlayerCard_Panel = new UIPanel[11];
+				Array.Fill(screen.PlayerCard_Panel, screen.gameObject.AddComponent<UIPanel>());
+				screen.OrganizPoint_Sprite = new UISprite[11];
+				Array.Fill(screen.OrganizPoint_Sprite, sprite);
+				screen.OrganizLine_Sprite = new UISprite[24];
+				Array.Fill(screen.OrganizLine_Sprite, sprite);
+				screen.Formation_Label = screen.OrganizationValuePower_Label = screen.OrganizationValuePlayerPower_Label = screen.TeamPowerLabel = screen.gameObject.AddComponent<UILabel>();
+				screen.PlayerCardID = new long[12];
+				screen.PlayerCardCode = new int[12];
+				screen.PlayerSavedID = new long[5, 12];
+				screen.PlayerSavedCode = new int[5, 12];
+				screen.CurrentPlayerDeckSlotIndex = 1;
+				screen.PlayerSavedID[1, 11] = 502;
+				screen.PlayerCardID[11] = 503;
+
+				screen.UndoLastSlotChange();
+
+				Assert.Equal(502, screen.PlayerCardID[11]);
+			}
+			finally
+			{
+				gm.MyTeamCardDeckList_forTeamManaging = new GameManager.PlayerDeckSlotInfo[5];
+			}
+		}
+
 		[Fact]
 		public void Items_SellItem_TakesTheServersFinalGold()
 		{
